@@ -1,0 +1,129 @@
+using System;
+using UnityEngine;
+
+public class EquipmentBallSpecs : EquipmentBaseSpecs 
+{
+	/// <summary>
+	/// Slider and label references for the four ball ratings.
+	/// </summary>
+	[Serializable]
+	public class SingleBallSpecs
+	{
+		public UISlider distanceSlider;
+
+		public UISlider spinSlider;
+
+		public UISlider feelSlider;
+
+		public UISlider durabilitySlider;
+
+		public UILabel distanceLabel;
+
+		public UILabel spinLabel;
+
+		public UILabel feelLabel;
+
+		public UILabel durationLabel;
+	}
+
+	/// <summary>
+	/// Adds the difference labels shown when two balls are compared.
+	/// </summary>
+	[Serializable]
+	public class CompareBallSpecs : EquipmentBallSpecs.SingleBallSpecs
+	{
+		public UILabel distanceComparison;
+
+		public UILabel spinComparison;
+
+		public UILabel feelComparison;
+
+		public UILabel durationComparison;
+	}
+	
+	[Serializable]
+	public class SingleSpecs : EquipmentBaseSpecs.BaseSpecs
+	{
+		public EquipmentBallSpecs.SingleBallSpecs ballSpecsSingle;
+	}
+
+	[Serializable]
+	public class CompareSpecs : EquipmentBaseSpecs.BaseSpecs
+	{
+		public EquipmentBallSpecs.CompareBallSpecs ballSpecsCompare;
+	}
+
+	public EquipmentBallSpecs.SingleSpecs singleSpecs;
+
+	public PlayerInventory.BallData single;
+
+	public PlayerInventory.BallData compare;
+
+	/// <summary>
+	/// Shows one ball's ratings. A Durability of -1 means unlimited.
+	/// </summary>
+	public override void ShowSingleSpecs(PlayerInventory.InventoryData itemData)
+	{
+		PlayerInventory.BallData ball = this.single = (itemData as PlayerInventory.BallData);
+		if (this.singleSpecs.ballSpecsSingle.distanceSlider) {
+			this.singleSpecs.ballSpecsSingle.distanceSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball.ballSetDef.inventoryDisplay.Distance);
+		}
+		if (this.singleSpecs.ballSpecsSingle.feelSlider) {
+			this.singleSpecs.ballSpecsSingle.feelSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball.ballSetDef.inventoryDisplay.Feel);
+		}
+		if (this.singleSpecs.ballSpecsSingle.spinSlider) {
+			this.singleSpecs.ballSpecsSingle.spinSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball.ballSetDef.inventoryDisplay.Spin);
+		}
+		if (this.singleSpecs.ballSpecsSingle.durabilitySlider) {
+			// Unlimited durability has no slider position, so the slider is hidden instead of
+			// clamped.
+			if (this.single.ballSetDef.inventoryDisplay.Durability == -1f) {
+				this.singleSpecs.ballSpecsSingle.durabilitySlider.gameObject.SetActive(false);
+			} else {
+				this.singleSpecs.ballSpecsSingle.durabilitySlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball.ballSetDef.inventoryDisplay.Durability);
+				this.singleSpecs.ballSpecsSingle.durabilitySlider.gameObject.SetActive(true);
+			}
+		}
+		this.singleSpecs.ballSpecsSingle.distanceLabel.text = StringHelper.FloatToMathSignString(this.single.ballSetDef.inventoryDisplay.Distance);
+		this.singleSpecs.ballSpecsSingle.spinLabel.text = StringHelper.FloatToMathSignString(this.single.ballSetDef.inventoryDisplay.Spin);
+		this.singleSpecs.ballSpecsSingle.feelLabel.text = StringHelper.FloatToMathSignString(this.single.ballSetDef.inventoryDisplay.Feel);
+		// Unlimited durability shows the localized UNLIM text instead of a number.
+		this.singleSpecs.ballSpecsSingle.durationLabel.text = ((this.single.ballSetDef.inventoryDisplay.Durability != -1f) ? StringHelper.FloatToMathSignString(this.single.ballSetDef.inventoryDisplay.Durability) : StringTable.GetString("UNLIM"));
+	}
+
+	/// <summary>
+	/// Sliders show the other ball's absolute values, and labels show this ball minus the other.
+	/// For example, Distance 7 against 5 gives 2, shown with a leading plus sign.
+	/// </summary>
+	public override void ShowCompareSpecs(PlayerInventory.InventoryData itemData, PlayerInventory.InventoryData otherItemData)
+	{
+		PlayerInventory.BallData ball = this.single = (itemData as PlayerInventory.BallData);
+		PlayerInventory.BallData ball2 = this.compare = (otherItemData as PlayerInventory.BallData);
+		if (this.singleSpecs.ballSpecsSingle.distanceSlider) {
+			this.singleSpecs.ballSpecsSingle.distanceSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball2.ballSetDef.inventoryDisplay.Distance);
+		}
+		if (this.singleSpecs.ballSpecsSingle.feelSlider) {
+			this.singleSpecs.ballSpecsSingle.feelSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball2.ballSetDef.inventoryDisplay.Feel);
+		}
+		if (this.singleSpecs.ballSpecsSingle.spinSlider) {
+			this.singleSpecs.ballSpecsSingle.spinSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball2.ballSetDef.inventoryDisplay.Spin);
+		}
+		// SetLabelFormat must run after the text is set, because it may prefix a plus sign to that
+		// text.
+		float num = ball.ballSetDef.inventoryDisplay.Distance - ball2.ballSetDef.inventoryDisplay.Distance;
+		this.singleSpecs.ballSpecsSingle.distanceLabel.text = StringHelper.FloatToMathSignString(num);
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.distanceLabel, num);
+		// If the other ball is unlimited, -1 is carried through as the unlimited marker.
+		// SetLabelFormat then makes the label clear.
+		num = ((ball2.ballSetDef.inventoryDisplay.Durability != -1f) ? (ball.ballSetDef.inventoryDisplay.Durability - ball2.ballSetDef.inventoryDisplay.Durability) : -1f);
+		this.singleSpecs.ballSpecsSingle.durationLabel.text = ((num != -1f) ? StringHelper.FloatToMathSignString(num) : StringTable.GetString("UNLIM"));
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.durationLabel, num);
+		num = ball.ballSetDef.inventoryDisplay.Feel - ball2.ballSetDef.inventoryDisplay.Feel;
+		this.singleSpecs.ballSpecsSingle.feelLabel.text = StringHelper.FloatToMathSignString(num);
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.feelLabel, num);
+		// For example, Spin 3 against 5 gives -2, and the label turns red.
+		num = ball.ballSetDef.inventoryDisplay.Spin - ball2.ballSetDef.inventoryDisplay.Spin;
+		this.singleSpecs.ballSpecsSingle.spinLabel.text = StringHelper.FloatToMathSignString(num);
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.spinLabel, num);
+	}
+}

@@ -1,0 +1,15 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Gender enumeration.
+    /// </summary>
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown comes first, so it is the default value.
+        /// </summary>
+        Unknown,
+        Male,
+        Female
+    }
+}

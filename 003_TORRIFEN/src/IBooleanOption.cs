@@ -1,0 +1,25 @@
+using System;
+
+public class IBooleanOption
+{
+	private static Action<bool> dps;
+
+	public Action<bool> OnChangeValue = delegate
+	{
+	};
+
+	public virtual bool GetValue()
+	{
+		return false;
+	}
+
+	public virtual void SetValue(bool value)
+	{
+	}
+
+	public void OnChange(bool changeValue)
+	{
+		// Listeners receive the inverse of the value passed in, not the value itself.
+		OnChangeValue(!changeValue);
+	}
+}

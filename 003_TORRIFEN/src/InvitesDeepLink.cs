@@ -1,0 +1,8 @@
+/// <summary>
+/// Carries no options; the type alone selects the screen.
+/// </summary>
+public class InvitesDeepLink : DeepLink
+{
+    public InvitesDeepLink() { }
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Carries no options; the type alone selects the screen.
+/// </summary>
+public class JalleviaRoomDeepLink : DeepLink {
+    public JalleviaRoomDeepLink() {}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Separate type from NewOptionsDeepLink, though both carry nothing.
+/// </summary>
+public class OptionsDeepLink : DeepLink
+{
+    public OptionsDeepLink() { }
+}   
