@@ -4,6 +4,9 @@ using UnityEngine;
 [Serializable]
 public partial class UIMainMenu : MonoBehaviour
 {
+    public string m_LevelName;
+    public bool m_Additive;
+
     // Use this for initialization
     public virtual void Start()
     {

@@ -4,6 +4,12 @@ using UnityEngine;
 [Serializable]
 public partial class WaitLoadLevel : MonoBehaviour
 {
+    public string m_LevelName;
+    public bool m_Additive;
+    public float m_Seconds;
+    public float m_StartTime;
+    public bool m_Switched;
+
     public virtual void Start()
     {
         // Reset on start so the timer counts from zero each time this component starts.

@@ -1,0 +1,9 @@
+namespace MelriTix
+{
+    /// <summary>
+    /// How a SkyTrak box is connected to the device.
+    /// </summary>
+    public enum RIPEBoxConnectionType
+    {
+    }
+}

@@ -1,0 +1,181 @@
+// Stand-in for the Unity engine's GameObject: a named object in the scene that holds components,
+// with Find, AddComponent, GetComponent(s), SetActive and SendMessage.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public enum SendMessageOptions
+	{
+		RequireReceiver,
+		DontRequireReceiver
+	}
+
+	public sealed class GameObject : Object
+	{
+		internal static readonly List<GameObject> all = new List<GameObject>();
+		internal readonly List<Component> components = new List<Component>();
+		private bool active = true;
+
+		public GameObject() : this("New Game Object")
+		{
+		}
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			all.Add(this);
+			AddComponent<Transform>();
+		}
+
+		public Transform transform
+		{
+			get { return (Transform)components[0]; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
+
+		public int layer { get; set; }
+
+		public bool activeSelf
+		{
+			get { return active; }
+		}
+
+		public bool activeInHierarchy
+		{
+			get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+
+		/// <summary>Finds an active object by name.</summary>
+		public static GameObject Find(string name)
+		{
+			return all.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+		}
+
+		public void SetActive(bool value)
+		{
+			if (active == value)
+				return;
+			bool wasActive = activeInHierarchy;
+			active = value;
+			if (!wasActive && activeInHierarchy)
+				EngineLoop.Activate(this);
+			else if (wasActive && !activeInHierarchy)
+				EngineLoop.Deactivate(this);
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type type)
+		{
+			Component component = (Component)Activator.CreateInstance(type, true);
+			component.Attach(this);
+			components.Add(component);
+			if (activeInHierarchy)
+				EngineLoop.Awaken(component);
+			return component;
+		}
+
+		public T GetComponent<T>()
+		{
+			return (T)(object)GetComponent(typeof(T));
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return GetComponentsInChildren<T>(false).FirstOrDefault();
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			List<T> found = new List<T>();
+			CollectInChildren(found, includeInactive);
+			return found.ToArray();
+		}
+
+		private void CollectInChildren<T>(List<T> found, bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy)
+				return;
+			found.AddRange(GetComponents<T>());
+			foreach (Transform child in transform.children.ToArray())
+				child.gameObject.CollectInChildren(found, includeInactive);
+		}
+
+		/// <summary>Calls the named method on every component of this object that has it.</summary>
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			foreach (Component component in components.ToArray())
+			{
+				MethodInfo method = EngineLoop.FindMessage(component.GetType(), methodName);
+				if (method == null)
+					continue;
+				received = true;
+				method.Invoke(component, method.GetParameters().Length == 0 ? null : new object[] { value });
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+
+		internal GameObject Clone(Transform parent)
+		{
+			GameObject copy = new GameObject(name);
+			copy.active = active;
+			copy.layer = layer;
+			copy.transform.CopyFrom(transform);
+			copy.transform.parent = parent;
+			foreach (Component component in components.Skip(1).ToArray())
+			{
+				Component clone = (Component)component.CloneObject();
+				clone.Attach(copy);
+				copy.components.Add(clone);
+			}
+			foreach (Transform child in transform.children.ToArray())
+				child.gameObject.Clone(copy.transform);
+			if (parent == null)
+				EngineLoop.Activate(copy);
+			return copy;
+		}
+
+		internal override void DestroyNow()
+		{
+			if (destroyed)
+				return;
+			if (activeInHierarchy)
+				EngineLoop.Deactivate(this);
+			foreach (Transform child in transform.children.ToArray())
+				child.gameObject.DestroyNow();
+			foreach (Component component in components.ToArray())
+				EngineLoop.Destroyed(component);
+			destroyed = true;
+			all.Remove(this);
+			if (transform.parent != null)
+				transform.parent.children.Remove(transform);
+		}
+	}
+}
