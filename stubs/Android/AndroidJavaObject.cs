@@ -33,6 +33,11 @@ namespace UnityEngine
 			return Convert<T>(Invoke(instance.GetType(), instance, methodName, args));
 		}
 
+		public IntPtr GetRawObject()
+		{
+			return System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(instance));
+		}
+
 		public void Dispose()
 		{
 		}
@@ -89,6 +94,18 @@ namespace UnityEngine
 	{
 		public AndroidJavaException(string message) : base(message)
 		{
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	public static class AndroidJNIHelper
+	{
+		/// <summary>The Java array behind a raw object pointer, as GetRawObject gave it.</summary>
+		public static ArrayType ConvertFromJNIArray<ArrayType>(IntPtr array)
+		{
+			return (ArrayType)System.Runtime.InteropServices.GCHandle.FromIntPtr(array).Target;
 		}
 	}
 }

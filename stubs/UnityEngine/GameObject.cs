@@ -18,6 +18,10 @@ namespace UnityEngine
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
 		private bool active = true;
+		private static int fillDepth;
+
+		/// <summary>A blank placeholder for a prefab or scene object that is not built: it carries whatever component is asked of it.</summary>
+		internal bool placeholder;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -80,6 +84,8 @@ namespace UnityEngine
 			Component component = (Component)Activator.CreateInstance(type, true);
 			component.Attach(this);
 			components.Add(component);
+			if (placeholder)
+				FillPlaceholderFields(component);
 			if (activeInHierarchy)
 				EngineLoop.Awaken(component);
 			return component;
@@ -92,7 +98,50 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
-			return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+			Component found = components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+			if (found == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+				found = AddComponent(type);
+			return found;
+		}
+
+		/// <summary>Gives each unset object, component, array or list field of a placeholder's component a blank value, as the prefab would.</summary>
+		private void FillPlaceholderFields(Component component)
+		{
+			if (fillDepth > 3)
+				return;
+			fillDepth++;
+			try
+			{
+				for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component) && type != null; type = type.BaseType)
+				{
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+					{
+						if (field.GetValue(component) != null)
+							continue;
+						Type fieldType = field.FieldType;
+						if (fieldType.IsArray)
+							field.SetValue(component, Array.CreateInstance(fieldType.GetElementType(), 0));
+						else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
+							field.SetValue(component, Activator.CreateInstance(fieldType));
+						else if (fieldType == typeof(GameObject))
+							field.SetValue(component, PlaceholderChild(field.Name));
+						else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
+							field.SetValue(component, PlaceholderChild(field.Name).GetComponent(fieldType));
+					}
+				}
+			}
+			finally
+			{
+				fillDepth--;
+			}
+		}
+
+		private GameObject PlaceholderChild(string childName)
+		{
+			GameObject child = new GameObject(childName);
+			child.placeholder = true;
+			child.transform.parent = transform;
+			return child;
 		}
 
 		public T[] GetComponents<T>()
@@ -146,6 +195,7 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(name);
 			copy.active = active;
+			copy.placeholder = placeholder;
 			copy.layer = layer;
 			copy.transform.CopyFrom(transform);
 			copy.transform.parent = parent;
