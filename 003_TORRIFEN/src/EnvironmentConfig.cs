@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using UnityEngine;
-using TORRIFEN.APIClient;
 
 /// <summary>
 /// Root of the bundled environment XML, loaded once by Init into the static instance; child

@@ -1394,7 +1394,7 @@ public class MobileConfigVars
         [XmlAttribute]
         public bool worldRenderTextureEnabled;
         [XmlAttribute]
-        public int? vsyncCount = 0;
+        public int vsyncCount = 0;
     }
 
     public class HighQualityGraphicSettings
@@ -1402,14 +1402,14 @@ public class MobileConfigVars
         [XmlAttribute]
         public bool worldRenderTextureEnabled;
         [XmlAttribute]
-        public int? vsyncCount = 0;
+        public int vsyncCount = 0;
     }
 
     [Serializable]
     public class GraphicSettings
     {
         [XmlAttribute]
-        public bool? reflectionProbesEnabled;
+        public bool reflectionProbesEnabled;
 
         [XmlElement]
         public LowQualityGraphicSettings lowQuality = new LowQualityGraphicSettings();

@@ -57,10 +57,12 @@ public class UserNameLoginCommand : TypedBaseCommand<UserNameLoginCommand>
             yield break;
         }
 
-        // A nonzero error code here ends the coroutine without calling Exit or setting LoginError.
+        // A nonzero error code here also stops the login before any request, with its LoginError.
         error = LoginLogic.ValidateEmailSignInError(userName, password);
         if (error.errorCode != 0)
         {
+            LoginError = error;
+            Exit();
             yield break;
         }
 

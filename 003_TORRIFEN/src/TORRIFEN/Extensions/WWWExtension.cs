@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 using System;
 using System.Text;
 using UnityEngine;
-using TORRIFEN.Http;
 
 namespace TORRIFEN.Extensions
 {

@@ -1,0 +1,7 @@
+/// <summary>
+/// Driving range bay.
+/// </summary>
+public enum Bay
+{
+	None
+}

@@ -1,0 +1,45 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The front end: logs the player in with the name and password they gave (the log-in screen
+/// is not in this tree, so the host hands them in with SetLogin) and ends once logged in. A
+/// refused log-in leaves its error in loginError and waits for the next name and password.
+/// </summary>
+public class FrontEndCommand : TypedBaseCommand<FrontEndCommand>
+{
+	private static string pendingUserName;
+	private static string pendingPassword;
+
+	public LoginError loginError { get; private set; }
+
+	/// <summary>
+	/// The name and password the player logs in with next.
+	/// </summary>
+	public static void SetLogin(string userName, string password)
+	{
+		pendingUserName = userName;
+		pendingPassword = password;
+	}
+
+	protected override IEnumerator RunInternal()
+	{
+		while (true)
+		{
+			while (pendingUserName == null)
+				yield return null;
+			UserNameLoginCommand login = UserNameLoginCommand.Create(this, pendingUserName, pendingPassword ?? "");
+			pendingUserName = null;
+			pendingPassword = null;
+			yield return StartCoroutine(login.RunAndWait());
+			login.Destroy();
+			if (login.Result == UserNameLoginCommand.CommandResult.Success)
+			{
+				loginError = null;
+				yield break;
+			}
+			loginError = login.LoginError;
+			Debug.LogWarning("Log-in refused: " + (loginError != null ? loginError.errorMessage : login.Result.ToString()));
+		}
+	}
+}

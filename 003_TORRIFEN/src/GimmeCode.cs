@@ -1,0 +1,7 @@
+/// <summary>
+/// Which gimme rule a sponsor promotion applies.
+/// </summary>
+public enum GimmeCode
+{
+	None
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts the game from the first scene: loads the bundled environment and configs, sets up the
+/// web requests and their handlers under _Globals, loads the string table and runs the front
+/// end.
+/// </summary>
+public class TORRIFENBoot : MonoBehaviour
+{
+	public string environment = "Local";
+	public string languageCode = "en";
+
+	private void Start()
+	{
+		EnvironmentConfig.Init(environment);
+		WWWFactory.Init(EnvironmentConfig.instance.wwwFactory);
+		TORRIFENSceneManager.Init();
+		CallRouterRequestHandler.Init();
+		NeutronRequestHandler.Init();
+		ProShopRequestHandler.Init();
+		StringTable.SetLanguageByCode(languageCode);
+		MobileConfigRepository.Init();
+		GamePlayVarRepository.Init();
+		GamePlayVarRepository.instance.Add(LoadConfig<GamePlayVars>("Config/gamePlayVars"));
+		DeviceConfig.instance = LoadConfig<DeviceConfig>("Config/deviceConfig");
+		FlagAssetConfig.instance = LoadConfig<FlagAssetConfig>("Config/flagAssetConfig");
+		GameServiceIDsConfig.instance = LoadConfig<GameServiceIDsConfig>("Config/gameServiceIDs");
+		GameServiceIDsConfig.instance.Init();
+		MediaProvider.mediaVersionManifest = LoadConfig<VersionManifest>("Config/mediaVersionManifest");
+		MediaProvider.tabletVersionManifest = LoadConfig<VersionManifest>("Config/tabletVersionManifest");
+		TypedBaseCommand<FrontEndCommand>.Create(null).Run();
+	}
+
+	private static T LoadConfig<T>(string path)
+	{
+		TextAsset textAsset = (TextAsset)TORRIFENResources.Load(path, typeof(TextAsset));
+		return XmlHelper.ParseXml<T>(textAsset.text);
+	}
+}

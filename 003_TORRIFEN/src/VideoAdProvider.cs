@@ -1,0 +1,7 @@
+/// <summary>
+/// Network that serves a video ad placement.
+/// </summary>
+public enum VideoAdProvider
+{
+	None
+}
