@@ -1,0 +1,111 @@
+// Stand-in for the SkyTrak launch monitor's native binding (MelriTix.SkyTrakSW and the types of
+// its API that 002_MelriTix does not hold). No box is found unless a test or the example places
+// one in SkyTrakSW.placedBox; a placed box is discovered, connects under its name and gives the
+// feature flags it was placed with.
+using System.Collections.Generic;
+
+namespace MelriTix
+{
+	/// <summary>The result of a binding call.</summary>
+	public enum RIPEErrType
+	{
+		Success,
+		BoxNotFound,
+		BoxNotConnected
+	}
+
+	/// <summary>The feature flags of the connected box's membership data.</summary>
+	public enum STSWMMSFeatureFlagType
+	{
+		CoursePlay_TORRIFEN_CTTH_SingleCourse = 37,
+		CoursePlay_TORRIFEN_CTTH_AllCourses = 38,
+		CoursePlay_TORRIFEN_StrokePlay_AllCourses = 39
+	}
+
+	/// <summary>The ball's speed and launch of a shot: speed in metres per second, angles in degrees.</summary>
+	public struct STSWSpeedParamsType
+	{
+		public float totalSpeed;
+		public float launchAngle;
+		public float horizontalAngle;
+		public float totalSpeedConfidence;
+	}
+
+	/// <summary>The ball's spin of a shot, in revolutions per minute.</summary>
+	public struct STSWSpinParamsType
+	{
+		public float backSpin;
+		public float sideSpin;
+		public float measurementConfidence;
+	}
+
+	/// <summary>One shot the box measured.</summary>
+	public struct STSWShotParamsType
+	{
+		public STSWSpeedParamsType speedParams;
+		public STSWSpinParamsType spinParams;
+	}
+
+	/// <summary>The binding's log writer.</summary>
+	public class SWLogger
+	{
+	}
+
+	public class SkyTrakSW
+	{
+		/// <summary>A box within reach: its name and the feature flags of its membership data.</summary>
+		public sealed class Box
+		{
+			public string boxName = "SkyTrak";
+			public readonly List<STSWMMSFeatureFlagType> featureFlags = new List<STSWMMSFeatureFlagType>();
+		}
+
+		/// <summary>The membership data copied from the connected box.</summary>
+		public sealed class MMSData
+		{
+			private readonly HashSet<STSWMMSFeatureFlagType> featureFlags;
+
+			internal MMSData(IEnumerable<STSWMMSFeatureFlagType> featureFlags)
+			{
+				this.featureFlags = new HashSet<STSWMMSFeatureFlagType>(featureFlags);
+			}
+
+			public bool GetFeatureFlag(STSWMMSFeatureFlagType flag)
+			{
+				return featureFlags.Contains(flag);
+			}
+		}
+
+		/// <summary>Set only by tests and the example: the box within reach. Null by default, so no box is found.</summary>
+		public static Box placedBox;
+
+		private Box connectedBox;
+
+		public RIPEErrType Discover()
+		{
+			return placedBox != null ? RIPEErrType.Success : RIPEErrType.BoxNotFound;
+		}
+
+		public RIPEErrType BoxConnect(string boxName)
+		{
+			if (placedBox == null || placedBox.boxName != boxName)
+				return RIPEErrType.BoxNotFound;
+			connectedBox = placedBox;
+			return RIPEErrType.Success;
+		}
+
+		/// <summary>Runs the binding's message pump; it answers BoxNotConnected while no box is connected.</summary>
+		public RIPEErrType Perform()
+		{
+			if (connectedBox != null && connectedBox != placedBox)
+				connectedBox = null;
+			return connectedBox != null ? RIPEErrType.Success : RIPEErrType.BoxNotConnected;
+		}
+
+		/// <summary>A copy of the connected box's membership data; null while no box is connected.</summary>
+		public MMSData CopyConnectedBoxMMSData()
+		{
+			return connectedBox != null ? new MMSData(connectedBox.featureFlags) : null;
+		}
+	}
+}
