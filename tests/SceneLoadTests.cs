@@ -60,3 +60,34 @@ public class SceneLoadTests : EngineTest
 		Assert.Equal(60, Application.targetFrameRate);
 	}
 }
+
+public class TORRIFENSceneLoadTests : EngineTest
+{
+	private class Host : MonoBehaviour
+	{
+	}
+
+	[Fact]
+	public void LoadAndWaitEndsAfterTheSceneLoadedAndRepeatsThrow()
+	{
+		TORRIFENSceneManager.Init();
+		Host host = new GameObject("Host").AddComponent<Host>();
+		UnityEngine.Object.DontDestroyOnLoad(host.gameObject);
+		bool ended = false;
+		host.StartCoroutine(Wait(() => ended = true));
+		Assert.True(TORRIFENSceneManager.IsLevelLoading());
+		Assert.Throws<TORRIFENSceneManager.TORRIFENSceneManagerException>(() => TORRIFENSceneManager.LoadScene("MainMenu"));
+		EngineLoop.Frame();
+		Assert.False(TORRIFENSceneManager.IsLevelLoading());
+		Assert.Equal("MainMenu", TORRIFENSceneManager.GetActiveScene().name);
+		Assert.False(ended);
+		EngineLoop.Frames(2);
+		Assert.True(ended);
+	}
+
+	private static System.Collections.IEnumerator Wait(System.Action done)
+	{
+		yield return TORRIFENSceneManager.LoadAndWaitForScene("MainMenu", "test");
+		done();
+	}
+}

@@ -1,10 +1,7 @@
 using UnityEngine;
-using P31;
-using Parse;
 using TORRIFEN.DAO;
 using TORRIFEN.DAO.Evritix;
 using TORRIFEN.DAO.SkyTrak;
-using TORRIFEN.DAO.Skins;
 
 /// <summary>
 /// Static holder for swing-device choices that persist across launches; all state here lives in

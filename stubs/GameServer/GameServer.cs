@@ -205,14 +205,22 @@ namespace StandIns
 			{
 				case "GetCountryClubInfo":
 					int clubId = int.Parse(Get(form, "csClubId"));
-					string permission = clubId > 0 ? "Officer" : "None";
+					if (clubId < 0)
+						return SoapFault("Club ids are not negative");
+					if (clubId == 0)
+						return Soap(method, 1, "Club not found", "");
 					return Soap(method, 0, "club " + clubId, "<CountryClubs><CountryClubData>"
-						+ string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }.Select(p => "<" + p + "Permission>" + permission + "</" + p + "Permission>"))
+						+ string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }.Select(p => "<" + p + "Permission>Officer</" + p + "Permission>"))
 						+ "</CountryClubData></CountryClubs>");
 				default:
-					return new Reply(500, "text/xml", "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><s:Fault><faultcode>s:Client</faultcode>"
-						+ "<faultstring xml:lang=\"en-US\">Unknown method " + Escape(method) + "</faultstring></s:Fault></s:Body></s:Envelope>");
+					return SoapFault("Unknown method " + method);
 			}
+		}
+
+		private static Reply SoapFault(string message)
+		{
+			return Xml("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><s:Fault><faultcode>s:Client</faultcode>"
+				+ "<faultstring xml:lang=\"en-US\">" + Escape(message) + "</faultstring></s:Fault></s:Body></s:Envelope>");
 		}
 
 		private static Reply Soap(string method, int rc, string dbg, string content)
