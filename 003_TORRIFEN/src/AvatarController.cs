@@ -13,7 +13,7 @@ public class AvatarController :  MonoBehaviour
 
     private bool isLeftHanded;
 
-    public TextureSwap textureSwap { get; private set; }
+    public SkinTextureChanger.TextureSwap textureSwap { get; private set; }
 
     public Vector3 stanceRotationLeft = new Vector3(0, -90, 0);
     public Vector3 stanceRotationRight = new Vector3(0, 90, 0);

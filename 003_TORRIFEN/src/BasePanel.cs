@@ -23,6 +23,14 @@ public class BasePanel : MonoBehaviour
         get { return GetComponent<UIPanel>().alpha < 1f; }
     }
 
+    /// <summary>
+    /// Whether the panel fades in when it first shows.
+    /// </summary>
+    public virtual bool DoWeNeedAPanelInitFade
+    {
+        get { return false; }
+    }
+
     public void Destroy()
     {
         // Child panels are disabled first because Destroy only takes effect at the end of the

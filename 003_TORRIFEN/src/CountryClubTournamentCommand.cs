@@ -118,7 +118,7 @@ public class CountryClubTournamentCommand : TypedBaseCommand<CountryClubTourname
         if (detailCommand != null)
         {
             detailCommand.Destroy();
-            if (detailCommand.result != TournamentDetailCommand.Result.Success)
+            if (detailCommand.result == TournamentDetailCommand.Result.VIEW)
             {
                 StartCoroutine(OnTournaments());
             }

@@ -100,7 +100,7 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 		selectedRootTourneyId = null;
 		selectedTournament = null;
 		tournamentListReady = false;
-		gargtReq = new GetActiveReadyGoTournamentsRequest(ClientSession.instance.activePlayer.CsUserId, true);
+		gargtReq = new GetActiveReadyGoTournamentsRequest(ClientSession.instance.activePlayer.CsUserId);
 		ExecuteRequestCommand executeRequestCommand = ExecuteRequestCommand.Create(this, gargtReq, "Getting active Cashplay ready-go tournaments...");
 		executeRequestCommand.showFailureMessage = false;
 		executeRequestCommand.OnComplete += GetActiveCashplayTournamentsComplete;
@@ -290,7 +290,7 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 	/// </summary>
 	private void RetryGetActiveCashplayTournaments()
 	{
-		gargtReq = new GetActiveReadyGoTournamentsRequest(ClientSession.instance.activePlayer.CsUserId, true);
+		gargtReq = new GetActiveReadyGoTournamentsRequest(ClientSession.instance.activePlayer.CsUserId);
 		ExecuteRequestCommand executeRequestCommand = ExecuteRequestCommand.Create(this, gargtReq, "Getting active Cashplay ready-go tournaments...");
 		executeRequestCommand.showFailureMessage = false;
 		executeRequestCommand.OnComplete += RetryGetActiveCashplayTournamentsComplete;

@@ -31,7 +31,7 @@ public class DeviceTokenCommand : TypedBaseCommand<DeviceTokenCommand>
 		ExecuteRequestCommand erc = ExecuteRequestCommand.Create(this, adt, "Adding Device Token...");
 		yield return StartCoroutine(erc.RunAndWait());
 		erc.Destroy();
-		if(erc.result == BaseCommand.Result.SUCCESS) {
+		if(erc.result == ExecuteRequestCommand.Result.Success) {
 			
 		}
 	}

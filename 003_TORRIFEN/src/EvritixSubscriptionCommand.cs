@@ -43,7 +43,7 @@ public class EvritixSubscriptionCommand : TypedBaseCommand<EvritixSubscriptionCo
 
         // The status and time are updated only on success, so a failed request leaves ShouldRun
         // true and the next call tries again.
-        if (cmd.result == ExecuteRequestCommand.Result.OK)
+        if (cmd.result == ExecuteRequestCommand.Result.Success)
         {
             SwingDeviceLogic.evritixSubscriptionStatus = request.response.status;
             SwingDeviceLogic.lastEvritixSubscriptionCheck = DateTime.UtcNow;

@@ -40,7 +40,7 @@ public class FlashSalesBillboardCommand :
 		erc.Destroy();
 
 		// Stops without showing anything when the request fails or the sale list is null or empty.
-		if (erc.result != BaseCommand.ChildResult.SUCCEEDED ||
+		if (erc.result != ExecuteRequestCommand.Result.Success ||
 			itemCategoryRequest.response.itemList == null ||
 			itemCategoryRequest.response.itemList.items.Length <= 0)
 		{

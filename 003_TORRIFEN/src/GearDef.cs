@@ -163,7 +163,7 @@ public class GearDef
     /// Parsed by XmlSerializer from the enum member name; an unknown name fails deserialization.
     /// </summary>
     [XmlAttribute("itemRarity")]
-    public GameServer.GearRarity itemRarity;
+    public TORRIFEN.DAO.GameServer.GearRarity itemRarity;
 
     /// <summary>
     /// Ids matched against GearConfig set bonus ids by IsSetBonusWildcard.

@@ -43,6 +43,14 @@ public class MathHelper
         }
     }
 
+    /// <summary>
+    /// Three feet make a yard.
+    /// </summary>
+    public static float Feet2Yards(float feet)
+    {
+        return feet / 3f;
+    }
+
     public static float ConvertValueTo01(float baseValue, float oldMin, float oldMax)
     {
         // Divides by zero when oldMin equals oldMax. Values outside the old range map outside

@@ -31,6 +31,7 @@ public class MobileConfigVars
     [XmlElement("flurry")] public Flurry flurry;
     [XmlElement("unityAds")] public UnityAds unityAds;
     [XmlElement("vungle")] public Vungle vungle;
+    [XmlElement("adColony")] public AdColony adColony;
     [XmlElement("chartboost")] public Chartboost chartboost;
     [XmlElement("googleIMA")] public GoogleIMA googleIMA;
     [XmlElement("equipmentSearchOptions")] public EquipmentSearchOptions equipmentSearchOptions;
@@ -369,6 +370,23 @@ public class MobileConfigVars
         [XmlAttribute] public DeviceSpec autoInitSdkOn;
         [XmlAttribute] public string appId;
         [XmlAttribute] public float videoRequestTimeoutSeconds;
+    }
+
+    [Serializable]
+    public class AdColony
+    {
+        [XmlAttribute] public DeviceSpec isEnabledOn;
+        [XmlAttribute] public DeviceSpec autoInitSdkOn;
+        [XmlAttribute] public string appId;
+        [XmlAttribute] public float videoRequestTimeoutSeconds;
+        [XmlArray("zones"), XmlArrayItem("zone")] public List<AdColonyZone> zones;
+    }
+
+    [Serializable]
+    public class AdColonyZone
+    {
+        [XmlAttribute] public string zoneName;
+        [XmlAttribute] public string zoneId;
     }
 
     [Serializable]

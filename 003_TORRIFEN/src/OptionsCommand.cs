@@ -253,7 +253,7 @@ public class OptionsCommand : TypedBaseCommand<OptionsCommand> {
 
     private IEnumerator DisableNotifications() {
 
-        string token = PushNotificationManager.GetDeviceToken();
+        string token = PushNotificationLogic.GetDeviceToken();
 		
 		// With no token registered there is nothing to remove, so this counts as success and
 		// logout goes ahead.
@@ -271,7 +271,7 @@ public class OptionsCommand : TypedBaseCommand<OptionsCommand> {
 		
 		// delete local GUM / BaaS
         if (erc.result == ExecuteRequestCommand.Result.Success) {
-            PushNotificationManager.RemovePushNotifications();
+            PushNotificationLogic.RemovePushNotifications();
         }
     }
 

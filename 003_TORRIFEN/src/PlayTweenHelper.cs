@@ -27,7 +27,7 @@ public class PlayTweenHelper
 		playTween.tweenTarget = old;
 	}
 
-	public static IEnumerator PlayTweenAndWaitForFinish(UIPlayTween playTween, int tweenGroup, AnimationOrTween.Direction direction, bool resetOnPlay = false)
+	public static IEnumerator PlayTweenAndWaitForFinish(UIPlayTween playTween, int tweenGroup, AnimationOrTween.Direction direction = AnimationOrTween.Direction.Forward, bool resetOnPlay = false)
 	{
 		bool isTweening = true;
 		playTween.tweenGroup = tweenGroup;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using MobileConfigVars;
+using static MobileConfigVars;
 
 public class PromoBundleLogic {
   // True if the MobileConfig has enabled the PromoBundle feature

@@ -105,7 +105,7 @@ public class PurchaseManager : MonoBehaviour
 		ExecuteRequestCommand erc = ExecuteRequestCommand.Create(null, productRequest, "Getting available products");
 		yield return StartCoroutine(erc.RunAndWait());
 		erc.Destroy();
-		if (erc.result == BaseCommand.Result.SUCCESS)
+		if (erc.result == ExecuteRequestCommand.Result.Success)
 		{
 			foreach(GetAvailableProductsRequest.Product product in productRequest.response.products)
 			{

@@ -41,7 +41,7 @@ public class PurchaseManagerAndroid
 
 	public PlatformId GetPurchasePlatform()
 	{
-		return PlatformId.Android;
+		return PlatformId.Google;
 	}
 	
 	/// <summary>
@@ -139,7 +139,7 @@ public class PurchaseManagerAndroid
 			yield break;
 		}
 		
-		if(erc.result != ExecuteRequestCommand.Result.Ok)
+		if(erc.result != ExecuteRequestCommand.Result.Success)
 		{
 			this.HideActivityIndicator();
 			OnPurchaseFailed("Purchase request failed");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Prime31;
 
 public class PushNotificationLogic
 {
@@ -43,7 +44,7 @@ public class PushNotificationLogic
 
 					// ABSOLUTE means a time of day counted from today's midnight, e.g. a delay of
 					// 20:00 gives today at 20:00; otherwise the delay counts from now.
-					if(notification.delayType == MobileConfigVars.DelayType.ABSOLUTE)
+					if(notification.delayType == MobileConfigVars.Notification.DelayType.absolute)
 					{
 						nextNotificationDate = nextNotificationDate.Date + notification.delay.Value;
 					}

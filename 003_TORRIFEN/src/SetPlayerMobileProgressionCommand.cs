@@ -21,7 +21,7 @@ public class SetPlayerMobileProgressionCommand : TypedBaseCommand<SetPlayerMobil
         yield return StartCoroutine(ercBase.RunAndWait());
         // Local progression is cleared only on success, so a failed or cancelled send keeps the
         // records for a later attempt.
-        if(ercBase.result == Result.Succeeded) {
+        if(ercBase.result == ExecuteRequestCommand.Result.Success) {
             // Only the entries the server echoes back in its response are cleared, not everything
             // that was sent.
             PlayerProgression.ClearLocalPlayerProgression(request.response.MobileProgression);

@@ -57,7 +57,7 @@ public class SpecialBillboardCommand : TypedBaseCommand<SpecialBillboardCommand>
 		
 		// Only a successful response with a non-null body replaces promoAsset; otherwise the
 		// previous value is kept.
-		if(cmd != null && cmd.result == ExecuteRequestCommand.RESULT.OK)
+		if(cmd != null && cmd.result == ExecuteRequestCommand.Result.Success)
 		{
 			GetPromoRequest getPromoRequest = cmd.request as GetPromoRequest;
 			
@@ -142,7 +142,7 @@ public class SpecialBillboardCommand : TypedBaseCommand<SpecialBillboardCommand>
 		// read below.
 		erc.Destroy();
 		
-		if (erc.result != ExecuteRequestCommand.RESULT.OK)
+		if (erc.result != ExecuteRequestCommand.Result.Success)
 		{
 			yield break;
 		}

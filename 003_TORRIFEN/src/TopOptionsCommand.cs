@@ -201,7 +201,7 @@ public class TopOptionsCommand : TypedBaseCommand< TopOptionsCommand >
 
 	IEnumerator DisableNotifications()
 	{
-		string token = PushNotificationManager.GetDeviceToken();
+		string token = PushNotificationLogic.GetDeviceToken();
 
 		// With no device token there is nothing registered on the server, so this counts as a
 		// successful removal.
@@ -221,7 +221,7 @@ public class TopOptionsCommand : TypedBaseCommand< TopOptionsCommand >
 		// failed request leaves both sides registered.
 		if(erc.result == ExecuteRequestCommand.Result.Success)
 		{
-			PushNotificationManager.RemovePushNotifications();
+			PushNotificationLogic.RemovePushNotifications();
 		}
 	}
 
@@ -318,7 +318,7 @@ public class TopOptionsCommand : TypedBaseCommand< TopOptionsCommand >
 
 		// With a startup device the session may be checked and the application is restarted; with
 		// none, the connect flow is run instead.
-		if(SwingDeviceLogic.startupSwingDevice != SwingDeviceLogic.SwingDevices.None)
+		if(SwingDeviceLogic.startupSwingDevice != SwingDeviceType.None)
 		{
 			if(CheckSwingDeviceSessionCommand.ShouldRun())
 			{

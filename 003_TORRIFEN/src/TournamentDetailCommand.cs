@@ -282,7 +282,7 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
         yield return StartCoroutine(erc.RunAndWait());
         erc.Destroy();
 
-        if (erc.result != ExecuteRequestCommand.Result.Complete)
+        if (erc.result != ExecuteRequestCommand.Result.Success)
         {
             yield break;
         }
@@ -303,7 +303,7 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
         yield return StartCoroutine(erc.RunAndWait());
         erc.Destroy();
         
-        if (erc.result != ExecuteRequestCommand.Result.Complete)
+        if (erc.result != ExecuteRequestCommand.Result.Success)
         {
             yield break;
         }
@@ -324,7 +324,7 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
         yield return StartCoroutine(erc.RunAndWait());
         erc.Destroy();
         
-        if (erc.result != ExecuteRequestCommand.Result.Complete)
+        if (erc.result != ExecuteRequestCommand.Result.Success)
         {
             yield break;
         }
@@ -368,7 +368,7 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
         yield return StartCoroutine(erc.RunAndWait());
         erc.Destroy();
 
-        if (erc.result != ExecuteRequestCommand.Result.Complete)
+        if (erc.result != ExecuteRequestCommand.Result.Success)
         {
             yield break;
         }

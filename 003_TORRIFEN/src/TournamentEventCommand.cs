@@ -40,11 +40,11 @@ public class TournamentEventCommand : TypedBaseCommand<TournamentEventCommand>
 		if (typeCommand.result == TournamentHomeCommand.Result.CTTH)
 		{
 			// The CTTH choice opens the skill challenge list.
-			TournamentSelection(CallRouter.TournamentType.SkillChallenge);
+			TournamentSelection(TORRIFEN.DAO.CallRouter.TournamentType.SkillChallenge);
 		}
 		else if (typeCommand.result == TournamentHomeCommand.Result.StrokePlay)
 		{
-			TournamentSelection(CallRouter.TournamentType.StrokePlay);
+			TournamentSelection(TORRIFEN.DAO.CallRouter.TournamentType.StrokePlay);
 		}
 		else if (typeCommand.result == TournamentHomeCommand.Result.PastResults)
 		{
@@ -67,7 +67,7 @@ public class TournamentEventCommand : TypedBaseCommand<TournamentEventCommand>
 		}
 	}
 
-	private void TournamentSelection(CallRouter.TournamentType type)
+	private void TournamentSelection(TORRIFEN.DAO.CallRouter.TournamentType type)
 	{
 		selectionCommand = TypedBaseCommand<TournamentSelectionCommand>.Create(this);
 		selectionCommand.type = type;

@@ -124,7 +124,7 @@ public class TurfWarBillboardCommand : TypedBaseCommand<TurfWarBillboardCommand>
         yield return StartCoroutine(erc.RunAndWait());
         erc.Destroy();
 
-        if (erc.result == CommandResult.Success)
+        if (erc.result == ExecuteRequestCommand.Result.Success)
         {
             // The state changes locally only after the server succeeds, so a failed request leaves
             // the panel as it was.

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using NeutronRequest;
+using static NeutronRequest;
 
 namespace TORRIFEN.DAO.CallRouter
 {

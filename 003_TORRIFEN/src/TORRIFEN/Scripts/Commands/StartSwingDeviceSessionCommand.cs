@@ -16,7 +16,7 @@ namespace TORRIFEN.Scripts.Commands
         {
             // Cleared first so a failed request never leaves an earlier session in place; it is
             // only set again after a successful response.
-            ClientSession.instance.swingDeviceSession = null;
+            ClientSession.instance.swingDeviceSession = new SwingDeviceSession();
             SwingDeviceType swingDeviceType = SwingDeviceManager.swingDeviceMode;
             StartSwingDeviceSessionRequest request = new StartSwingDeviceSessionRequest((TORRIFEN.DAO.GameServer.SwingDeviceType)swingDeviceType);
             ExecuteRequestCommand erc = ExecuteRequestCommand.Create(this, request, StringTable.GetString("webrequest.startSkyTrakSession"));
