@@ -25,14 +25,16 @@ public class BaseCommand : MonoBehaviour
 	public bool isInputLocked { get; private set; }
 
 	/// <summary>
-	/// Creates the command on a new object under its parent's object, or at the root when the
-	/// parent is null.
+	/// Creates the command on a new object under its parent's object, or at the root, kept across
+	/// scene loads, when the parent is null.
 	/// </summary>
 	public static T Create<T>(BaseCommand parent) where T : BaseCommand
 	{
 		GameObject go = new GameObject(typeof(T).Name);
 		if (parent != null)
 			go.transform.parent = parent.transform;
+		else
+			DontDestroyOnLoad(go);
 		T command = go.AddComponent<T>();
 		command.parent = parent;
 		if (parent != null)

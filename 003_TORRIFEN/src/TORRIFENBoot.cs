@@ -12,6 +12,7 @@ public class TORRIFENBoot : MonoBehaviour
 
 	private void Start()
 	{
+		DontDestroyOnLoad(gameObject);
 		EnvironmentConfig.Init(environment);
 		WWWFactory.Init(EnvironmentConfig.instance.wwwFactory);
 		TORRIFENSceneManager.Init();
