@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that answers the call router
 // (SOAP), the game server's operations, the pro shop web service and the media paths, with
 // replies of the shapes the game reads, filled from the request where the reply echoes it.
-// Accounts, captcha tokens and sessions are kept in memory.
+// Accounts, captcha tokens, sessions and what each player owns and sets are kept in memory; a
+// store receipt counts as paid only when the billing stand-in (Prime31.GoogleIAB) took payment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +36,146 @@ namespace StandIns
 		/// <summary>Every request received, as "METHOD path?query", in order.</summary>
 		public static readonly List<string> received = new List<string>();
 
+		/// <summary>What the game server keeps for one account; made on first use (State).</summary>
+		public sealed class UserState
+		{
+			public readonly HashSet<string> deviceTokens = new HashSet<string>();
+			public Guid swingDeviceSessionId;
+			public int swingDeviceType;
+			/// <summary>"gameId/hole" of every hole finished by an auto putt.</summary>
+			public readonly HashSet<string> autoPuttHoles = new HashSet<string>();
+			public readonly List<string> clubs = new List<string> { "driver_starter", "ironset_starter", "putter_starter" };
+			public readonly List<string> bags = new List<string> { "bag_starter" };
+			public readonly List<string> balls = new List<string> { "ball_starter" };
+			public readonly HashSet<string> expiredClubs = new HashSet<string>();
+			public string equippedBag = "bag_starter";
+			public int equippedBagSetNumber;
+			public string equippedBall = "ball_starter";
+			public List<string> equippedClubs = new List<string> { "driver_starter", "ironset_starter", "putter_starter" };
+			public string[] equippedGear = new string[0];
+			public string[] appearanceGear = new string[0];
+			public bool countPutterPalPutts;
+			public bool countShotPalShots;
+			public int languageId = 1;
+			public int autoActivateCCPass;
+			public int autoAllowCCPassFund;
+			public int customEquipment;
+			public readonly HashSet<string> mobileProgression = new HashSet<string>();
+			public int credits;
+			/// <summary>Purchase code (the developer payload) to the product it was opened for.</summary>
+			public readonly Dictionary<string, string> transactions = new Dictionary<string, string>();
+			/// <summary>Store order id to the GooglePurchaseStatus name the receipt check gave; a purchase event reports it.</summary>
+			public readonly Dictionary<string, string> purchaseResults = new Dictionary<string, string>();
+			public bool inWeeklyTournament = true;
+			public int weeklyCoins;
+			public int level = 1;
+			public int division = 1;
+			public int divisionGroup = 1;
+			public int csClubId;
+			public readonly List<ClubInvitation> clubInvitations = new List<ClubInvitation>();
+			/// <summary>A TurfWarData.TurfWarState name: None, CallToArms, Active or Pooled.</summary>
+			public string turfWarState = "None";
+			public DateTime turfWarEndDate = DateTime.UtcNow.AddDays(7);
+			public bool hasActiveClashEvent;
+			public int passesSpent;
+			public int passesRequired = 1;
+		}
+
+		/// <summary>A country club's invitation to a player (Type Invitation), or a player's request to join (Type Request).</summary>
+		public sealed class ClubInvitation
+		{
+			public Guid code = Guid.NewGuid();
+			public int csClubId;
+			public string type = "Invitation";
+			public bool cancelled;
+		}
+
+		public sealed class Tournament
+		{
+			public Guid id = Guid.NewGuid();
+			public string name;
+			/// <summary>A TournamentType name.</summary>
+			public string type = "StrokePlay";
+			public int entryFee;
+			/// <summary>A Tier name; the tier of the tournament's prize table.</summary>
+			public string tier = "Default";
+			/// <summary>Entrants in the order they joined.</summary>
+			public readonly List<string> entrants = new List<string>();
+			/// <summary>Entrant to strokes; an entrant with none has 0.</summary>
+			public readonly Dictionary<string, int> scores = new Dictionary<string, int>();
+		}
+
+		public sealed class Product
+		{
+			public string id;
+			public int value;
+			public int credits;
+			public string description;
+			/// <summary>The PlatformId values (iOS 2, Google 3) that sell it.</summary>
+			public int[] platforms;
+		}
+
+		public sealed class ShopItem
+		{
+			public string gameObjectId;
+			public string name;
+			/// <summary>An ItemCategory name.</summary>
+			public string category;
+			/// <summary>An ItemType name.</summary>
+			public string itemType;
+			public int price;
+			public bool isCoinItem;
+			/// <summary>Shown in the top shop (the topshop filter).</summary>
+			public bool topShop;
+			public string[] setItems = new string[0];
+		}
+
+		public sealed class Promo
+		{
+			/// <summary>The player segment it is shown to; null for every segment.</summary>
+			public string segment;
+			/// <summary>A PromoType name.</summary>
+			public string type;
+			public string target;
+			public string assetUrl;
+		}
+
+		public static readonly Dictionary<string, UserState> users = new Dictionary<string, UserState>(StringComparer.OrdinalIgnoreCase);
+
+		public static readonly List<Tournament> tournaments = new List<Tournament>
+		{
+			new Tournament { id = new Guid("6a1d3c2e-0b0f-4a53-9a1e-2f7e3f1c5b01"), name = "Ready Go Classic" }
+		};
+
+		public static readonly List<Product> products = new List<Product>
+		{
+			new Product { id = "com.torrifen.golf.credits100", value = 99, credits = 100, description = "100 Credits", platforms = new[] { 2, 3 } },
+			new Product { id = "com.torrifen.golf.credits550", value = 499, credits = 550, description = "550 Credits", platforms = new[] { 2, 3 } }
+		};
+
+		public static readonly List<ShopItem> shopItems = new List<ShopItem>
+		{
+			new ShopItem { gameObjectId = "CountryClubPass", name = "Country Club Pass", category = "Passes", itemType = "None", price = 50 },
+			new ShopItem { gameObjectId = "ball_pack_sale", name = "Ball Pack", category = "Sales", itemType = "Ball", price = 20, topShop = true }
+		};
+
+		public static readonly Dictionary<string, List<Promo>> promos = new Dictionary<string, List<Promo>>
+		{
+			{ "Unity_Home_C", new List<Promo> { new Promo { type = "ProShop_Category", target = "Sales", assetUrl = "https://media.localhost/promos/home_sales.png" } } }
+		};
+
+		/// <summary>ContinueInAppTransactionError values the purchase check answers with.</summary>
+		private const int kProductUnknown = 1;
+
+		/// <summary>The stand-in keeps no ball positions: an auto putt always takes two strokes.</summary>
+		private const int kAutoPuttStrokes = 2;
+
+		private const int kNoWeeklyTournamentForUser = 3130;
+
+		/// <summary>Purchase token to the purchase, for every purchase the billing stand-in took payment for.</summary>
+		private static readonly Dictionary<string, Prime31.GooglePurchase> storeReceipts = new Dictionary<string, Prime31.GooglePurchase>();
+		private static readonly HashSet<string> awardedOrders = new HashSet<string>();
+
 		/// <summary>Starts the server once; later calls do nothing.</summary>
 		public static void Start(int port = DefaultPort)
 		{
@@ -45,6 +186,9 @@ namespace StandIns
 				listener = new HttpListener();
 				listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 				listener.Start();
+				// A receipt counts as paid only when the billing stand-in took payment for it.
+				Prime31.GoogleIABManager.purchaseCompleteAwaitingVerificationEvent += (json, signature) => RecordReceipt(new Prime31.GooglePurchase(MiniJSON.Json.Deserialize(json) as Dictionary<string, object>));
+				Prime31.GoogleIABManager.purchaseSucceededEvent += RecordReceipt;
 				new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
 			}
 		}
@@ -142,6 +286,20 @@ namespace StandIns
 					if (password != Get(form, "password"))
 						return ProShopError("Login_CredentialsInvalid", "Wrong password.");
 					return Xml("<deviceLogin username=\"" + Escape(username) + "\" />");
+				case "/items/item":
+					ShopItem item = shopItems.FirstOrDefault(i => i.gameObjectId == Get(form, "id"));
+					if (item == null)
+						return ProShopError("ProShop_ItemNotFound", "No item " + Get(form, "id"));
+					return Xml("<ItemResponse>" + ItemWrapper(item) + "</ItemResponse>");
+				case "/items/category":
+					return Xml("<ItemListResponse><ItemList><Items>" + string.Concat(shopItems.Where(i => i.category == Get(form, "category") && (Get(form, "topshop") != "1" || i.topShop))
+						.Select(ShopItemXml)) + "</Items></ItemList></ItemListResponse>");
+				case "/promo":
+					string[] segments = Get(form, "segments").Split(',');
+					Promo promo = promos.TryGetValue(Get(form, "name"), out List<Promo> named) ? named.FirstOrDefault(p => p.segment == null || segments.Contains(p.segment)) : null;
+					if (promo == null)
+						return Xml("<PromoResponse />");
+					return Xml("<PromoResponse><PromoAsset><AssetUrl>" + Escape(promo.assetUrl) + "</AssetUrl><Type>" + promo.type + "</Type><Target>" + Escape(promo.target) + "</Target></PromoAsset></PromoResponse>");
 				default:
 					return new Reply(404, "text/plain", "Not found: " + path);
 			}
@@ -156,6 +314,18 @@ namespace StandIns
 		private static Reply ProShopError(string code, string message)
 		{
 			return new Reply(400, "text/xml", "<error code=\"" + code + "\">" + Escape(message) + "</error>");
+		}
+
+		private static string ItemWrapper(ShopItem item)
+		{
+			string set = item.setItems.Length == 0 ? "" : "<ItemSetItems>" + string.Concat(item.setItems.Select(id => ItemWrapper(shopItems.First(i => i.gameObjectId == id)))) + "</ItemSetItems>";
+			return "<ItemWrapper>" + ShopItemXml(item) + set + "</ItemWrapper>";
+		}
+
+		private static string ShopItemXml(ShopItem item)
+		{
+			return "<Item><GameObjectID>" + Escape(item.gameObjectId) + "</GameObjectID><Name>" + Escape(item.name) + "</Name><ItemType>" + item.itemType + "</ItemType><Price>" + item.price
+				+ "</Price><IsCoinItem>" + (item.isCoinItem ? "true" : "false") + "</IsCoinItem></Item>";
 		}
 
 		// The game server's operations: a response element with ErrorCode, 0 on success.
@@ -178,6 +348,146 @@ namespace StandIns
 			{
 				case "GetProfile":
 					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"");
+				case "AddDeviceToken":
+					if (Get(form, "DeviceToken").Length == 0)
+						return NeutronError(1063, "No device token");
+					State(user).deviceTokens.Add(Get(form, "DeviceToken"));
+					return Neutron(0, "");
+				case "RemoveRegistrationId":
+					State(user).deviceTokens.Remove(Get(form, "RegistrationId"));
+					return Neutron(0, "");
+				case "StartSwingDeviceSession":
+					UserState starting = State(user);
+					starting.swingDeviceSessionId = Guid.NewGuid();
+					starting.swingDeviceType = int.Parse(Get(form, "SwingDeviceType"));
+					return Neutron(0, "SwingDeviceSessionId=\"" + starting.swingDeviceSessionId + "\"");
+				case "EndSwingDeviceSession":
+					if (!InSwingDeviceSession(user, form))
+						return NeutronError(3126, "Swing device session not valid");
+					State(user).swingDeviceSessionId = Guid.Empty;
+					return Neutron(0, "");
+				case "GetSwingDeviceBuddyList":
+					if (!InSwingDeviceSession(user, form))
+						return NeutronError(3126, "Swing device session not valid");
+					// Buddies are the other players in a session on the same kind of device.
+					return NeutronContent("", "<SwingDeviceBuddyList>" + string.Concat(users.Where(u => !u.Key.Equals(user, StringComparison.OrdinalIgnoreCase) && u.Value.swingDeviceSessionId != Guid.Empty && u.Value.swingDeviceType == State(user).swingDeviceType)
+						.Select(u => "<e attValue=\"" + UserId(u.Key) + "\" />")) + "</SwingDeviceBuddyList>");
+				case "AutoPutt":
+					if (!InSwingDeviceSession(user, form))
+						return NeutronError(3126, "Swing device session not valid");
+					if (!State(user).autoPuttHoles.Add(Get(form, "GameId") + "/" + Get(form, "HoleNumber")))
+						return NeutronError(3040, "Hole already finished");
+					return NeutronContent("", "<Data HoleNumber=\"" + int.Parse(Get(form, "HoleNumber")) + "\" Strokes=\"" + kAutoPuttStrokes + "\"><Awards /></Data>");
+				case "GetAvailableProducts":
+					int platform = int.Parse(Get(form, "ClientType"));
+					return NeutronContent("", "<Products>" + string.Concat(products.Where(p => p.platforms.Contains(platform))
+						.Select(p => "<e Id=\"" + Escape(p.id) + "\" Value=\"" + p.value + "\" Credits=\"" + p.credits + "\" Description=\"" + Escape(p.description) + "\" />")) + "</Products>");
+				case "InitiateInAppTransaction":
+					Product product = products.FirstOrDefault(p => p.id == Get(form, "ProductCode") && p.platforms.Contains(int.Parse(Get(form, "ClientType"))));
+					if (product == null)
+						return NeutronError(1063, "Unknown product " + Get(form, "ProductCode"));
+					string code = Guid.NewGuid().ToString("N");
+					State(user).transactions[code] = product.id;
+					return Neutron(0, "Code=\"" + code + "\"");
+				case "ContinueInAppTransaction":
+					return ContinueInAppTransaction(State(user), form);
+				case "GetCoinsLeaderboard":
+					UserState weekly = State(user);
+					string week = Get(form, "Week");
+					// Only the current week is kept.
+					if ((week.Length > 0 && week != CurrentWeek()) || !weekly.inWeeklyTournament)
+						return NeutronError(kNoWeeklyTournamentForUser, "No weekly tournament for user");
+					int position = 0;
+					return NeutronContent("Division=\"" + weekly.division + "\" Group=\"" + weekly.divisionGroup + "\"", "<LeaderboardEntries>"
+						+ string.Concat(accounts.Keys.Where(a => State(a).inWeeklyTournament && State(a).division == weekly.division && State(a).divisionGroup == weekly.divisionGroup)
+							.OrderByDescending(a => State(a).weeklyCoins).ThenBy(a => a, StringComparer.OrdinalIgnoreCase)
+							.Select(a => "<e UserId=\"" + UserId(a) + "\" Username=\"" + Escape(a) + "\" Position=\"" + (++position) + "\" Level=\"" + State(a).level + "\" Coins=\"" + State(a).weeklyCoins + "\" />"))
+						+ "</LeaderboardEntries>");
+				case "GetCountryClubInvitations":
+					return NeutronContent("", "<Invitations>" + string.Concat(State(user).clubInvitations
+						.Select(i => "<e InvitationCode=\"" + i.code + "\" IsCancelled=\"" + (i.cancelled ? "true" : "false") + "\" Type=\"" + i.type + "\" />")) + "</Invitations>");
+				case "AcceptCountryClubInvitation":
+					UserState invited = State(user);
+					ClubInvitation invitation = invited.clubInvitations.FirstOrDefault(i => i.code == new Guid(Get(form, "InvitationCode")) && !i.cancelled);
+					if (invitation == null)
+						return NeutronError(1133, "Invitation cancelled");
+					if (Get(form, "Accept") == "1")
+					{
+						if (invited.csClubId != 0)
+							return NeutronError(1132, "Player already in a country club");
+						invited.csClubId = invitation.csClubId;
+					}
+					invited.clubInvitations.Remove(invitation);
+					return Neutron(0, "");
+				case "GetInventory":
+					UserState owner = State(user);
+					return NeutronContent("", "<Clubs>" + string.Concat(owner.clubs.Select(c => InventoryItem(c, owner.equippedClubs.Contains(c), owner.expiredClubs.Contains(c)))) + "</Clubs>"
+						+ "<Bags>" + string.Concat(owner.bags.Select(b => InventoryItem(b, b == owner.equippedBag, false))) + "</Bags>"
+						+ "<Balls>" + string.Concat(owner.balls.Select(b => InventoryItem(b, b == owner.equippedBall, false))) + "</Balls>");
+				case "EquipBag":
+					UserState bagOwner = State(user);
+					if (!bagOwner.bags.Contains(Get(form, "BagId")))
+						return NeutronError(3037, "Bag not owned");
+					bagOwner.equippedBag = Get(form, "BagId");
+					bagOwner.equippedBagSetNumber = int.Parse(Get(form, "BagSetNumber"));
+					return Neutron(0, "");
+				case "SaveBag":
+					UserState saver = State(user);
+					if (form.ContainsKey("BagId") && !saver.bags.Contains(Get(form, "BagId")))
+						return NeutronError(3037, "Bag not owned");
+					if (!saver.balls.Contains(Get(form, "BallId")))
+						return NeutronError(1063, "Ball not owned");
+					if (form.ContainsKey("BagId"))
+					{
+						saver.equippedBag = Get(form, "BagId");
+						saver.equippedBagSetNumber = int.Parse(Get(form, "BagSetNumber"));
+					}
+					saver.equippedBall = Get(form, "BallId");
+					saver.equippedClubs = List(Get(form, "ClubIds"));
+					return Neutron(0, "");
+				case "SetCountPutterPalPutts":
+					State(user).countPutterPalPutts = Get(form, "IsEnabled") == "1";
+					return Neutron(0, "");
+				case "SetCountShotPalShots":
+					State(user).countShotPalShots = Get(form, "IsEnabled") == "1";
+					return Neutron(0, "");
+				case "SetLanguage":
+					State(user).languageId = int.Parse(Get(form, "LanguageId"));
+					return Neutron(0, "");
+				case "SetPlayerPreferences":
+					UserState preferences = State(user);
+					preferences.autoActivateCCPass = int.Parse(Get(form, "AutoActivateCCPass"));
+					preferences.autoAllowCCPassFund = int.Parse(Get(form, "AutoAllowCCPassFund"));
+					preferences.customEquipment = int.Parse(Get(form, "CustomEquipment"));
+					return Neutron(0, "");
+				case "SetPlayerEquippedGear":
+					if (form.ContainsKey("EquippedGear"))
+						State(user).equippedGear = List(Get(form, "EquippedGear")).ToArray();
+					if (form.ContainsKey("AppearanceGear"))
+						State(user).appearanceGear = List(Get(form, "AppearanceGear")).ToArray();
+					return Neutron(0, "");
+				case "SetPlayerMobileProgression":
+					List<string> keys = List(Get(form, "MobileProgression"));
+					State(user).mobileProgression.UnionWith(keys);
+					return NeutronContent("", "<MobileProgression>" + string.Concat(keys.Select(k => "<e>" + Escape(k) + "</e>")) + "</MobileProgression>");
+				case "TurfWarStatus":
+					UserState club = State(user);
+					return NeutronContent("", "<TurfWarState><e TurfWarState=\"" + club.turfWarState + "\" TurfWarEndDate=\"" + club.turfWarEndDate.ToString("o") + "\" HasActiveClashEvent=\""
+						+ (club.hasActiveClashEvent ? "true" : "false") + "\" PassesSpent=\"" + club.passesSpent + "\" PassesRequired=\"" + club.passesRequired + "\" /></TurfWarState>");
+				case "TurfWarActivate":
+					UserState activating = State(user);
+					if (activating.turfWarState != "CallToArms")
+						return NeutronError(1072, "No call to arms to answer");
+					activating.turfWarState = "Pooled";
+					activating.passesSpent++;
+					return Neutron(0, "");
+				case "JoinTournament":
+					Tournament joined = tournaments.FirstOrDefault(t => t.id == new Guid(Get(form, "TournamentId")));
+					if (joined == null)
+						return NeutronError(1059, "Tournament not found");
+					if (!joined.entrants.Contains(user, StringComparer.OrdinalIgnoreCase))
+						joined.entrants.Add(user);
+					return Neutron(0, "");
 				default:
 					return NeutronError(1002, "Unknown operation " + operation);
 			}
@@ -191,6 +501,88 @@ namespace StandIns
 		private static Reply NeutronError(int errorCode, string message)
 		{
 			return Xml("<response ErrorCode=\"" + errorCode + "\" DebugMessage=\"" + Escape(message) + "\" />");
+		}
+
+		private static Reply NeutronContent(string attributes, string content)
+		{
+			return Xml("<response ErrorCode=\"0\" " + attributes + ">" + content + "</response>");
+		}
+
+		private static UserState State(string username)
+		{
+			if (!users.TryGetValue(username, out UserState state))
+				users[username] = state = new UserState();
+			return state;
+		}
+
+		/// <summary>Whether the request names the player's open swing device session and its device.</summary>
+		private static bool InSwingDeviceSession(string user, Dictionary<string, string> form)
+		{
+			UserState state = State(user);
+			return state.swingDeviceSessionId != Guid.Empty && Get(form, "SwingDeviceSessionId") == state.swingDeviceSessionId.ToString()
+				&& Get(form, "SwingDeviceType") == state.swingDeviceType.ToString();
+		}
+
+		/// <summary>
+		/// Checks a store receipt: it must be one the store took payment for, for the product named
+		/// and with the purchase code this player opened. The result is kept for the purchase event.
+		/// </summary>
+		private static Reply ContinueInAppTransaction(UserState state, Dictionary<string, string> form)
+		{
+			string productCode = Get(form, "ProductCode");
+			if (!products.Any(p => p.id == productCode))
+				return NeutronError(kProductUnknown, "Unknown product " + productCode);
+			if (!storeReceipts.TryGetValue(Get(form, "Token"), out Prime31.GooglePurchase receipt) || receipt.orderId != Get(form, "OrderId"))
+				return NeutronError(3001, "The store took no payment for this receipt");
+			string status;
+			if (receipt.purchaseState != 0)
+				status = "Cancelled";
+			else if (receipt.productId != productCode)
+				status = "InvalidProduct";
+			else if (awardedOrders.Contains(receipt.orderId))
+				status = "AlreadyAwarded";
+			else if (receipt.developerPayload != Get(form, "Code") || !state.transactions.TryGetValue(Get(form, "Code"), out string opened) || opened != productCode)
+				status = "InvalidPayload";
+			else
+			{
+				awardedOrders.Add(receipt.orderId);
+				state.credits += products.First(p => p.id == productCode).credits;
+				state.transactions.Remove(Get(form, "Code"));
+				status = "Success";
+			}
+			state.purchaseResults[receipt.orderId] = status;
+			return Neutron(0, "");
+		}
+
+		private static void RecordReceipt(Prime31.GooglePurchase purchase)
+		{
+			lock (sync)
+				if (purchase.purchaseToken != null)
+					storeReceipts[purchase.purchaseToken] = purchase;
+		}
+
+		private static string InventoryItem(string id, bool isEquipped, bool isExpired)
+		{
+			return "<e Id=\"" + Escape(id) + "\" IsEquipped=\"" + (isEquipped ? "true" : "false") + "\" IsExpired=\"" + (isExpired ? "true" : "false") + "\" />";
+		}
+
+		/// <summary>The comma-separated values, without empty ones.</summary>
+		private static List<string> List(string csv)
+		{
+			return csv.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+		}
+
+		/// <summary>The current week as "year-Wweek" (ISO 8601).</summary>
+		private static string CurrentWeek()
+		{
+			DateTime now = DateTime.UtcNow;
+			return System.Globalization.ISOWeek.GetYear(now) + "-W" + System.Globalization.ISOWeek.GetWeekOfYear(now).ToString("D2");
+		}
+
+		/// <summary>The player's call router id, a positive number fixed by the name.</summary>
+		private static int CsUserId(string username)
+		{
+			return BitConverter.ToInt32(MD5.HashData(Encoding.UTF8.GetBytes(username.ToLowerInvariant())), 0) & 0x7fffffff;
 		}
 
 		private static string UserId(string username)
@@ -212,9 +604,47 @@ namespace StandIns
 					return Soap(method, 0, "club " + clubId, "<CountryClubs><CountryClubData>"
 						+ string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }.Select(p => "<" + p + "Permission>Officer</" + p + "Permission>"))
 						+ "</CountryClubData></CountryClubs>");
+				case "GetReadyGoTournament":
+					Tournament readyGo = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
+					if (readyGo == null)
+						return Soap(method, 1059, "Tournament not found", "");
+					return Soap(method, 0, readyGo.name, "<ReadyGoTournamentDatas><ReadyGoTournamentData>" + TournamentXml(readyGo) + "</ReadyGoTournamentData></ReadyGoTournamentDatas>");
+				case "GetTournamentInfo":
+					Tournament info = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
+					if (info == null)
+						return Soap(method, 1059, "Tournament not found", "");
+					string entrant = info.entrants.FirstOrDefault(e => CsUserId(e).ToString() == Get(form, "csUserId"));
+					string playerPosition = entrant == null ? "" : "<PlayerPosition><Position>" + (Standings(info).IndexOf(entrant) + 1) + "</Position></PlayerPosition>";
+					return Soap(method, 0, info.name, "<TournamentData>" + TournamentXml(info) + playerPosition + "<Prizes><PrizeWrapper><Tier>" + info.tier + "</Tier></PrizeWrapper></Prizes></TournamentData>");
+				case "GetTournamentLeaderboardExt":
+					Tournament board = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
+					if (board == null)
+						return Soap(method, 1059, "Tournament not found", "");
+					if (Get(form, "tier") != board.tier)
+						return Soap(method, 0, board.name, "<TournamentLeaderboardData><TournamentId>" + board.id + "</TournamentId><Entries /></TournamentLeaderboardData>");
+					List<string> standings = Standings(board);
+					return Soap(method, 0, board.name, "<TournamentLeaderboardData><TournamentId>" + board.id + "</TournamentId><Entries>"
+						+ string.Concat(standings.Take(int.Parse(Get(form, "numberOfItems"))).Select((e, i) => "<LeaderboardEntry><Position>" + (i + 1) + "</Position><Username>" + Escape(e) + "</Username><Score>"
+							+ Score(board, e) + "</Score></LeaderboardEntry>")) + "</Entries></TournamentLeaderboardData>");
 				default:
 					return SoapFault("Unknown method " + method);
 			}
+		}
+
+		private static string TournamentXml(Tournament tournament)
+		{
+			return "<ID>" + tournament.id + "</ID><Name>" + Escape(tournament.name) + "</Name><EntryFee>" + tournament.entryFee + "</EntryFee><Type>" + tournament.type + "</Type>";
+		}
+
+		/// <summary>Entrants by strokes, fewest first; ties keep the order they joined.</summary>
+		private static List<string> Standings(Tournament tournament)
+		{
+			return tournament.entrants.OrderBy(e => Score(tournament, e)).ToList();
+		}
+
+		private static int Score(Tournament tournament, string entrant)
+		{
+			return tournament.scores.TryGetValue(entrant, out int score) ? score : 0;
 		}
 
 		private static Reply SoapFault(string message)

@@ -1,0 +1,55 @@
+using System;
+using System.Xml.Serialization;
+using TORRIFEN.DAO.GameServer;
+
+/// <summary>
+/// Activates the player in a multiplayer game; the reply describes the game and its actors.
+/// </summary>
+public class ActivateRequest : NeutronRequest
+{
+	[XmlRoot("response")]
+	public class Response : BaseResponse
+	{
+		[XmlAttribute("MinAS")]
+		public int minAS;
+
+		[XmlAttribute("MaxAS")]
+		public int maxAS;
+
+		[XmlAttribute("Moderator")]
+		public int moderator;
+
+		[XmlAttribute("Name")]
+		public string name;
+
+		[XmlAttribute("Pool")]
+		public NeutronGamePool pool;
+
+		[XmlAttribute("ReservedSlots")]
+		public int reservedSlots;
+
+		[XmlArray("Actors"), XmlArrayItem("e")]
+		public NeutronActorData[] actors;
+
+		/// <summary>
+		/// The actor with this number, or null.
+		/// </summary>
+		public NeutronActorData FindActorDataByActorNum(int actorNum)
+		{
+			return Array.Find(actors, a => a.actorNum == actorNum);
+		}
+	}
+
+	public Response response;
+
+	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
+
+	public override string operationName { get { return "Activate"; } }
+
+	public override void ParseSuccessResponse(WWWWrapper www)
+	{
+		base.ParseSuccessResponse(www);
+		if (state == State.Successful)
+			response = ParseNeutronResponse<Response>(www);
+	}
+}

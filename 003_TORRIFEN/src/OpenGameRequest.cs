@@ -1,0 +1,46 @@
+using System.Xml.Serialization;
+using TORRIFEN.DAO.GameServer;
+
+/// <summary>
+/// Opens a multiplayer game in the lobby; the reply describes the game and its actors.
+/// </summary>
+public class OpenGameRequest : NeutronRequest
+{
+	[XmlRoot("response")]
+	public class Response : BaseResponse
+	{
+		[XmlAttribute("MinAS")]
+		public int minAS;
+
+		[XmlAttribute("MaxAS")]
+		public int maxAS;
+
+		[XmlAttribute("Moderator")]
+		public int moderator;
+
+		[XmlAttribute("Name")]
+		public string name;
+
+		[XmlAttribute("Pool")]
+		public NeutronGamePool pool;
+
+		[XmlAttribute("ReservedSlots")]
+		public int reservedSlots;
+
+		[XmlArray("Actors"), XmlArrayItem("e")]
+		public NeutronActorData[] actors;
+	}
+
+	public Response response;
+
+	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
+
+	public override string operationName { get { return "OpenGame"; } }
+
+	public override void ParseSuccessResponse(WWWWrapper www)
+	{
+		base.ParseSuccessResponse(www);
+		if (state == State.Successful)
+			response = ParseNeutronResponse<Response>(www);
+	}
+}

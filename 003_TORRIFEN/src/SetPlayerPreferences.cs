@@ -1,0 +1,20 @@
+/// <summary>
+/// Saves the player's country club pass choices and equipment mode (1 on, 0 off).
+/// </summary>
+public class SetPlayerPreferences : NeutronRequest
+{
+	public int AutoActivateCCPass;
+	public int AutoAllowCCPassFund;
+	public int CustomEquipment;
+
+	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
+
+	public override string operationName { get { return "SetPlayerPreferences"; } }
+
+	public override void AddRequestParameters(RequestParameters p)
+	{
+		p.Add("AutoActivateCCPass", AutoActivateCCPass.ToString());
+		p.Add("AutoAllowCCPassFund", AutoAllowCCPassFund.ToString());
+		p.Add("CustomEquipment", CustomEquipment.ToString());
+	}
+}
