@@ -86,7 +86,7 @@ public class SwingDeviceAutoPuttCommand : TypedBaseCommand<SwingDeviceAutoPuttCo
 
 		// With no transport error the server answered with a failure that can be ignored; a
 		// transport error means the request itself failed.
-		if(TORRIFENRequest.Error.None == autoPuttRequest.transportError)
+		if(Request.TransportError.None == autoPuttRequest.transportError)
 		{
 			// non-fatal error
 			result = Result.Error;

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using TORRIFEN.Scripts.Helpers;
 
 namespace TORRIFEN.Scripts.Requests.Neutron
 {

@@ -11,7 +11,7 @@ namespace TORRIFEN.Scripts.Requests.Neutron
     /// </summary>
     public class StartSwingDeviceSessionRequest : NeutronRequest
     {
-        private readonly SwingDeviceType swingDeviceType;
+        private readonly TORRIFEN.DAO.GameServer.SwingDeviceType swingDeviceType;
         
         public Response response;
         
@@ -22,7 +22,7 @@ namespace TORRIFEN.Scripts.Requests.Neutron
             public Guid swingDeviceSessionId;
         }
 
-        public StartSwingDeviceSessionRequest(SwingDeviceType swingDeviceType)
+        public StartSwingDeviceSessionRequest(TORRIFEN.DAO.GameServer.SwingDeviceType swingDeviceType)
         {
             this.swingDeviceType = swingDeviceType;
         }
