@@ -1,5 +1,6 @@
 /// <summary>
-/// The pro shop. Its screen is not in this tree.
+/// The pro shop, opened on the part its deep link names. Its screen is not in this tree, so it
+/// ends at once.
 /// </summary>
 public class TopShopCommand : TypedBaseCommand<TopShopCommand>
 {
@@ -17,5 +18,14 @@ public class TopShopCommand : TypedBaseCommand<TopShopCommand>
 	public enum TopShopDeepLink
 	{
 		Deals
+	}
+
+	public TopShopDeepLink startLink;
+
+	public static TopShopCommand Create(BaseCommand parent, ProShopDeepLink deepLink)
+	{
+		TopShopCommand command = Create(parent);
+		command.startLink = deepLink.startLink;
+		return command;
 	}
 }

@@ -1,0 +1,65 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Shows the player's avatar over the menus: one at a time, kept in instance until it is
+/// destroyed. It keeps the screen the avatar is shown for and how opaque it is; FadeIn brings it
+/// to full over kFadeSeconds. Its display panel is not in this tree.
+/// </summary>
+public class AvatarDisplayCommand : TypedBaseCommand<AvatarDisplayCommand>
+{
+	private const float kFadeSeconds = 0.25f;
+
+	public static AvatarDisplayCommand instance { get; private set; }
+
+	public AvatarDisplayPanel.DisplayScreen displayScreen { get; private set; }
+
+	public float alpha { get; private set; }
+
+	public static new AvatarDisplayCommand Create(BaseCommand parent)
+	{
+		instance = Create<AvatarDisplayCommand>(parent);
+		return instance;
+	}
+
+	/// <summary>
+	/// Places the avatar for the given screen; its opacity is left as it is.
+	/// </summary>
+	public void SetDisplayScreen(AvatarDisplayPanel.DisplayScreen screen, bool immediate)
+	{
+		displayScreen = screen;
+	}
+
+	public IEnumerator FadeIn()
+	{
+		while (alpha < 1f)
+		{
+			SetAlpha(Mathf.Min(1f, alpha + Time.deltaTime / kFadeSeconds));
+			yield return null;
+		}
+	}
+
+	public void FadeInImmediate()
+	{
+		SetAlpha(1f);
+	}
+
+	public void FadeOutImmediate()
+	{
+		SetAlpha(0f);
+	}
+
+	public void SetAlpha(float alpha)
+	{
+		this.alpha = alpha;
+	}
+
+	protected override void OnDestroy()
+	{
+		if (instance == this)
+		{
+			instance = null;
+		}
+		base.OnDestroy();
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Carries no options; the type alone selects the screen.
+/// </summary>
+public class BattleDeepLink : DeepLink
+{
+	public BattleDeepLink() { }
+}

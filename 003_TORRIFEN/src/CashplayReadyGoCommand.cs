@@ -1,0 +1,26 @@
+using TORRIFEN.DAO.CallRouter;
+
+/// <summary>
+/// Starts the ready-go tournament game of a Cashplay match. Its screen is not in this tree, so it
+/// ends with Cancel.
+/// </summary>
+public class CashplayReadyGoCommand : TypedBaseCommand<CashplayReadyGoCommand>
+{
+	public enum Result
+	{
+		Cancel,
+		PlayGame
+	}
+
+	public ReadyGoTournamentData tournament;
+	public string matchId;
+	public Result result = Result.Cancel;
+
+	public static CashplayReadyGoCommand Create(BaseCommand parent, ReadyGoTournamentData tournament, string matchId)
+	{
+		CashplayReadyGoCommand command = Create(parent);
+		command.tournament = tournament;
+		command.matchId = matchId;
+		return command;
+	}
+}

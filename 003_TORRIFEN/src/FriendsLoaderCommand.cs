@@ -1,0 +1,13 @@
+/// <summary>
+/// Loads the kind of friends data asked for into the session. The tree holds no request for the
+/// friends list, so it ends at once with the session's friends as they are.
+/// </summary>
+public class FriendsLoaderCommand : TypedBaseCommand<FriendsLoaderCommand>
+{
+	public enum DataType
+	{
+		FriendsAndRequests
+	}
+
+	public DataType dataType;
+}

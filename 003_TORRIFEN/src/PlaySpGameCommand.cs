@@ -1,0 +1,16 @@
+using System.Collections;
+
+/// <summary>
+/// Runs the single-player game, which the main menu hands over to when it exits, then brings the
+/// main menu back and destroys itself. The game's scenes are not in this tree, so the menu comes
+/// back at once.
+/// </summary>
+public class PlaySpGameCommand : TypedBaseCommand<PlaySpGameCommand>
+{
+	protected override IEnumerator RunInternal()
+	{
+		TopMainMenuCommand.Create().Run();
+		Destroy();
+		yield break;
+	}
+}

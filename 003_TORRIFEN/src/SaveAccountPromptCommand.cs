@@ -1,0 +1,25 @@
+using System;
+
+/// <summary>
+/// Prompts an unbound player to save the account. OnSaveAccountDisplay tells when the prompt
+/// opens (true) and closes (false). Its screen is not in this tree, so it ends at once without
+/// showing.
+/// </summary>
+public class SaveAccountPromptCommand : TypedBaseCommand<SaveAccountPromptCommand>
+{
+	public enum DialogVariation
+	{
+		Default
+	}
+
+	public static event Action<bool> OnSaveAccountDisplay;
+
+	public DialogVariation variation;
+
+	public static SaveAccountPromptCommand Create(BaseCommand parent, DialogVariation variation)
+	{
+		SaveAccountPromptCommand command = Create(parent);
+		command.variation = variation;
+		return command;
+	}
+}
