@@ -1,0 +1,8 @@
+/// <summary>
+/// Kinds of course.
+/// </summary>
+public enum CourseType
+{
+	Standard,
+	DrivingRange
+}

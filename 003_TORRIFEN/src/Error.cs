@@ -1,0 +1,7 @@
+/// <summary>
+/// Why a SkyTrak shot could not be read.
+/// </summary>
+public enum Error
+{
+	InvalidSpeedEvent
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Speed of a course's greens.
+/// </summary>
+public enum GreenSpeed
+{
+	Slow,
+	Medium,
+	Fast
+}

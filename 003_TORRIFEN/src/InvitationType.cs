@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of game a player can be invited to.
+/// </summary>
+public enum InvitationType
+{
+	FRIENDLY,
+	REMATCH,
+	JALLEVIA
+}

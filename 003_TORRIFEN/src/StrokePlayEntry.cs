@@ -1,0 +1,17 @@
+/// <summary>
+/// Stroke play as a choice of round.
+/// </summary>
+public static class StrokePlayEntry
+{
+	/// <summary>
+	/// Which holes a stroke play round covers: a nine, all eighteen, or three or one random holes.
+	/// </summary>
+	public enum StrokePlayType
+	{
+		Front9,
+		Back9,
+		Full18,
+		Random3,
+		Random1
+	}
+}

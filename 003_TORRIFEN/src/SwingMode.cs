@@ -1,0 +1,9 @@
+/// <summary>
+/// The kind of swing a SkyTrak unit is set to measure.
+/// </summary>
+public enum SwingMode
+{
+	Default,
+	Putting,
+	Unknown
+}

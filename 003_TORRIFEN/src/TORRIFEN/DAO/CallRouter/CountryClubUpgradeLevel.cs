@@ -1,0 +1,9 @@
+namespace TORRIFEN.DAO.CallRouter
+{
+	/// <summary>
+	/// A country club's level.
+	/// </summary>
+	public class CountryClubUpgradeLevel
+	{
+	}
+}

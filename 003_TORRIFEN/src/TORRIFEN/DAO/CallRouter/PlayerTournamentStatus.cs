@@ -1,0 +1,14 @@
+namespace TORRIFEN.DAO.CallRouter
+{
+	/// <summary>
+	/// Where the player stands with a tournament.
+	/// </summary>
+	public enum PlayerTournamentStatus
+	{
+		NotEntered,
+		Entered,
+		Playing,
+		Completed,
+		Ineligible
+	}
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Places on the avatar a wearable goes.
+/// </summary>
+public enum WearableSlot
+{
+	Hat,
+	Head,
+	Torso,
+	Arms,
+	Pants,
+	Legs,
+	Feet
+}
