@@ -19,6 +19,9 @@ public class AvatarCustomizationConfig
 	{
 		public class OptionValue
 		{
+			[XmlAttribute("id")]
+			public string id;
+
 			[XmlAttribute("name")]
 			public string name;
 

@@ -160,7 +160,7 @@ public class TopFooterNavCommand : TypedBaseCommand<TopFooterNavCommand>
 	{
 		// Counts friendly invitations and rematches only; club invitations are shown on the
 		// country club tab instead.
-		int numPendingInvites = ClientSession.instance.invitations.FindAll(inv => inv.type == InvitationType.FRIENDLY || inv.isRematch()).Count;
+		int numPendingInvites = ClientSession.instance.invitations.FindAll(inv => inv.invitationType == InvitationType.FRIENDLY || inv.isRematch()).Count;
 		
 		hasPendingInvites = ((numPendingInvites > 0) ? true : false);
 		
