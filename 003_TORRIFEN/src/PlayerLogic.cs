@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +7,11 @@ using UnityEngine;
 public static class PlayerLogic
 {
 	private const string kAccountBoundKey = "PlayerAccountBound";
+
+	private static GetInventoryRequest.Response inventory;
+	private static SaveBagRequest equippedBag;
+
+	public static event Action<TurfWarData> OnTurfWarStateChange;
 
 	public static Player CurrentPlayer
 	{
@@ -31,5 +37,143 @@ public static class PlayerLogic
 	public static void ClearUserData()
 	{
 		ClientSession.instance.activePlayer = null;
+		inventory = null;
+		equippedBag = null;
+	}
+
+	#region Avatar
+
+	/// <summary>
+	/// The player's avatar asset is one of the gender options: the first is male, the second
+	/// female. A player with no avatar asset counts as male.
+	/// </summary>
+	public static bool IsMale(Player player)
+	{
+		string avatarAssetId = player.MobileAvatarAssetId;
+		return string.IsNullOrEmpty(avatarAssetId) || avatarAssetId != AvatarLogic.GetOptions(AvatarCustomizationConfig.BodyPart.Gender)[1].id;
+	}
+
+	public static void SetGender(bool male)
+	{
+		CurrentPlayer.MobileAvatarAssetId = AvatarLogic.GetOptions(AvatarCustomizationConfig.BodyPart.Gender)[male ? 0 : 1].id;
+	}
+
+	/// <summary>
+	/// The avatar as this device has it now, to compare changes against.
+	/// </summary>
+	public static AvatarData GetLocalAvatarData()
+	{
+		AvatarData avatarData = new AvatarData();
+		avatarData.face = AvatarLogic.CurrentFacialOption;
+		avatarData.hair = AvatarLogic.CurrentHairOption;
+		avatarData.hairColor = AvatarLogic.CurrentHairColorOption;
+		avatarData.skin = AvatarLogic.CurrentSkinOption;
+		avatarData.hand = AvatarLogic.CurrentHandOption;
+		avatarData.gender = AvatarLogic.CurrentGenderOption;
+		return avatarData;
+	}
+
+	#endregion
+
+	#region Facebook
+
+	/// <summary>
+	/// The Facebook SDK is not part of this build, so no Facebook session is ever open.
+	/// </summary>
+	public static bool HasFacebookSession()
+	{
+		return false;
+	}
+
+	public static void FacebookLogin()
+	{
+		Debug.LogWarning("Facebook log-in is not available in this build");
+	}
+
+	public static void FacebookLogout()
+	{
+	}
+
+	#endregion
+
+	#region Equipment and gear
+
+	/// <summary>
+	/// The player uses the standard equipment rather than customising their bag.
+	/// </summary>
+	public static bool IsSimpleEquipment
+	{
+		get { return !CurrentPlayer.customEquipment; }
+	}
+
+	public static void ShowCustomEquipment(bool show)
+	{
+		CurrentPlayer.customEquipment = show;
+	}
+
+	public static bool HasAppearanceGearUnlocked
+	{
+		get { return PlayerHasAppearanceUnlocked(CurrentPlayer); }
+	}
+
+	/// <summary>
+	/// The server sends appearance gear only for players who have unlocked it.
+	/// </summary>
+	public static bool PlayerHasAppearanceUnlocked(Player player)
+	{
+		return player.playerAppearanceGear != null;
+	}
+
+	/// <summary>
+	/// Keeps the inventory the server last sent.
+	/// </summary>
+	public static void UpdatePlayerInventory(GetInventoryRequest.Response response)
+	{
+		inventory = response;
+	}
+
+	/// <summary>
+	/// Keeps the bag, ball and clubs the server last saved as equipped.
+	/// </summary>
+	public static void UpdatePlayerEquipped(SaveBagRequest saveBag)
+	{
+		equippedBag = saveBag;
+	}
+
+	#endregion
+
+	/// <summary>
+	/// The player in turn is about to putt.
+	/// </summary>
+	public static bool IsPlayerPutting
+	{
+		get
+		{
+			GameSession gameSession = ClientSession.instance.activeGameSession;
+			return gameSession != null && gameSession.ActivePlayerGameSession != null && gameSession.ActivePlayerGameSession.ShotParameters.SwingType == SwingType.Putt;
+		}
+	}
+
+	public static bool SawBonusBlip
+	{
+		get { return PlayerProgression.GetCompleted(PlayerPrefsKey.SawBonusBlip); }
+	}
+
+	/// <summary>
+	/// Plus for any paid subscription tier.
+	/// </summary>
+	public static TORRIFENMembershipStatus CurrentMembershipStatus
+	{
+		get { return CurrentPlayer.Tier != SubscriptionTier.Free ? TORRIFENMembershipStatus.Plus : TORRIFENMembershipStatus.None; }
+	}
+
+	/// <summary>
+	/// Takes the turf-war states the server sent and tells the listeners about the first.
+	/// </summary>
+	public static void HandleTurfWarStatusRequest(TurfWarStatusRequest request)
+	{
+		CurrentPlayer.turfWarState = request.response.turfWarState;
+		if (OnTurfWarStateChange != null && request.response.turfWarState.Length > 0)
+			OnTurfWarStateChange(request.response.turfWarState[0]);
 	}
 }

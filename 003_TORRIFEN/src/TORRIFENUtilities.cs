@@ -1,3 +1,4 @@
+using System;
 using TORRIFEN.DAO.GameServer;
 using UnityEngine;
 
@@ -22,6 +23,63 @@ public static class TORRIFENUtilities
 	public static int GetAPILevel()
 	{
 		return 28;
+	}
+
+	/// <summary>
+	/// A device whose memory (as the runtime reports it) is below the mobile config's
+	/// low-memory threshold.
+	/// </summary>
+	public static bool IsLowMemoryDevice()
+	{
+		ulong memory = (ulong)GC.GetGCMemoryInfo().TotalAvailableMemoryBytes;
+		return memory < MobileConfigRepository.instance.MobileConfigVars.lowMemoryDevice.threshold;
+	}
+
+	/// <summary>
+	/// Screen pixels per interface point; Android screens are laid out in pixels.
+	/// </summary>
+	public static float DeviceContentScaleFactor()
+	{
+		return 1f;
+	}
+
+	public static string GetBundleVersion()
+	{
+		return EnvironmentConfig.instance.GetVersionNumber();
+	}
+
+	/// <summary>
+	/// Whether a feature set to the given devices is on for this one.
+	/// </summary>
+	public static bool MeetsDeviceSpec(MobileConfigVars.DeviceSpec spec)
+	{
+		switch (spec)
+		{
+			case MobileConfigVars.DeviceSpec.AllDevices:
+				return true;
+			case MobileConfigVars.DeviceSpec.LowMemoryDevices:
+				return IsLowMemoryDevice();
+			case MobileConfigVars.DeviceSpec.HighMemoryDevices:
+				return !IsLowMemoryDevice();
+			default:
+				return false;
+		}
+	}
+
+	/// <summary>
+	/// Shadows are drawn on devices that are not low on memory.
+	/// </summary>
+	public static bool SupportsShadows()
+	{
+		return !IsLowMemoryDevice();
+	}
+
+	/// <summary>
+	/// Phones and tablets can vibrate.
+	/// </summary>
+	public static bool SupportsVibration()
+	{
+		return DeviceLogic.IsMobileBuild;
 	}
 
 	/// <summary>
