@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Net;
-using TORRIFENUtil;
 
 /// <summary>
 /// Single global sender for automation requests, attached under the _Globals object.
