@@ -22,7 +22,7 @@ public class LanguageConfig
 		public string shortName;
 
 		[XmlAttribute("languageId")]
-		public string languageId;
+		public TORRIFEN.DAO.GameServer.LanguageId languageId;
 
 		[XmlAttribute("languageCode")]
 		public string languageCode;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Xml.Linq;
 using TORRIFEN.DAO.GameServer;
-using UnityEngine;
 
 /// <summary>
 /// The language the player chose, if any, and the languages the game offers (bundled
@@ -10,9 +8,6 @@ using UnityEngine;
 /// </summary>
 public static class LocalizationLogic
 {
-	private static List<LanguageConfig.LanguageAssetDef> languages;
-	private static List<string> languageCodes;
-
 	public static bool hasSpecifiedLanguage
 	{
 		get { return !string.IsNullOrEmpty(StringTable.languageCode); }
@@ -48,7 +43,7 @@ public static class LocalizationLogic
 	public static string GetLanguageCode(LanguageId languageId)
 	{
 		int index = GetLanguageIndex(languageId);
-		return languageCodes[index < 0 ? 0 : index];
+		return Languages[index < 0 ? 0 : index].languageCode;
 	}
 
 	public static void TrackLanguageBeingSelected()
@@ -66,24 +61,6 @@ public static class LocalizationLogic
 
 	private static List<LanguageConfig.LanguageAssetDef> Languages
 	{
-		get
-		{
-			if (languages == null)
-			{
-				TextAsset textAsset = (TextAsset)TORRIFENResources.Load("Config/languageConfig", typeof(TextAsset));
-				languages = new List<LanguageConfig.LanguageAssetDef>();
-				languageCodes = new List<string>();
-				foreach (XElement element in XElement.Parse(textAsset.text).Elements("language"))
-				{
-					LanguageConfig.LanguageAssetDef language = new LanguageConfig.LanguageAssetDef();
-					language.displayName = (string)element.Attribute("displayName");
-					language.shortName = (string)element.Attribute("shortName");
-					language.languageId = (LanguageId)Enum.Parse(typeof(LanguageId), (string)element.Attribute("languageId"));
-					languages.Add(language);
-					languageCodes.Add((string)element.Attribute("code"));
-				}
-			}
-			return languages;
-		}
+		get { return LanguageConfig.instance.languages; }
 	}
 }
