@@ -1,0 +1,6 @@
+/// <summary>
+/// The purchase flow's step for confirming a purchase.
+/// </summary>
+public class PurchaseFlowConfirmationPanel : PurchaseFlowBasePanel
+{
+}

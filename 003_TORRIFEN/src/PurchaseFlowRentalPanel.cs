@@ -1,0 +1,6 @@
+/// <summary>
+/// The purchase flow's step for renting clubs.
+/// </summary>
+public class PurchaseFlowRentalPanel : PurchaseFlowBasePanel
+{
+}
