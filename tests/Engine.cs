@@ -12,6 +12,8 @@ public abstract class EngineTest
 	{
 		EngineLoop.Reset();
 		Application.openedURLs.Clear();
+		PlayerPrefs.DeleteAll();
+		SessionLogic.HandleLogout();
 	}
 
 	/// <summary>

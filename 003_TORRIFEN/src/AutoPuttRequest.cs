@@ -10,7 +10,7 @@ public class AutoPuttRequest : InSwingDeviceSessionRequest
 	/// <summary>
 	/// The hole the strokes finished.
 	/// </summary>
-	public class Data
+	public class Data : TORRIFEN.DAO.GameServer.LocalHitBallData
 	{
 		[XmlAttribute("HoleNumber")]
 		public int holeNumber;

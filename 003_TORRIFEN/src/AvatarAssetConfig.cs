@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using UnityEngine;
 
 /// <summary>
 /// The wearables an avatar can have, by asset id.
@@ -24,6 +25,24 @@ public class AvatarAssetConfig
 
 	[XmlElement("wearable")]
 	public List<WearableDef> wearableDefs = new List<WearableDef>();
+
+	private static AvatarAssetConfig _instance;
+
+	/// <summary>
+	/// Read once from Config/avatarAssetConfig.
+	/// </summary>
+	public static AvatarAssetConfig instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				TextAsset textAsset = (TextAsset)TORRIFENResources.Load("Config/avatarAssetConfig", typeof(TextAsset));
+				_instance = XmlHelper.ParseXml<AvatarAssetConfig>(textAsset.text);
+			}
+			return _instance;
+		}
+	}
 
 	/// <summary>
 	/// The wearable with that id, or null.

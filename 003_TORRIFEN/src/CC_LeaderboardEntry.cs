@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using TORRIFEN.DAO;
 
-using Json = TORRIFEN.Json;
 
 /// <summary>
 /// Entry for the CC leaderboard list.

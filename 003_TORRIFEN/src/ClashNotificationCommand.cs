@@ -1,5 +1,4 @@
 using TORRIFEN.DAO.GameServer.Events;
-using TORRIFEN.DAO.Turfwar;
 
 /// <summary>
 /// The notification for a turf war state change or a club clash event. Its screen is not in this

@@ -1,5 +1,4 @@
 using TORRIFEN.DAO.GameServer.Events;
-using TORRIFEN.DAO.Turfwar;
 
 /// <summary>
 /// Opens the clash notification for a turf war state change (data) or for a club clash event

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SkyTrak;
 
 /// <summary>
 /// Updates player data for our comparison

@@ -42,9 +42,12 @@ public static class CountryClubCreateTournamentLogic
 		return string.Format("{0} {1}", hours / 24, StringTable.GetExpandedString("Generic.Days"));
 	}
 
-	public static string GameTypeHeading(CountryClubCourseSettings.LevelOption holeSelection)
+	/// <summary>
+	/// The name of the holes a round plays, from the string table ("StrokePlayType.Front9").
+	/// </summary>
+	public static string GameTypeHeading(StrokePlayEntry.StrokePlayType holeSelection)
 	{
-		return holeSelection == null ? "-" : holeSelection.text;
+		return StringTable.GetExpandedString("StrokePlayType." + holeSelection);
 	}
 
 	/// <summary>

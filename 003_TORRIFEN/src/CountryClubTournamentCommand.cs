@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.Zip;
-using P31RestKit;
-using SkyTrak;
 using UnityEngine;
 
 public class CountryClubTournamentCommand : TypedBaseCommand<CountryClubTournamentCommand>

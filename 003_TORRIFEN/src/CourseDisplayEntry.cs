@@ -1,7 +1,5 @@
 using UnityEngine;
 using TORRIFEN.DAO;
-using TORRIFEN.DAO.MobileCaching;
-using WELRILIO;
 
 /// <summary>
 /// Card showing a course's image, flag and name, with a highlight section toggled for selection.

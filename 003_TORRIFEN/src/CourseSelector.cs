@@ -1,7 +1,5 @@
 using UnityEngine;
 using TORRIFEN.DAO;
-using TORRIFEN.DAO.MobileCaching;
-using WELRILIO;
 
 public class CourseSelector : MonoBehaviour
 {

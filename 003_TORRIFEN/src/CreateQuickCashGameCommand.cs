@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Cashplay;
 using UnityEngine;
-using TORRIFEN.RestRequests;
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>

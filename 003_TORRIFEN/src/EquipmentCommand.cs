@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using MiniJSON;
 using UnityEngine;
-using TORRIFEN.RestRequests;
 using TORRIFEN.DAO.ProShop;
 using TORRIFEN.DAO.CallRouter;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using TORRIFEN.Utils;
 
 /// <summary>
 /// Base for owned equipment. The Id is fixed when the item is built; rental state is set from

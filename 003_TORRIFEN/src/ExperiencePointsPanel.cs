@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MatchMessageTypes;
 
 /// <summary>
 /// Results panel shown after a round: builds one entry per experience bonus, steps through them

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MatchMessageTypes;
 
 /// <summary>
 /// Tutorial panel that plays the balloon tween group.

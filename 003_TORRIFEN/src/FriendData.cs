@@ -1,5 +1,4 @@
 using System;
-using TORRIFEN.Json;
 
 /// <summary>
 /// One friend-list entry. averageScore is null when no average is available.

@@ -101,8 +101,9 @@ public static class GearLogic
 		List<GearDef.GearStats> stats = new List<GearDef.GearStats>();
 		if (PlayerLogic.CurrentPlayer.playerEquippedGear == null)
 			return stats;
-		foreach (ApparelItem item in PlayerLogic.CurrentPlayer.playerEquippedGear)
+		foreach (string code in PlayerLogic.CurrentPlayer.playerEquippedGear)
 		{
+			ApparelItem item = new ApparelItem(code, null);
 			if (item.GearLevel != null && item.GearLevel.gearStats != null)
 				stats.Add(new GearDef.GearStats(item.GearLevel.gearStats));
 		}
@@ -163,13 +164,13 @@ public static class GearLogic
 	{
 		if (player.playerEquippedGear != null)
 		{
-			foreach (ApparelItem item in player.playerEquippedGear)
-				yield return item;
+			foreach (string code in player.playerEquippedGear)
+				yield return new ApparelItem(code, null);
 		}
 		if (player.playerAppearanceGear != null)
 		{
-			foreach (ApparelItem item in player.playerAppearanceGear)
-				yield return item;
+			foreach (string code in player.playerAppearanceGear)
+				yield return new ApparelItem(code, null);
 		}
 	}
 

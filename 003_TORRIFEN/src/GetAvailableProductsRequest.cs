@@ -22,6 +22,9 @@ public class GetAvailableProductsRequest : NeutronRequest
 
 		[XmlAttribute("Description")]
 		public string description;
+
+		[XmlAttribute("Category")]
+		public string category;
 	}
 
 	[XmlRoot("response")]

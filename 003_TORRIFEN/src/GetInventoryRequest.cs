@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 /// <summary>
@@ -16,6 +18,12 @@ public class GetInventoryRequest : NeutronRequest
 
 		[XmlAttribute("IsExpired")]
 		public bool isExpired;
+
+		/// <summary>
+		/// The iron set a club belongs to, if any.
+		/// </summary>
+		[XmlAttribute("ClubSetId")]
+		public string clubSetId;
 	}
 
 	[XmlRoot("response")]
@@ -29,6 +37,18 @@ public class GetInventoryRequest : NeutronRequest
 
 		[XmlArray("Balls"), XmlArrayItem("e")]
 		public InventoryItem[] balls;
+
+		[XmlIgnore]
+		public IEnumerable<InventoryItem> items
+		{
+			get { return (clubs ?? new InventoryItem[0]).Concat(bags ?? new InventoryItem[0]).Concat(balls ?? new InventoryItem[0]); }
+		}
+
+		[XmlIgnore]
+		public bool expiredClubs
+		{
+			get { return clubs != null && clubs.Any(c => c.isExpired); }
+		}
 	}
 
 	public Response response;

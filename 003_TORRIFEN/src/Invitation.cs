@@ -19,7 +19,7 @@ public class Invitation
 	/// <summary>
 	/// Why the invitation ended, sent back to the server when it expires.
 	/// </summary>
-	public string quitReason;
+	public TORRIFEN.DAO.GameServer.GameResultReason quitReason;
 
 	public bool isRematch()
 	{

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public class JoinTournamentRequest : NeutronRequest
 {
-	public Guid tournamentId;
+	public string tournamentId;
 
 	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
 
@@ -13,6 +13,6 @@ public class JoinTournamentRequest : NeutronRequest
 
 	public override void AddRequestParameters(RequestParameters p)
 	{
-		p.Add("TournamentId", tournamentId.ToString());
+		p.Add("TournamentId", tournamentId);
 	}
 }

@@ -932,6 +932,7 @@ public class MobileConfigVars
     [Serializable]
     public class FacebookSDK
     {
+        [XmlType("FacebookSDKLevel")]
         public class Level
         {
             [XmlAttribute("value")]

@@ -182,7 +182,7 @@ public class OptionsPanel : BasePanel
 	/// <summary>
 	/// The language id picked on this screen.
 	/// </summary>
-	public string GetSelectedLanguage()
+	public TORRIFEN.DAO.GameServer.LanguageId GetSelectedLanguage()
 	{
 		return LocalizationLogic.GetLanguageDefByIndex(languageIndex).languageId;
 	}

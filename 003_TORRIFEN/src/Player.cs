@@ -77,7 +77,7 @@ public class Player
 	/// The language id the player chose.
 	/// </summary>
 	[XmlAttribute("PreferredLanguage")]
-	public string prefferedLanguage;
+	public TORRIFEN.DAO.GameServer.LanguageId prefferedLanguage;
 
 	[XmlAttribute("Experience")]
 	public int Experience;

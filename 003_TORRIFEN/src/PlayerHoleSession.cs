@@ -1,6 +1,6 @@
 /// <summary>
-/// How one player played one hole: strokes, putts, fairway and green in regulation, and the score
-/// awarded for it.
+/// How one player played one hole: strokes, putts, fairway and green in regulation, the score
+/// awarded for it, and for a skill challenge the distance and penalty (in hundredths).
 /// </summary>
 public class PlayerHoleSession
 {
@@ -15,4 +15,8 @@ public class PlayerHoleSession
 	public bool GreenInRegulation;
 
 	public int awardedScore;
+
+	public int Distance;
+
+	public int Penalty;
 }

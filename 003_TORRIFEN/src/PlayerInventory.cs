@@ -94,11 +94,11 @@ public class PlayerInventory
 		ExpiredClubs = response.expiredClubs;
 		selectedTab = EquipmentOption.OptionType.Driver;
 		selectedType = EquipmentType.Club;
-		foreach (GetInventoryRequest.Item item in response.items)
+		foreach (GetInventoryRequest.InventoryItem item in response.items)
 			AddItem(item);
 	}
 
-	private void AddItem(GetInventoryRequest.Item item)
+	private void AddItem(GetInventoryRequest.InventoryItem item)
 	{
 		EquipmentDef def = EquipmentDefRepository.instance.Find(item.id);
 		if (!string.IsNullOrEmpty(item.clubSetId))
@@ -137,7 +137,7 @@ public class PlayerInventory
 	/// Adds a club to its iron set, making the set's item the first time the set is seen; the set
 	/// is equipped when its clubs are.
 	/// </summary>
-	private void AddSetClub(GetInventoryRequest.Item item, ClubDef clubDef)
+	private void AddSetClub(GetInventoryRequest.InventoryItem item, ClubDef clubDef)
 	{
 		List<ClubData> setClubs;
 		if (!clubSets.TryGetValue(item.clubSetId, out setClubs))

@@ -3,8 +3,8 @@
 /// </summary>
 public class SetPlayerPreferences : NeutronRequest
 {
-	public int AutoActivateCCPass;
-	public int AutoAllowCCPassFund;
+	public int? AutoActivateCCPass;
+	public int? AutoAllowCCPassFund;
 	public int CustomEquipment;
 
 	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
@@ -13,8 +13,10 @@ public class SetPlayerPreferences : NeutronRequest
 
 	public override void AddRequestParameters(RequestParameters p)
 	{
-		p.Add("AutoActivateCCPass", AutoActivateCCPass.ToString());
-		p.Add("AutoAllowCCPassFund", AutoAllowCCPassFund.ToString());
+		if (AutoActivateCCPass.HasValue)
+			p.Add("AutoActivateCCPass", AutoActivateCCPass.Value.ToString());
+		if (AutoAllowCCPassFund.HasValue)
+			p.Add("AutoAllowCCPassFund", AutoAllowCCPassFund.Value.ToString());
 		p.Add("CustomEquipment", CustomEquipment.ToString());
 	}
 }

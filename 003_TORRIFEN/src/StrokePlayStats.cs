@@ -1,5 +1,4 @@
 using UnityEngine;
-using MCP.Utility;
 
 /// <summary>
 /// Plain field holder for one player's stroke-play round; fields start at zero and nothing here

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SP;
 
 public class TopAccountEntry : MonoBehaviour
 {

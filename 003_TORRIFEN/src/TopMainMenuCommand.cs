@@ -2,11 +2,8 @@ using System.Collections;
 using UnityEngine;
 using TORRIFEN.DAO.GameServer;
 using TORRIFEN.DAO.GameServer.Events;
-using TORRIFEN.DAO.GameServer.Requests.Friends;
-using TORRIFEN.DAO.People;
 using TORRIFEN.DAO.ProShop;
-using TORRIFEN.DAO.Turfwar;
-using TORRIFEN.Shared.Communication.Response.Activity;
+using TORRIFEN.DAO.FifteenMinutes.Proshop;
 using UnityEngine.SceneManagement;
 
 public class TopMainMenuCommand : TypedBaseCommand<TopMainMenuCommand>

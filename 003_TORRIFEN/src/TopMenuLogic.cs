@@ -1,17 +1,8 @@
-using InstaCount;
-using P31;
-using Parse;
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using TORRIFEN.ULAF;
 using TORRIFEN.DAO.SkyTrak;
 using TORRIFEN.DAO.Evritix;
 using TORRIFEN.DAO;
-using TORRIFEN.DAO.PlayerSkill;
-using MPP.TopMenu;
 
 public class TopMenuLogic{
     public TopMenuLogic()

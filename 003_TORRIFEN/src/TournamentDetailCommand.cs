@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using IXRATRO;
 using TORRIFEN.DAO;
 using TORRIFEN.DAO.CallRouter;
 

@@ -7,9 +7,9 @@ using TORRIFEN.DAO.CallRouter;
 /// </summary>
 public static class TournamentLogic
 {
-	public static Dictionary<string, TournamentLeaderboardData> tournamentLeaderboardDataMap = new Dictionary<string, TournamentLeaderboardData>();
+	public static Dictionary<string, GetTournamentLeaderboardExtRequest.TournamentLeaderboardData> tournamentLeaderboardDataMap = new Dictionary<string, GetTournamentLeaderboardExtRequest.TournamentLeaderboardData>();
 
-	public static Dictionary<string, TournamentData> tournamentLeaderboardDetailsMap = new Dictionary<string, TournamentData>();
+	public static Dictionary<string, TournamentDataExpanded> tournamentLeaderboardDetailsMap = new Dictionary<string, TournamentDataExpanded>();
 
 	public static Dictionary<string, TournamentDataExpanded> tournamentDetailsDataMap = new Dictionary<string, TournamentDataExpanded>();
 

@@ -64,7 +64,7 @@ namespace Cashplay
 		}
 
 		/// <summary>The game joined the tournament asked for: its match starts.</summary>
-		public static void TournamentJoined(Guid tournamentId)
+		public static void TournamentJoined(string tournamentId)
 		{
 			matchCount++;
 			string started = matchId = "match-" + matchCount;

@@ -381,7 +381,7 @@ namespace StandIns
 				case "GetAvailableProducts":
 					int platform = int.Parse(Get(form, "ClientType"));
 					return NeutronContent("", "<Products>" + string.Concat(products.Where(p => p.platforms.Contains(platform))
-						.Select(p => "<e Id=\"" + Escape(p.id) + "\" Value=\"" + p.value + "\" Credits=\"" + p.credits + "\" Description=\"" + Escape(p.description) + "\" />")) + "</Products>");
+						.Select(p => "<e Id=\"" + Escape(p.id) + "\" Value=\"" + p.value + "\" Credits=\"" + p.credits + "\" Description=\"" + Escape(p.description) + "\" Category=\"CREDITS\" />")) + "</Products>");
 				case "InitiateInAppTransaction":
 					Product product = products.FirstOrDefault(p => p.id == Get(form, "ProductCode") && p.platforms.Contains(int.Parse(Get(form, "ClientType"))));
 					if (product == null)
@@ -482,7 +482,7 @@ namespace StandIns
 					activating.passesSpent++;
 					return Neutron(0, "");
 				case "JoinTournament":
-					Tournament joined = tournaments.FirstOrDefault(t => t.id == new Guid(Get(form, "TournamentId")));
+					Tournament joined = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "TournamentId"));
 					if (joined == null)
 						return NeutronError(1059, "Tournament not found");
 					if (!joined.entrants.Contains(user, StringComparer.OrdinalIgnoreCase))

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using UnityEngine;
 using TORRIFEN;
-using TORRIFEN.Login;
 
 [XmlRoot("swingDeviceMeterConfig")]
 public class SwingDeviceMeterConfig 

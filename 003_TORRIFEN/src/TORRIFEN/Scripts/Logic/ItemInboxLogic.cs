@@ -14,7 +14,7 @@ namespace TORRIFEN.Scripts.Logic
 		/// </summary>
 		public static bool TryGetImageUrlForItemInboxItem(ServerGameEntity serverGameEntity, out string imageUrl, out string itemName, out int itemLevel)
 		{
-			foreach (object component in serverGameEntity.Components.Values)
+			foreach (object component in serverGameEntity.components.Values)
 			{
 				IItemInboxPackComponentData pack = component as IItemInboxPackComponentData;
 				if (pack != null)
