@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The front end: logs the player in with the name and password they gave (the log-in screen
-/// is not in this tree, so the host hands them in with SetLogin) and ends once logged in. A
-/// refused log-in leaves its error in loginError and waits for the next name and password.
+/// is not in this tree, so the host hands them in with SetLogin), then runs the main menu and
+/// ends. A refused log-in leaves its error in loginError and waits for the next name and
+/// password.
 /// </summary>
 public class FrontEndCommand : TypedBaseCommand<FrontEndCommand>
 {
@@ -36,6 +37,7 @@ public class FrontEndCommand : TypedBaseCommand<FrontEndCommand>
 			if (login.Result == UserNameLoginCommand.CommandResult.Success)
 			{
 				loginError = null;
+				TopMainMenuCommand.Create().Run();
 				yield break;
 			}
 			loginError = login.LoginError;

@@ -86,6 +86,18 @@ namespace UnityEngine
 			return original.CloneObject();
 		}
 
+		/// <summary>The active components of a type in the scene, in the order their objects were made.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in GameObject.all.ToArray())
+				if (go.activeInHierarchy)
+					foreach (T component in go.GetComponents<T>())
+						if (!(component is Behaviour behaviour) || behaviour.enabled)
+							found.Add(component);
+			return found.ToArray();
+		}
+
 		internal virtual Object CloneObject()
 		{
 			return (Object)MemberwiseClone();
