@@ -3,7 +3,8 @@ using System.Xml.Serialization;
 
 /// <summary>
 /// Loads the choices a country club tournament may be set up with: the entry fee range and the
-/// options for payout, round duration, shot clock, play type, tees, green speed and wind.
+/// options for payout, round duration, shot clock, play type, tees, green speed and wind, and the
+/// courses a round may be played on.
 /// </summary>
 public class CCGetCourseSettingsRequest : ProShopRequest
 {
@@ -36,6 +37,9 @@ public class CCGetCourseSettingsRequest : ProShopRequest
 
 		[XmlArray("WindSpeedOptions"), XmlArrayItem("LevelOption")]
 		public List<CountryClubCourseSettings.LevelOption> windSpeedOptions;
+
+		[XmlArray("Courses"), XmlArrayItem("Course")]
+		public List<CCCourse> courses;
 	}
 
 	public Response response;

@@ -3,12 +3,13 @@ using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
 /// The country club's navigation bar over the club's tournament screens: the club's name, the
-/// tournaments tab and the back button.
+/// tournaments tab, the create-tournament selector and the back button.
 /// </summary>
 public class CC_NavbarPanel : BasePanel
 {
 	public UILabel clubNameLabel;
 	public UIToggle tournamentsTab;
+	public CreateCountryClubTournamentSelectorEntry createTournamentSelector;
 	public UIButton ButtonBack;
 
 	public ClickListener CreateClickListener()

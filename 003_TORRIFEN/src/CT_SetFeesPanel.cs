@@ -41,8 +41,8 @@ public class CT_SetFeesPanel : BasePanel {
 	public UITable table;
 
 	[Header("AllowedValues")] 
-	public List<int> availableEntryFeeValues;
-	public List<int> availablePurseValues;
+	public List<int> availableEntryFeeValues = new List<int> { 10, 25, 50, 100, 250 };
+	public List<int> availablePurseValues = new List<int> { 100, 500, 1000 };
 
 	[Header("Tweens")]
 	public UIPlayTween playTween;
@@ -109,21 +109,21 @@ public class CT_SetFeesPanel : BasePanel {
 		// Sorting makes index 0 the lowest fee; the list needs at least five values or the
 		// indexing below throws.
 		availableEntryFeeValues.Sort();
-		// Each fee toggle is enabled only when its value lies within the club's inclusive min/max
-		// entry fee.
-		entryFeeLowestToggle.enabled = IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[0]);
+		// Each fee toggle stays enabled only when paid tournaments are allowed and its value lies
+		// within the club's inclusive min/max entry fee.
+		entryFeeLowestToggle.enabled &= IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[0]);
 		SetToggleLabelForCredits(entryFeeLowestToggle, availableEntryFeeValues[0]);
 
-		entryFeeLowToggle.enabled = IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[1]);
+		entryFeeLowToggle.enabled &= IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[1]);
 		SetToggleLabelForCredits(entryFeeLowToggle, availableEntryFeeValues[1]);
 		
-		entryFeeMediumToggle.enabled = IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[2]);
+		entryFeeMediumToggle.enabled &= IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[2]);
 		SetToggleLabelForCredits(entryFeeMediumToggle, availableEntryFeeValues[2]);
 		
-		entryFeeHigToggle.enabled = IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[3]);
+		entryFeeHigToggle.enabled &= IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[3]);
 		SetToggleLabelForCredits(entryFeeHigToggle, availableEntryFeeValues[3]);
 		
-		entryFeeHighestToggle.enabled = IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[4]);
+		entryFeeHighestToggle.enabled &= IsWithinEntryFeeLimit(tournamentData.settingsData, availableEntryFeeValues[4]);
 		SetToggleLabelForCredits(entryFeeHighestToggle, availableEntryFeeValues[4]);
 
 		SetEntryFeeHighlight(tournamentData);

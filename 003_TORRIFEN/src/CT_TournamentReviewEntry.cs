@@ -47,8 +47,7 @@ public class CT_TournamentReviewEntry : MonoBehaviour
     // Wind and green speed have no null fallback, unlike tees.
     this.wind.text = round.windSelection.text;
     this.greens.text = round.greenSpeedSelection.text;
-    // The hole locations label is filled from teeSelection, the same source as tees.
-    this.holeLocations.text = round.teeSelection == null ? "-" : round.teeSelection.text;
+    this.holeLocations.text = round.pinSelection == null ? "-" : round.pinSelection.label;
   }
 
   private void SetIcons(CountryClubCreateTournamentData.RoundData round)

@@ -1,6 +1,13 @@
+using System.Collections;
+using UnityEngine;
+
 /// <summary>
-/// The country club screen, opened as its deep link says. Its screen is not in this tree, so it
-/// ends with no onward link (deepLink None) and the caller leaves through exitLink.
+/// The country club screen, opened as its deep link says. The club's own pages are not in this
+/// tree: a player in a club gets the club's navigation bar over the club's tournaments, browsed
+/// with CountryClubTournamentCommand, and the bar's create-tournament selector, which runs the
+/// creation steps. Leaving the tournaments ends the command with no onward link (deepLink None),
+/// and the caller leaves through exitLink; a player in no club, or a club whose settings do not
+/// load, ends it at once.
 /// </summary>
 public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 {
@@ -30,6 +37,11 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 	public CountryClubsDeepLink.ExitLink exitLink;
 	public bool clubRental;
 
+	private CC_NavbarPanel navbarPanel;
+	private CountryClubTournamentCommand tournamentCommand;
+	private CCGetClubSettingsRequest.Response clubSettings;
+	private CountryClubCreateTournamentData tournamentData;
+
 	public static CountryClubCommand Create(BaseCommand parent, CountryClubsDeepLink link)
 	{
 		CountryClubCommand command = Create(parent);
@@ -37,5 +49,275 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 		command.exitLink = link.exitLink;
 		command.clubRental = link.clubRental;
 		return command;
+	}
+
+	protected override IEnumerator RunInternal()
+	{
+		if (!CCLogic.IsInClub())
+		{
+			yield break;
+		}
+
+		CCGetClubSettingsRequest settingsRequest = new CCGetClubSettingsRequest();
+		settingsRequest.csClubId = ClientSession.instance.activePlayer.CsCountryClubId;
+		ExecuteRequestCommand erc = ExecuteRequestCommand.Create(this, settingsRequest, StringTable.GetString("webrequest.clubsettings"));
+		yield return StartCoroutine(erc.RunAndWait());
+		erc.Destroy();
+		if (erc.result != ExecuteRequestCommand.Result.Success)
+		{
+			yield break;
+		}
+		clubSettings = settingsRequest.response;
+
+		navbarPanel = PanelFactory.Instance().CreateCC_NavbarPanel();
+		navbarPanel.clubNameLabel.text = ClientSession.instance.activePlayer.CountryClub;
+		navbarPanel.createTournamentSelector.Init(clubSettings);
+		ClickListener createClick = new ClickListener();
+		createClick.Attach(navbarPanel.createTournamentSelector.selectionButton);
+
+		tournamentCommand = TypedBaseCommand<CountryClubTournamentCommand>.Create(this);
+		tournamentCommand.cc_navbarPanel = navbarPanel;
+		tournamentCommand.Run();
+
+		// The tournaments are set aside while a tournament is being created.
+		while (!tournamentCommand.isComplete)
+		{
+			if (createClick.IsEmpty())
+			{
+				yield return null;
+				continue;
+			}
+			createClick.Pop();
+			tournamentCommand.Suspend();
+			navbarPanel.Hide(true);
+			yield return StartCoroutine(CreateTournament());
+			navbarPanel.Hide(false);
+			tournamentCommand.Resume();
+		}
+	}
+
+	/// <summary>
+	/// The creation steps: the tournament's type and rounds, its name, each round's limits, the
+	/// fees and the summary, each taking the player's choices into the tournament data, which
+	/// starts from the club settings and the course settings. The course pick and course
+	/// parameter screens are not in this tree, so each round is played on the first course offered
+	/// for the tournament's game type, with the first of its settings. Create on the summary ends
+	/// the steps; no request in this tree sends the tournament.
+	/// </summary>
+	private IEnumerator CreateTournament()
+	{
+		CCGetCourseSettingsRequest courseRequest = new CCGetCourseSettingsRequest();
+		ExecuteRequestCommand erc = ExecuteRequestCommand.Create(this, courseRequest, StringTable.GetString("webrequest.coursesettings"));
+		yield return StartCoroutine(erc.RunAndWait());
+		erc.Destroy();
+		if (erc.result != ExecuteRequestCommand.Result.Success)
+		{
+			yield break;
+		}
+
+		tournamentData = new CountryClubCreateTournamentData();
+		tournamentData.settingsData = courseRequest.response;
+		tournamentData.activeFreeTournaments = clubSettings.freeTourneys;
+		tournamentData.maxFreeTournaments = clubSettings.maxFreeTourneys;
+		tournamentData.activePaidTournaments = clubSettings.paidTourneys;
+		tournamentData.maxPaidTournaments = clubSettings.maxPaidTourneys;
+		tournamentData.memberCount = clubSettings.currentMemberCount;
+
+		yield return StartCoroutine(ChooseTypeAndRounds());
+		yield return StartCoroutine(ChooseName());
+		for (int round = 0; round < tournamentData.NumberOfRounds; round++)
+		{
+			tournamentData.roundData.Add(FirstCourseSettings());
+			tournamentData.currentRound = round;
+			yield return StartCoroutine(ChooseLimits());
+		}
+		yield return StartCoroutine(ChooseFees());
+
+		CT_SummaryPanel summaryPanel = CT_SummaryPanel.Create();
+		summaryPanel.Init(tournamentData);
+		summaryPanel.AnimateIn();
+		yield return StartCoroutine(summaryPanel.CreateClicklistener());
+		yield return StartCoroutine(summaryPanel.AnimateOut());
+		summaryPanel.Destroy();
+	}
+
+	private IEnumerator ChooseTypeAndRounds()
+	{
+		CT_TypeAndRoundsPanel panel = CT_TypeAndRoundsPanel.Create();
+		panel.Init(tournamentData);
+		panel.AnimateIn();
+		ClickListener click = panel.CreateClicklistener();
+		DynamicToggle[] types = { panel.typeCTTHToggle, panel.typeStrokePlayToggle };
+		DynamicToggle[] rounds = { panel.rounds1Toggle, panel.rounds2Toggle, panel.rounds3Toggle, panel.rounds4Toggle, panel.rounds4BracketToggle };
+		while (true)
+		{
+			yield return StartCoroutine(click);
+			GameObject clicked = click.Pop();
+			if (clicked == panel.continueButton.gameObject)
+			{
+				break;
+			}
+			// The toggles are in the order of GameType and TournamentRounds.
+			int type = Choose(types, clicked);
+			if (type >= 0)
+			{
+				tournamentData.gameType = (GameType)type;
+			}
+			int roundCount = Choose(rounds, clicked);
+			if (roundCount >= 0)
+			{
+				tournamentData.rounds = (CountryClubCreateTournamentData.TournamentRounds)roundCount;
+			}
+		}
+		yield return StartCoroutine(panel.AnimateOut());
+		panel.Destroy();
+	}
+
+	private IEnumerator ChooseName()
+	{
+		CT_SelectNamePanel panel = CT_SelectNamePanel.Create();
+		panel.Init(tournamentData.tournamentName, null);
+		panel.AnimateIn();
+		ClickListener click = panel.CreateClicklistener();
+		// Continue follows the name as it is typed.
+		while (click.IsEmpty())
+		{
+			panel.SetContinue(panel.tournamentName.value);
+			yield return null;
+		}
+		click.Pop();
+		tournamentData.tournamentName = panel.tournamentName.value;
+		yield return StartCoroutine(panel.AnimateOut());
+		panel.Destroy();
+	}
+
+	/// <summary>
+	/// A round on the first course offered for the tournament's game type, with the first holes a
+	/// tournament may play and the first tees, green speed, wind and pins it offers; tees are
+	/// chosen only on a stroke play course.
+	/// </summary>
+	private CountryClubCreateTournamentData.RoundData FirstCourseSettings()
+	{
+		CCGetCourseSettingsRequest.Response settings = tournamentData.settingsData;
+		CountryClubCreateTournamentData.RoundData round = new CountryClubCreateTournamentData.RoundData();
+		round.selectedCourse = settings.courses.Find(c => c.gameType == tournamentData.gameType) ?? settings.courses[0];
+		round.holeSelection = CCLogic.AvailableStrokePlayTypesForTournaments[0];
+		round.teeSelection = round.selectedCourse.gameType == GameType.StrokePlay ? settings.teeCodeOptions[0] : null;
+		round.greenSpeedSelection = settings.greenSpeedOptions[0];
+		round.windSelection = settings.windSpeedOptions[0];
+		round.pinSelection = round.selectedCourse.pinConfigOptions.Count > 0 ? round.selectedCourse.pinConfigOptions[0] : null;
+		return round;
+	}
+
+	private IEnumerator ChooseLimits()
+	{
+		CT_SetLimitsPanel panel = CT_SetLimitsPanel.Create();
+		panel.Init(tournamentData);
+		panel.AnimateIn();
+		ClickListener click = panel.CreateClicklistener();
+		TournamentCreationOption[] playTypes = { panel.singlePlayOption, panel.unlimitedPlayOption };
+		TournamentCreationOption[] durations = { panel.roundDuration24HoursToggle, panel.roundDuration48HoursToggle, panel.roundDuration72HoursToggle, panel.roundDuration7DaysToggle };
+		TournamentCreationOption[] shotClocks = { panel.shotClockOffToggle, panel.shotClock2secToggle, panel.shotClock3secToggle, panel.shotClock4secToggle, panel.shotClock30secToggle, panel.shotClock45secToggle };
+		DynamicToggle[] setOfTheWeek = { panel.noSetOfTheWeekToggle, panel.yesSetOfTheWeekToggle };
+		while (true)
+		{
+			yield return StartCoroutine(click);
+			GameObject clicked = click.Pop();
+			if (clicked == panel.continueButton.gameObject)
+			{
+				break;
+			}
+			Choose(Toggles(playTypes), clicked);
+			Choose(Toggles(durations), clicked);
+			Choose(Toggles(shotClocks), clicked);
+			Choose(setOfTheWeek, clicked);
+		}
+		CountryClubCreateTournamentData.RoundData round = tournamentData.CurrentRoundData;
+		round.playTypeSelection = Chosen(playTypes);
+		round.roundDurationSelection = Chosen(durations);
+		round.shotClockSelection = Chosen(shotClocks);
+		round.useCustomClubs = panel.yesSetOfTheWeekToggle.toggle.value;
+		yield return StartCoroutine(panel.AnimateOut());
+		panel.Destroy();
+	}
+
+	private IEnumerator ChooseFees()
+	{
+		CT_SetFeesPanel panel = CT_SetFeesPanel.Create();
+		panel.Init(tournamentData);
+		panel.AnimateIn();
+		ClickListener click = panel.CreateClicklistener();
+		DynamicToggle[] entryFees = { panel.entryFeeFreeToggle, panel.entryFeeLowestToggle, panel.entryFeeLowToggle, panel.entryFeeMediumToggle, panel.entryFeeHigToggle, panel.entryFeeHighestToggle };
+		TournamentCreationOption[] payouts = { panel.payoutTopToggle, panel.payoutMiddleToggle, panel.payoutBottomToggle };
+		DynamicToggle[] purses = { panel.purseNoneToggle, panel.purse100Toggle, panel.purse500Toggle, panel.purse1000Toggle };
+		while (true)
+		{
+			yield return StartCoroutine(click);
+			GameObject clicked = click.Pop();
+			if (clicked == panel.continueButton.gameObject)
+			{
+				break;
+			}
+			if (clicked == panel.payoutInfoButton.gameObject)
+			{
+				Application.OpenURL(MediaProvider.GetCommunitySiteUrl("help.aspx#payout", false));
+			}
+			Choose(entryFees, clicked);
+			Choose(Toggles(payouts), clicked);
+			Choose(purses, clicked);
+		}
+		// The fee and purse toggles after the first stand for the panel's sorted values.
+		int entryFee = System.Array.FindIndex(entryFees, fee => fee.toggle.value);
+		if (entryFee >= 0)
+		{
+			tournamentData.entryFee = entryFee == 0 ? 0 : panel.availableEntryFeeValues[entryFee - 1];
+		}
+		int purse = System.Array.FindIndex(purses, p => p.toggle.value);
+		tournamentData.purse = purse <= 0 ? 0 : panel.availablePurseValues[purse - 1];
+		tournamentData.payOutSelection = Chosen(payouts);
+		yield return StartCoroutine(panel.AnimateOut());
+		panel.Destroy();
+	}
+
+	/// <summary>
+	/// Switches on the clicked toggle of the group and the others off, as one choice among them,
+	/// and gives its index; a toggle that is not offered is not chosen, and -1 is given when the
+	/// click was on none of the group.
+	/// </summary>
+	private static int Choose(DynamicToggle[] group, GameObject clicked)
+	{
+		int chosen = System.Array.FindIndex(group, t => t.toggle.gameObject == clicked && t.enabled);
+		if (chosen < 0)
+		{
+			return -1;
+		}
+		for (int i = 0; i < group.Length; i++)
+		{
+			group[i].toggle.Set(i == chosen, true);
+		}
+		return chosen;
+	}
+
+	private static DynamicToggle[] Toggles(TournamentCreationOption[] options)
+	{
+		return System.Array.ConvertAll(options, o => o.dynamicToggle);
+	}
+
+	/// <summary>
+	/// The setting of the option switched on, or of the first option when none is.
+	/// </summary>
+	private static CountryClubCourseSettings.LevelOption Chosen(TournamentCreationOption[] options)
+	{
+		TournamentCreationOption chosen = System.Array.Find(options, o => o.dynamicToggle.toggle.value);
+		return (chosen ?? options[0]).option;
+	}
+
+	protected override void OnDestroy()
+	{
+		if (navbarPanel != null)
+		{
+			navbarPanel.Destroy();
+		}
+		base.OnDestroy();
 	}
 }

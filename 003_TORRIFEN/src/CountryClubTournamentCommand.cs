@@ -42,6 +42,7 @@ public class CountryClubTournamentCommand : TypedBaseCommand<CountryClubTourname
 
         tournamentPanel = PanelFactory.Instance().CreateEventCalendarSelectionPanel();
         tournamentPanel.gridTitle.text = "OPEN TOURNAMENTS";
+        tournamentPanel.Init(request.response.countryClubTournamentDataArray);
 
         // An empty list shows the no-tournaments panel first; only its close button leaves, the
         // other button falls through to the normal list.
@@ -93,6 +94,7 @@ public class CountryClubTournamentCommand : TypedBaseCommand<CountryClubTourname
                 detailCommand.tournamentList = request.response.countryClubTournamentDataArray;
                 detailCommand.selectedTournament = clickTarget.GetComponent<RecommendedTournament>().baseTournamentData;
                 detailCommand.type = clickTarget.GetComponent<RecommendedTournament>().baseTournamentData.type;
+                detailCommand.eventType = EventCalendarType.CountryClubs;
                 detailCommand.OnComplete += OnDetailViewComplete;
                 detailCommand.Run();
             }
@@ -109,17 +111,14 @@ public class CountryClubTournamentCommand : TypedBaseCommand<CountryClubTourname
 
     /// <summary>
     /// A detail command that ends without success restarts OnTournaments, which creates a fresh
-    /// panel and request. The Play result is reached only when detailCommand is null.
+    /// panel and request; any other result ends this command with Play.
     /// </summary>
     private void OnDetailViewComplete(BaseCommand command)
     {
-        if (detailCommand != null)
+        detailCommand.Destroy();
+        if (detailCommand.result == TournamentDetailCommand.Result.VIEW)
         {
-            detailCommand.Destroy();
-            if (detailCommand.result == TournamentDetailCommand.Result.VIEW)
-            {
-                StartCoroutine(OnTournaments());
-            }
+            StartCoroutine(OnTournaments());
         }
         else
         {

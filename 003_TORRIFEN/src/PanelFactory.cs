@@ -57,6 +57,11 @@ public class PanelFactory
 		return Create<ErrorDialogPanel>();
 	}
 
+	public CC_NavbarPanel CreateCC_NavbarPanel()
+	{
+		return Create<CC_NavbarPanel>();
+	}
+
 	public CC_NoTournamentsPanel CreateCC_NoTournamentsPanel()
 	{
 		return Create<CC_NoTournamentsPanel>();

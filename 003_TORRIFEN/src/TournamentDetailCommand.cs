@@ -166,7 +166,7 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
 
                     // Both navbars stay hidden while brackets are shown, and OnBracketsComplete
                     // un-hides them only on the path that returns to the details screen.
-                    navbarPanel.Hide(true);
+                    PanelLogic.SetPanelVisibility(navbarPanel, false);
                     if (cc_NavbarPanel != null)
                     {
                         cc_NavbarPanel.Hide(true);
@@ -398,7 +398,7 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
         }
         else
         {
-            navbarPanel.Hide(false);
+            PanelLogic.SetPanelVisibility(navbarPanel, true);
             if (cc_NavbarPanel != null)
             {
                 cc_NavbarPanel.Hide(false);

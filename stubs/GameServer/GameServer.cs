@@ -15,7 +15,7 @@ using System.Threading;
 
 namespace StandIns
 {
-	public static class GameServer
+	public static partial class GameServer
 	{
 		/// <summary>The port the bundled environment config points every game URL at.</summary>
 		public const int DefaultPort = 47811;
@@ -79,6 +79,8 @@ namespace StandIns
 			public bool hasActiveClashEvent;
 			public int passesSpent;
 			public int passesRequired = 1;
+			/// <summary>The player's CountryClubTitle name in their club.</summary>
+			public string clubTitle = "Member";
 		}
 
 		/// <summary>A country club's invitation to a player (Type Invitation), or a player's request to join (Type Request).</summary>
@@ -103,6 +105,10 @@ namespace StandIns
 			public readonly List<string> entrants = new List<string>();
 			/// <summary>Entrant to strokes; an entrant with none has 0.</summary>
 			public readonly Dictionary<string, int> scores = new Dictionary<string, int>();
+			/// <summary>The country club that runs it; 0 for the game's own tournaments.</summary>
+			public int csClubId;
+			/// <summary>A bracket (knock-out) tournament rather than a ready-go one.</summary>
+			public bool bracket;
 		}
 
 		public sealed class Product
@@ -259,6 +265,10 @@ namespace StandIns
 				return CallRouter(path.Substring("/callspackler/".Length), form);
 			if (path.StartsWith("/gameserver/") || path.StartsWith("/router/"))
 				return Neutron(Get(form, "op"), form, session);
+			if (path.StartsWith("/media/") && path.EndsWith("/countries.xml"))
+				return Countries();
+			if (path.StartsWith("/v1/countryclub") || path.StartsWith("/v1/tournament/countryclub/"))
+				return CountryClubProShop(path.Substring("/v1".Length), form, session);
 			if (path.StartsWith("/v1/"))
 				return ProShop(path.Substring("/v1".Length), form);
 			return new Reply(404, "text/plain", "Not found: " + path);
@@ -344,10 +354,13 @@ namespace StandIns
 			}
 			if (session == null || !sessions.TryGetValue(session, out string user))
 				return NeutronError(107, "Session expired");
+			Reply clubReply = CountryClubOperation(operation, form, user);
+			if (clubReply != null)
+				return clubReply;
 			switch (operation)
 			{
 				case "GetProfile":
-					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"");
+					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"" + ClubAttributes(user));
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
 						return NeutronError(1063, "No device token");
@@ -593,6 +606,9 @@ namespace StandIns
 		// The call router: SOAP 1.1 replies, {method}Response/{method}Result in the game server namespace.
 		private static Reply CallRouter(string method, Dictionary<string, string> form)
 		{
+			Reply clubCall = CountryClubCall(method, form);
+			if (clubCall != null)
+				return clubCall;
 			switch (method)
 			{
 				case "GetCountryClubInfo":

@@ -25,10 +25,14 @@ namespace TORRIFEN.DAO.CallRouter
 		}
 
 		/// <summary>
-		/// Nullable so a reply without this attribute leaves it null rather than 0.
+		/// Nullable so a reply without this attribute leaves it null rather than 0; the serializer
+		/// reads it through csClubIdString.
 		/// </summary>
-		[XmlAttribute( "CsClubIdRequested" )]
+		[XmlIgnore]
 		public int? csClubId;
+
+		[XmlAttribute( "CsClubIdRequested" )]
+		public string csClubIdString { get { return csClubId.ToString(); } set { csClubId = int.Parse(value); } }
 		
 		[XmlAttribute( "CountryClubName" )]
 		public string name;
