@@ -31,12 +31,12 @@ public static class CCLogic
 
     public static void UpdateCCInvitations(GetCountryClubInvitationsRequest.Response response)
     {
-        // Invitations are appended without clearing the list or checking for duplicates, so the
-        // same response handled twice lists each invitation twice.
+        // Invitations are appended to the ones already held; one held already is not added again.
         foreach (GetCountryClubInvitationsRequest.Invitation invitation in response.invitations)
         {
             // Always check for cancelled here in case one is cancelled without being sent do to a disconnect after a previous send
-            if (!invitation.isCancelled && invitation.type == GetCountryClubInvitationsRequest.Type.Invitation)
+            if (!invitation.isCancelled && invitation.type == GetCountryClubInvitationsRequest.Type.Invitation
+                && !ClientSession.instance.countryClubInvitations.Exists(held => held.inviteCode == invitation.invitationCode))
             {
                 ClientSession.instance.countryClubInvitations.Add(new CCInvitation(invitation));
             }

@@ -40,6 +40,9 @@ public class CountryClubTournamentCommand : TypedBaseCommand<CountryClubTourname
             yield break;
         }
 
+        // A restart replaces the list it showed before.
+        if (tournamentPanel)
+            tournamentPanel.Destroy();
         tournamentPanel = PanelFactory.Instance().CreateEventCalendarSelectionPanel();
         tournamentPanel.gridTitle.text = "OPEN TOURNAMENTS";
         tournamentPanel.Init(request.response.countryClubTournamentDataArray);
