@@ -2,6 +2,9 @@ using System;
 using System.Linq;
 using TORRIFEN.DAO.GameServer.Events;
 using TORRIFEN.DAO.CallRouter;
+using TORRIFEN.DAO.GameServer;
+using TORRIFEN.DAO.ProShop;
+using TORRIFEN.DAO.P31WebService.GameServer;
 using UnityEngine;
 using Xunit;
 using GameServer = StandIns.GameServer;
@@ -195,5 +198,129 @@ public class CountryClubTests : EngineTest
 		RunUntil(() => CCLogic.turfWarState == TurfWarData.TurfWarState.CallToArms);
 		Assert.True(CCLogic.canActivateTurfWar);
 		Assert.False(CCLogic.hasActiveClashAndTurfState);
+	}
+
+	/// <summary>A row made from its (blank) prefab under the list, as its list panel makes it.</summary>
+	private static T Row<T>(GameObject list) where T : Component
+	{
+		return NGUITools.AddChild(list, (GameObject)Resources.Load("Prefabs/" + typeof(T).Name, typeof(GameObject))).GetComponent<T>();
+	}
+
+	[Fact]
+	public void ClubRowsFillFromTheirData()
+	{
+		GameObject list = new GameObject("list");
+		CC_ActivityEntry activity = Row<CC_ActivityEntry>(list);
+		activity.Init(0, new CountryClubActivityData { dateCreated = new DateTime(2026, 3, 7), markdownBody = "[Bob](user:42) won [Spring Open](tourney:17)" });
+		Assert.Equal(("07 Mar", "Bob", "won", "Spring Open", "17"), (activity.date.text, activity.authorName.text, activity.verbage.text, activity.tournamentName.text, activity.tournamentId));
+		Assert.Equal(CC_ActivityEntry.ActivityType.Tournament, activity.activityType);
+
+		CC_LeaderboardEntry board = Row<CC_LeaderboardEntry>(list);
+		board.Init(3, new GetCountryClubLeaderboardRequest.CountryClubLeaderboard { Name = "Birdie Club", Level = 2, MemberCount = 12, XP = 4500 });
+		Assert.Equal(new[] { "3", "Birdie Club", "2", "12", "4500" }, new[] { board.rank, board.clubName, board.level, board.members, board.clubXP }.Select(l => l.text));
+		Assert.False(board.rowTint.gameObject.activeSelf);
+
+		CC_ChatMessageEntry chat = Row<CC_ChatMessageEntry>(list);
+		chat.Init(new GetCountryClubMessagesRequest.ClubMessage { MessageDate = DateTime.UtcNow.AddSeconds(-59.7), MessageText = "Hi all", UserName = "player2", CountryClubTitle = CountryClubTitle.Director }, "");
+		Assert.Equal(new[] { "Hi all", "player2", "Director", "JUST NOW" }, new[] { chat.chatMessage, chat.playerName, chat.position, chat.timeStamp }.Select(l => l.text));
+		System.Threading.Thread.Sleep(400);
+		EngineLoop.Frame(60f);
+		Assert.Equal("1 MINUTE AGO", chat.timeStamp.text);
+	}
+
+	/// <summary>Sends the request as the commands do, without the failure dialog.</summary>
+	private static T Send<T>(T request) where T : Request
+	{
+		ExecuteRequestCommand erc = ExecuteRequestCommand.Create(null, request, "");
+		erc.showFailureMessage = false;
+		RunToEnd(erc);
+		return request;
+	}
+
+	[Fact]
+	public void ClubRequestsSendTheirFieldsAndReadTheReplies()
+	{
+		GameServer.users["player2"] = new GameServer.UserState { csClubId = 8 };
+		LogIn(7, "Owner");
+		TopMainMenuCommand.Create().Run();
+		RunUntil(() => SessionLogic.HasClubPermissions("CreateTourney"));
+		Assert.True(CCLogic.CanInvitePlayers());
+
+		FindCountryClubsRequest find = Send(new FindCountryClubsRequest("Club", "", CountryClubSortType.Level, false, 5));
+		Assert.Contains("GET /v1/countryclubs/find?name=Club&country=&sort=Level&membersOnly=0&count=5", GameServer.received);
+		Assert.Equal(new[] { (8, "Eagle Club", 3, 1), (7, "Birdie Club", 1, 1) }, find.response.countryClubSearchData.Select(c => (c.csClubId.Value, c.name, c.level, c.currentMemberCount)));
+
+		CountryClubData club = Send(new GetCountryClubInfoRequest(8)).response;
+		Assert.Equal((8, "Eagle Club", "gb", 3, 1), (club.csClubId.Value, club.name, club.location, club.experienceLevel, club.currentMemberCount));
+		CountryClubMemberData[] members = Send(new GetCountryClubMembersRequest(7, CountryClubMemberSortType.Username)).response.members;
+		Assert.Equal(new[] { ("player1", CountryClubTitle.Owner) }, members.Select(m => (m.Username, m.CountryClubTitle)));
+	}
+
+	[Fact]
+	public void ClubEventRequestsReadTheStandingsOfTheBattle()
+	{
+		GameServer.ClubEvent clash = new GameServer.ClubEvent { title = "Spring Clash" };
+		clash.battles.Add(new GameServer.ClubBattle { challenger = 7, challengee = 8 });
+		clash.scores["player1"] = 30;
+		clash.scores["player2"] = 50;
+		GameServer.clubEvents.Add(clash);
+		GameServer.users["player2"] = new GameServer.UserState { csClubId = 8 };
+		LogIn(7);
+
+		GetCCEventLeaderboardRequest.ClubDetails[] clubs = Send(new GetCCEventLeaderboardRequest { eventId = clash.id }).response.clubs;
+		Assert.Equal(new[] { (1, "Eagle Club", 50), (2, "Birdie Club", 30) }, clubs.Select(c => (c.Position, c.CountryClubName, c.Score)));
+		GetCCEventResultsRequest.Battles battle = Send(new GetCCEventResultsRequest { eventId = clash.id }).response.GetCurrentBattle();
+		Assert.Equal(("Birdie Club", 0, 1), (battle.challenger.ClubName, battle.challenger.Wins, battle.challenger.Losses));
+		GetCCEventRewardsRequest.Response rewards = Send(new GetCCEventRewardsRequest { eventId = clash.id }).response;
+		Assert.Equal((2, 30, 5), (rewards.clubScore.Position, rewards.clubScore.Score, rewards.reward.PassesCount));
+		GetCCEventBattleInfoRequest.BattleInfoData info = Send(new GetCCEventBattleInfoRequest { eventId = clash.id }).response.battleInfo[0];
+		Assert.Equal(("Birdie Club", "Eagle Club"), (info.myClub.ClubName, info.opponentClub.ClubName));
+		Assert.Equal(new[] { ("player2", true), ("player1", false) }, info.topTen.Select(t => (t.UserName, t.IsChallengee)));
+		Assert.True(info.endDate > DateTime.Now.AddDays(1));
+		GetCCBattleResultsRequest.MemberDetails[] results = Send(new GetCCBattleResultsRequest { CountryClubBattleId = battle.BattleId }).response.members;
+		Assert.Equal(new[] { (1, "player2", "Eagle Club"), (2, "player1", "Birdie Club") }, results.Select(m => (m.Rank, m.PlayerName, m.ClubName)));
+	}
+
+	[Fact]
+	public void BracketAndReadyGoRequestsReadTheirTournaments()
+	{
+		GameServer.Tournament knockout = new GameServer.Tournament { name = "Knockout", bracket = true };
+		knockout.entrants.AddRange(new[] { "player1", "player2" });
+		knockout.scores["player1"] = 72;
+		knockout.scores["player2"] = 68;
+		GameServer.tournaments.Add(knockout);
+		LogIn(0);
+		int csUserId = ClientSession.instance.activePlayer.CsUserId;
+
+		Assert.Equal(new[] { "Knockout" }, Send(new GetActiveBracketTournamentsRequest(csUserId)).response.bracketTournamentData.Select(t => t.name));
+		Assert.Equal(knockout.id.ToString(), Send(new GetBracketTournamentRequest(knockout.id, csUserId)).response.bracketTournamentData[0].id);
+		BracketTournamentRoundScoreData final = Send(new GetBracketTournamentScoresRequest(knockout.id, csUserId)).response.bracketTournamentScores[1].Single();
+		Assert.Equal(("player1", "72", "player2", "68"), (final.username1, final.score1, final.username2, final.score2));
+		Assert.Equal(final.csUserId2, final.WinnerCsUserId);
+		Assert.Equal(new[] { "Ready Go Classic" }, Send(new GetActiveReadyGoTournamentsRequest(csUserId)).response.readyGoTournamentData.Select(t => t.name));
+	}
+
+	[Fact]
+	public void TurfWarBillboardShowsTheStateAndCountdownAndActivates()
+	{
+		GameServer.users["player1"] = new GameServer.UserState { csClubId = 7, turfWarState = "Active", turfWarEndDate = DateTime.UtcNow.AddHours(26), passesSpent = 1, passesRequired = 4 };
+		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		MobileConfigRepository.instance.MobileConfigVars.settings.turfWarEnabled = true;
+		// The state as the main menu loads it.
+		PlayerLogic.HandleTurfWarStatusRequest(Send(new TurfWarStatusRequest()));
+		TurfWarBillboardCommand billboard = TurfWarBillboardCommand.Create(null, new GameObject("anchor").transform);
+		RunToEnd(billboard);
+		TurfWarBillboardEntry entry = Find<TurfWarBillboardEntry>("TurfWarBillboardEntry");
+		Assert.StartsWith("1d 01:", entry.timerLabel.label.text);
+		Assert.Equal((true, false, "1/4", 0.25f), (entry.eventTimerParent.activeSelf, entry.unlockedParent.activeSelf, entry.playerCountLabel.text, entry.callToArmsProgress.value));
+
+		GameServer.users["player1"].turfWarState = "CallToArms";
+		GameServer.users["player1"].passesSpent = 4;
+		PlayerLogic.HandleTurfWarStatusRequest(Send(new TurfWarStatusRequest()));
+		Assert.Equal((false, true, "4/4"), (entry.eventTimerParent.activeSelf, entry.unlockedParent.activeSelf, entry.playerCountLabel.text));
+		billboard.ClickActivate();
+		RunUntil(() => entry.activeParent.activeSelf);
+		Assert.Contains(GameServer.received, r => r.Contains("op=TurfWarActivate"));
+		Assert.Equal("Pooled", GameServer.users["player1"].turfWarState);
 	}
 }

@@ -27,6 +27,8 @@ public class TurfWarBillboardCommand : TypedBaseCommand<TurfWarBillboardCommand>
         // Must run before the timer starts: it sets turfWarEndDate, which stays at its default
         // value if the event is not active.
         CheckTurfWarStatus();
+        // Shows the state the player already holds; later changes arrive through UpdateData.
+        UpdateData();
         // The callback is hooked up before the timer starts, so a countdown that is already over
         // still hides the panel.
         entry.timerLabel.OnTimerComplete = TimerComplete;
