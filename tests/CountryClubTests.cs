@@ -323,4 +323,200 @@ public class CountryClubTests : EngineTest
 		Assert.Contains(GameServer.received, r => r.Contains("op=TurfWarActivate"));
 		Assert.Equal("Pooled", GameServer.users["player1"].turfWarState);
 	}
+
+	[Fact]
+	public void ClubWithoutTournamentsOrSlotsAndPlayerWithoutClub()
+	{
+		LogIn(0);
+		CountryClubCommand noClub = CountryClubCommand.Create(null, new CountryClubsDeepLink());
+		RunToEnd(noClub);
+		noClub.Destroy();
+		Assert.Equal(CountryClubCommand.DeepLink.None, noClub.deepLink);
+		Assert.DoesNotContain(GameServer.received, r => r.Contains("clubsettings"));
+
+		GameServer.Club club = GameServer.clubs.Single(c => c.csClubId == 7);
+		club.maxFreeTourneys = club.maxPaidTourneys = 0;
+		try
+		{
+			LogIn(7, "Owner");
+			OpenClub();
+			CC_NavbarPanel navbar = Find<CC_NavbarPanel>("CC_NavbarPanel");
+			Click(navbar.createTournamentSelector.selectionButton);
+			Assert.Null(GameObject.Find("CT_TypeAndRoundsPanel"));
+			Click(Find<CC_NoTournamentsPanel>("CC_NoTournamentsPanel").ButtonClose);
+			RunUntil(() => GameObject.Find("CountryClubCommand") == null);
+		}
+		finally
+		{
+			club.maxFreeTourneys = 2;
+			club.maxPaidTourneys = 1;
+		}
+	}
+
+	/// <summary>The tournament settings the club is offered.</summary>
+	private static CCGetCourseSettingsRequest.Response CourseSettings()
+	{
+		LogIn(7);
+		return Send(new CCGetCourseSettingsRequest()).response;
+	}
+
+	[Fact]
+	public void FeesTheClubMayNotAskCannotBeChosen()
+	{
+		CCGetCourseSettingsRequest.Response settings = CourseSettings();
+		CountryClubCreateTournamentData noPaid = new CountryClubCreateTournamentData { settingsData = settings, maxFreeTournaments = 2, activePaidTournaments = 1, maxPaidTournaments = 1 };
+		CT_SetFeesPanel fees = CT_SetFeesPanel.Create();
+		fees.Init(noPaid);
+		Assert.Equal((false, false, true), (fees.entryFeeLowestToggle.enabled, fees.entryFeeLowestToggle.toggle.enabled, fees.entryFeeFreeToggle.toggle.value));
+		Click(fees.entryFeeLowToggle.toggle);
+		Assert.False(fees.entryFeeLowToggle.toggle.value);
+
+		CountryClubCreateTournamentData noFree = new CountryClubCreateTournamentData { settingsData = settings, maxPaidTournaments = 1 };
+		fees = CT_SetFeesPanel.Create();
+		fees.Init(noFree);
+		Assert.Equal((false, true, false), (fees.entryFeeFreeToggle.enabled, fees.entryFeeLowestToggle.toggle.value, fees.entryFeeHighestToggle.enabled));
+		Assert.Equal(10, noFree.entryFee);
+		Assert.Equal((true, false), (fees.purse100Toggle.enabled, fees.purse500Toggle.enabled));
+
+		CountryClubCreateTournamentData none = new CountryClubCreateTournamentData { settingsData = settings, entryFee = 7 };
+		fees = CT_SetFeesPanel.Create();
+		fees.Init(none);
+		Assert.Equal((false, 7), (fees.continueButton.isEnabled, none.entryFee));
+	}
+
+	/// <summary>A selector of the entry as its prefab sets it up: a visual for each value it can show.</summary>
+	private static CourseParameterOption Selector(CourseParametersEntry entry, CourseParameterOption.OptionType type, params string[] values)
+	{
+		CourseParameterOption selector = Row<CourseParameterOption>(entry.gameObject);
+		selector.option = new CourseParameterOption.Option
+		{
+			optionType = type,
+			optionButton = Row<UIButton>(selector.gameObject),
+			optionLabel = Row<UILabel>(selector.gameObject),
+			atlasSprite = Row<UISprite>(selector.gameObject),
+			allowedSelections = new System.Collections.Generic.List<string>(),
+			parameterOptions = values.Select(v => new CourseParameterOption.ParameterOption { levelOptionReference = v, atlasSprite = "icon_" + v }).ToList(),
+			lockedOption = new CourseParameterOption.ParameterOption { atlasSprite = "icon_locked" }
+		};
+		entry.parameterOptions.Add(selector);
+		return selector;
+	}
+
+	[Fact]
+	public void CourseParametersOfferTheSettingsTheCourseAllows()
+	{
+		CCGetCourseSettingsRequest.Response settings = CourseSettings();
+		CountryClubCreateTournamentData data = new CountryClubCreateTournamentData { settingsData = settings };
+		data.roundData.Add(new CountryClubCreateTournamentData.RoundData { selectedCourse = settings.courses[0] });
+		CourseParametersEntry entry = Row<CourseParametersEntry>(new GameObject("round"));
+		CourseParameterOption tees = Selector(entry, CourseParameterOption.OptionType.Tees, "Pro", "Tips", "Ladies");
+		CourseParameterOption pins = Selector(entry, CourseParameterOption.OptionType.Hole, "Easy", "Sunday");
+		Selector(entry, CourseParameterOption.OptionType.Green, "Fast");
+		Selector(entry, CourseParameterOption.OptionType.Wind, "Storm");
+		entry.Init(data);
+		Assert.Equal(("Pro tees", "Easy pins", "Fast"), (tees.option.optionLabel.text, pins.option.optionLabel.text, entry.GreenSpeedSelection.value));
+		Assert.Null(entry.WindSelection);
+		Assert.False(entry.parameterOptions[3].option.optionButton.isEnabled);
+		tees.NextSelection();
+		Assert.Equal(("Ladies", "icon_Ladies"), (entry.TeeSelection.value, tees.option.atlasSprite.spriteName));
+		tees.NextSelection();
+		pins.NextSelection();
+		Assert.Equal(("Pro", "Sunday"), (entry.TeeSelection.value, entry.PinSelection.code));
+
+		data.roundData[0] = new CountryClubCreateTournamentData.RoundData { selectedCourse = settings.courses[1] };
+		entry = Row<CourseParametersEntry>(new GameObject("round"));
+		tees = Selector(entry, CourseParameterOption.OptionType.Tees, "Pro");
+		pins = Selector(entry, CourseParameterOption.OptionType.Hole, "Easy");
+		Selector(entry, CourseParameterOption.OptionType.Green, "Slow");
+		Selector(entry, CourseParameterOption.OptionType.Wind, "Calm");
+		entry.Init(data);
+		Assert.Equal((false, false, "icon_locked"), (tees.option.optionButton.isEnabled, pins.option.optionButton.isEnabled, tees.option.atlasSprite.spriteName));
+	}
+
+	[Fact]
+	public void InvitationsLoadedAgainAreHeldOnceAndAwardsAreWorkedOut()
+	{
+		GameServer.users["player1"] = new GameServer.UserState();
+		GameServer.users["player1"].clubInvitations.Add(new GameServer.ClubInvitation { csClubId = 8 });
+		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		CCLogic.UpdateCCInvitations(Send(new GetCountryClubInvitationsRequest()).response);
+		CCLogic.UpdateCCInvitations(Send(new GetCountryClubInvitationsRequest()).response);
+		Assert.Equal(1, CCLogic.numOfCCInvitations);
+
+		GetCCEventBattleInfoRequest.ClubAwardsInfo awards = new GetCCEventBattleInfoRequest.ClubAwardsInfo { NumOfHoles = 8, TotalSandSave = 3, TotalSandSaveMissed = 1, TotalBirdieOrBetter = 2, LongestPutt = 4500, LongestPuttPlayerName = "player2" };
+		Assert.Equal(0.75f, CCLogic.GetAwardInfo(awards, "TotalSandSave").value);
+		Assert.Equal(0.25f, CCLogic.GetAwardInfo(awards, "TotalBoB").value);
+		CCLogic.AwardInfoDisplay putt = CCLogic.GetAwardInfo(awards, "LongestPutt");
+		Assert.Equal(("player2", 4500f, true, "cc_award_longest_putt_icon"), (putt.name, putt.value, putt.isSoloAward, putt.iconName));
+		Assert.Equal(0f, CCLogic.GetAwardInfo(new GetCCEventBattleInfoRequest.ClubAwardsInfo { TotalSandSave = 2 }, "TotalSandSave").value);
+		GetCCBattleResultsRequest.AwardDetails[] given = { new GetCCBattleResultsRequest.AwardDetails { Player = "a", Award = "TotalGir" }, new GetCCBattleResultsRequest.AwardDetails { Player = "b", Award = "LongestPutt" } };
+		Assert.Equal(new[] { "LongestPutt" }, CCLogic.FindAwardsForPlayer("b", given).Select(a => a.Award));
+		Assert.Empty(CCLogic.FindAwardsForPlayer("c", given));
+		Assert.Null(CCLogic.FindAwardsForPlayer("b", null));
+	}
+
+	[Fact]
+	public void ClashBillboardCountsDownAndThePassHeaderShowsThePassUsed()
+	{
+		GameServer.ClubEvent clash = new GameServer.ClubEvent { title = "Spring Clash", endDate = DateTime.UtcNow.AddMinutes(90) };
+		clash.battles.Add(new GameServer.ClubBattle { challenger = 7, challengee = 8 });
+		GameServer.clubEvents.Add(clash);
+		LogIn(7);
+		CountryClubEvent clubEvent = Send(new GetCountryClubInfoRequest(7)).response.clubEvents.Single();
+		Transform anchor = new GameObject("anchor").transform;
+		CountryClubClashBillboardCommand billboard = CountryClubClashBillboardCommand.Create(null, anchor, clubEvent);
+		RunToEnd(billboard);
+		CountryClubClashBillboardEntry entry = anchor.GetComponentInChildren<CountryClubClashBillboardEntry>();
+		Assert.StartsWith("01:29:", entry.timerLabel.label.text);
+		Assert.False(billboard.TimeExpired());
+
+		BuffHeaderCCEntry header = Row<BuffHeaderCCEntry>(new GameObject("header"));
+		ClientSession.instance.activeGameSession = new GameSession();
+		ClientSession.instance.activeGameSession.playerGameSessions.Add(new PlayerGameSession { Player = ClientSession.instance.activePlayer, usedCountryClubPass = true });
+		header.Init();
+		Assert.Equal("cc_pass_large", header.passSprite.spriteName);
+		ClientSession.instance.activeGameSession.isSuperPassAvailable = true;
+		header.Init();
+		Assert.Equal("cc_superpass_large", header.passSprite.spriteName);
+	}
+
+	[Fact]
+	public void BracketDetailsOpenTheBracketsAndEndWithTheirResult()
+	{
+		GameServer.tournaments.Add(new GameServer.Tournament { name = "Knockout", bracket = true });
+		LogIn(0);
+		BracketTournamentData knockout = Send(new GetActiveBracketTournamentsRequest(ClientSession.instance.activePlayer.CsUserId)).response.bracketTournamentData.Single();
+		TournamentDetailCommand details = TypedBaseCommand<TournamentDetailCommand>.Create(null);
+		details.selectedTournament = knockout;
+		details.eventType = EventCalendarType.Bracket;
+		details.Run();
+		TournamentDetailsPanel panel = Find<TournamentDetailsPanel>("TournamentDetailsPanel");
+		Assert.True(panel.Button_View_Brackets.gameObject.activeSelf);
+		Assert.Contains(GameServer.received, r => r.EndsWith("/GetBracketTournament"));
+		Click(panel.Button_Payout);
+		Assert.EndsWith("help.aspx#readygo", Application.openedURLs.Single());
+
+		// The brackets screen is not in this tree: the player's choice there is set on its command.
+		UICamera.Notify(panel.Button_View_Brackets.gameObject, "OnClick", null);
+		Find<BracketsCommand>("BracketsCommand").result = BracketsCommand.Result.SIGNUP;
+		RunUntil(() => details.isComplete);
+		Assert.Equal(TournamentDetailCommand.Result.SIGNUP, details.result);
+	}
+
+	[Fact]
+	public void TournamentEventsShowPastResultsOrTheSkillChallengesAndGoBack()
+	{
+		LogIn(0);
+		TournamentEventCommand events = TypedBaseCommand<TournamentEventCommand>.Create(null);
+		events.Run();
+		TournamentTypeCommand type = Find<TournamentTypeCommand>("TournamentTypeCommand");
+		type.result = TournamentHomeCommand.Result.PastResults;
+		Assert.Equal(TournamentPastResultsCommand.PastResultsType.EventCalendar, Find<TournamentPastResultsCommand>("TournamentPastResultsCommand").type);
+		type = Next(type);
+		type.result = TournamentHomeCommand.Result.CTTH;
+		Assert.Equal(TournamentType.SkillChallenge, Find<TournamentSelectionCommand>("TournamentSelectionCommand").type);
+		Next(type);
+		RunUntil(() => events.isComplete);
+		Assert.Equal(TournamentHomeCommand.Result.Back, events.result);
+	}
 }

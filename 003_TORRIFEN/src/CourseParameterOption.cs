@@ -115,7 +115,8 @@ public class CourseParameterOption : MonoBehaviour
         public CountryClubCourseSettings.LevelOption SelectedLevelOption(List<CountryClubCourseSettings.LevelOption> levels)
         {
             ParameterOption selectedParameter = SelectedParameter;
-            return levels.Find(lo => lo.value == selectedParameter.levelOptionReference);
+            // A locked selector shows no value, so it gives none.
+            return selectedParameter == null ? null : levels.Find(lo => lo.value == selectedParameter.levelOptionReference);
         }
 
         public CCCourse.PinConfigOption PinSelection(CCCourse course)

@@ -51,6 +51,13 @@ namespace StandIns
 
 		public static readonly List<ClubEvent> clubEvents = new List<ClubEvent>();
 
+		/// <summary>player2 owns Birdie Club, which runs one tournament.</summary>
+		static GameServer()
+		{
+			users["player2"] = new UserState { csClubId = 7, clubTitle = "Owner" };
+			tournaments.Add(new Tournament { name = "Birdie Club Open", csClubId = 7 });
+		}
+
 		/// <summary>The countries of the media server's country list.</summary>
 		public static readonly List<string> countries = new List<string> { "us", "gb", "de" };
 
