@@ -7,7 +7,8 @@ using TORRIFEN.DAO.ProShop;
 /// turf wars are enabled, the turf war card on its second, and reports the first tap through
 /// onButtonPushed: play opens the play menu, free credits the earn credits offers, options the
 /// settings, the promotion card wherever the promotion leads and the turf war card the turf war.
-/// Suspending hides the panel and stops listening; resuming shows it and listens again.
+/// Suspending hides the panel and the footer and stops listening; resuming shows them and listens
+/// again.
 /// </summary>
 public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 {
@@ -166,6 +167,7 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 
 	protected override void OnSuspend()
 	{
+		footer.Suspend();
 		if (clickLoopCoroutine != null)
 		{
 			StopCoroutine(clickLoopCoroutine);
@@ -179,6 +181,7 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 
 	protected override void OnResume()
 	{
+		footer.Resume();
 		if (panel == null)
 		{
 			return;

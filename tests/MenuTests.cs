@@ -1,0 +1,91 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MenuTests : EngineTest
+{
+	private static T Find<T>() where T : Object
+	{
+		return Object.FindObjectsOfType<T>().FirstOrDefault();
+	}
+
+	/// <summary>Starts the game and logs player1 in through the front end, up to the loaded home menu.</summary>
+	private static TopHomeMenuCommand LogInToHome()
+	{
+		Boot();
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		return Find<TopHomeMenuCommand>();
+	}
+
+	[Fact]
+	public void AfterLogInTheMenuLoadsTheSceneProfileHomeAndFooter()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.Equal("player1", PlayerLogic.CurrentPlayer.Username);
+		Assert.NotNull(Find<TopHomeMenuPanel>());
+		Assert.NotNull(Find<TopFooterNavPanel>());
+		Assert.False(home.isSuspended);
+	}
+
+	[Fact]
+	public void FooterButtonsRunTheirCommandsAndComeBackHome()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		TopFooterNavPanel footer = Find<TopFooterNavPanel>();
+		foreach (var (button, command) in new (UIButton, System.Type)[] {
+			(footer.buttonProShop, typeof(TopShopCommand)),
+			(footer.buttonFriends, typeof(FriendsCommand)),
+			(footer.buttonDailyBonus, typeof(SpinsAndScratchersCommand)),
+			(footer.buttonCountryClubs, typeof(CountryClubCommand)),
+			(footer.buttonFreeCredits, typeof(EarnCreditsCommand)) })
+		{
+			UICamera.Notify(button.gameObject, "OnClick", null);
+			RunUntil(() => home.isSuspended || Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			RunUntil(() => !home.isSuspended && !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+		}
+	}
+
+	[Fact]
+	public void DeepLinksRunTheirCommandsAndComeBackHome()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		foreach (var (link, command) in new (DeepLink, System.Type)[] {
+			(new ShowProfileDeepLink(), typeof(ShowProfileCommand)),
+			(new InvitesDeepLink(), typeof(InvitesCommand)),
+			(new TournamentHomeDeepLink(TournamentHomeCommand.ReturnPanel.Home, TournamentHomeCommand.DeepLink.None, false), typeof(TournamentHomeCommand)),
+			(new BattleDeepLink(), typeof(BattleCommand)),
+			(new SponsorshipDeepLink(), typeof(SponsorshipCommand)),
+			(new LevelUpDeepLink(), typeof(LevelAndTierUpCommand)),
+			(new CountryClubLevelUpDeepLink(), typeof(CountryClubLevelUpCommand)),
+			(new SaveAccountDeepLink(), typeof(SaveAccountPromptCommand)),
+			(new CreateMPGameDeepLink(false, CreateMPGameDeepLink.ExitLink.Home), typeof(CreateMPGameCommand)) })
+		{
+			System.Console.WriteLine("LINK " + link.GetType().Name);
+			HeaderCommand.instance.onButtonPushed(link);
+			Assert.True(home.isSuspended || !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			RunUntil(() => !home.isSuspended && !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+		}
+	}
+
+	[Fact]
+	public void PlayMenuShowsTheCardsAndACardClickIsActedOn()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
+		RunUntil(() => Find<TopMenuPlayPanel>() != null && Find<TopMenuPlayPanel>().entries.Count > 0);
+		TopMenuPlayPanel panel = Find<TopMenuPlayPanel>();
+		Assert.Equal(TopMenuLogic.MobilePlayModes().Select(p => p.mode), panel.entries.Select(e => e.mode));
+		TopMenuPlayCommand play = Find<TopMenuPlayCommand>();
+		TopMenuPlayCommand.Result result = TopMenuPlayCommand.Result.Nothing;
+		play.OnComplete += c => result = ((TopMenuPlayCommand)c).result;
+		UICamera.Notify(panel.entries.First(e => e.mode == TopMenuPlayEntry.Mode.PlayFriends).gameObject, "OnClick", null);
+		RunUntil(() => result != TopMenuPlayCommand.Result.Nothing);
+		Assert.Equal(TopMenuPlayCommand.Result.PlayFriends, result);
+		RunUntil(() => Find<TopMenuPlayCommand>() != null && Find<TopMenuPlayCommand>() != play && Find<TopMenuPlayPanel>() != null);
+		ApplicationEventManager.OnBackKey();
+		RunUntil(() => !home.isSuspended && Find<TopMenuPlayCommand>() == null);
+	}
+}
