@@ -88,4 +88,16 @@ public class MenuTests : EngineTest
 		ApplicationEventManager.OnBackKey();
 		RunUntil(() => !home.isSuspended && Find<TopMenuPlayCommand>() == null);
 	}
+
+	[Fact]
+	public void ProgressionSyncClearsOnlyTheKeysTheServerEchoes()
+	{
+		LogInToHome();
+		PlayerPrefs.SetInt(PlayerPrefsKey.MenuFTETip, 1);
+		PlayerPrefs.SetInt("other.step", 1);
+		RunToEnd(SetPlayerMobileProgressionCommand.Create(null, new[] { PlayerPrefsKey.MenuFTETip, "other.step" }));
+		Assert.False(PlayerPrefs.HasKey(PlayerPrefsKey.MenuFTETip));
+		Assert.True(PlayerProgression.GetCompleted(PlayerPrefsKey.MenuFTETip));
+		Assert.Equal(1, PlayerPrefs.GetInt("other.step"));
+	}
 }

@@ -467,7 +467,8 @@ namespace StandIns
 						State(user).appearanceGear = List(Get(form, "AppearanceGear")).ToArray();
 					return Neutron(0, "");
 				case "SetPlayerMobileProgression":
-					List<string> keys = List(Get(form, "MobileProgression"));
+					// The server keeps the client's progression keys (tips and first-time steps, "tip.*") and echoes those it kept.
+					List<string> keys = List(Get(form, "MobileProgression")).Where(k => k.StartsWith("tip.")).ToList();
 					State(user).mobileProgression.UnionWith(keys);
 					return NeutronContent("", "<MobileProgression>" + string.Concat(keys.Select(k => "<e>" + Escape(k) + "</e>")) + "</MobileProgression>");
 				case "TurfWarStatus":
