@@ -206,4 +206,19 @@ public class PanelFactory
 	{
 		return Create<TurfWarBillboardEntry>();
 	}
+
+	public LevelUpBundleHomeBillboardEntry CreateLevelUpBundleHomePanel()
+	{
+		return Create<LevelUpBundleHomeBillboardEntry>();
+	}
+
+	public PromoBundleHomeBillboardEntry CreatePromoBundleHomePanel()
+	{
+		return Create<PromoBundleHomeBillboardEntry>();
+	}
+
+	public RecommendedItemBillboardEntry CreateRecommendedItemHomePanel()
+	{
+		return Create<RecommendedItemBillboardEntry>();
+	}
 }

@@ -3,12 +3,14 @@ using UnityEngine;
 using TORRIFEN.DAO.ProShop;
 
 /// <summary>
-/// The home menu: shows the home panel with the promotion card on its first card anchor and, while
-/// turf wars are enabled, the turf war card on its second, and reports the first tap through
-/// onButtonPushed: play opens the play menu, free credits the earn credits offers, options the
-/// settings, the promotion card wherever the promotion leads and the turf war card the turf war.
-/// Suspending hides the panel and the footer and stops listening; resuming shows them and listens
-/// again.
+/// The home menu: shows the home panel and its billboards, each on a card anchor of the panel (or
+/// a new one in its billboard table): the promotion card (the SkyTrak card in swing device mode),
+/// the flash sales, the join-club card for a player without a club, the turf war card while turf
+/// wars are enabled, the level-up bundle for the player's level, the promo bundle while one is
+/// active and the recommended item. It reports the first tap through onButtonPushed: play opens
+/// the play menu, free credits the earn credits offers, options the settings, and each billboard
+/// its own link. Suspending hides the panel and the footer and stops listening; resuming shows
+/// them and listens again.
 /// </summary>
 public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 {
@@ -19,8 +21,16 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 	private TopFooterNavCommand footer;
 	private TopHomeMenuPanel panel;
 	private SpecialBillboardCommand promoBillboard;
+	private SkytrakBillboardCommand skytrakBillboard;
+	private FlashSalesBillboardCommand flashSalesBillboard;
+	private JoinCountryClubBillboardCommand joinClubBillboard;
 	private TurfWarBillboardCommand turfWarBillboard;
+	private LevelUpBundleHomeBillboardEntry levelUpBundleBillboard;
+	private PromoBundleHomeBillboardEntry promoBundleBillboard;
+	private RecommendedItemBillboardEntry recommendedItemBillboard;
+	private Item recommendedItem;
 	private Coroutine clickLoopCoroutine;
+	private int cardCount;
 
 	public static TopHomeMenuCommand Create(BaseCommand parent, TopFooterNavCommand footer)
 	{
@@ -38,16 +48,33 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 	{
 		panel = PanelFactory.Instance().CreateTopHomeMenuPanel();
 		panel.CheckDevices();
-		if (panel.cardAnchors.Length > 0)
+		if (SwingDeviceManager.IsDeviceMode)
 		{
-			promoBillboard = SpecialBillboardCommand.Create(this, panel.cardAnchors[0]);
+			skytrakBillboard = SkytrakBillboardCommand.Create(this, NextAnchor());
+			skytrakBillboard.OnComplete += OnSkytrakBillboardClicked;
+			skytrakBillboard.Run();
+		}
+		else
+		{
+			promoBillboard = SpecialBillboardCommand.Create(this, NextAnchor());
 			promoBillboard.Run();
 		}
-		if (panel.cardAnchors.Length > 1 && CCLogic.TurfWarEnabled())
+		flashSalesBillboard = FlashSalesBillboardCommand.Create(this, NextAnchor());
+		flashSalesBillboard.ClickEvent = OnBillboardLink;
+		flashSalesBillboard.Run();
+		if (PlayerLogic.CurrentPlayer.CsCountryClubId == 0)
 		{
-			turfWarBillboard = TurfWarBillboardCommand.Create(this, panel.cardAnchors[1]);
+			joinClubBillboard = JoinCountryClubBillboardCommand.Create(this, NextAnchor());
+			joinClubBillboard.Run();
+		}
+		if (CCLogic.TurfWarEnabled())
+		{
+			turfWarBillboard = TurfWarBillboardCommand.Create(this, NextAnchor());
 			turfWarBillboard.Run();
 		}
+		ShowLevelUpBundle();
+		ShowPromoBundle();
+		yield return StartCoroutine(ShowRecommendedItem());
 		yield return StartCoroutine(panel.InAnimation());
 		loaded = true;
 		if (!isSuspended)
@@ -57,25 +84,117 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 	}
 
 	/// <summary>
+	/// The panel's next card anchor; past its last one, a new anchor in its billboard table.
+	/// </summary>
+	private Transform NextAnchor()
+	{
+		int index = cardCount++;
+		if (index < panel.cardAnchors.Length)
+		{
+			return panel.cardAnchors[index];
+		}
+		GameObject anchor = new GameObject("CardAnchor" + index);
+		anchor.transform.parent = panel.billboardTable.transform;
+		return anchor.transform;
+	}
+
+	/// <summary>
+	/// The level-up bundle offered at the player's level, when the store sells its product.
+	/// </summary>
+	private void ShowLevelUpBundle()
+	{
+		MobileConfigVars.LevelUpBundles bundles = MobileConfigRepository.instance.MobileConfigVars.levelUpBundles;
+		if (bundles == null || ProductRepository.instance == null)
+		{
+			return;
+		}
+		int level = PlayerLogic.CurrentPlayer.Level;
+		foreach (MobileConfigVars.LevelUpBundle bundle in bundles.bundles)
+		{
+			ProductRepository.ProductDef product = ProductRepository.GetProduct(bundle.bundleId);
+			if (product == null || level < bundle.levelRangeMin || level > bundle.levelRangeMax)
+			{
+				continue;
+			}
+			levelUpBundleBillboard = PanelFactory.Instance().CreateLevelUpBundleHomePanel();
+			levelUpBundleBillboard.Init(bundle, product, NextAnchor());
+			levelUpBundleBillboard.UpdateTimer(System.TimeSpan.FromHours(bundles.timeLimitHours));
+			return;
+		}
+	}
+
+	/// <summary>
+	/// The promo bundle of the active time slot, counting down to its end.
+	/// </summary>
+	private void ShowPromoBundle()
+	{
+		MobileConfigVars.PromoBundles.TimeSlot timeSlot = PromoBundleLogic.ActivePromoBundle();
+		if (timeSlot == null)
+		{
+			return;
+		}
+		promoBundleBillboard = PanelFactory.Instance().CreatePromoBundleHomePanel();
+		promoBundleBillboard.Init(NextAnchor());
+		promoBundleBillboard.UpdateTimer(PromoBundleLogic.PromoBundleEndTime(timeSlot) - System.DateTime.UtcNow);
+	}
+
+	/// <summary>
+	/// The first of the pro shop's recommended items, when it has any.
+	/// </summary>
+	private IEnumerator ShowRecommendedItem()
+	{
+		GetItemsByCategoryRequest request = new GetItemsByCategoryRequest();
+		request.itemCategory = ItemCategory.Recommended;
+		request.topshop = true;
+		request.thumbnails = true;
+		ExecuteRequestCommand erc = ExecuteRequestCommand.Create(this, request, string.Empty);
+		erc.showProgress = false;
+		erc.showFailureMessage = false;
+		yield return StartCoroutine(erc.RunAndWait());
+		erc.Destroy();
+		if (erc.result != ExecuteRequestCommand.Result.Success || request.response.itemList == null || request.response.itemList.items.Length == 0)
+		{
+			yield break;
+		}
+		recommendedItem = request.response.itemList.items[0];
+		recommendedItemBillboard = PanelFactory.Instance().CreateRecommendedItemHomePanel();
+		recommendedItemBillboard.Init(NextAnchor());
+		recommendedItemBillboard.SetPanelContent(recommendedItem);
+	}
+
+	/// <summary>
 	/// Waits for a tap that leads somewhere and reports it; OnResume listens again.
 	/// </summary>
 	private IEnumerator ClickLoop()
 	{
 		ClickListener click = panel.CreateClickListener();
 		ClickListener promoClick = new ClickListener();
+		ClickListener joinClubClick = new ClickListener();
 		ClickListener turfWarClick = new ClickListener();
+		ClickListener levelUpBundleClick = levelUpBundleBillboard != null ? levelUpBundleBillboard.CreateClickListener() : new ClickListener();
+		ClickListener promoBundleClick = promoBundleBillboard != null ? promoBundleBillboard.CreateClickListener() : new ClickListener();
+		ClickListener recommendedItemClick = new ClickListener();
 		if (promoBillboard != null)
 		{
 			promoBillboard.AttachButton(promoClick);
+		}
+		if (joinClubBillboard != null)
+		{
+			joinClubBillboard.AttachButton(joinClubClick);
 		}
 		if (turfWarBillboard != null)
 		{
 			turfWarBillboard.AttachButton(turfWarClick);
 		}
+		if (recommendedItemBillboard != null)
+		{
+			recommendedItemBillboard.AttachButton(recommendedItemClick);
+		}
+		ClickListener[] billboards = { promoClick, joinClubClick, turfWarClick, levelUpBundleClick, promoBundleClick, recommendedItemClick };
 		DeepLink deepLink = null;
 		while (deepLink == null)
 		{
-			while (click.IsEmpty() && promoClick.IsEmpty() && turfWarClick.IsEmpty())
+			while (click.IsEmpty() && System.Array.TrueForAll(billboards, b => b.IsEmpty()))
 			{
 				yield return null;
 			}
@@ -84,10 +203,28 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 				promoClick.Pop();
 				deepLink = PromoLink(promoBillboard.promoAsset, TournamentHomeCommand.ReturnPanel.Home);
 			}
+			else if (!joinClubClick.IsEmpty())
+			{
+				joinClubClick.Pop();
+				deepLink = new CountryClubsDeepLink(true);
+			}
 			else if (!turfWarClick.IsEmpty())
 			{
 				turfWarClick.Pop();
 				deepLink = new TurfWarDeepLink();
+			}
+			else if (!levelUpBundleClick.IsEmpty() || !promoBundleClick.IsEmpty())
+			{
+				levelUpBundleClick.Pop();
+				promoBundleClick.Pop();
+				deepLink = new ProShopDeepLink(TopShopCommand.TopShopDeepLink.Deals);
+			}
+			else if (!recommendedItemClick.IsEmpty())
+			{
+				recommendedItemClick.Pop();
+				ProShopLogic.deepLinkedPromoAsset = new DeepLinkPromoAsset(PromoType.ProShop_ItemById, recommendedItem.gameObjectID);
+				ProShopLogic.deepLink = ProShopLogic.DeepLink.LinkedPromoAsset;
+				deepLink = new ProShopDeepLink(TopShopCommand.TopShopDeepLink.Deals);
 			}
 			else
 			{
@@ -108,6 +245,34 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 		}
 		clickLoopCoroutine = null;
 		onButtonPushed(deepLink);
+	}
+
+	/// <summary>
+	/// The flash sales card hands on its link when tapped.
+	/// </summary>
+	private void OnBillboardLink(DeepLink link)
+	{
+		if (!isSuspended)
+		{
+			onButtonPushed(link);
+		}
+	}
+
+	/// <summary>
+	/// The SkyTrak card ends when tapped: play opens the play menu, the tournament button the
+	/// tournaments.
+	/// </summary>
+	private void OnSkytrakBillboardClicked(BaseCommand command)
+	{
+		switch (skytrakBillboard.result)
+		{
+			case SkytrakBillboardCommand.Result.Play:
+				OnBillboardLink(new TopMenuPlayDeepLink());
+				break;
+			case SkytrakBillboardCommand.Result.Tournament:
+				OnBillboardLink(new TournamentHomeDeepLink(TournamentHomeCommand.ReturnPanel.Home, TournamentHomeCommand.DeepLink.ReadyGo, false));
+				break;
+		}
 	}
 
 	/// <summary>
