@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using TORRIFEN.DAO.ProShop;
 using Xunit;
 
 public class MenuTests : EngineTest
@@ -99,5 +100,25 @@ public class MenuTests : EngineTest
 		Assert.False(PlayerPrefs.HasKey(PlayerPrefsKey.MenuFTETip));
 		Assert.True(PlayerProgression.GetCompleted(PlayerPrefsKey.MenuFTETip));
 		Assert.Equal(1, PlayerPrefs.GetInt("other.step"));
+	}
+
+	[Fact]
+	public void HomeBillboardsFillFromTheRepliesAndHandOnTheirLinks()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		RunUntil(() => Find<SpecialBillboardCommand>().promoAsset != null && Find<FlashSalesBundleBillboardEntry>() != null);
+		Assert.Equal(PromoType.ProShop_Category, Find<SpecialBillboardCommand>().promoAsset.type);
+		Assert.Equal("Pro Driver", Find<RecommendedItemBillboardEntry>().itemName.text);
+		Assert.NotNull(Find<JoinCountryClubBillboardEntry>());
+		Assert.Null(Find<SkytrakBillboardEntry>());
+
+		UICamera.Notify(Find<SpecialBillboardEntry>().button.gameObject, "OnClick", null);
+		RunUntil(() => home.isSuspended);
+		Assert.Equal(ProShopLogic.DeepLink.LinkedPromoAsset, ProShopLogic.deepLink);
+		RunUntil(() => !home.isSuspended);
+
+		UICamera.Notify(Find<JoinCountryClubBillboardEntry>().button.gameObject, "OnClick", null);
+		RunUntil(() => Object.FindObjectsOfType<CountryClubCommand>().Length > 0 || home.isSuspended);
+		RunUntil(() => !home.isSuspended);
 	}
 }

@@ -156,7 +156,8 @@ namespace StandIns
 		public static readonly List<ShopItem> shopItems = new List<ShopItem>
 		{
 			new ShopItem { gameObjectId = "CountryClubPass", name = "Country Club Pass", category = "Passes", itemType = "None", price = 50 },
-			new ShopItem { gameObjectId = "ball_pack_sale", name = "Ball Pack", category = "Sales", itemType = "Ball", price = 20, topShop = true }
+			new ShopItem { gameObjectId = "ball_pack_sale", name = "Ball Pack", category = "Sales", itemType = "Ball", price = 20, topShop = true },
+			new ShopItem { gameObjectId = "driver_pro", name = "Pro Driver", category = "Recommended", itemType = "Club", price = 300, topShop = true }
 		};
 
 		public static readonly Dictionary<string, List<Promo>> promos = new Dictionary<string, List<Promo>>
