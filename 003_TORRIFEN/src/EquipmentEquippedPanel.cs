@@ -43,16 +43,16 @@ public class EquipmentEquippedPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// An item in the bag comes out (only optional clubs are offered for that); any other goes in,
-	/// replacing the bag, ball, putter or iron set in its slot, or taking a free optional slot.
+	/// An item marked out of the bag comes out (only optional clubs are offered for that); one
+	/// marked equipped goes in, replacing the bag, ball, putter or iron set in its slot, or taking a
+	/// free optional slot.
 	/// </summary>
 	public IEnumerator EquipOrUnEquip(PlayerInventory.InventoryData item)
 	{
 		PlayerInventory.InventoryData replaced = null;
-		if (item.isEquipped)
+		if (!item.isEquipped)
 		{
 			EquippedClubs.optionalClubs.Remove(item as PlayerInventory.ClubData);
-			item.isEquipped = false;
 		}
 		else
 		{
@@ -84,7 +84,6 @@ public class EquipmentEquippedPanel : MonoBehaviour
 					EquippedClubs.optionalClubs.Add((PlayerInventory.ClubData)item);
 					break;
 			}
-			item.isEquipped = true;
 		}
 		if (replaced != null)
 		{

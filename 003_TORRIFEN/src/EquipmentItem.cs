@@ -23,13 +23,13 @@ public abstract class EquipmentItem {
         // if we're not expired, we have the full discount, no need to check dates
         get {
             // A rental that has not expired always counts as discounted. After expiry it only
-            // counts while less than rentalPurchaseDiscountSeconds remain.
+            // counts for rentalPurchaseDiscountSeconds.
             if(!IsRentalExpired) {
                 return true;
             }
             
-            TimeSpan timeRemaining = RentalExpiration - DateTime.UtcNow;
-            return timeRemaining.TotalSeconds < PurchaseFlowLogic.rentalPurchaseDiscountSeconds;
+            TimeSpan timeSinceExpiry = DateTime.UtcNow - RentalExpiration;
+            return timeSinceExpiry.TotalSeconds < PurchaseFlowLogic.rentalPurchaseDiscountSeconds;
         }
     }
 

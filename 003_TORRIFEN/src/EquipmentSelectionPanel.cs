@@ -185,10 +185,14 @@ public class EquipmentSelectionPanel : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The item is reported already marked with the state asked for: equipped, or out of the bag.
+	/// </summary>
 	private void OnEquipClicked()
 	{
 		if (!locked && ItemInView != null && OnEquip != null)
 		{
+			ItemInView.isEquipped = !ItemInView.isEquipped;
 			OnEquip(ItemInView);
 		}
 	}

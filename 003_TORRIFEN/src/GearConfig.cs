@@ -46,8 +46,23 @@ public class GearConfig
 		public int cardCost;
 	}
 
-	public class SetBonusEntry
+	public class SetBonusEntry : IXmlSerializable
 	{
+		public System.Xml.Schema.XmlSchema GetSchema()
+		{
+			return null;
+		}
+
+		public void ReadXml(System.Xml.XmlReader reader)
+		{
+			XmlHelper.ReadAttributes(this, reader);
+		}
+
+		public void WriteXml(System.Xml.XmlWriter writer)
+		{
+			throw new System.NotSupportedException();
+		}
+
 		[XmlAttribute("levelRequirement")]
 		public int levelRequirement;
 		

@@ -13,7 +13,7 @@ public class GearDef
     /// Every stat is nullable so that an attribute missing from the XML stays null rather than
     /// reading as zero, which keeps "no bonus" apart from "bonus of zero".
     /// </summary>
-    public class GearStats
+    public class GearStats : IXmlSerializable
     {
         [XmlAttribute("percentCoinEarnings")]
         public float? percentCoinEarnings;
@@ -69,6 +69,21 @@ public class GearDef
         public float? spinHybrids;
         [XmlAttribute("spinIrons")]
         public float? spinIrons;
+
+        public System.Xml.Schema.XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        public void ReadXml(System.Xml.XmlReader reader)
+        {
+            XmlHelper.ReadAttributes(this, reader);
+        }
+
+        public void WriteXml(System.Xml.XmlWriter writer)
+        {
+            throw new NotSupportedException();
+        }
 
         /// <summary>
         /// Parameterless constructor is required by XmlSerializer; all stats start null.

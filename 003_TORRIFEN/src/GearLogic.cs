@@ -30,16 +30,15 @@ public static class GearLogic
 	}
 
 	/// <summary>
-	/// The level of that gear the player wears; 0 when they wear none of it.
+	/// The level of that gear the player wears, its first level; 0 when they wear none of it.
 	/// </summary>
 	public static int CurrentGearLevel(string code)
 	{
-		foreach (ApparelItem item in WornItems(PlayerLogic.CurrentPlayer))
-		{
-			if (item.Gear.code == code && item.GearLevel != null)
-				return item.GearLevel.level;
-		}
-		return 0;
+		Player player = PlayerLogic.CurrentPlayer;
+		GearDef gear = GearDefFor(code);
+		if (gear == null || !(player.playerEquippedGear.Contains(code) || player.playerAppearanceGear.Contains(code)))
+			return 0;
+		return gear.levels[0].level;
 	}
 
 	public static GearDef GearDefFor(string code)

@@ -84,6 +84,9 @@ public class PlayerInventory
 	/// </summary>
 	public bool ExpiredClubs;
 
+	/// <summary>
+	/// The tab shown; the screen opens on the bags.
+	/// </summary>
 	public EquipmentOption.OptionType selectedTab { get; set; }
 
 	public EquipmentType selectedType { get; set; }
@@ -92,8 +95,8 @@ public class PlayerInventory
 	{
 		equippedClubs = new Equipped();
 		ExpiredClubs = response.expiredClubs;
-		selectedTab = EquipmentOption.OptionType.Driver;
-		selectedType = EquipmentType.Club;
+		selectedTab = EquipmentOption.OptionType.Bag;
+		selectedType = EquipmentType.Bag;
 		foreach (GetInventoryRequest.InventoryItem item in response.items)
 			AddItem(item);
 	}
@@ -101,9 +104,15 @@ public class PlayerInventory
 	private void AddItem(GetInventoryRequest.InventoryItem item)
 	{
 		EquipmentDef def = EquipmentDefRepository.instance.Find(item.id);
+		if (def is ClubSetDef)
+		{
+			// A set owned as one club: the set is its own only club.
+			AddSetClub(item, item.id, (ClubSetDef)def, null);
+			return;
+		}
 		if (!string.IsNullOrEmpty(item.clubSetId))
 		{
-			AddSetClub(item, def as ClubDef);
+			AddSetClub(item, item.clubSetId, EquipmentDefRepository.instance.Find<ClubSetDef>(item.clubSetId), def as ClubDef);
 			return;
 		}
 		if (def is BagDef)
@@ -137,19 +146,19 @@ public class PlayerInventory
 	/// Adds a club to its iron set, making the set's item the first time the set is seen; the set
 	/// is equipped when its clubs are.
 	/// </summary>
-	private void AddSetClub(GetInventoryRequest.InventoryItem item, ClubDef clubDef)
+	private void AddSetClub(GetInventoryRequest.InventoryItem item, string setId, ClubSetDef setDef, ClubDef clubDef)
 	{
 		List<ClubData> setClubs;
-		if (!clubSets.TryGetValue(item.clubSetId, out setClubs))
+		if (!clubSets.TryGetValue(setId, out setClubs))
 		{
 			setClubs = new List<ClubData>();
-			clubSets[item.clubSetId] = setClubs;
-			items.Add(new ClubSetData { id = item.clubSetId, optionType = EquipmentOption.OptionType.IronSet, type = EquipmentType.Club, clubDef = EquipmentDefRepository.instance.Find<ClubSetDef>(item.clubSetId) });
+			clubSets[setId] = setClubs;
+			items.Add(new ClubSetData { id = setId, optionType = EquipmentOption.OptionType.IronSet, type = EquipmentType.Club, clubDef = setDef });
 		}
 		setClubs.Add(new ClubData { id = item.id, isEquipped = item.isEquipped, optionType = EquipmentOption.OptionType.IronSet, type = EquipmentType.Club, clubDef = clubDef });
 		if (item.isEquipped)
 		{
-			ClubSetData set = (ClubSetData)items.Find(i => i is ClubSetData && i.id == item.clubSetId);
+			ClubSetData set = (ClubSetData)items.Find(i => i is ClubSetData && i.id == setId);
 			set.isEquipped = true;
 			equippedClubs.equippedIronSet = set;
 		}

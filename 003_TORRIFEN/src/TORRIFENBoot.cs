@@ -29,6 +29,16 @@ public class TORRIFENBoot : MonoBehaviour
 		GameServiceIDsConfig.instance.Init();
 		MediaProvider.mediaVersionManifest = LoadConfig<VersionManifest>("Config/mediaVersionManifest");
 		MediaProvider.tabletVersionManifest = LoadConfig<VersionManifest>("Config/tabletVersionManifest");
+		EquipmentDefRepository.Init();
+		EquipmentDefRepository.instance.Add(LoadConfig<ClubDef[]>("Config/clubDefs"));
+		EquipmentDefRepository.instance.Add(LoadConfig<ClubSetDef[]>("Config/clubSetDefs"));
+		EquipmentDefRepository.instance.Add(LoadConfig<BagDef[]>("Config/bagDefs"));
+		EquipmentDefRepository.instance.Add(LoadConfig<BallSetDef[]>("Config/ballSetDefs"));
+		GearItemsConfig gearItems = LoadConfig<GearItemsConfig>("Config/gearItemsConfig");
+		EquipmentDefRepository.instance.Add(gearItems.gearPackDefs);
+		EquipmentDefRepository.instance.Add(gearItems.gearItemDefs);
+		GearConfigRepository.Init();
+		GearConfigRepository.instance.Add(LoadConfig<GearConfig>("Config/gearConfig"));
 		TypedBaseCommand<FrontEndCommand>.Create(null).Run();
 	}
 

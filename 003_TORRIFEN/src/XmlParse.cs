@@ -142,6 +142,25 @@ public static class XmlHelper
 		}
 	}
 
+	/// <summary>
+	/// Reads the element's attributes into the target's fields marked [XmlAttribute], nullable ones
+	/// included (the serializer cannot read those); a field whose attribute is absent keeps its
+	/// value. Leaves the reader after the element.
+	/// </summary>
+	public static void ReadAttributes(object target, XmlReader reader)
+	{
+		foreach (System.Reflection.FieldInfo field in target.GetType().GetFields())
+		{
+			XmlAttributeAttribute attribute = (XmlAttributeAttribute)Attribute.GetCustomAttribute(field, typeof(XmlAttributeAttribute));
+			string value = attribute == null ? null : reader.GetAttribute(attribute.AttributeName);
+			if (value != null)
+			{
+				field.SetValue(target, Convert.ChangeType(value, Nullable.GetUnderlyingType(field.FieldType) ?? field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			}
+		}
+		reader.Skip();
+	}
+
 	private static string ReadAllText(string path)
 	{
 		try

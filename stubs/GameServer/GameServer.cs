@@ -347,7 +347,9 @@ namespace StandIns
 			switch (operation)
 			{
 				case "GetProfile":
-					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"");
+					UserState profile = State(user);
+					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"", "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
+						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
 						return NeutronError(1063, "No device token");

@@ -127,6 +127,8 @@ namespace UnityEngine
 							field.SetValue(component, PlaceholderChild(field.Name));
 						else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
 							field.SetValue(component, PlaceholderChild(field.Name).GetComponent(fieldType));
+						else if (IsSerializableClass(fieldType))
+							field.SetValue(component, SerializablePlaceholder(fieldType));
 					}
 				}
 			}
@@ -134,6 +136,30 @@ namespace UnityEngine
 			{
 				fillDepth--;
 			}
+		}
+
+		/// <summary>A plain [Serializable] class, which the engine never leaves null in a component it loads.</summary>
+		private static bool IsSerializableClass(Type type)
+		{
+			return type.IsClass && type.IsSerializable && !type.IsAbstract && !type.IsGenericType && type != typeof(string) && !typeof(Delegate).IsAssignableFrom(type) && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null;
+		}
+
+		/// <summary>A serializable class held by a placeholder's component, its object, component and serializable fields filled in turn.</summary>
+		private object SerializablePlaceholder(Type type)
+		{
+			object value = Activator.CreateInstance(type);
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (field.GetValue(value) != null)
+					continue;
+				if (field.FieldType == typeof(GameObject))
+					field.SetValue(value, PlaceholderChild(field.Name));
+				else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
+					field.SetValue(value, PlaceholderChild(field.Name).GetComponent(field.FieldType));
+				else if (IsSerializableClass(field.FieldType))
+					field.SetValue(value, SerializablePlaceholder(field.FieldType));
+			}
+			return value;
 		}
 
 		private GameObject PlaceholderChild(string childName)

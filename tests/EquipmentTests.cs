@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TORRIFEN.DAO.ProShop;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class EquipmentTests : EngineTest
+{
+	public EquipmentTests()
+	{
+		Boot();
+		StandIns.GameServer.users["player1"] = new StandIns.GameServer.UserState { equippedGear = new[] { "cap_tour", "glove_links" } };
+		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+	}
+
+	/// <summary>The game-server operations received since the given count.</summary>
+	private static string[] Sent(int from)
+	{
+		return StandIns.GameServer.received.Skip(from).Where(r => r.Contains("op=")).Select(r => r.Split("op=")[1].Split('&')[0]).ToArray();
+	}
+
+	private static string[] Listed(EquipmentSelectionPanel list)
+	{
+		return list.grid.transform.Cast<Transform>().Select(t => t.name).ToArray();
+	}
+
+	private static EquipmentPanel OpenEquipment(EquipmentCommand equipment)
+	{
+		equipment.Run();
+		RunUntil(() => Object.FindObjectsOfType<EquipmentPanel>().Length > 0);
+		return Object.FindObjectsOfType<EquipmentPanel>()[0];
+	}
+
+	private static UILabel Label(Transform parent)
+	{
+		GameObject label = new GameObject("label");
+		label.transform.parent = parent;
+		return label.AddComponent<UILabel>();
+	}
+
+	/// <summary>An attribute row as a prefab holds it: description and value labels under one row object.</summary>
+	private static GearAttribute Row(Transform parent)
+	{
+		GameObject row = new GameObject("row");
+		row.transform.parent = parent;
+		return new GearAttribute { description = Label(row.transform), currentValue = Label(row.transform), oldValue = Label(row.transform) };
+	}
+
+	/// <summary>A shop entry made from its prefab, as the shop screen adds it.</summary>
+	private static T Entry<T>() where T : Component
+	{
+		GameObject entry = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Shop/" + typeof(T).Name));
+		entry.SetActive(true);
+		return entry.GetComponent<T>();
+	}
+
+	[Fact]
+	public void EquipmentScreenShowsTheBagEquipsAndSavesOnClose()
+	{
+		StandIns.GameServer.users["player1"].bags.Add("bag_tour");
+		int from = StandIns.GameServer.received.Count;
+		EquipmentCommand equipment = TypedBaseCommand<EquipmentCommand>.Create(null);
+		EquipmentPanel panel = OpenEquipment(equipment);
+		EquipmentEquippedPanel bag = panel.equipmentEquippedPanel;
+		EquipmentSelectionPanel list = panel.equipmentSelectionPanel;
+		Assert.Equal(new[] { "bag_starter", "ball_starter", "putter_starter", "ironset_starter" }, new[] { bag.bagSlot.bagData.id, bag.ballSlot.ballData.id, bag.putterSlot.clubData.id, bag.ironSetSlot.clubSetData.id });
+		Assert.Equal(new[] { "bag_starter", "bag_tour" }, Listed(list));
+
+		list.centerOnChild.CenterOn(list.grid.transform.Find("bag_tour"));
+		Assert.Equal("Tour Bag", panel.equipmentBannerPanel.itemName.text);
+		UICamera.Notify(list.equipButton.gameObject, "OnClick", null);
+		RunUntil(() => bag.bagSlot.bagData.id == "bag_tour");
+		Assert.False(equipment.playerInventory.items.Single(i => i.id == "bag_starter").isEquipped);
+
+		UICamera.Notify(panel.ballTab.gameObject, "OnClick", null);
+		RunUntil(() => Listed(list).SequenceEqual(new[] { "ball_starter" }) && panel.showBenefitsCheckbox.gameObject.activeSelf);
+		UICamera.Notify(panel.showBenefitsCheckbox.gameObject, "OnClick", null);
+		EquipmentBallSpecs.SingleBallSpecs specs = panel.equipmentSpecsPanel.ballSpecs.singleSpecs.ballSpecsSingle;
+		RunUntil(() => specs.distanceLabel.text == "+4");
+		Assert.Equal(("+3", "+5", "Unlimited"), (specs.spinLabel.text, specs.feelLabel.text, specs.durationLabel.text));
+		Assert.True(OptionsLogic.EquipmentBenefits);
+
+		UICamera.Notify(panel.ButtonClose.gameObject, "OnClick", null);
+		RunUntil(() => Object.FindObjectsOfType<EquipmentSavedPanel>().Length > 0);
+		float shownAt = Time.time;
+		Assert.Equal("Your equipment is saved.", Object.FindObjectsOfType<EquipmentSavedPanel>()[0].messageLabel.text);
+		RunUntil(() => equipment.isComplete);
+		Assert.True(Time.time - shownAt >= 2f);
+		Assert.Empty(Object.FindObjectsOfType<EquipmentSavedPanel>());
+		Assert.Equal(new[] { "GetInventory", "EquipBag", "SaveBag" }, Sent(from));
+		StandIns.GameServer.UserState saved = StandIns.GameServer.users["player1"];
+		Assert.Equal(("bag_tour", 1, "ball_starter"), (saved.equippedBag, saved.equippedBagSetNumber, saved.equippedBall));
+		Assert.Equal(new[] { "putter_starter", "driver_starter", "ironset_starter" }, saved.equippedClubs);
+	}
+
+	[Fact]
+	public void CancelAndAnInGameCloseLeaveWithoutSavingAndExpiredRentalsHideCancel()
+	{
+		foreach ((EquipmentCommand.OpenAs openAs, string button) in new[] { (EquipmentCommand.OpenAs.InGame, "ButtonClose"), (EquipmentCommand.OpenAs.Menu, "ButtonCancel") })
+		{
+			int from = StandIns.GameServer.received.Count;
+			EquipmentCommand equipment = TypedBaseCommand<EquipmentCommand>.Create(null);
+			equipment.openAs = openAs;
+			EquipmentPanel panel = OpenEquipment(equipment);
+			UICamera.Notify(button == "ButtonClose" ? panel.ButtonClose.gameObject : panel.ButtonCancel.gameObject, "OnClick", null);
+			RunUntil(() => equipment.isComplete);
+			Assert.Equal(new[] { "GetInventory" }, Sent(from));
+			equipment.Destroy();
+			RunUntil(() => Object.FindObjectsOfType<EquipmentPanel>().Length == 0);
+		}
+
+		StandIns.GameServer.users["player1"].expiredClubs.Add("driver_starter");
+		Assert.False(OpenEquipment(TypedBaseCommand<EquipmentCommand>.Create(null)).ButtonCancel.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CatalogueFindsDefinitionsByIdAndClubSetsByName()
+	{
+		EquipmentDefRepository catalogue = EquipmentDefRepository.instance;
+		Assert.Equal("Driver", catalogue.Find<ClubDef>("driver_starter").clubClass);
+		Assert.Equal(220f, catalogue.Find<ClubDef>("driver_starter").clubDistances.getMaxDistance("Full"));
+		Assert.Null(catalogue.Find<BagDef>("driver_starter"));
+		Assert.Equal("ironset_starter", catalogue.Find<ClubSetDef>("Starter Irons").Id);
+		Assert.Null(catalogue.Find<ClubSetDef>("ironset_starter"));
+		Assert.Equal(new[] { "Starter Bag", "Starter Balls", "Starter Irons", "" }, new[] { "bag_starter", "ball_starter", "ironset_starter", "nothing" }.Select(catalogue.GetEquipmentItemName));
+		Assert.Equal(new[] { "bag_tour" }, catalogue.FindAll<BagDef>().Where(b => b.isSaveSetup).Select(b => b.Id));
+
+		EquipmentInventory inventory = XmlHelper.ParseXml<EquipmentInventory>("<Inventory><Slots><InventorySlot><SlotType>Ball</SlotType><Items><ItemThumbnail><Name>Starter Balls</Name></ItemThumbnail></Items>"
+			+ "<RecommendedItem><Name>Tour Balls</Name><ItemsRemaining>3</ItemsRemaining></RecommendedItem></InventorySlot></Slots><CustomEquipment>true</CustomEquipment></Inventory>");
+		EquipmentInventory.InventorySlot slot = inventory.inventorySlots.Single();
+		Assert.Equal((TopEquipmentInventory.DictionaryKey.Ball, "Starter Balls", "Tour Balls", 3), (slot.slotType, slot.items.Single().name, slot.recommendedItem.name, slot.recommendedItem.itemsRemaining));
+		Assert.True(inventory.customEquipment);
+	}
+
+	private class RentedClub : EquipmentItem
+	{
+		public RentedClub() : base("driver_starter")
+		{
+		}
+
+		public override EquipmentDef EquipmentDef
+		{
+			get { return EquipmentDefRepository.instance.Find(Id); }
+		}
+	}
+
+	[Fact]
+	public void RentalsExpireAtTheirTimeAndKeepTheDiscountForItsWindowOnly()
+	{
+		RentedClub club = new RentedClub { IsRental = true, RentalExpiration = DateTime.UtcNow.AddHours(1) };
+		Assert.Equal("Driver", ((ClubDef)club.EquipmentDef).inventoryDisplay.label);
+		Assert.False(club.IsExpiredRental());
+		Assert.True(club.HasRentalDiscount);
+
+		club.RentalExpiration = DateTime.UtcNow.AddDays(-1);
+		club.IsRentalExpired = true;
+		Assert.True(club.IsExpiredRental());
+		Assert.True(club.HasRentalDiscount);
+		club.RentalExpiration = DateTime.UtcNow.AddSeconds(-PurchaseFlowLogic.rentalPurchaseDiscountSeconds - 60);
+		Assert.False(club.HasRentalDiscount);
+	}
+
+	[Fact]
+	public void GearConfigLoadsAndAnswersLookups()
+	{
+		GearConfig config = GearConfigRepository.instance.GearConfig;
+		Assert.Equal(new[] { "links", "fairway" }, config.sponsorDefs.Select(s => s.code));
+		GearConfig.SetBonusEntry[] entries = config.setBonuses.Single().setBonusEntries.ToArray();
+		Assert.Equal((1, 2.5f, (float?)null), (entries[0].levelRequirement, entries[0].entryFeeRefundChance, entries[0].allStatsBoost));
+		Assert.Equal((2, 5f), (entries[1].levelRequirement, entries[1].allStatsBoost));
+		Assert.Equal(new[] { "glove_links" }, config.defaultGear.Select(g => g.gearCode));
+
+		GearDef cap = GearLogic.GearDefFor("cap_tour");
+		Assert.Equal((TORRIFEN.DAO.GameServer.GearRarity.Rare, false, true), (cap.itemRarity, cap.HasSponsor, cap.IsSetBonusWildcard));
+		Assert.Equal(100, GearLogic.GearDefFor("glove_links").SponsorDef.reputationRequired);
+		GearDef.GearStats doubled = new GearDef.GearStats(cap.levels[0].gearStats, 2f);
+		Assert.Equal((5f, 6f, (float?)null), (doubled.distanceDrivers, doubled.percentXp, doubled.spinIrons));
+		Assert.Equal("cap_tour_1_male", GearLogic.GenderAssetIdForGearLevel(1, cap, PlayerLogic.CurrentPlayer));
+
+		GearItemDef card = EquipmentDefRepository.instance.Find<GearItemDef>("cap_tour_2");
+		Assert.Equal(("cap_tour", 2), (card.gearCode, card.level));
+		Assert.NotNull(EquipmentDefRepository.instance.Find<GearPackDef>("pack_tour"));
+
+		GearAttribute attribute = Row(new GameObject("attributes").transform);
+		attribute.Set(new KeyValuePair<string, float>("Driver Distance", 2.1f));
+		Assert.Equal(("+3", false), (attribute.currentValue.text, attribute.oldValue.gameObject.activeSelf));
+		attribute.SetUpgrade(new KeyValuePair<string, float>("XP Bonus", 5f), 2.5f);
+		Assert.Equal(("+5%", "+2.5%", true), (attribute.currentValue.text, attribute.oldValue.text, attribute.oldValue.gameObject.activeSelf));
+		Assert.Equal(attribute.upgradeValueColor, attribute.currentValue.color);
+	}
+
+	[Fact]
+	public void ItemDetailsShowStockSoldOutCardProgressAndStats()
+	{
+		GameObject infoPrefab = (GameObject)Resources.Load<GameObject>("Shop/ItemInfo");
+		ApparelAttributesEntry apparel = Entry<ApparelAttributesEntry>();
+		apparel.attributes.AddRange(Enumerable.Range(0, 3).Select(i => Row(apparel.attributesGrid.transform)));
+		apparel.Init(new TopShopData { selectedItem = new Item { pathName = "cap_tour", isLimitedApparelItem = true, itemsRemaining = 0, descriptionLong = "A tour cap." } }, infoPrefab);
+		Assert.Equal(("0", true), (apparel.remainingCount.text, apparel.soldOutSection.activeSelf));
+		Assert.Equal(("0/20", 0f), (apparel.progressCount.text, apparel.progressSlider.value));
+		Assert.Equal(new[] { "XP Bonus +3%", "Driver Distance +3" }, apparel.attributes.Take(2).Select(a => a.description.text + " " + a.currentValue.text));
+		Assert.False(apparel.attributes[2].description.transform.parent.gameObject.activeSelf);
+		Assert.False(apparel.infoLocator.transform.GetChild(0).gameObject.activeSelf);
+
+		ApparelAttributesEntry maxed = Entry<ApparelAttributesEntry>();
+		maxed.Init(new TopShopData { selectedItem = new Item { pathName = "glove_links", isLimitedApparelItem = true, itemsRemaining = 2, descriptionLong = "Links gloves." } }, infoPrefab);
+		Assert.Equal(("2", false, "Maxed", 1f), (maxed.remainingCount.text, maxed.soldOutSection.activeSelf, maxed.progressCount.text, maxed.progressSlider.value));
+		Assert.Equal(ColorLogic.GreenMaxedApparel, maxed.progressSlider.foregroundWidget.color);
+		Assert.Equal("Links gloves.", maxed.infoLocator.transform.GetChild(0).GetComponent<UILabel>().text);
+		Assert.True(maxed.infoLocator.transform.GetChild(0).gameObject.activeSelf);
+
+		ApparelAttributesEntry ball = Entry<ApparelAttributesEntry>();
+		ball.Init(new TopShopData { selectedItem = new Item { name = "Tour Balls", descriptionLong = "Long balls." } }, infoPrefab);
+		Assert.Equal((false, false, false), (ball.progressSection.activeSelf, ball.remainingSection.activeSelf, ball.attributesGrid.gameObject.activeSelf));
+
+		AccessoriesAttributeEntry accessory = Entry<AccessoriesAttributeEntry>();
+		accessory.Init(new TopShopData { selectedItem = new Item { descriptionLong = "A sturdy umbrella." } }, infoPrefab);
+		Transform info = accessory.infoLocator.transform.GetChild(0);
+		Assert.Equal(("A sturdy umbrella.", true), (info.GetComponent<UILabel>().text, info.gameObject.activeSelf));
+	}
+}
