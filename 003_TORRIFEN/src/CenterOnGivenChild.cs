@@ -57,9 +57,9 @@ public class CenterOnGivenChild : MonoBehaviour
         Vector3 panelLocal = panelTrans.InverseTransformPoint(panelCenter);
         Vector3 offset = targetLocal - panelLocal;
 
-        // The axis named by the scroll movement is the one zeroed here.
-        if (mDrag.movement == UIScrollView.Movement.Horizontal) offset.x = 0f;
-        if (mDrag.movement == UIScrollView.Movement.Vertical) offset.y = 0f;
+        // The axis the view does not scroll on is the one zeroed here.
+        if (mDrag.movement == UIScrollView.Movement.Horizontal) offset.y = 0f;
+        if (mDrag.movement == UIScrollView.Movement.Vertical) offset.x = 0f;
         offset.z = 0f;
 
         // Uses a fixed strength of 1000, which reaches the target almost at once, ignoring

@@ -13,12 +13,15 @@ public class TORRIFENBoot : MonoBehaviour
 	private void Start()
 	{
 		DontDestroyOnLoad(gameObject);
+		DebugUtils.Init();
 		EnvironmentConfig.Init(environment);
 		WWWFactory.Init(EnvironmentConfig.instance.wwwFactory);
 		TORRIFENSceneManager.Init();
 		CallRouterRequestHandler.Init();
 		NeutronRequestHandler.Init();
 		ProShopRequestHandler.Init();
+		AutomationRequestHandler.Init();
+		EvritixRequestHandler.Init();
 		StringTable.SetLanguageByCode(languageCode);
 		MobileConfigRepository.Init();
 		GamePlayVarRepository.Init();

@@ -2,7 +2,7 @@ using System.Xml;
 
 /// <summary>
 /// An XmlReader that hands every call to the reader it wraps; subclasses override the calls they
-/// want to watch. Readers made by the inner reader (ReadSubtree) are wrapped through Decorate.
+/// want to watch, and wrap the readers they hand out (ReadSubtree) through Decorate.
 /// </summary>
 public abstract class XmlReaderDecorator : XmlReader
 {
@@ -61,6 +61,6 @@ public abstract class XmlReaderDecorator : XmlReader
 	public override string ReadInnerXml() { return inner.ReadInnerXml(); }
 	public override string ReadOuterXml() { return inner.ReadOuterXml(); }
 	public override string ReadString() { return inner.ReadString(); }
-	public override XmlReader ReadSubtree() { return Decorate(inner.ReadSubtree()); }
+	public override XmlReader ReadSubtree() { return inner.ReadSubtree(); }
 	public override void ResolveEntity() { inner.ResolveEntity(); }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that answers the call router
-// (SOAP), the game server's operations, the pro shop web service and the media paths, with
-// replies of the shapes the game reads, filled from the request where the reply echoes it.
+// (SOAP), the game server's operations, the pro shop web service, the automation server and the
+// media paths, with replies of the shapes the game reads, filled from the request where the reply
+// echoes it. Every reply carries the Content-MD5 of its body.
 // Accounts, captcha tokens, sessions and what each player owns and sets are kept in memory; a
 // store receipt counts as paid only when the billing stand-in (Prime31.GoogleIAB) took payment.
 using System;
@@ -40,6 +41,8 @@ namespace StandIns
 		public sealed class UserState
 		{
 			public readonly HashSet<string> deviceTokens = new HashSet<string>();
+			/// <summary>The flags of the last FacebookLike operation: FBLikePressed, InitialLoadFBLikeShown, ScorecardFBLikeShown.</summary>
+			public bool[] facebookLike;
 			public Guid swingDeviceSessionId;
 			public int swingDeviceType;
 			/// <summary>"gameId/hole" of every hole finished by an auto putt.</summary>
@@ -140,6 +143,24 @@ namespace StandIns
 			public string assetUrl;
 		}
 
+		/// <summary>A test script the automation server hands out, and what the game reported of it.</summary>
+		public sealed class AutomationScript
+		{
+			public string id = Guid.NewGuid().ToString("N");
+			public string name;
+			public readonly Dictionary<string, string> vars = new Dictionary<string, string>();
+			public bool handedOut;
+			/// <summary>The SetScriptStatusRequest.Status name the game reported; null until then.</summary>
+			public string status;
+			public readonly List<string> log = new List<string>();
+		}
+
+		/// <summary>The automation server's scripts, handed out in order.</summary>
+		public static readonly List<AutomationScript> automationScripts = new List<AutomationScript>();
+
+		/// <summary>Whether the privacy-consent rules apply where the caller is (the /gdpr answer).</summary>
+		public static bool gdprApplies;
+
 		public static readonly Dictionary<string, UserState> users = new Dictionary<string, UserState>(StringComparer.OrdinalIgnoreCase);
 
 		public static readonly List<Tournament> tournaments = new List<Tournament>
@@ -235,6 +256,9 @@ namespace StandIns
 			context.Response.StatusCode = reply.status;
 			context.Response.ContentType = reply.contentType;
 			context.Response.ContentLength64 = bytes.Length;
+			foreach (KeyValuePair<string, string> header in reply.headers)
+				context.Response.AddHeader(header.Key, header.Value);
+			context.Response.AddHeader("Content-MD5", Convert.ToBase64String(MD5.HashData(bytes)));
 			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 			context.Response.Close();
 		}
@@ -244,6 +268,7 @@ namespace StandIns
 			public readonly int status;
 			public readonly string contentType;
 			public readonly string body;
+			public readonly Dictionary<string, string> headers = new Dictionary<string, string>();
 
 			public Reply(int status, string contentType, string body)
 			{
@@ -261,6 +286,8 @@ namespace StandIns
 				return Neutron(Get(form, "op"), form, session);
 			if (path.StartsWith("/v1/"))
 				return ProShop(path.Substring("/v1".Length), form);
+			if (path.StartsWith("/automation/"))
+				return Automation(path.Substring("/automation/".Length), form);
 			return new Reply(404, "text/plain", "Not found: " + path);
 		}
 
@@ -294,6 +321,8 @@ namespace StandIns
 				case "/items/category":
 					return Xml("<ItemListResponse><ItemList><Items>" + string.Concat(shopItems.Where(i => i.category == Get(form, "category") && (Get(form, "topshop") != "1" || i.topShop))
 						.Select(ShopItemXml)) + "</Items></ItemList></ItemListResponse>");
+				case "/gdpr":
+					return Xml("<BoolResult><Bool>" + (gdprApplies ? "true" : "false") + "</Bool></BoolResult>");
 				case "/promo":
 					string[] segments = Get(form, "segments").Split(',');
 					Promo promo = promos.TryGetValue(Get(form, "name"), out List<Promo> named) ? named.FirstOrDefault(p => p.segment == null || segments.Contains(p.segment)) : null;
@@ -303,6 +332,38 @@ namespace StandIns
 				default:
 					return new Reply(404, "text/plain", "Not found: " + path);
 			}
+		}
+
+		// The automation server: hands out test scripts and takes their log lines and end status. A
+		// request that names no script is refused with an ERROR header.
+		private static Reply Automation(string path, Dictionary<string, string> form)
+		{
+			if (path == "getscript")
+			{
+				AutomationScript next = automationScripts.FirstOrDefault(s => !s.handedOut);
+				if (next == null)
+					return Xml("<getScriptResponse result=\"SCRIPT_NOT_FOUND\" />");
+				next.handedOut = true;
+				return Xml("<getScriptResponse result=\"SUCCESS\" script=\"" + Escape(next.name) + "\" scriptId=\"" + next.id + "\">"
+					+ string.Concat(next.vars.Select(v => "<setvar name=\"" + Escape(v.Key) + "\" value=\"" + Escape(v.Value) + "\" />")) + "</getScriptResponse>");
+			}
+			if (path != "addlogmessage" && path != "setstatus")
+				return new Reply(404, "text/plain", "Not found: " + path);
+			if (Get(form, "scriptId").Length == 0)
+			{
+				Reply refused = new Reply(200, "text/xml", "");
+				refused.headers["ERROR"] = "No script named";
+				return refused;
+			}
+			string root = path == "addlogmessage" ? "addLogMessageResponse" : "setScriptStatusResponse";
+			AutomationScript script = automationScripts.FirstOrDefault(s => s.id == Get(form, "scriptId"));
+			if (script == null)
+				return Xml("<" + root + " result=\"SCRIPT_NOT_FOUND\" />");
+			if (path == "addlogmessage")
+				script.log.Add(Get(form, "message"));
+			else
+				script.status = Get(form, "status");
+			return Xml("<" + root + " result=\"SUCCESS\" />");
 		}
 
 		private static string Answer(string token, string deviceId)
@@ -340,7 +401,9 @@ namespace StandIns
 					return NeutronError(103, "Wrong password");
 				string cookie = Guid.NewGuid().ToString("N");
 				sessions[cookie] = username;
-				return Neutron(0, "TorrifenCookie=\"" + cookie + "\" UserId=\"" + UserId(username) + "\" Username=\"" + Escape(username) + "\"");
+				Reply loggedIn = Neutron(0, "TorrifenCookie=\"" + cookie + "\" UserId=\"" + UserId(username) + "\" Username=\"" + Escape(username) + "\"");
+				loggedIn.headers["Set-Cookie"] = "TORRIFEN=" + cookie + "; path=/; HttpOnly";
+				return loggedIn;
 			}
 			if (session == null || !sessions.TryGetValue(session, out string user))
 				return NeutronError(107, "Session expired");
@@ -352,6 +415,9 @@ namespace StandIns
 					if (Get(form, "DeviceToken").Length == 0)
 						return NeutronError(1063, "No device token");
 					State(user).deviceTokens.Add(Get(form, "DeviceToken"));
+					return Neutron(0, "");
+				case "FacebookLike":
+					State(user).facebookLike = new[] { "FBLikePressed", "InitialLoadFBLikeShown", "ScorecardFBLikeShown" }.Select(f => Get(form, f) == "1").ToArray();
 					return Neutron(0, "");
 				case "RemoveRegistrationId":
 					State(user).deviceTokens.Remove(Get(form, "RegistrationId"));

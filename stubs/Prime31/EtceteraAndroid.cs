@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Android helper plug-ins (Prime31.EtceteraAndroid, GoogleCloudMessaging):
 // the progress dialog, local notifications and the share sheet are kept where a test can read
-// them; there is no push service, so registering for push brings nothing.
+// them; there is no push service, so registering for push (kept as the sender id) brings nothing.
 using System.Collections.Generic;
 
 namespace Prime31
@@ -54,8 +54,12 @@ namespace Prime31
 	/// <summary>Google Cloud Messaging (push): there is no push service, so nothing arrives.</summary>
 	public static class GoogleCloudMessaging
 	{
+		/// <summary>The sender id the app registered with; null when it is not registered.</summary>
+		public static string registeredSenderId;
+
 		public static void register(string senderId)
 		{
+			registeredSenderId = senderId;
 		}
 
 		public static void checkForNotifications()
@@ -68,6 +72,7 @@ namespace Prime31
 
 		public static void unRegister()
 		{
+			registeredSenderId = null;
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace TORRIFEN.Extensions
 	public static class WWWExtension
 	{
 		/// <summary>
-		/// Builds the header log but never outputs it.
+		/// Logs the response headers, one per line.
 		/// </summary>
 		public static void DebugResponseHeaders(this WWW www)
 		{
@@ -19,6 +19,7 @@ namespace TORRIFEN.Extensions
 			foreach (string key in headers.Keys) {
 				log.AppendFormat("  {0}: {1}\n", key, headers[key]);
 			}
+			Debug.Log(log.ToString());
 		}
 
 		/// <returns>

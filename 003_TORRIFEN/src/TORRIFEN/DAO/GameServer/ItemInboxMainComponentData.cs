@@ -16,6 +16,7 @@ namespace TORRIFEN.DAO.GameServer {
 
       [XmlAttribute("expires" )]
       public string ExpiresString {
+         get { return Expires.HasValue ? Expires.Value.ToString() : null; }
          set {
             if( !String.IsNullOrEmpty( value ))
                Expires = DateTime.Parse(value);

@@ -8,12 +8,20 @@ namespace TORRIFEN.Scripts.Utility
     public static class ServerGameEntityHelper
     {
         /// <summary>
-        /// Collects the components of one entity, keyed by DefName, stopping at the first end tag.
-        /// Elements unknown to the family or whose bit is not set in componentBitField are skipped.
+        /// Collects the components of one entity, keyed by DefName, stopping at the end tag of the
+        /// components element. Elements unknown to the family or whose bit is not set in
+        /// componentBitField are skipped whole.
         /// </summary>
         public static Dictionary<string, object> ReadComponents(XmlReader reader, ServerGameEntityFamilyDef serverGameEntityFamilyDef, long componentBitField)
         {
             var dictionary = new Dictionary<string, object>();
+            // An empty components element has no end tag: step past it and leave the reader on the
+            // node that follows.
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return dictionary;
+            }
             var skipReadOnce = false;
             while (skipReadOnce || reader.Read())
             {
@@ -31,11 +39,15 @@ namespace TORRIFEN.Scripts.Utility
                 ServerGameEntityComponentDef serverGameEntityComponentDef;
                 if (!serverGameEntityFamilyDef.TryGetGameEntityComponentDef(reader.Name, out serverGameEntityComponentDef))
                 {
+                    reader.Skip();
+                    skipReadOnce = true;
                     continue;
                 }
 
                 if (!ServerGameEntity.HasComponent(componentBitField, serverGameEntityComponentDef))
                 {
+                    reader.Skip();
+                    skipReadOnce = true;
                     continue;
                 }
 
@@ -74,11 +86,17 @@ namespace TORRIFEN.Scripts.Utility
             Dictionary<string, object> components = null;
             object mainComponentData = null;
             var skipReadOnce = false;
-            // Unlike ReadComponents, end tags do not stop this loop; it runs until Read returns
-            // false.
-            while (skipReadOnce || reader.Read())
+            // The loop ends at the entity's own end tag, so a reader over a list of entities is left
+            // there; an empty entity element has nothing to read.
+            var entityDepth = reader.Depth;
+            var isEmpty = reader.IsEmptyElement;
+            while (!isEmpty && (skipReadOnce || reader.Read()))
             {
                 skipReadOnce = false;
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == entityDepth)
+                {
+                    break;
+                }
                 if (reader.NodeType != XmlNodeType.Element)
                 {
                     continue;
