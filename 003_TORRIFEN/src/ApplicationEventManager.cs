@@ -24,7 +24,7 @@ public class ApplicationEventManager : MonoBehaviour
 		{
 			if (backKeyObject == null)
 			{
-				backKeyObject = new GameObject("AndroidBackKey");
+				backKeyObject = new GameObject("AndroidBackButton");
 				backKeyObject.AddComponent<ApplicationEventManager>();
 				DontDestroyOnLoad(backKeyObject);
 			}

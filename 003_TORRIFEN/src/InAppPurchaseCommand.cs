@@ -66,8 +66,7 @@ public class InAppPurchaseCommand : TypedBaseCommand<InAppPurchaseCommand> {
 				PurchaseFlowCreditsButtonEntry entry = inAppPurchasePanel.GetSelectedEntry(clickTarget);
 				if (entry != null) {
 					DoProductPurchase(entry.ProductId);
-					// Waiting stops once a purchase starts; nothing in this class resumes it
-					// afterwards.
+					// Waiting stops while the purchase runs; ShowPurchaseResult resumes it.
 					yield break;
 				}
 				break;
@@ -88,6 +87,15 @@ public class InAppPurchaseCommand : TypedBaseCommand<InAppPurchaseCommand> {
 		PurchaseResult purchaseResult = PurchaseLogic.getPurchaseCommandResult(purchaseCommand);
 		purchaseCommand.Destroy();
 		HandlePurchaseResult(purchaseResult);
+		StartCoroutine(ShowPurchaseResult());
+	}
+
+	//----------------------------------------------------------------------
+	private IEnumerator ShowPurchaseResult() {
+		ErrorDialogCommand dialog = ErrorDialogCommand.Create(this, purchaseResultTitle, purchaseResultMessage);
+		yield return StartCoroutine(dialog.RunAndWait());
+		dialog.Destroy();
+		StartCoroutine(WaitForClick());
 	}
 
 	//----------------------------------------------------------------------

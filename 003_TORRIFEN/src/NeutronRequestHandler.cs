@@ -31,6 +31,15 @@ public class NeutronRequestHandler : MonoBehaviour
 		cookies[name] = value;
 	}
 
+	/// <summary>
+	/// Hands an event the game server sent on to the onEventReceived listeners.
+	/// </summary>
+	public void RaiseEvent(BaseEvent ev)
+	{
+		if (onEventReceived != null)
+			onEventReceived(ev);
+	}
+
 	public IEnumerator execute(NeutronRequest req)
 	{
 		if (req.invocationId == null)

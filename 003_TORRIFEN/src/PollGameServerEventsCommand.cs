@@ -1,11 +1,13 @@
+using System.Collections;
 using System.Collections.Generic;
+using TORRIFEN.DAO.GameServer.Events;
 using UnityEngine;
 
 /// <summary>
-/// The rate at which the game server is polled for events: one instance under _Globals, made on
-/// first use. Callers that wait for an event add a shorter interval while they wait and remove
-/// it after; the poll runs at the shortest interval asked for, or every kDefaultPollingInterval
-/// seconds when none is.
+/// Polls the game server for the player's events and hands each to NeutronRequestHandler's
+/// listeners: one instance under _Globals, made and started on first use. Callers that wait for an
+/// event add a shorter interval while they wait and remove it after; the poll runs at the shortest
+/// interval asked for, or every kDefaultPollingInterval seconds when none is.
 /// </summary>
 public class PollGameServerEventsCommand : TypedBaseCommand<PollGameServerEventsCommand>
 {
@@ -21,6 +23,7 @@ public class PollGameServerEventsCommand : TypedBaseCommand<PollGameServerEvents
 			{
 				_instance = Create(null);
 				_instance.transform.parent = GameObject.Find("_Globals").transform;
+				_instance.Run();
 			}
 			return _instance;
 		}
@@ -52,5 +55,27 @@ public class PollGameServerEventsCommand : TypedBaseCommand<PollGameServerEvents
 	public void RemovePollingInterval(float interval)
 	{
 		pollingIntervals.Remove(interval);
+	}
+
+	/// <summary>
+	/// Waits until the current interval has passed since the last poll, so a shorter interval
+	/// added meanwhile counts at once, then asks for the events; a failed poll is dropped and the
+	/// next one tries again.
+	/// </summary>
+	protected override IEnumerator RunInternal()
+	{
+		while (true)
+		{
+			for (float waited = 0f; waited < pollingInterval; waited += Time.deltaTime)
+			{
+				yield return null;
+			}
+			GetEventsRequest request = new GetEventsRequest();
+			yield return StartCoroutine(NeutronRequestHandler.instance.execute(request));
+			foreach (BaseEvent ev in request.events)
+			{
+				NeutronRequestHandler.instance.RaiseEvent(ev);
+			}
+		}
 	}
 }

@@ -29,6 +29,8 @@ public class TORRIFENBoot : MonoBehaviour
 		GameServiceIDsConfig.instance.Init();
 		MediaProvider.mediaVersionManifest = LoadConfig<VersionManifest>("Config/mediaVersionManifest");
 		MediaProvider.tabletVersionManifest = LoadConfig<VersionManifest>("Config/tabletVersionManifest");
+		AdConfig.instance = LoadConfig<AdConfig>("Config/adConfig");
+		AdConfig.Init(EnvironmentConfig.instance.apiKeys.adConfigId);
 		TypedBaseCommand<FrontEndCommand>.Create(null).Run();
 	}
 

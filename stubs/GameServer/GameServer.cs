@@ -1,8 +1,9 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that answers the call router
 // (SOAP), the game server's operations, the pro shop web service and the media paths, with
 // replies of the shapes the game reads, filled from the request where the reply echoes it.
-// Accounts, captcha tokens, sessions and what each player owns and sets are kept in memory; a
-// store receipt counts as paid only when the billing stand-in (Prime31.GoogleIAB) took payment.
+// Accounts, captcha tokens, sessions, what each player owns and sets and the events waiting for
+// them are kept in memory; a store receipt counts as paid only when the billing stand-in
+// (Prime31.GoogleIAB) took payment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,8 +65,8 @@ namespace StandIns
 			public int credits;
 			/// <summary>Purchase code (the developer payload) to the product it was opened for.</summary>
 			public readonly Dictionary<string, string> transactions = new Dictionary<string, string>();
-			/// <summary>Store order id to the GooglePurchaseStatus name the receipt check gave; a purchase event reports it.</summary>
-			public readonly Dictionary<string, string> purchaseResults = new Dictionary<string, string>();
+			/// <summary>The events waiting for the player's next GetEvents, as their reply elements.</summary>
+			public readonly List<string> events = new List<string>();
 			public bool inWeeklyTournament = true;
 			public int weeklyCoins;
 			public int level = 1;
@@ -172,8 +173,6 @@ namespace StandIns
 
 		private const int kNoWeeklyTournamentForUser = 3130;
 
-		/// <summary>Purchase token to the purchase, for every purchase the billing stand-in took payment for.</summary>
-		private static readonly Dictionary<string, Prime31.GooglePurchase> storeReceipts = new Dictionary<string, Prime31.GooglePurchase>();
 		private static readonly HashSet<string> awardedOrders = new HashSet<string>();
 
 		/// <summary>Starts the server once; later calls do nothing.</summary>
@@ -186,9 +185,6 @@ namespace StandIns
 				listener = new HttpListener();
 				listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 				listener.Start();
-				// A receipt counts as paid only when the billing stand-in took payment for it.
-				Prime31.GoogleIABManager.purchaseCompleteAwaitingVerificationEvent += (json, signature) => RecordReceipt(new Prime31.GooglePurchase(MiniJSON.Json.Deserialize(json) as Dictionary<string, object>));
-				Prime31.GoogleIABManager.purchaseSucceededEvent += RecordReceipt;
 				new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
 			}
 		}
@@ -391,6 +387,11 @@ namespace StandIns
 					return Neutron(0, "Code=\"" + code + "\"");
 				case "ContinueInAppTransaction":
 					return ContinueInAppTransaction(State(user), form);
+				case "GetEvents":
+					UserState polled = State(user);
+					string events = string.Concat(polled.events);
+					polled.events.Clear();
+					return NeutronContent("", "<Events>" + events + "</Events>");
 				case "GetCoinsLeaderboard":
 					UserState weekly = State(user);
 					string week = Get(form, "Week");
@@ -524,15 +525,17 @@ namespace StandIns
 		}
 
 		/// <summary>
-		/// Checks a store receipt: it must be one the store took payment for, for the product named
-		/// and with the purchase code this player opened. The result is kept for the purchase event.
+		/// Checks a store receipt: it must be one the billing stand-in took payment for, for the
+		/// product named and with the purchase code this player opened. The result goes to the
+		/// player as a purchase event.
 		/// </summary>
 		private static Reply ContinueInAppTransaction(UserState state, Dictionary<string, string> form)
 		{
 			string productCode = Get(form, "ProductCode");
 			if (!products.Any(p => p.id == productCode))
 				return NeutronError(kProductUnknown, "Unknown product " + productCode);
-			if (!storeReceipts.TryGetValue(Get(form, "Token"), out Prime31.GooglePurchase receipt) || receipt.orderId != Get(form, "OrderId"))
+			Prime31.GooglePurchase receipt = Prime31.GoogleIAB.FindPaidPurchase(Get(form, "Token"));
+			if (receipt == null || receipt.orderId != Get(form, "OrderId"))
 				return NeutronError(3001, "The store took no payment for this receipt");
 			string status;
 			if (receipt.purchaseState != 0)
@@ -550,15 +553,8 @@ namespace StandIns
 				state.transactions.Remove(Get(form, "Code"));
 				status = "Success";
 			}
-			state.purchaseResults[receipt.orderId] = status;
+			state.events.Add("<e Code=\"GooglePlayPurchase\" OrderId=\"" + Escape(receipt.orderId) + "\" ProductCode=\"" + Escape(receipt.productId) + "\" Status=\"" + status + "\" />");
 			return Neutron(0, "");
-		}
-
-		private static void RecordReceipt(Prime31.GooglePurchase purchase)
-		{
-			lock (sync)
-				if (purchase.purchaseToken != null)
-					storeReceipts[purchase.purchaseToken] = purchase;
 		}
 
 		private static string InventoryItem(string id, bool isEquipped, bool isExpired)

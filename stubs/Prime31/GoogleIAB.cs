@@ -1,10 +1,12 @@
 // Stand-in for Prime31's Google Play billing plug-in (Prime31.GoogleIAB, GoogleIABManager). The
-// store answers unpaid: billing is supported, the inventory lists the skus asked for, and every
-// purchase fails unless a test has set GoogleIAB.storePays. A paid purchase is owned until it is
-// consumed, and the inventory lists it meanwhile.
+// store answers unpaid: billing is supported, the inventory lists the skus asked for that the
+// store sells, and every purchase fails unless a test has set GoogleIAB.storePays. A paid purchase
+// is owned until it is consumed, and the inventory lists it meanwhile. The plug-in's answers
+// arrive in the next frame, as the engine delivers a plug-in's messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 namespace Prime31
 {
@@ -13,8 +15,17 @@ namespace Prime31
 		/// <summary>Set only by tests: while true the store takes payment and purchases succeed. False by default.</summary>
 		public static bool storePays;
 
+		/// <summary>The store's listing of the products it sells, by sku.</summary>
+		private static readonly Dictionary<string, GoogleSkuInfo> listings = new Dictionary<string, GoogleSkuInfo>
+		{
+			{ "com.torrifen.golf.credits100", new GoogleSkuInfo { productId = "com.torrifen.golf.credits100", description = "100 TORRIFEN Credits", price = "$0.99", priceCurrencyCode = "USD" } },
+			{ "com.torrifen.golf.credits550", new GoogleSkuInfo { productId = "com.torrifen.golf.credits550", description = "550 TORRIFEN Credits", price = "$4.99", priceCurrencyCode = "USD" } }
+		};
+
 		private static bool autoVerifySignatures = true;
 		private static readonly Dictionary<string, GooglePurchase> owned = new Dictionary<string, GooglePurchase>();
+		/// <summary>Purchase token to purchase, for every purchase the store took payment for.</summary>
+		private static readonly Dictionary<string, GooglePurchase> paid = new Dictionary<string, GooglePurchase>();
 		private static int orderCount;
 
 		public static void init(string publicKey)
@@ -28,7 +39,7 @@ namespace Prime31
 			autoVerifySignatures = shouldVerify;
 		}
 
-		/// <summary>Answers with the purchases owned and not consumed, and a sku info for each sku asked for.</summary>
+		/// <summary>Answers with the purchases owned and not consumed, and the listing of each sku asked for that the store sells.</summary>
 		public static void queryInventory(string[] skus)
 		{
 			if (skus == null || skus.Length == 0)
@@ -36,7 +47,7 @@ namespace Prime31
 				GoogleIABManager.RaiseQueryInventoryFailed("No skus to query");
 				return;
 			}
-			List<GoogleSkuInfo> infos = skus.Select(sku => new GoogleSkuInfo { productId = sku, description = sku, price = "$0.99", priceCurrencyCode = "USD" }).ToList();
+			List<GoogleSkuInfo> infos = skus.Where(listings.ContainsKey).Select(sku => listings[sku]).ToList();
 			GoogleIABManager.RaiseQueryInventorySucceeded(owned.Values.ToList(), infos);
 		}
 
@@ -65,6 +76,8 @@ namespace Prime31
 			};
 			GooglePurchase purchase = new GooglePurchase(fields);
 			owned[sku] = purchase;
+			lock (paid)
+				paid[purchase.purchaseToken] = purchase;
 			if (!autoVerifySignatures)
 				GoogleIABManager.RaisePurchaseCompleteAwaitingVerification(MiniJSON.Json.Serialize(fields), string.Empty);
 			GoogleIABManager.RaisePurchaseSucceeded(purchase);
@@ -81,6 +94,21 @@ namespace Prime31
 			{
 				GoogleIABManager.RaiseConsumePurchaseFailed("Item not owned: " + sku);
 			}
+		}
+
+		/// <summary>The purchase the store took payment for with this token; null when it took none.</summary>
+		internal static GooglePurchase FindPaidPurchase(string purchaseToken)
+		{
+			lock (paid)
+				return purchaseToken != null && paid.TryGetValue(purchaseToken, out GooglePurchase purchase) ? purchase : null;
+		}
+
+		/// <summary>A new start of the app: the plug-in has no listeners and the store takes no payment until a test says so.</summary>
+		internal static void Reset()
+		{
+			storePays = false;
+			autoVerifySignatures = true;
+			GoogleIABManager.RemoveListeners();
 		}
 	}
 
@@ -99,44 +127,57 @@ namespace Prime31
 		public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 		public static event Action<string> consumePurchaseFailedEvent;
 
+		internal static void RemoveListeners()
+		{
+			billingSupportedEvent = null;
+			billingNotSupportedEvent = null;
+			queryInventorySucceededEvent = null;
+			queryInventoryFailedEvent = null;
+			purchaseCompleteAwaitingVerificationEvent = null;
+			purchaseSucceededEvent = null;
+			purchaseFailedEvent = null;
+			consumePurchaseSucceededEvent = null;
+			consumePurchaseFailedEvent = null;
+		}
+
 		internal static void RaiseBillingSupported()
 		{
-			billingSupportedEvent?.Invoke();
+			PluginMessages.Post(() => billingSupportedEvent?.Invoke());
 		}
 
 		internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 		{
-			queryInventorySucceededEvent?.Invoke(purchases, skus);
+			PluginMessages.Post(() => queryInventorySucceededEvent?.Invoke(purchases, skus));
 		}
 
 		internal static void RaiseQueryInventoryFailed(string error)
 		{
-			queryInventoryFailedEvent?.Invoke(error);
+			PluginMessages.Post(() => queryInventoryFailedEvent?.Invoke(error));
 		}
 
 		internal static void RaisePurchaseCompleteAwaitingVerification(string purchaseJson, string signature)
 		{
-			purchaseCompleteAwaitingVerificationEvent?.Invoke(purchaseJson, signature);
+			PluginMessages.Post(() => purchaseCompleteAwaitingVerificationEvent?.Invoke(purchaseJson, signature));
 		}
 
 		internal static void RaisePurchaseSucceeded(GooglePurchase purchase)
 		{
-			purchaseSucceededEvent?.Invoke(purchase);
+			PluginMessages.Post(() => purchaseSucceededEvent?.Invoke(purchase));
 		}
 
 		internal static void RaisePurchaseFailed(string error, int response)
 		{
-			purchaseFailedEvent?.Invoke(error, response);
+			PluginMessages.Post(() => purchaseFailedEvent?.Invoke(error, response));
 		}
 
 		internal static void RaiseConsumePurchaseSucceeded(GooglePurchase purchase)
 		{
-			consumePurchaseSucceededEvent?.Invoke(purchase);
+			PluginMessages.Post(() => consumePurchaseSucceededEvent?.Invoke(purchase));
 		}
 
 		internal static void RaiseConsumePurchaseFailed(string error)
 		{
-			consumePurchaseFailedEvent?.Invoke(error);
+			PluginMessages.Post(() => consumePurchaseFailedEvent?.Invoke(error));
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Tapjoy offer-wall SDK (TapjoyUnity.Tapjoy, TJPlacement): Connect succeeds at
 // once; a placement's request brings its content at once, and ShowContent shows it until the
-// player dismisses it.
+// player dismisses it in the next frame.
 using System;
+using UnityEngine;
 
 namespace TapjoyUnity
 {
@@ -68,14 +69,14 @@ namespace TapjoyUnity
 			return contentAvailable;
 		}
 
-		/// <summary>Shows the content until the player dismisses it; it is used up then.</summary>
+		/// <summary>Shows the content until the player dismisses it in the next frame; it is used up then.</summary>
 		public void ShowContent()
 		{
 			if (!contentAvailable)
 				return;
 			contentAvailable = false;
 			OnContentShow?.Invoke(this);
-			OnContentDismiss?.Invoke(this);
+			PluginMessages.Post(() => OnContentDismiss?.Invoke(this));
 		}
 	}
 }

@@ -66,7 +66,7 @@ namespace UnityEngine
 			return condition();
 		}
 
-		/// <summary>Destroys every object and clears the loaded scenes and the clock.</summary>
+		/// <summary>Destroys every object and clears the loaded scenes, the clock and the billing plug-in's listeners.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in GameObject.all.ToArray())
@@ -76,6 +76,7 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 			SceneManager.Reset();
 			Time.Reset();
+			Prime31.GoogleIAB.Reset();
 		}
 
 		private static List<MonoBehaviour> Running()

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's GameObject: a named object in the scene that holds components,
 // with Find, AddComponent, GetComponent(s), SetActive and SendMessage.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -104,15 +105,19 @@ namespace UnityEngine
 			return found;
 		}
 
-		/// <summary>Gives each unset object, component, array or list field of a placeholder's component a blank value, as the prefab would.</summary>
-		private void FillPlaceholderFields(Component component)
+		/// <summary>
+		/// Gives each unset object, component, array or list field of a placeholder's component a
+		/// blank value, as the prefab would. An array or list of a serializable class (a group of
+		/// the prefab's objects) holds one blank entry, its fields filled the same way.
+		/// </summary>
+		private void FillPlaceholderFields(object component)
 		{
 			if (fillDepth > 3)
 				return;
 			fillDepth++;
 			try
 			{
-				for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component) && type != null; type = type.BaseType)
+				for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component) && type != typeof(object) && type != null; type = type.BaseType)
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					{
@@ -120,9 +125,19 @@ namespace UnityEngine
 							continue;
 						Type fieldType = field.FieldType;
 						if (fieldType.IsArray)
-							field.SetValue(component, Array.CreateInstance(fieldType.GetElementType(), 0));
+						{
+							Array array = Array.CreateInstance(fieldType.GetElementType(), IsGroup(fieldType.GetElementType()) ? 1 : 0);
+							if (array.Length == 1)
+								array.SetValue(BlankGroup(fieldType.GetElementType()), 0);
+							field.SetValue(component, array);
+						}
 						else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
-							field.SetValue(component, Activator.CreateInstance(fieldType));
+						{
+							IList list = (IList)Activator.CreateInstance(fieldType);
+							if (IsGroup(fieldType.GetGenericArguments()[0]))
+								list.Add(BlankGroup(fieldType.GetGenericArguments()[0]));
+							field.SetValue(component, list);
+						}
 						else if (fieldType == typeof(GameObject))
 							field.SetValue(component, PlaceholderChild(field.Name));
 						else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
@@ -134,6 +149,18 @@ namespace UnityEngine
 			{
 				fillDepth--;
 			}
+		}
+
+		private static bool IsGroup(Type type)
+		{
+			return type.IsClass && !type.IsAbstract && type.IsSerializable && type != typeof(string) && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null;
+		}
+
+		private object BlankGroup(Type type)
+		{
+			object group = Activator.CreateInstance(type);
+			FillPlaceholderFields(group);
+			return group;
 		}
 
 		private GameObject PlaceholderChild(string childName)

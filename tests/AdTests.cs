@@ -1,0 +1,104 @@
+using System;
+using System.Collections;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using Xunit;
+
+public class AdTests : EngineTest
+{
+	public AdTests()
+	{
+		Boot();
+	}
+
+	/// <summary>Runs the routine on the behaviour until it ends.</summary>
+	private static void Play(MonoBehaviour owner, IEnumerator routine)
+	{
+		bool ended = false;
+		owner.StartCoroutine(Then(routine, () => ended = true));
+		RunUntil(() => ended);
+	}
+
+	private static IEnumerator Then(IEnumerator routine, Action after)
+	{
+		yield return routine;
+		after();
+	}
+
+	[Fact]
+	public void AdConfigFindsThePlacementsOfTheEnvironmentByTheirId()
+	{
+		Assert.Equal("/6001/torrifen.local/gameloader", AdConfig.instance.FindAdById("GameLoader_Interstitial").adTag);
+		Assert.Equal(AdConfig.AdPosition.Center, AdConfig.instance.FindAdById("9_Hole_Turn_Interstitial").position);
+		Assert.Null(AdConfig.instance.FindAdById("Banner_Home"));
+	}
+
+	[Fact]
+	public void VideoAdsLoadAndPlayToTheirEnd()
+	{
+		TorrifenAdColonyManager adColony = TorrifenAdColonyManager.instance;
+		Assert.False(adColony.IsVideoReady("GameLoader"));
+		adColony.NotifyConfigLoaded();
+		Assert.True(adColony.IsVideoReady("GameLoader"));
+		Play(adColony, adColony.ShowVideo("GameLoader"));
+		Assert.True(adColony.IsVideoReady("GameLoader"));
+
+		TorrifenVungleManager vungle = TorrifenVungleManager.instance;
+		vungle.NotifyConfigLoaded();
+		Assert.False(vungle.IsVideoReady());
+		vungle.PrepareVideo();
+		Play(vungle, vungle.WaitForVideoRequest());
+		Assert.True(vungle.IsVideoReady());
+		Play(vungle, vungle.ShowVideo());
+		Assert.False(vungle.IsVideoReady());
+
+		TorrifenGoogleIMA ima = TorrifenGoogleIMA.instance;
+		ima.PrepareVideo();
+		Assert.True(ima.IsVideoReady());
+		Play(ima, ima.ShowVideo());
+		Assert.False(ima.IsVideoReady());
+	}
+
+	[Fact]
+	public void AdMobBannerAndInterstitialLoadAndTheInterstitialPlaysOnce()
+	{
+		int banners = 0;
+		int interstitials = 0;
+		Action onBanner = () => banners++;
+		Action onInterstitial = () => interstitials++;
+		TORRIFENAdMob.receivedAdEvent += onBanner;
+		TORRIFENAdMob.interstitialReceivedAdEvent += onInterstitial;
+		try
+		{
+			TORRIFENAdMob.createBanner("local-banner", new AdSize(), AdPosition.Bottom);
+			TORRIFENAdMob.refreshAd();
+			Assert.Equal(2, banners);
+			TORRIFENAdMob.requestInterstital("local-interstitial");
+			Assert.Equal(1, interstitials);
+			Assert.True(TORRIFENAdMob.isInterstitalReady());
+			TORRIFENAdMob.displayInterstital();
+			Assert.False(TORRIFENAdMob.isInterstitalReady());
+		}
+		finally
+		{
+			TORRIFENAdMob.receivedAdEvent -= onBanner;
+			TORRIFENAdMob.interstitialReceivedAdEvent -= onInterstitial;
+		}
+	}
+
+	[Fact]
+	public void TapjoyOfferwallConnectsShowsItsContentAndStopsTheMusicWhileItIsOpen()
+	{
+		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		TapjoyManager tapjoy = TapjoyManager.Instance;
+		tapjoy.CreateSession();
+		tapjoy.NotifyConfigLoaded();
+		Assert.True(TapjoyManager.Initialized);
+		MusicCommand.Instance.PlayMusic(MusicCommand.MusicMode.UI);
+
+		tapjoy.OpenTapjoyOfferwall();
+		Assert.False(MusicCommand.Instance.IsPlaying);
+		EngineLoop.Frame();
+		Assert.True(MusicCommand.Instance.IsPlaying);
+	}
+}
