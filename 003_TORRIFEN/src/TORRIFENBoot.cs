@@ -42,6 +42,8 @@ public class TORRIFENBoot : MonoBehaviour
 		EquipmentDefRepository.instance.Add(gearItems.gearItemDefs);
 		GearConfigRepository.Init();
 		GearConfigRepository.instance.Add(LoadConfig<GearConfig>("Config/gearConfig"));
+		AdConfig.instance = LoadConfig<AdConfig>("Config/adConfig");
+		AdConfig.Init(EnvironmentConfig.instance.apiKeys.adConfigId);
 		TypedBaseCommand<FrontEndCommand>.Create(null).Run();
 	}
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's GameObject: a named object in the scene that holds components,
 // with Find, AddComponent, GetComponent(s), SetActive and SendMessage.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -104,15 +105,20 @@ namespace UnityEngine
 			return found;
 		}
 
-		/// <summary>Gives each unset object, component, array or list field of a placeholder's component a blank value, as the prefab would.</summary>
-		private void FillPlaceholderFields(Component component)
+		/// <summary>
+		/// Gives each unset object, component, array or list field of a placeholder's component a
+		/// blank value, as the prefab would. A serializable class gets a blank one, and an array or
+		/// list of a serializable class (a group of the prefab's objects) one blank entry, their
+		/// fields filled the same way.
+		/// </summary>
+		private void FillPlaceholderFields(object component)
 		{
 			if (fillDepth > 3)
 				return;
 			fillDepth++;
 			try
 			{
-				for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component) && type != null; type = type.BaseType)
+				for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Component) && type != typeof(object) && type != null; type = type.BaseType)
 				{
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					{
@@ -120,15 +126,25 @@ namespace UnityEngine
 							continue;
 						Type fieldType = field.FieldType;
 						if (fieldType.IsArray)
-							field.SetValue(component, Array.CreateInstance(fieldType.GetElementType(), 0));
+						{
+							Array array = Array.CreateInstance(fieldType.GetElementType(), IsSerializableClass(fieldType.GetElementType()) ? 1 : 0);
+							if (array.Length == 1)
+								array.SetValue(BlankGroup(fieldType.GetElementType()), 0);
+							field.SetValue(component, array);
+						}
 						else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
-							field.SetValue(component, Activator.CreateInstance(fieldType));
+						{
+							IList list = (IList)Activator.CreateInstance(fieldType);
+							if (IsSerializableClass(fieldType.GetGenericArguments()[0]))
+								list.Add(BlankGroup(fieldType.GetGenericArguments()[0]));
+							field.SetValue(component, list);
+						}
 						else if (fieldType == typeof(GameObject))
 							field.SetValue(component, PlaceholderChild(field.Name));
 						else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
 							field.SetValue(component, PlaceholderChild(field.Name).GetComponent(fieldType));
 						else if (IsSerializableClass(fieldType))
-							field.SetValue(component, SerializablePlaceholder(fieldType));
+							field.SetValue(component, BlankGroup(fieldType));
 					}
 				}
 			}
@@ -144,22 +160,12 @@ namespace UnityEngine
 			return type.IsClass && type.IsSerializable && !type.IsAbstract && !type.IsGenericType && type != typeof(string) && !typeof(Delegate).IsAssignableFrom(type) && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null;
 		}
 
-		/// <summary>A serializable class held by a placeholder's component, its object, component and serializable fields filled in turn.</summary>
-		private object SerializablePlaceholder(Type type)
+		/// <summary>A blank serializable class, its fields filled the way a placeholder's component's are.</summary>
+		private object BlankGroup(Type type)
 		{
-			object value = Activator.CreateInstance(type);
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
-			{
-				if (field.GetValue(value) != null)
-					continue;
-				if (field.FieldType == typeof(GameObject))
-					field.SetValue(value, PlaceholderChild(field.Name));
-				else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
-					field.SetValue(value, PlaceholderChild(field.Name).GetComponent(field.FieldType));
-				else if (IsSerializableClass(field.FieldType))
-					field.SetValue(value, SerializablePlaceholder(field.FieldType));
-			}
-			return value;
+			object group = Activator.CreateInstance(type);
+			FillPlaceholderFields(group);
+			return group;
 		}
 
 		private GameObject PlaceholderChild(string childName)
