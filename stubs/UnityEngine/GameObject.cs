@@ -113,7 +113,7 @@ namespace UnityEngine
 		/// </summary>
 		private void FillPlaceholderFields(object component)
 		{
-			if (fillDepth > 3)
+			if (fillDepth > 6)
 				return;
 			fillDepth++;
 			try
