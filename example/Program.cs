@@ -23,7 +23,7 @@ public static class Program
 		globals.AddComponent<TORRIFENBoot>();
 		FrontEndCommand.SetLogin(args[0], args[1]);
 		RunFor(2f);
-		Console.WriteLine("commands: click NAME | type NAME TEXT | login NAME PASSWORD | back | wait [SECONDS] | show | quit");
+		Console.WriteLine("commands: click NAME | type NAME TEXT | login NAME PASSWORD | back | place evritix|skytrak | wait [SECONDS] | show | quit");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -52,6 +52,15 @@ public static class Program
 					break;
 				case "back":
 					ApplicationEventManager.OnBackKey();
+					break;
+				case "place":
+					// Puts a swing sensor within the device's reach.
+					if (words.Length > 1 && words[1] == "evritix")
+						com.evritix.golfinunityplugin.PluginMain.PlaceDevice(new com.evritix.golfinunityplugin.PluginMain.Device());
+					else if (words.Length > 1 && words[1] == "skytrak")
+						MelriTix.SkyTrakSW.placedBox = new MelriTix.SkyTrakSW.Box();
+					else
+						Console.WriteLine("place evritix or skytrak");
 					break;
 				case "wait":
 					RunFor(words.Length > 1 ? float.Parse(words[1]) : 1f);

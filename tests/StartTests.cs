@@ -12,7 +12,7 @@ public class StartTests : EngineTest
 	{
 		Boot();
 		Transform globals = GameObject.Find("_Globals").transform;
-		Assert.Equal(new[] { "CallRouterRequestHandler", "NeutronRequestHandler", "ProShopRequestHandler" }, globals.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
+		Assert.Equal(new[] { "AutomationRequestHandler", "CallRouterRequestHandler", "EvritixRequestHandler", "NeutronRequestHandler", "ProShopRequestHandler", "SwingDeviceManager" }, globals.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
 		Assert.Equal("Local", EnvironmentConfig.instance.environmentName);
 		Assert.Equal("Close", StringTable.GetString("button.close"));
 		FrontEndCommand frontEnd = GameObject.Find("FrontEndCommand").GetComponent<FrontEndCommand>();

@@ -67,6 +67,7 @@ public class EvritixSwingCommand : TypedBaseCommand<EvritixSwingCommand>
         device.OnButtonRotated += OnButtonRotated;
         device.OnStateChanged += OnStateChanged;
         device.OnBackSwingArc += OnBackSwingArc;
+        device.OnTriggerEvent += OnDeviceTrigger;
     }
 
     private void UnsubscribeFromEvents()
@@ -79,6 +80,7 @@ public class EvritixSwingCommand : TypedBaseCommand<EvritixSwingCommand>
         device.OnButtonRotated -= OnButtonRotated;
         device.OnStateChanged -= OnStateChanged;
         device.OnBackSwingArc -= OnBackSwingArc;
+        device.OnTriggerEvent -= OnDeviceTrigger;
     }
 
     protected override void SetLockInputInternal(bool isLocked)

@@ -43,6 +43,11 @@ public class EvritixSwingDevice : BaseSwingDevice
 
 	public event Action OnShotCancelled = delegate {};
 
+	/// <summary>
+	/// The swing is made: the sensor sends its readings of it.
+	/// </summary>
+	public event Action OnTriggerEvent = delegate {};
+
 	public event Action OnButtonClicked = delegate {};
 
 	public event Action<float> OnButtonRotated = delegate {};
@@ -125,6 +130,7 @@ public class EvritixSwingDevice : BaseSwingDevice
 		EvritixManager.OnButtonClicked += HandleButtonClicked;
 		EvritixManager.OnButtonRotation += HandleButtonRotation;
 		EvritixManager.OnArcSize += HandleArcSize;
+		EvritixManager.OnReceivingData += HandleReceivingData;
 		CommandHook.OnCommand += HandleCommand;
 	}
 
@@ -154,6 +160,7 @@ public class EvritixSwingDevice : BaseSwingDevice
 		EvritixManager.OnButtonClicked -= HandleButtonClicked;
 		EvritixManager.OnButtonRotation -= HandleButtonRotation;
 		EvritixManager.OnArcSize -= HandleArcSize;
+		EvritixManager.OnReceivingData -= HandleReceivingData;
 		CommandHook.OnCommand -= HandleCommand;
 	}
 
@@ -397,6 +404,11 @@ public class EvritixSwingDevice : BaseSwingDevice
 	private void HandleArcSize(EvritixManager.ArcSizeEvent e)
 	{
 		OnBackSwingArc(e.headArc);
+	}
+
+	private void HandleReceivingData(EvritixManager.ReceivingDataEvent e)
+	{
+		OnTriggerEvent();
 	}
 
 	/// <summary>

@@ -125,6 +125,10 @@ public class ExecuteRequestCommand : TypedBaseCommand<ExecuteRequestCommand>
 			return Start(ProShopRequestHandler.instance, ProShopRequestHandler.instance.execute((ProShopRequest)request));
 		if (request is CallRouterRequest)
 			return Start(CallRouterRequestHandler.instance, CallRouterRequestHandler.instance.execute((CallRouterRequest)request));
+		if (request is EvritixRequest)
+			return Start(EvritixRequestHandler.instance, EvritixRequestHandler.instance.execute((EvritixRequest)request));
+		if (request is AutomationRequest)
+			return Start(AutomationRequestHandler.instance, AutomationRequestHandler.instance.execute((AutomationRequest)request));
 		throw new ArgumentException("No handler for " + request.GetType().Name);
 	}
 

@@ -49,6 +49,7 @@ public class OptionsPanel : BasePanel
 	private bool initialPutterPal;
 	private bool initialCustomEquipment;
 	private OptionsLogic.AutoActivateOption initialPassUse;
+	private SwingDeviceType initialSwingDevice;
 	private int languageIndex;
 	private bool avatarChanged;
 
@@ -73,6 +74,7 @@ public class OptionsPanel : BasePanel
 		initialPutterPal = OptionsLogic.putterPalEnabled.Get();
 		initialCustomEquipment = OptionsLogic.customizeEquipmentOption.Get();
 		initialPassUse = OptionsLogic.PassOption;
+		initialSwingDevice = SwingDeviceLogic.startupSwingDevice;
 		languageIndex = OptionsLogic.language.Get();
 
 		faceEntry.Init(AvatarCustomizationConfig.BodyPart.Face);
@@ -218,11 +220,11 @@ public class OptionsPanel : BasePanel
 	}
 
 	/// <summary>
-	/// True once the player changed the avatar or any setting kept on the server.
+	/// True once the player changed the avatar, the swing device or any setting kept on the server.
 	/// </summary>
 	public bool ChangeMade
 	{
-		get { return avatarChanged || !ShotPalUnChanged || !PutterPalUnChanged || !PassUseUnchanged || CustomEquipmentChanged; }
+		get { return avatarChanged || !ShotPalUnChanged || !PutterPalUnChanged || !PassUseUnchanged || CustomEquipmentChanged || SwingDeviceLogic.startupSwingDevice != initialSwingDevice; }
 	}
 
 	/// <summary>

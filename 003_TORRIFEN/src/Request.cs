@@ -43,14 +43,22 @@ public abstract class Request
 
 	public event Action<Request> onComplete;
 
+	/// <summary>
+	/// Reads the reply's outcome, then parses it as an error reply when the request failed, or
+	/// as a success reply, which may still fail it.
+	/// </summary>
 	public void ParseResponse(WWWWrapper www)
 	{
 		ParseResponseInternal(www);
+		if (state == State.Failed)
+			ParseErrorResponse(www);
+		else
+			ParseSuccessResponse(www);
 	}
 
 	/// <summary>
-	/// A transport error fails the request and parses the error reply; otherwise the request
-	/// succeeds unless the success parse fails it.
+	/// A transport error fails the request; otherwise it succeeds. Subclasses read more of the
+	/// reply here before the success or error parse.
 	/// </summary>
 	protected virtual void ParseResponseInternal(WWWWrapper www)
 	{
@@ -60,12 +68,10 @@ public abstract class Request
 			transportError = httpStatus.HasValue ? TransportError.RemoteError : TransportError.NetworkError;
 			debugMessage = www.error;
 			state = State.Failed;
-			ParseErrorResponse(www);
 			return;
 		}
 		transportError = TransportError.None;
 		state = State.Successful;
-		ParseSuccessResponse(www);
 	}
 
 	public virtual void ParseSuccessResponse(WWWWrapper www)

@@ -183,6 +183,17 @@ public class SkyTrakSwingDevice : BaseSwingDevice
 			desiredSwingMode = SwingMode.Default;
 			deviceArmedState = DeviceArmedState.Disarmed;
 			deviceSwingMode = SwingMode.Default;
+
+			// One binding for every instance; each new device takes its callbacks and pumps its
+			// messages.
+			if(SkyTrakBinding == null)
+				SkyTrakBinding = new MelriTix.SkyTrakSW();
+			SkyTrakBinding.OnConnected = HandleConnected;
+			SkyTrakBinding.OnConnectFail = HandleConnectFail;
+			SkyTrakBinding.OnMMSDataReady = HandleMSSDataReady;
+			SkyTrakBinding.OnDiscoverFail = HandleDiscoverFail;
+			SkyTrakBinding.SetDiscoverUpdated<MelriTix.RIPECommBoxDataParamsType>(HandleDiscoverUpdated);
+			StartCoroutine(ProcessMessages());
 		}
 		catch(System.Exception ex)
 		{

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Starts the game from the first scene: loads the bundled environment and configs, sets up the
-/// web requests and their handlers under _Globals, loads the string table and runs the front
-/// end.
+/// web requests and their handlers under _Globals, loads the string table, selects the start-up
+/// swing device and runs the front end.
 /// </summary>
 public class TORRIFENBoot : MonoBehaviour
 {
@@ -19,6 +19,8 @@ public class TORRIFENBoot : MonoBehaviour
 		CallRouterRequestHandler.Init();
 		NeutronRequestHandler.Init();
 		ProShopRequestHandler.Init();
+		EvritixRequestHandler.Init();
+		AutomationRequestHandler.Init();
 		StringTable.SetLanguageByCode(languageCode);
 		MobileConfigRepository.Init();
 		GamePlayVarRepository.Init();
@@ -29,6 +31,8 @@ public class TORRIFENBoot : MonoBehaviour
 		GameServiceIDsConfig.instance.Init();
 		MediaProvider.mediaVersionManifest = LoadConfig<VersionManifest>("Config/mediaVersionManifest");
 		MediaProvider.tabletVersionManifest = LoadConfig<VersionManifest>("Config/tabletVersionManifest");
+		SwingDeviceManager.Init();
+		SwingDeviceLogic.InitStartupDevice();
 		TypedBaseCommand<FrontEndCommand>.Create(null).Run();
 	}
 

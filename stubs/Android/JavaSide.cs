@@ -25,10 +25,40 @@ namespace JavaSide
 
 namespace com.unity3d.player
 {
-	/// <summary>The app's activity: runOnUiThread runs the task at once, as on the UI thread.</summary>
+	/// <summary>
+	/// The app's activity: runOnUiThread runs the task at once, as on the UI thread. It holds the
+	/// intent that launched the app and the runtime permissions granted; a permission request is
+	/// granted unless a test made the player refuse it (refusedPermissions).
+	/// </summary>
 	public class UnityPlayerActivity : JavaSide.JavaObject
 	{
 		internal static bool onUiThread;
+
+		private const int PERMISSION_GRANTED = 0;
+		private const int PERMISSION_DENIED = -1;
+
+		public android.content.Intent intent = new android.content.Intent();
+		public readonly HashSet<string> grantedPermissions = new HashSet<string>();
+		/// <summary>Set only by tests and the example: the permissions the player refuses when asked.</summary>
+		public readonly HashSet<string> refusedPermissions = new HashSet<string>();
+
+		public android.content.Intent getIntent()
+		{
+			return intent;
+		}
+
+		public int checkSelfPermission(string permission)
+		{
+			return grantedPermissions.Contains(permission) ? PERMISSION_GRANTED : PERMISSION_DENIED;
+		}
+
+		/// <summary>The player answers the system's permission dialog for each permission asked.</summary>
+		public void requestPermissions(string[] permissions, int requestCode)
+		{
+			foreach (string permission in permissions)
+				if (!refusedPermissions.Contains(permission))
+					grantedPermissions.Add(permission);
+		}
 
 		public void runOnUiThread(UnityEngine.AndroidJavaRunnable runnable)
 		{
@@ -48,6 +78,22 @@ namespace com.unity3d.player
 	public static class UnityPlayer
 	{
 		public static UnityPlayerActivity currentActivity = new UnityPlayerActivity();
+	}
+}
+
+namespace android.content
+{
+	/// <summary>The intent the app was launched with and its string extras.</summary>
+	public class Intent : JavaSide.JavaObject
+	{
+		public readonly Dictionary<string, string> extras = new Dictionary<string, string>();
+
+		/// <summary>The extra of that name; null when the launching app gave none.</summary>
+		public string getStringExtra(string name)
+		{
+			string value;
+			return extras.TryGetValue(name, out value) ? value : null;
+		}
 	}
 }
 

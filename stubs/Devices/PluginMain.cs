@@ -2,7 +2,8 @@
 // com.evritix.golfinunityplugin.PluginMain that EvritixBinding reaches through the Android bridge,
 // in the style of the Java side (JavaSide.cs). No sensor is found unless a test or the example
 // places one with PluginMain.PlaceDevice; a placed sensor connects, answers the queries and makes
-// the swings it was placed with, one for each startPlay. The plug-in answers the game object and
+// the swings it was placed with, one at each startPlay or when a test has the player swing; a test
+// can also press and turn its button. The plug-in answers the game object and
 // method that startPlugin registered with Unity messages, one XML element each such as
 // <BTST>EVRITIX_CONNECTED</BTST> or <REPLY_BATTERY>80</REPLY_BATTERY>, delivered in the next frame.
 using System.Collections.Generic;
@@ -91,17 +92,36 @@ namespace com.evritix.golfinunityplugin
 			if (!IsConnected())
 				return NotConnected;
 			Send("REPLY_READY", 0f, 0, 0);
-			if (connectedDevice.shots.Count > 0)
-			{
-				Shot shot = connectedDevice.shots.Dequeue();
-				double headArc = shot.shotResultData.Length > 6 ? shot.shotResultData[6] : 0;
-				Send("REPLY_ARC_SIZE", (float)headArc + "d");
-				Send("REPLY_RECEIVING_DATA", (float)headArc);
-				Send("REPLY_RECEIVING_DATA_END");
-				PluginMessages.Post(() => lastShot = shot);
-				Send("REPLY_SHOT");
-			}
+			Swing();
 			return Done;
+		}
+
+		/// <summary>The player makes the sensor's next placed swing, if it has one: at startPlay, or when a test or the example says so.</summary>
+		public void Swing()
+		{
+			if (!IsConnected() || connectedDevice.shots.Count == 0)
+				return;
+			Shot shot = connectedDevice.shots.Dequeue();
+			double headArc = shot.shotResultData.Length > 6 ? shot.shotResultData[6] : 0;
+			Send("REPLY_ARC_SIZE", (float)headArc + "d");
+			Send("REPLY_RECEIVING_DATA", (float)headArc);
+			Send("REPLY_RECEIVING_DATA_END");
+			PluginMessages.Post(() => lastShot = shot);
+			Send("REPLY_SHOT");
+		}
+
+		/// <summary>Used only by tests and the example: the player presses the sensor's button.</summary>
+		public void PressButton()
+		{
+			if (IsConnected())
+				Send("REPLY_BUTTON_CLICKED");
+		}
+
+		/// <summary>Used only by tests and the example: the player turns the sensor's button by the angle given, in degrees.</summary>
+		public void TurnButton(float angle)
+		{
+			if (IsConnected())
+				Send("REPLY_BUTTON_ROTATED_ANGLE", angle);
 		}
 
 		public string stopPlay()

@@ -1,8 +1,12 @@
 // Stand-in for the SkyTrak launch monitor's native binding (MelriTix.SkyTrakSW and the types of
 // its API that 002_MelriTix does not hold). No box is found unless a test or the example places
 // one in SkyTrakSW.placedBox; a placed box is discovered, connects under its name and gives the
-// feature flags it was placed with.
+// feature flags it was placed with. The binding answers through the callbacks set on it, raised
+// from its message pump (Perform).
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace MelriTix
 {
@@ -79,24 +83,63 @@ namespace MelriTix
 		/// <summary>Set only by tests and the example: the box within reach. Null by default, so no box is found.</summary>
 		public static Box placedBox;
 
-		private Box connectedBox;
+		/// <summary>The callbacks the binding raises from Perform as the boxes answer.</summary>
+		public Action OnConnected;
+		public Action<RIPEErrType> OnConnectFail;
+		public Action OnMMSDataReady;
+		public Action<RIPEErrType> OnDiscoverFail;
+		private Action<List<string>> onDiscoverUpdated;
 
-		public RIPEErrType Discover()
+		private Box connectedBox;
+		private readonly Queue<Action> answers = new Queue<Action>();
+
+		/// <summary>
+		/// Sets the callback that gets the boxes found, as the API's box records (TBox, whose boxName
+		/// the binding fills).
+		/// </summary>
+		public void SetDiscoverUpdated<TBox>(Action<List<TBox>> callback) where TBox : struct
 		{
-			return placedBox != null ? RIPEErrType.Success : RIPEErrType.BoxNotFound;
+			FieldInfo boxName = typeof(TBox).GetField("boxName");
+			onDiscoverUpdated = names => callback(names.Select(name =>
+			{
+				object box = default(TBox);
+				boxName.SetValue(box, name);
+				return (TBox)box;
+			}).ToList());
 		}
 
-		public RIPEErrType BoxConnect(string boxName)
+		/// <summary>Looks for boxes; the boxes found, or the failure, come with the next Perform.</summary>
+		public RIPEErrType Discover()
 		{
-			if (placedBox == null || placedBox.boxName != boxName)
+			Box box = placedBox;
+			if (box == null)
+			{
+				answers.Enqueue(() => OnDiscoverFail?.Invoke(RIPEErrType.BoxNotFound));
 				return RIPEErrType.BoxNotFound;
-			connectedBox = placedBox;
+			}
+			answers.Enqueue(() => onDiscoverUpdated?.Invoke(new List<string> { box.boxName }));
 			return RIPEErrType.Success;
 		}
 
-		/// <summary>Runs the binding's message pump; it answers BoxNotConnected while no box is connected.</summary>
+		/// <summary>Connects to the box of that name; the connection and then its membership data, or the failure, come with the next Perform.</summary>
+		public RIPEErrType BoxConnect(string boxName)
+		{
+			if (placedBox == null || placedBox.boxName != boxName)
+			{
+				answers.Enqueue(() => OnConnectFail?.Invoke(RIPEErrType.BoxNotFound));
+				return RIPEErrType.BoxNotFound;
+			}
+			connectedBox = placedBox;
+			answers.Enqueue(() => OnConnected?.Invoke());
+			answers.Enqueue(() => OnMMSDataReady?.Invoke());
+			return RIPEErrType.Success;
+		}
+
+		/// <summary>Runs the binding's message pump: raises the callbacks due; it answers BoxNotConnected while no box is connected.</summary>
 		public RIPEErrType Perform()
 		{
+			while (answers.Count > 0)
+				answers.Dequeue()();
 			if (connectedBox != null && connectedBox != placedBox)
 				connectedBox = null;
 			return connectedBox != null ? RIPEErrType.Success : RIPEErrType.BoxNotConnected;

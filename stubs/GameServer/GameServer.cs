@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that answers the call router
-// (SOAP), the game server's operations, the pro shop web service and the media paths, with
-// replies of the shapes the game reads, filled from the request where the reply echoes it.
+// (SOAP), the game server's operations, the pro shop web service, the Evritix subscription API
+// and the media paths, with replies of the shapes the game reads, filled from the request where
+// the reply echoes it.
 // Accounts, captcha tokens, sessions and what each player owns and sets are kept in memory; a
 // store receipt counts as paid only when the billing stand-in (Prime31.GoogleIAB) took payment.
 using System;
@@ -164,6 +165,12 @@ namespace StandIns
 			{ "Unity_Home_C", new List<Promo> { new Promo { type = "ProShop_Category", target = "Sales", assetUrl = "https://media.localhost/promos/home_sales.png" } } }
 		};
 
+		/// <summary>Evritix user id to its subscription status: "0" none, "1" expired, "2" active. An id not listed is no Evritix user.</summary>
+		public static readonly Dictionary<string, string> evritixSubscriptions = new Dictionary<string, string>
+		{
+			{ "evritix-user-1", "0" }
+		};
+
 		/// <summary>ContinueInAppTransactionError values the purchase check answers with.</summary>
 		private const int kProductUnknown = 1;
 
@@ -261,6 +268,8 @@ namespace StandIns
 				return Neutron(Get(form, "op"), form, session);
 			if (path.StartsWith("/v1/"))
 				return ProShop(path.Substring("/v1".Length), form);
+			if (path.StartsWith("/evritix/"))
+				return Evritix(path.Substring("/evritix/".Length), body);
 			return new Reply(404, "text/plain", "Not found: " + path);
 		}
 
@@ -303,6 +312,18 @@ namespace StandIns
 				default:
 					return new Reply(404, "text/plain", "Not found: " + path);
 			}
+		}
+
+		// The Evritix subscription API: the status of the user id posted as JSON.
+		private static Reply Evritix(string path, string body)
+		{
+			if (path != "production")
+				return new Reply(404, "text/plain", "Not found: " + path);
+			Dictionary<string, object> request = MiniJSON.Json.Deserialize(body) as Dictionary<string, object>;
+			string uid = request != null && request.TryGetValue("evritix_uid", out object value) ? value as string : null;
+			if (uid == null || !evritixSubscriptions.TryGetValue(uid, out string status))
+				return new Reply(400, "application/json", MiniJSON.Json.Serialize(new Dictionary<string, object> { { "errorMessage", "No Evritix user " + uid } }));
+			return new Reply(200, "application/json", MiniJSON.Json.Serialize(new Dictionary<string, object> { { "evritix_uid", uid }, { "subscription_status", status } }));
 		}
 
 		private static string Answer(string token, string deviceId)
