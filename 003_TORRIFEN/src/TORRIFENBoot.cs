@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Starts the game from the first scene: loads the bundled environment and configs, sets up the
-/// web requests and their handlers under _Globals, loads the string table and runs the front
-/// end.
+/// web requests and their handlers under _Globals, loads the string table, selects the start-up
+/// swing device and runs the front end.
 /// </summary>
 public class TORRIFENBoot : MonoBehaviour
 {
@@ -44,6 +44,8 @@ public class TORRIFENBoot : MonoBehaviour
 		GearConfigRepository.instance.Add(LoadConfig<GearConfig>("Config/gearConfig"));
 		AdConfig.instance = LoadConfig<AdConfig>("Config/adConfig");
 		AdConfig.Init(EnvironmentConfig.instance.apiKeys.adConfigId);
+		SwingDeviceManager.Init();
+		SwingDeviceLogic.InitStartupDevice();
 		TypedBaseCommand<FrontEndCommand>.Create(null).Run();
 	}
 
