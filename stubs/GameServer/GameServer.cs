@@ -369,6 +369,8 @@ namespace StandIns
 			else
 				script.status = Get(form, "status");
 			return Xml("<" + root + " result=\"SUCCESS\" />");
+		}
+
 		// The Evritix subscription API: the status of the user id posted as JSON.
 		private static Reply Evritix(string path, string body)
 		{
