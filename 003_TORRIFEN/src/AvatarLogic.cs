@@ -8,7 +8,7 @@ using OptionValue = AvatarCustomizationConfig.ConfigOption.OptionValue;
 /// The avatar's customisable parts: the options each offers (bundled
 /// Config/avatarCustomizationConfig, in order), the ones this device has chosen (PlayerPrefs
 /// "avatar.&lt;part&gt;" holding the option's name, else the first option) and stepping through
-/// them. The gender option follows the player's avatar asset.
+/// them. The gender option follows the player's avatar asset, the hand the avatar handedness.
 /// </summary>
 public static class AvatarLogic
 {
@@ -20,7 +20,15 @@ public static class AvatarLogic
 	public static OptionValue CurrentHairOption { get { return CurrentOption(AvatarCustomizationConfig.BodyPart.Hair); } }
 	public static OptionValue CurrentHairColorOption { get { return CurrentOption(AvatarCustomizationConfig.BodyPart.HairColor); } }
 	public static OptionValue CurrentFacialOption { get { return CurrentOption(AvatarCustomizationConfig.BodyPart.Face); } }
-	public static OptionValue CurrentHandOption { get { return CurrentOption(AvatarCustomizationConfig.BodyPart.Hand); } }
+
+	/// <summary>
+	/// The hand follows the avatar handedness OptionsLogic keeps: the first option is right, the
+	/// second left.
+	/// </summary>
+	public static OptionValue CurrentHandOption
+	{
+		get { return GetOptions(AvatarCustomizationConfig.BodyPart.Hand)[OptionsLogic.GetAvatartHandednessLeft() ? 1 : 0]; }
+	}
 
 	public static OptionValue CurrentGenderOption
 	{
@@ -52,6 +60,17 @@ public static class AvatarLogic
 		avatarData.skin = Validate(AvatarCustomizationConfig.BodyPart.Skin, avatarData.skin);
 		avatarData.hand = Validate(AvatarCustomizationConfig.BodyPart.Hand, avatarData.hand);
 		avatarData.gender = Validate(AvatarCustomizationConfig.BodyPart.Gender, avatarData.gender);
+	}
+
+	/// <summary>
+	/// Keeps the chosen looks on this device, where the current options are read from.
+	/// </summary>
+	public static void StoreAvatarData(AvatarData avatarData)
+	{
+		PlayerPrefs.SetString(kPrefsKeyPrefix + AvatarCustomizationConfig.BodyPart.Face, avatarData.face.name);
+		PlayerPrefs.SetString(kPrefsKeyPrefix + AvatarCustomizationConfig.BodyPart.Hair, avatarData.hair.name);
+		PlayerPrefs.SetString(kPrefsKeyPrefix + AvatarCustomizationConfig.BodyPart.HairColor, avatarData.hairColor.name);
+		PlayerPrefs.SetString(kPrefsKeyPrefix + AvatarCustomizationConfig.BodyPart.Skin, avatarData.skin.name);
 	}
 
 	/// <summary>

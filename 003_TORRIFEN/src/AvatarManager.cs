@@ -33,6 +33,9 @@ public class AvatarManager : MonoBehaviour
 			DontDestroyOnLoad(go);
 		}
 		instance = go.AddComponent<AvatarManager>();
+		GameObject camera = new GameObject("AvatarCamera");
+		camera.transform.parent = go.transform;
+		instance.avatarCamera = camera.AddComponent<AvatarCamera>();
 	}
 
 	public static void Destroy()

@@ -1,9 +1,10 @@
 using System.Collections;
 
 /// <summary>
-/// Saves the player's avatar choices: the choices are made valid together, the chosen gender
-/// becomes the active player's avatar asset, and the avatar is reloaded with it. The tree holds
-/// no request that stores the avatar on the server, so the choices are kept in the session.
+/// Saves the player's avatar choices: the choices are made valid together and the looks kept on
+/// this device; the hand becomes the avatar handedness and the gender the active player's avatar
+/// asset through OptionsLogic, whose listeners switch the gear and reload the avatar. The tree
+/// holds no request that stores the avatar on the server.
 /// </summary>
 public class AvatarSaveCommand : TypedBaseCommand<AvatarSaveCommand>
 {
@@ -19,11 +20,9 @@ public class AvatarSaveCommand : TypedBaseCommand<AvatarSaveCommand>
 	protected override IEnumerator RunInternal()
 	{
 		AvatarLogic.ValidateAvatarData(avatarData);
-		ClientSession.instance.activePlayer.MobileAvatarAssetId = avatarData.gender.id;
-		if (AvatarManager.instance != null)
-		{
-			AvatarManager.instance.ReloadAvatar(ClientSession.instance.activePlayer);
-		}
+		AvatarLogic.StoreAvatarData(avatarData);
+		OptionsLogic.SetAvatarHandedness(avatarData.hand == AvatarLogic.GetOptions(AvatarCustomizationConfig.BodyPart.Hand)[1]);
+		OptionsLogic.SetAvatarMale(avatarData.gender == AvatarLogic.GetOptions(AvatarCustomizationConfig.BodyPart.Gender)[0]);
 		yield break;
 	}
 }

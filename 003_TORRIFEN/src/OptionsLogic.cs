@@ -922,7 +922,7 @@ public static class OptionsLogic
         /// </summary>
         public override bool Get()
         {
-            return PlayerLogic.IsSimpleEquipment;
+            return !PlayerLogic.IsSimpleEquipment;
         }
 
         public override void Set(bool value)

@@ -172,6 +172,9 @@ namespace StandIns
 
 		private const int kNoWeeklyTournamentForUser = 3130;
 
+		/// <summary>The names of the LanguageId values SetLanguage stores, by number.</summary>
+		private static readonly string[] kLanguageNames = { "None", "English", "French", "Spanish", "German" };
+
 		/// <summary>Purchase token to the purchase, for every purchase the billing stand-in took payment for.</summary>
 		private static readonly Dictionary<string, Prime31.GooglePurchase> storeReceipts = new Dictionary<string, Prime31.GooglePurchase>();
 		private static readonly HashSet<string> awardedOrders = new HashSet<string>();
@@ -347,7 +350,7 @@ namespace StandIns
 			switch (operation)
 			{
 				case "GetProfile":
-					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"");
+					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" PreferredLanguage=\"" + kLanguageNames[State(user).languageId] + "\"");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
 						return NeutronError(1063, "No device token");

@@ -5,8 +5,12 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	/// <summary>The volume of interface sounds, from 0 to 1.</summary>
-	public static float soundVolume { get; set; } = 1f;
+	/// <summary>The volume of interface sounds, from 0 to 1, kept in PlayerPrefs ("Sound") so that it lasts.</summary>
+	public static float soundVolume
+	{
+		get { return PlayerPrefs.GetFloat("Sound", 1f); }
+		set { PlayerPrefs.SetFloat("Sound", value); }
+	}
 
 	/// <summary>Makes a copy of the prefab (an empty object when there is none) as an active child of the parent, placed at its origin.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)

@@ -1,0 +1,294 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class OptionsTests : EngineTest
+{
+	private const string kTerms = "https://community.localhost/terms";
+	private const string kPrivacy = "https://community.localhost/privacy";
+
+	public OptionsTests()
+	{
+		StandIns.GameServer.users.Remove("player1");
+		Boot();
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(HomeListens);
+		EngineLoop.Frames(3);
+	}
+
+	private static T Find<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();
+	}
+
+	private static bool HomeListens()
+	{
+		TopHomeMenuCommand home = Find<TopHomeMenuCommand>();
+		return home != null && home.loaded && !home.isSuspended && Find<TopOptionsCommand>() == null && Find<OptionsCommand>() == null;
+	}
+
+	private static void Click(Component target)
+	{
+		UICamera.Notify(target.gameObject, "OnClick", null);
+		EngineLoop.Frames(2);
+	}
+
+	/// <summary>The tabbed settings, opened from the home menu's button.</summary>
+	private static TopOptionsPanel NewOptions()
+	{
+		Click(Find<TopHomeMenuPanel>().newOptionsButton);
+		RunUntil(() => Find<TopOptionsPanel>() != null);
+		EngineLoop.Frames(3);
+		return Find<TopOptionsPanel>();
+	}
+
+	/// <summary>The older settings, opened from the footer's button.</summary>
+	private static OptionsPanel OlderOptions()
+	{
+		Click(Find<TopFooterNavPanel>().buttonOptions);
+		RunUntil(() => Find<OptionsPanel>() != null && Find<OptionsPanel>().languageLabel.text != "");
+		EngineLoop.Frames(2);
+		return Find<OptionsPanel>();
+	}
+
+	private static string[] Rows(TopOptionsPanel panel)
+	{
+		return panel.GetComponentsInChildren<OptionSelector>().Select(row => row.header.text).ToArray();
+	}
+
+	private static T Row<T>(TopOptionsPanel panel, string header) where T : OptionSelector
+	{
+		return panel.GetComponentsInChildren<T>().Single(row => row.header.text == header);
+	}
+
+	private static string[] OperationsSince(int count)
+	{
+		return StandIns.GameServer.received.Skip(count).Where(r => r.Contains("op=")).Select(r => r.Split("op=")[1].Split('&')[0]).ToArray();
+	}
+
+	/// <summary>Runs frames until the saved panel has shown and OptionsLogic.OnOptionsSaved is raised.</summary>
+	private static void RunUntilSaved()
+	{
+		bool saved = false;
+		Action onSaved = () => saved = true;
+		OptionsLogic.OnOptionsSaved += onSaved;
+		RunUntil(() => Find<EquipmentSavedPanel>() != null);
+		RunUntil(() => saved, 20);
+		OptionsLogic.OnOptionsSaved -= onSaved;
+	}
+
+	[Fact]
+	public void TabbedSettingsStoreEachRowAndSendOnlyWhatChangedOnBack()
+	{
+		TopOptionsPanel panel = NewOptions();
+		Assert.Equal(10, Rows(panel).Length);
+		Click(panel.graphicButton.button);
+		Assert.Equal(new[] { "CC_OptionsPanel.ApproachGrid", "CC_OptionsPanel.ShotPal", "CC_OptionsPanel.PutterPal", "CC_OptionsPanel.PuttingPowerTip", "CC_OptionsPanel.Shadows", "CC_OptionsPanel.SlowMeterBoost" }, Rows(panel));
+		Click(Row<OptionSelectorBoolean>(panel, "CC_OptionsPanel.ShotPal"));
+		Assert.Equal(0, PlayerPrefs.GetInt("SHOTPAL"));
+
+		Click(panel.homeButton.button);
+		Click(Row<OptionSelectorEnum>(panel, "unit.Mode.Measurement"));
+		Click(panel.GetComponentInChildren<OptionSelectorLanguage>());
+		Assert.Equal((int)OptionsLogic.Unit.Metric, PlayerPrefs.GetInt("UNITMEASUREMENT"));
+		Assert.Equal("Français", panel.GetComponentInChildren<OptionSelectorLanguage>().stateMessage.text);
+
+		int sent = StandIns.GameServer.received.Count;
+		ApplicationEventManager.OnBackKey();
+		RunUntilSaved();
+		Assert.Equal(new[] { "SetCountShotPalShots", "SetLanguage" }, OperationsSince(sent));
+		Assert.Equal(2, StandIns.GameServer.users["player1"].languageId);
+		Assert.Equal("Fermer", StringTable.GetString("button.close"));
+		RunUntil(HomeListens);
+	}
+
+	[Fact]
+	public void RowsChangedBackSendNothingAndEquipmentAndPassGoInOneRequest()
+	{
+		TopOptionsPanel panel = NewOptions();
+		OptionSelectorLanguage language = panel.GetComponentInChildren<OptionSelectorLanguage>();
+		Click(language);
+		Click(language);
+		Assert.Equal("English", language.stateMessage.text);
+		OptionSelectorBoolean equipment = Row<OptionSelectorBoolean>(panel, "Generic.CustomizeEquipment");
+		Assert.Equal("skytrak.normal", equipment.stateMessage.text);
+		Click(equipment);
+		Click(Row<OptionSelectorEnum>(panel, "CC_OptionsPanel.AutomaticPassUse"));
+		Assert.True(OptionsLogic.customizeEquipmentOption.Get());
+
+		int sent = StandIns.GameServer.received.Count;
+		ApplicationEventManager.OnBackKey();
+		RunUntilSaved();
+		Assert.Equal(new[] { "SetPlayerPreferences" }, OperationsSince(sent));
+		Assert.Equal(1, StandIns.GameServer.users["player1"].customEquipment);
+		Assert.Equal(1, StandIns.GameServer.users["player1"].autoActivateCCPass);
+		Assert.True(PlayerLogic.CurrentPlayer.hasChangedToAdvancedEquipment);
+	}
+
+	[Fact]
+	public void OlderSettingsSendOnlyWhatChangedAndTheMenuActsOnTheResult()
+	{
+		OptionsPanel panel = OlderOptions();
+		Click(panel.putterPalToggle);
+		Click(panel.passUseButton);
+		Assert.Equal(OptionsLogic.AutoActivateOption.UseOnly, OptionsLogic.PassOption);
+
+		int sent = StandIns.GameServer.received.Count;
+		Click(panel.continueButton);
+		RunUntilSaved();
+		Assert.Equal(new[] { "SetCountPutterPalPutts", "SetPlayerPreferences" }, OperationsSince(sent));
+		Assert.Equal(1, StandIns.GameServer.users["player1"].autoActivateCCPass);
+		RunUntil(HomeListens);
+	}
+
+	[Fact]
+	public void TutorialHandsTheMenuOverAndAnUnchangedCloseSendsNothing()
+	{
+		TopMainMenuCommand menu = Find<TopMainMenuCommand>();
+		Click(OlderOptions().Button_Tutorial);
+		RunUntil(() => menu == null && HomeListens() && Find<ExecuteRequestCommand>() == null);
+
+		int sent = StandIns.GameServer.received.Count;
+		Click(OlderOptions().continueButton);
+		RunUntil(HomeListens);
+		Assert.Empty(OperationsSince(sent));
+		Assert.Null(Find<EquipmentSavedPanel>());
+	}
+
+	[Fact]
+	public void LogOutAsksFirstAndTheResultTakesThePlayerBackToTheFrontEnd()
+	{
+		TopOptionsPanel panel = NewOptions();
+		Click(panel.accountButton.button);
+		TopAccountEntry account = panel.GetComponentInChildren<TopAccountEntry>();
+		Click(account.logOutButton);
+		Click(Find<LogoutConfirmPanel>().cancelButton);
+		EngineLoop.Frames(1);
+		Assert.Null(Find<LogoutConfirmPanel>());
+
+		// Unticked, the notifications are removed before the log-out.
+		Click(account.logOutButton);
+		Find<LogoutConfirmPanel>().checkBox.value = false;
+		Click(Find<LogoutConfirmPanel>().confirmButton);
+		RunUntil(() => Find<TopMainMenuCommand>() == null);
+		Assert.Empty(StandIns.GameServer.users["player1"].deviceTokens);
+		Assert.False(SessionLogic.isSessionStarted);
+		FrontEndCommand.SetLogin("player2", "birdie");
+		RunUntil(HomeListens);
+		Assert.Equal("player2", PlayerLogic.CurrentPlayer.Username);
+	}
+
+	[Fact]
+	public void OlderSettingsLogOutKeepingNotificationsEndsWithLogout()
+	{
+		Click(OlderOptions().Button_LogOut);
+		Find<LogoutConfirmPanel>().checkBox.value = true;
+		Click(Find<LogoutConfirmPanel>().confirmButton);
+		RunUntil(() => Find<TopMainMenuCommand>() == null && Find<FrontEndCommand>() != null);
+		Assert.False(SessionLogic.isSessionStarted);
+	}
+
+	[Fact]
+	public void UnboundPlayersSaveButtonRunsTheLogInAndTheSaveAccountLinkItsPrompt()
+	{
+		PlayerPrefs.SetInt("PlayerAccountBound", 0);
+		OptionsPanel panel = OlderOptions();
+		Assert.True(panel.saveAccountButton.gameObject.activeSelf);
+		Click(panel.saveAccountButton);
+		Assert.NotNull(Find<LoginCommand>());
+		Assert.False(panel.gameObject.activeSelf);
+		// The log-in screen is not in this tree: the log-in ends cancelled and the settings show again.
+		RunUntil(() => panel.gameObject.activeSelf);
+		EngineLoop.Frames(2);
+		Assert.Null(Find<LoginCommand>());
+		Assert.Equal(HeaderPanel.Mode.Sub, HeaderCommand.instance.activeHandle.mode);
+		Click(panel.continueButton);
+		RunUntil(HomeListens);
+
+		HeaderCommand.instance.onButtonPushed(new SaveAccountDeepLink());
+		Assert.NotNull(Find<SaveAccountPromptCommand>());
+		Assert.True(Find<TopHomeMenuCommand>().isSuspended);
+		RunUntil(HomeListens);
+		Assert.Null(Find<SaveAccountPromptCommand>());
+	}
+
+	[Fact]
+	public void AvatarRockersChangeEachPartAndCloseSavesTheAvatar()
+	{
+		OptionsPanel panel = OlderOptions();
+		AvatarMenuController before = AvatarManager.avatarController;
+		foreach (AvatarSelectorEntry entry in new[] { panel.faceEntry, panel.hairEntry, panel.hairColorEntry, panel.skinEntry, panel.handEntry })
+		{
+			Click(entry.rockerForward);
+		}
+		Assert.Equal(new[] { "Avatar.Face.2", "Avatar.Hair.2", "Avatar.HairColor.Black", "Avatar.Skin.2", "Avatar.Hand.Left" },
+			new[] { panel.faceEntry, panel.hairEntry, panel.hairColorEntry, panel.skinEntry, panel.handEntry }.Select(e => e.selection.text));
+		Click(panel.genderEntry.rockerBack);
+		Assert.Equal("Avatar.Gender.Female", panel.genderEntry.selection.text);
+		Assert.Equal("face_02_female", panel.faceEntry.selectionImage.spriteName);
+
+		bool? genderChange = null;
+		Action<bool> onGender = male => genderChange = male;
+		OptionsLogic.OnAvatarGenderChange += onGender;
+		Click(panel.continueButton);
+		RunUntil(HomeListens);
+		OptionsLogic.OnAvatarGenderChange -= onGender;
+		Assert.False(genderChange);
+		Assert.Equal("TORRIFEN_AVATAR_FEMALE", PlayerLogic.CurrentPlayer.MobileAvatarAssetId);
+		Assert.NotSame(before, AvatarManager.avatarController);
+		Assert.Equal(new[] { "Avatar.Face.2", "Avatar.Hair.2", "Avatar.HairColor.Black", "Avatar.Skin.2", "Avatar.Hand.Left" },
+			new[] { AvatarLogic.CurrentFacialOption, AvatarLogic.CurrentHairOption, AvatarLogic.CurrentHairColorOption, AvatarLogic.CurrentSkinOption, AvatarLogic.CurrentHandOption }.Select(o => o.name));
+		Assert.True(OptionsLogic.GetAvatartHandednessLeft());
+	}
+
+	[Fact]
+	public void HelpFeedbackAndTermsButtonsOpenTheirPages()
+	{
+		string feedback = "https://community.localhost/feedback?platform=Android&version=1.0.0&ref={0}&user=" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("player1#" + LoginLogic.GetDeviceID()));
+		OptionsPanel older = OlderOptions();
+		Click(older.Button_Feedback);
+		Click(older.Button_TermsAndPrivacy);
+		Assert.Equal(new[] { string.Format(feedback, "Profile-SendFeedback"), string.Format(feedback, "Contact"), kTerms, kPrivacy }, Application.openedURLs);
+		Click(older.continueButton);
+		RunUntil(HomeListens);
+
+		Application.openedURLs.Clear();
+		TopOptionsPanel panel = NewOptions();
+		Click(panel.faqButton.button);
+		TopFAQEntry faq = panel.GetComponentInChildren<TopFAQEntry>();
+		Assert.Equal(new[] { "Account.Bound.FAQ.Question1", "Account.Bound.FAQ.Question2" }, faq.GetComponentsInChildren<FAQEntry>().Select(e => e.question.text));
+		Click(faq.helpButton);
+		Click(panel.accountButton.button);
+		Click(panel.GetComponentInChildren<TopAccountEntry>().termsAndPrivacyButton);
+		Assert.Equal(new[] { string.Format(feedback, ""), kTerms, kPrivacy }, Application.openedURLs);
+	}
+
+	[Fact]
+	public void AudioRowsStoreAndApplyMusicAndVolumes()
+	{
+		TopOptionsPanel panel = NewOptions();
+		Click(panel.audioButton.button);
+		AudioOption audio = panel.GetComponentInChildren<AudioOption>();
+		Assert.Equal(0.7f, audio.musicVolumeOption.slider.value);
+
+		Click(audio.musicOption);
+		Assert.Equal(0, PlayerPrefs.GetInt("MUSICENABLED"));
+		audio.musicVolumeOption.slider.value = 0f;
+		audio.soundFXVolumeOption.slider.value = 0.4f;
+		audio.commentaryVolumeOption.slider.value = 0.2f;
+		Assert.Equal(0.4f, PlayerPrefs.GetFloat("Sound"));
+		Assert.Equal(0.2f, PlayerPrefs.GetFloat("COMVOLUME"));
+		EngineLoop.Frames(90);
+		Assert.False(MusicCommand.Instance.IsPlaying);
+		Assert.Equal(0.7f, MusicCommand.Instance.volume);
+
+		// Music turned on at no volume comes back at the default volume.
+		Click(audio.musicOption);
+		Assert.True(MusicCommand.Instance.IsPlaying);
+		Assert.Equal(0.7f, audio.musicVolumeOption.slider.value);
+		audio.musicVolumeOption.slider.value = 0.5f;
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("VOLUME"));
+		Assert.Equal(0.5f, MusicCommand.Instance.volume);
+	}
+}
