@@ -201,6 +201,8 @@ namespace StandIns
 
 		private const int kNoWeeklyTournamentForUser = 3130;
 
+		/// <summary>The names of the LanguageId values SetLanguage stores, by number.</summary>
+		private static readonly string[] kLanguageNames = { "None", "English", "French", "Spanish", "German" };
 		private static readonly HashSet<string> awardedOrders = new HashSet<string>();
 
 		/// <summary>Starts the server once; later calls do nothing.</summary>
@@ -428,7 +430,7 @@ namespace StandIns
 			{
 				case "GetProfile":
 					UserState profile = State(user);
-					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"", "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
+					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\"", "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
 						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
