@@ -121,4 +121,21 @@ public class MenuTests : EngineTest
 		RunUntil(() => Object.FindObjectsOfType<CountryClubCommand>().Length > 0 || home.isSuspended);
 		RunUntil(() => !home.isSuspended);
 	}
+
+	[Fact]
+	public void PromoBundleSlotFollowsTheJoinDateWhileProductsAreForSale()
+	{
+		LogInToHome();
+		RunUntil(() => PurchaseLogic.AreProductsAvailable());
+		Player player = PlayerLogic.CurrentPlayer;
+		MobileConfigVars.PromoBundles.TimeSlot[] slots = MobileConfigRepository.instance.MobileConfigVars.promoBundles.timeSlots.ToArray();
+		Assert.Same(slots[0], PromoBundleLogic.ActivePromoBundle());
+		Assert.Equal(player.MemberSince.AddDays(2), PromoBundleLogic.PromoBundleEndTime(slots[0]));
+
+		player.MemberSince = System.DateTime.UtcNow.AddDays(-3);
+		Assert.Null(PromoBundleLogic.ActivePromoBundle());
+		player.MemberSince = System.DateTime.UtcNow.AddDays(-8);
+		Assert.Same(slots[2], PromoBundleLogic.ActivePromoBundle());
+		Assert.Equal(player.MemberSince.AddDays(10), PromoBundleLogic.PromoBundleEndTime(slots[2]));
+	}
 }

@@ -41,6 +41,8 @@ namespace StandIns
 		/// <summary>What the game server keeps for one account; made on first use (State).</summary>
 		public sealed class UserState
 		{
+			/// <summary>When the player's account was first seen.</summary>
+			public readonly DateTime memberSince = DateTime.UtcNow;
 			public readonly HashSet<string> deviceTokens = new HashSet<string>();
 			/// <summary>The flags of the last FacebookLike operation: FBLikePressed, InitialLoadFBLikeShown, ScorecardFBLikeShown.</summary>
 			public bool[] facebookLike;
@@ -430,7 +432,7 @@ namespace StandIns
 			{
 				case "GetProfile":
 					UserState profile = State(user);
-					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\"", "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
+					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\" MemberSince=\"" + profile.memberSince.ToString("o") + "\"", "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
 						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
