@@ -7,30 +7,12 @@ using TORRIFEN.DAO.GameServer;
 /// </summary>
 public class ActivateRequest : NeutronRequest
 {
-	[XmlRoot("response")]
-	public class Response : BaseResponse
+	/// <summary>
+	/// The same description of the game as OpenGameRequest's reply.
+	/// </summary>
+	[XmlRoot("response"), XmlType("ActivateResponse")]
+	public class Response : OpenGameRequest.Response
 	{
-		[XmlAttribute("MinAS")]
-		public int minAS;
-
-		[XmlAttribute("MaxAS")]
-		public int maxAS;
-
-		[XmlAttribute("Moderator")]
-		public int moderator;
-
-		[XmlAttribute("Name")]
-		public string name;
-
-		[XmlAttribute("Pool")]
-		public NeutronGamePool pool;
-
-		[XmlAttribute("ReservedSlots")]
-		public int reservedSlots;
-
-		[XmlArray("Actors"), XmlArrayItem("e")]
-		public NeutronActorData[] actors;
-
 		/// <summary>
 		/// The actor with this number, or null.
 		/// </summary>
