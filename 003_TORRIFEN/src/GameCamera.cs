@@ -51,8 +51,11 @@ public class GameCamera : MonoBehaviour
 
 	public HoleDef.CoverageDef activeCoverageDef;
 
-	private Vector2 pan;
-	private float panScale = 1f;
+	/// <summary>
+	/// Where the screen's top left lies on the picture, in screen pixels, and the picture's scale.
+	/// </summary>
+	public Vector2 pan { get; private set; }
+	public float panScale { get; private set; } = 1f;
 	private Vector2 panFrom;
 	private float panScaleFrom;
 	private Vector2 panTarget;
@@ -62,6 +65,7 @@ public class GameCamera : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
+		CoverageLoaderCache.Init();
 		panScale = panScaleTarget = minPanScale;
 	}
 
@@ -74,15 +78,19 @@ public class GameCamera : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The point of the active coverage's picture (pixels, y up) that shows the world point; z is
-	/// its depth in front of the camera.
+	/// The point of the active coverage's picture (pixels, y up) that shows the world point: the
+	/// world camera's view spans the whole picture, whatever part of it is panned to. z is its
+	/// depth in front of the camera.
 	/// </summary>
 	public Vector3 WorldToImagePoint(Vector3 worldPosition)
 	{
 		Vector3 screen = worldCamera.WorldToScreenPoint(worldPosition);
-		float imageTop = activeCoverageDef != null ? activeCoverageDef.imageHeight : worldCamera.pixelHeight / panScale;
-		float x = (pan.x + screen.x) / panScale;
-		float y = imageTop - (pan.y + worldCamera.pixelHeight - screen.y) / panScale;
+		if (activeCoverageDef == null)
+		{
+			return screen;
+		}
+		float x = screen.x / worldCamera.pixelWidth * activeCoverageDef.imageWidth;
+		float y = screen.y / worldCamera.pixelHeight * activeCoverageDef.imageHeight;
 		return new Vector3(x, y, screen.z);
 	}
 

@@ -30,16 +30,18 @@ public static class GearLogic
 	}
 
 	/// <summary>
-	/// The level of that gear the player wears; 0 when they wear none of it.
+	/// The level of that gear the player wears; 0 when they wear none of it. The profile lists worn
+	/// gear by code only, so a worn gear is at its first level.
 	/// </summary>
 	public static int CurrentGearLevel(string code)
 	{
-		foreach (ApparelItem item in WornItems(PlayerLogic.CurrentPlayer))
-		{
-			if (item.Gear.code == code && item.GearLevel != null)
-				return item.GearLevel.level;
-		}
-		return 0;
+		Player player = PlayerLogic.CurrentPlayer;
+		bool worn = (player.playerEquippedGear != null && player.playerEquippedGear.Contains(code))
+			|| (player.playerAppearanceGear != null && player.playerAppearanceGear.Contains(code));
+		GearDef gear = GearDefFor(code);
+		if (!worn || gear == null || gear.levels == null || gear.levels.Count == 0)
+			return 0;
+		return gear.levels[0].level;
 	}
 
 	public static GearDef GearDefFor(string code)

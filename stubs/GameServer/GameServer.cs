@@ -261,6 +261,9 @@ namespace StandIns
 				return Neutron(Get(form, "op"), form, session);
 			if (path.StartsWith("/v1/"))
 				return ProShop(path.Substring("/v1".Length), form);
+			// Pictures on the media paths are blank art.
+			if (path.StartsWith("/media/") && new[] { ".png", ".jpg", ".gif" }.Contains(Path.GetExtension(path).ToLowerInvariant()))
+				return new Reply(200, "image/png", "");
 			return new Reply(404, "text/plain", "Not found: " + path);
 		}
 

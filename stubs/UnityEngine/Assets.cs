@@ -2,6 +2,7 @@
 // textures, audio, materials, renderers, colliders, cameras and particles, and the inspector
 // attributes. Art is never drawn: a texture or clip is a blank placeholder.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -55,19 +56,36 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>
+	/// Reading material or materials gives the renderer its own copy of each material the first
+	/// time, as the engine does, so a material given to several renderers is not changed through
+	/// one of them.
+	/// </summary>
 	public class Renderer : Component
 	{
 		private Material[] sharedMaterials = new Material[] { new Material() };
+		private readonly HashSet<Material> instances = new HashSet<Material>(ReferenceEqualityComparer.Instance);
 
 		public Material material
 		{
-			get { return sharedMaterials[0]; }
+			get { return materials[0]; }
 			set { sharedMaterials[0] = value; }
 		}
 
 		public Material[] materials
 		{
-			get { return sharedMaterials; }
+			get
+			{
+				for (int i = 0; i < sharedMaterials.Length; i++)
+				{
+					if (sharedMaterials[i] != null && !instances.Contains(sharedMaterials[i]))
+					{
+						sharedMaterials[i] = (Material)Instantiate(sharedMaterials[i]);
+						instances.Add(sharedMaterials[i]);
+					}
+				}
+				return sharedMaterials;
+			}
 			set { sharedMaterials = value; }
 		}
 	}

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Resources and TextAsset: a path names a file, without its
 // extension, under the Resources folder beside the program (the game's data files). A text asset
-// is read from that file; any other asset that has no file is a blank placeholder.
+// is read from that file; any other asset that has no file is a blank placeholder (a texture when
+// no type is asked for).
 using System;
 using System.IO;
 using System.Linq;
@@ -55,7 +56,7 @@ namespace UnityEngine
 				prefab.placeholder = true;
 				placeholder = prefab;
 			}
-			else if (systemTypeInstance == typeof(Texture2D) || systemTypeInstance == typeof(Texture))
+			else if (systemTypeInstance == typeof(Texture2D) || systemTypeInstance == typeof(Texture) || systemTypeInstance == typeof(Object))
 				placeholder = new Texture2D(1, 1);
 			else
 				placeholder = (Object)Activator.CreateInstance(systemTypeInstance, true);
