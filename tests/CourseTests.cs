@@ -63,7 +63,9 @@ public class CourseTests : EngineTest
 		ClientSession.instance.activeGameSession = round;
 		EquipmentDefRepository.Init();
 		EquipmentDefRepository.instance.Add(new ClubDef { Id = "D1", clubClass = "Driver" });
-		EquipmentDefRepository.instance.Add(new ClubDef { Id = "PW", clubClass = "PW", clubDistances = new ClubDef.ClubDistances() });
+		ClubDef.ClubDistances wedge = new ClubDef.ClubDistances();
+		wedge.distances.Add(new ClubDef.ClubDistances.Distance { swingType = "Pitch", max = 40 });
+		EquipmentDefRepository.instance.Add(new ClubDef { Id = "PW", clubClass = "PW", clubDistances = wedge });
 		EquipmentDefRepository.instance.Add(new ClubDef { Id = "PT", clubClass = "P" });
 		return round;
 	}
@@ -159,10 +161,10 @@ public class CourseTests : EngineTest
 		CourseObjects(round);
 		CameraLogic.SetPanForShotSetup();
 		EngineLoop.Frames(60);
-		Rect golfer = Rect.MinMaxRect(1280, 504, 1280, 720);
+		Rect golfer = Rect.MinMaxRect(1280, 720, 1280, 936);
 		Rect shown = new Rect(camera.pan.x / camera.panScale, 1440 - (camera.pan.y + 720) / camera.panScale, 1280 / camera.panScale, 720 / camera.panScale);
 		Assert.True(shown.Contains(golfer.min) && shown.Contains(golfer.max), shown + " frames " + golfer);
-		Assert.True(golfer.yMin - shown.yMin >= 0.175f * 720, "above the bottom margin");
+		Assert.True(shown.yMax - golfer.yMax >= 0.175f * 720 / camera.panScale, "above the bottom margin");
 		Vector2 first = camera.pan;
 		CameraLogic.SetPanForShotSetup();
 		EngineLoop.Frames(60);
@@ -387,5 +389,456 @@ public class CourseTests : EngineTest
 		Assert.False(shown);
 		RunUntil(() => shown);
 		Assert.Equal(1f, balloon.value);
+	}
+
+	[Fact]
+	public void SwingAnimationFollowsClubAndSwingAndChangesOnlyWhileIdle()
+	{
+		LogIn();
+		GameSession round = Round(Vector3.zero, ClientSession.instance.activePlayer);
+		EquipmentDefRepository.instance.Add(new ClubDef { Id = "3W", clubClass = "Wood" });
+		EquipmentDefRepository.instance.Add(new ClubDef { Id = "4H", clubClass = "Hybrid" });
+		ShotParameters shot = round.ActivePlayerGameSession.ShotParameters;
+		CourseCamera(round, "tee1");
+		AvatarGameController golfer = CourseObjects(round, "D1", "PW").avatar;
+		AvatarAnimationController swing = golfer.GetAnimationController();
+		var cases = new (SwingType, string, AvatarAnimationController.SwingType)[]
+		{
+			(SwingType.Full, "3W", AvatarAnimationController.SwingType.FullFar), (SwingType.Punch, "4H", AvatarAnimationController.SwingType.FullFar),
+			(SwingType.Punch, "PW", AvatarAnimationController.SwingType.FullClose), (SwingType.Flop, "PW", AvatarAnimationController.SwingType.Flop),
+			(SwingType.Pitch, "PW", AvatarAnimationController.SwingType.Pitch), (SwingType.Chip, "PW", AvatarAnimationController.SwingType.Chip),
+			(SwingType.Drive, "D1", AvatarAnimationController.SwingType.FullClose)
+		};
+		foreach (var (swingType, club, animation) in cases)
+		{
+			shot.SwingType = swingType;
+			shot.ClubId = club;
+			golfer.SetupShot(shot);
+			Assert.Equal(animation, swing.swingType);
+		}
+
+		golfer.SetPlayerGameSession(round.ActivePlayerGameSession);
+		golfer.BeginShotSetup(shot);
+		round.ActivePlayerGameSession.SwingMeterParameters.NotifyChanges(SwingMeterParameters.EventFlags.Active);
+		shot.SwingType = SwingType.Chip;
+		shot.ClubId = "PW";
+		shot.AimPos = new Vector3(-30, 0, 0);
+		shot.NotifyChanges(ShotParameters.EventFlags.SwingType | ShotParameters.EventFlags.ClubId | ShotParameters.EventFlags.AimPos);
+		Assert.Equal(AvatarAnimationController.SwingType.FullClose, swing.swingType);
+		Assert.True(ClubShown(golfer, "PW") && !ClubShown(golfer, "D1"));
+		Assert.True(golfer.transform.eulerAngles == new Vector3(0, -90, 0));
+		round.ActivePlayerGameSession.SwingMeterParameters.NotifyChanges(SwingMeterParameters.EventFlags.Inactive);
+		shot.NotifyChanges(ShotParameters.EventFlags.PowerShape);
+		Assert.Equal(AvatarAnimationController.SwingType.Chip, swing.swingType);
+
+		golfer.EndShotSetup();
+		shot.SwingType = SwingType.Putt;
+		shot.NotifyChanges(ShotParameters.EventFlags.SwingType);
+		Assert.Equal(AvatarAnimationController.SwingType.Chip, swing.swingType);
+	}
+
+	[Fact]
+	public void DownswingWaitsEndAtContactOrAtTheEndOfTheMotion()
+	{
+		GameSession round = Round(Vector3.zero);
+		AvatarGameController golfer = CourseObjects(round).avatar;
+		AvatarAnimationController swing = golfer.GetAnimationController();
+		golfer.PlayDownswing();
+		bool contact = false, complete = false;
+		golfer.StartCoroutine(Then(golfer.WaitForDownSwing(AvatarGameController.BlockMode.Contact), () => contact = true));
+		golfer.StartCoroutine(Then(golfer.WaitForDownSwing(AvatarGameController.BlockMode.Complete), () => complete = true));
+		RunUntil(() => contact);
+		Assert.False(complete || swing.IsIdle());
+		RunUntil(() => complete);
+		Assert.True(swing.IsIdle());
+	}
+
+	[Fact]
+	public void GolferTurnsSeeThroughOnlyOnTheGreenFacingThePinThatItHidesOnScreen()
+	{
+		LogIn();
+		GameSession round = Round(new Vector3(2.5f, -90, 0), ClientSession.instance.activePlayer);
+		ShotParameters shot = round.ActivePlayerGameSession.ShotParameters;
+		shot.AimPos = pin;
+		shot.ClubId = "PT";
+		shot.SwingType = SwingType.Putt;
+		Transform camera = CourseCamera(round, "putt").worldCamera.transform;
+		camera.position = new Vector3(2.5f, 3, 80);
+		AvatarGameController golfer = CourseObjects(round, "PT").avatar;
+		golfer.SetPlayerGameSession(round.ActivePlayerGameSession);
+		golfer.SetupShot(shot);
+		Assert.True(golfer.isTransparent);
+
+		OptionsLogic.SetAvatarHandedness(true);
+		Assert.True(golfer.GetAvatarSkeleton().transform.parent.localEulerAngles == golfer.stanceRotationLeft);
+		Assert.True(golfer.GetAnimationController().leftHanded);
+		golfer.SetupShot(shot);
+		Assert.False(golfer.isTransparent);
+		OptionsLogic.SetAvatarHandedness(false);
+		golfer.SetupShot(shot);
+		Assert.True(golfer.isTransparent);
+
+		camera.eulerAngles = new Vector3(0, 40, 0);
+		golfer.UpdateTransparency(false);
+		Assert.False(golfer.isTransparent);
+		camera.eulerAngles = Vector3.zero;
+		golfer.EndShotSetup();
+		Assert.False(golfer.isTransparent);
+
+		shot.StartPos = new Vector3(2.5f, -75, 0);
+		camera.position = new Vector3(2.5f, 3, 65);
+		golfer.SetupShot(shot);
+		Assert.False(golfer.isTransparent);
+
+		golfer.SetTransparent(true);
+		Assert.True(golfer.isTransparent);
+		RenderObjectController.instance.SetAvatarForSettingsScreen(true, true);
+		Assert.False(golfer.isTransparent);
+	}
+
+	[Fact]
+	public void ZoomCameraIsTheTeesOwnElseReversedFromThePinWhenCloseElseAerial()
+	{
+		GameSession round = Round(Vector3.zero);
+		ShotParameters shot = round.ActivePlayerGameSession.ShotParameters;
+		TeeDef tee = round.ActiveHoleSession.HoleDef.teeDefs[0];
+		tee.zoomCoverageId = "aerial";
+		Assert.Equal("aerial", CameraLogic.FindZoomCamera().id);
+		tee.zoomCoverageId = "gone";
+		Assert.Null(CameraLogic.FindZoomCamera());
+
+		shot.StartPos = new Vector3(0, -50, 0);
+		shot.ClubId = "PW";
+		var cases = new (SwingType, float, string)[]
+		{
+			(SwingType.Drive, 150, "putt"), (SwingType.Drive, 153, "aerial"), (SwingType.Pitch, 120, "putt"), (SwingType.Pitch, 123, "aerial"),
+			(SwingType.Full, 30, "aerial"), (SwingType.Putt, 300, "putt")
+		};
+		foreach (var (swingType, distance, coverage) in cases)
+		{
+			shot.SwingType = swingType;
+			shot.distanceToPin = distance;
+			Assert.Equal(coverage, CameraLogic.FindZoomCamera().id);
+		}
+		shot.SwingType = SwingType.Full;
+		shot.StartPos = new Vector3(0, -90, 0);
+		Assert.Equal("putt", CameraLogic.FindZoomCamera().id);
+
+		round.ActiveHoleData.coverageDefs[1].tags = "ground,forward,red";
+		Assert.Equal("fairway", CameraLogic.FindJalleviaZoomCamera("red").id);
+		Assert.Equal("putt", CameraLogic.FindJalleviaZoomCamera("blue").id);
+	}
+
+	[Fact]
+	public void PanShowsTheWholePictureWhenNothingOfTheShotIsInView()
+	{
+		GameSession round = Round(Vector3.zero);
+		round.ActivePlayerGameSession.ShotParameters.DefaultAimPos = new Vector3(0, -60, 0);
+		GameCamera camera = CourseCamera(round, "tee1");
+		CourseObjects(round);
+		CameraLogic.SetPanForShotSetup();
+		EngineLoop.Frames(60);
+		Assert.False(camera.pan == Vector2.zero);
+
+		camera.worldCamera.transform.position = new Vector3(0, 6, 150);
+		CameraLogic.SetPanForShotSetup();
+		Assert.True(camera.pan == Vector2.zero);
+		Assert.Equal(camera.minPanScale, camera.panScale);
+	}
+
+	[Fact]
+	public void CoverageCacheHoldsThreeLoadersPurgingTheOldestUnlockedAndKeepsOnlyTheShotsCoverages()
+	{
+		GameSession round = Round(Vector3.zero);
+		CourseCamera(round, "tee1");
+		CoverageLoaderCache cache = CoverageLoaderCache.instance;
+		cache.Clear();
+		HoleDef.CoverageDef[] defs = round.ActiveHoleData.coverageDefs;
+		GameCamera.CoverageLoader[] loaders = defs.Select(d =>
+		{
+			GameCamera.CoverageLoader loader = new GameCamera.CoverageLoader(d);
+			loader.StartLoading();
+			System.Threading.Thread.Sleep(5);
+			return loader;
+		}).ToArray();
+		cache.Add(loaders[0]);
+		cache.Add(loaders[1]);
+		cache.Add(loaders[2]);
+		cache.Lock(defs[0]);
+		cache.Add(loaders[3]);
+		Assert.Equal(new[] { "tee1", "green", "putt" }, cache.GetAllCoverageIds());
+		Assert.Null(loaders[1].texture);
+		cache.Unlock(defs[0]);
+		cache.Add(loaders[4]);
+		Assert.Equal(new[] { "green", "putt", "aerial" }, cache.GetAllCoverageIds());
+		Assert.Null(loaders[0].texture);
+		GameCamera.CoverageLoader again = new GameCamera.CoverageLoader(defs[2]);
+		cache.Add(again);
+		Assert.Same(again, cache.Find(defs[2]));
+		Assert.Null(loaders[2].texture);
+		cache.Add(again);
+		Assert.NotNull(loaders[4].texture);
+
+		ShotCameraSelection.CameraChange[] changes = CameraLogic.PrepareCameraChanges(new ShotResult { endPos = new Vector3(0, -95, 0) }, defs[0]);
+		Assert.Equal(new[] { "tee1", "fairway" }, changes.Select(c => c.coverageDef.id));
+		Assert.Equal("aerial", changes[1].fallbackCoverageDef.id);
+		Assert.Equal(new[] { "aerial" }, cache.GetAllCoverageIds());
+		Assert.True(changes.All(c => c.coverageLoader.texture != null && !cache.Contains(c.coverageLoader)));
+		CameraLogic.CleanupCameraChanges(changes);
+		Assert.True(changes.All(c => c.coverageLoader.texture == null));
+		Assert.NotNull(loaders[4].texture);
+		cache.Clear();
+		Assert.Empty(cache.GetAllCoverageIds());
+		Assert.Null(loaders[4].texture);
+	}
+
+	[Fact]
+	public void CoverageListsHoleIncludesAndCourseDifficultiesLoadFromTheirXml()
+	{
+		CoverageDefConfig coverages = XmlHelper.ParseXml<CoverageDefConfig>(
+			"<coverageDefs><coverage id='tee1' imageWidth='2048' imageHeight='1536' tags='ground,forward'><cameraPos x='1' y='2' z='3' /></coverage><coverage id='aerial' tags='aerial' /></coverageDefs>");
+		Assert.Equal(new[] { "tee1", "aerial" }, coverages.coverageDefs.Select(c => c.id));
+		Assert.True(coverages.coverageDefs[0].HasTag("forward") && coverages.coverageDefs[0].cameraPos.unityPosition == new Vector3(1, 3, -2));
+		Assert.Null(XmlHelper.ParseXml<CoverageDefConfig>("<coverageDefs />").coverageDefs);
+
+		CoverageIncludeDef include = XmlHelper.ParseXml<CoverageIncludeDef>(
+			"<hole><ambientSounds><ambientBackgroundSound id='bg' assetId='wind' /><AmbientSounds><AmbientSound id='a1' assetId='birds' surfaceId='trees' minDistance='5' maxDistance='50' /></AmbientSounds></ambientSounds>"
+			+ "<map id='m1' mapLeftXPos='10' url='maps/h1.png'><mapAsset id='pin' feetPerPixel='1.5' /><mapAsset id='tee' tabletPosXLeft='300' /></map></hole>");
+		Assert.Equal("wind", include.sounds.background.assetId);
+		Assert.Equal(50, include.sounds.ambients.Single().maxDistance);
+		Assert.Equal(1.5f, include.miniMap.GetMiniMapAsset("pin").feetPerPixel);
+		Assert.Equal(512f, include.miniMap.GetMiniMapAsset("pin").tabletPosXLeft);
+		Assert.Equal(300f, include.miniMap.GetMiniMapAsset("tee").tabletPosXLeft);
+		Assert.Null(include.miniMap.GetMiniMapAsset("flag"));
+		Assert.Null(XmlHelper.ParseXml<CoverageIncludeDef>("<hole />").miniMap);
+
+		CourseDifficulties difficulties = XmlHelper.ParseXml<CourseDifficulties>(
+			"<CourseDifficulties><CTTH><Course Id='C2' Ranking='4.5' /></CTTH><Courses><Course Id='C1'><StrokePlayTypes><StrokePlayType Id='Full18' rank='3' /><StrokePlayType Id='Front9' rank='1.5' /></StrokePlayTypes></Course></Courses>"
+			+ "<RankedTierDefaults><Tier Id='Default' Pin='P1' Tee='T1' GreenSpeed='Medium' Wind='Light' Lies='Even' /><Tier Id='Amateur' Pin='P2' Tee='T2' GreenSpeed='Fast' Wind='Strong' Lies='Uneven' /></RankedTierDefaults></CourseDifficulties>");
+		Assert.Equal(3f, difficulties.GetStrokePlayCourseRanking("C1", StrokePlayEntry.StrokePlayType.Random3));
+		Assert.Equal(1.5f, difficulties.GetStrokePlayCourseRanking(new GameSelectionCommand.PlayCourse { courseData = CourseConfig.instance.FindByCourseId("C1"), holeSelection = StrokePlayEntry.StrokePlayType.Front9 }));
+		Assert.Equal(0f, difficulties.GetStrokePlayCourseRanking("C1", StrokePlayEntry.StrokePlayType.Back9));
+		Assert.Equal(0f, difficulties.GetStrokePlayCourseRanking("C9", StrokePlayEntry.StrokePlayType.Full18));
+		Assert.Equal(4.5f, difficulties.GetCTTHCourseRanking(new GameSelectionCommand.PlayCourse { courseData = CourseConfig.instance.FindByCourseId("C2") }));
+		Assert.Equal(0f, difficulties.GetCTTHCourseRanking(new GameSelectionCommand.PlayCourse { courseData = CourseConfig.instance.FindByCourseId("C1") }));
+		Assert.Equal(WindSpeed.Strong, difficulties.GetRankedTierDefaultsForTier(Tier.Amateur).windSpeed);
+		Assert.Equal("P1", difficulties.GetRankedTierDefaultsForTier(Tier.TourChampion).pin);
+	}
+
+	[Fact]
+	public void CountryRowsTakeOneHitAreaAndShowTheirSelection()
+	{
+		CountrySelectionEntry row = Prefab<CountrySelectionEntry>("Prefabs/Entries/CountrySelectionEntry");
+		row.transform.localScale = Vector3.one * 2;
+		row.Init("Canada", true);
+		Assert.Equal("Canada", row.textLabel.text);
+		Assert.True(row.transform.localScale == Vector3.one);
+		BoxCollider hitArea = row.GetComponent<BoxCollider>();
+		Assert.True(hitArea.center == new Vector3(90, 0, -3) && hitArea.size == new Vector3(220, 50, 0));
+		UISprite highlight = row.selectedHighlight.GetComponent<UISprite>();
+		Assert.Equal(new[] { 220, 50 }, new[] { highlight.width, highlight.height });
+		Assert.True(row.selectedHighlight.activeSelf);
+		row.Init("Chile", false);
+		Assert.False(row.selectedHighlight.activeSelf);
+	}
+
+	[Fact]
+	public void PuttingGridStartsInFrontOfTheCameraAndLongPuttsGetACappedCoarserGrid()
+	{
+		GameSession round = Round(new Vector3(0, -82, 0));
+		Transform camera = CourseCamera(round, "green").worldCamera.transform;
+		camera.position = new Vector3(0, 4, 85);
+		PuttGreenController controller = Prefab<PuttGreenController>("Prefabs/PuttGreen");
+		controller.BeginShotSetup(round.ActivePlayerGameSession.ShotParameters);
+		PuttGreen grid = controller.puttGreen;
+		Assert.True(grid.transform.TransformPoint(grid.vertices[0]) == new Vector3(-4, grid.vertices[0].y, 86));
+		Assert.Equal(5 * 10, grid.vertices.Length);
+
+		round.ActivePlayerGameSession.ShotParameters.StartPos = new Vector3(0, 220, 0);
+		camera.position = new Vector3(0, 4, -230);
+		controller.EndShotSetup(round.ActivePlayerGameSession.ShotParameters);
+		controller.BeginShotSetup(round.ActivePlayerGameSession.ShotParameters);
+		Assert.Equal(3 * 76, grid.vertices.Length);
+		Assert.Equal(6f, grid.vertices[0].z);
+		Assert.Equal(306f, grid.vertices[grid.vertices.Length - 1].z);
+		Assert.Equal(4f, grid.vertices[3].z - grid.vertices[0].z);
+	}
+
+	[Fact]
+	public void RoundTellsItsStrokePlayTypePlayersAndHoleInOneChallenges()
+	{
+		GameSession round = Round(Vector3.zero);
+		Assert.Equal(new[] { StrokePlayEntry.StrokePlayType.Front9, StrokePlayEntry.StrokePlayType.Back9 },
+			new[] { CourseMode.Front, CourseMode.Back }.Select(mode => { round.courseMode = mode; return round.strokePlayType; }));
+		round.courseMode = CourseMode.Random;
+		Assert.Equal(StrokePlayEntry.StrokePlayType.Random1, round.strokePlayType);
+		round.HoleSessions.Add(new HoleSession());
+		round.HoleSessions.Add(new HoleSession());
+		round.HoleSessions.Add(new HoleSession { IsTieBreakHole = true });
+		Assert.Equal(StrokePlayEntry.StrokePlayType.Random3, round.strokePlayType);
+		round.HoleSessions.RemoveAt(1);
+		Assert.Throws<Exception>(() => round.strokePlayType);
+
+		PlayerGameSession other = new PlayerGameSession { Player = new Player { UserId = "u2" } };
+		round.AddPlayerGameSession(other);
+		Assert.True(round.isMultiplayer);
+		Assert.Equal(1, round.FindPlayerIndexByPlayerId("u2"));
+		Assert.Equal(-1, round.FindPlayerIndexByPlayerId("u3"));
+		round.ActivePlayer = other.Player;
+		Assert.Same(other, round.ActivePlayerGameSession);
+		round.ActivePlayer = new Player { UserId = "u3" };
+		Assert.Null(round.ActivePlayerGameSession);
+		round.RemovePlayerGameSession(other);
+		Assert.False(round.isMultiplayer);
+
+		Assert.Null(round.FindHioChallenge("H1", "T1"));
+		round.hioChallengeData = new HIOChallengeData { hioHoles = new[] { new HIOChallengeData.HIOHole { holeId = "H1", teeId = "T2" }, new HIOChallengeData.HIOHole { holeId = "H1", teeId = "T1" } } };
+		Assert.Same(round.hioChallengeData.hioHoles[1], round.FindHioChallenge("H1", "T1"));
+		Assert.Null(round.FindHioChallenge("H2", "T1"));
+		round.tournamentId = "00000000-0000-0000-0000-000000000000";
+		Assert.False(round.isTournament);
+	}
+
+	[Fact]
+	public void MathHelperConvertsAnglesRangesCurvesAndPositionsAsItsCallersUseThem()
+	{
+		Assert.True(MathHelper.TorrifenToUnityPosition(new Vector3(1, 2, 3)) == new Vector3(1, 3, -2));
+		Assert.True(MathHelper.UnityToTorrifenPosition(new Vector3(1, 3, -2)) == new Vector3(1, 2, 3));
+		Assert.Equal(90f, MathHelper.GetHeading(Vector3.zero, Vector3.right), 3);
+		Assert.Equal(180f, MathHelper.GetHeading(Vector3.zero, new Vector3(0, 0, -1)), 3);
+		Assert.Equal(20f, MathHelper.GetRelativeAngle(350, 10), 3);
+		Assert.Equal(-20f, MathHelper.GetRelativeAngle(10, 350), 3);
+		Assert.Equal(10f, MathHelper.AddAngles(350, 20), 3);
+		Assert.Equal(5f, MathHelper.GetDistanceXY(Vector3.zero, new Vector3(3, 4, 9)));
+		Assert.Equal(5f, MathHelper.GetDistanceXZ(Vector3.zero, new Vector3(3, 9, 4)));
+		Assert.Equal(150f, MathHelper.ConvertValueToRange(5, 0, 10, 100, 200));
+		Assert.Equal(0.25f, MathHelper.ConvertValueTo01(15, 10, 30));
+		Assert.Equal(new[] { -2, 3, 2 }, new[] { -2.5f, 2.5f, 2.49f }.Select(MathHelper.RoundToTheRightInt));
+		Assert.Equal(new[] { 5, 1, 4, 1 }, new[] { (1, -1), (5, 1), (2, 2), (4, 3) }.Select(c => MathHelper.WrapValue(c.Item1, 5, c.Item2)));
+		Assert.Equal(new[] { true, false, false, true, true, false }, new[]
+		{
+			MathHelper.InRange(0, 0, 1), MathHelper.InRange(1, 0, 1), MathHelper.InRange(0, 0, 1, excludeMin: true),
+			MathHelper.InRange(1, 0, 1, includeMax: true), MathHelper.InRange01(0.5f, true, true), MathHelper.InRange01(0, true, true)
+		});
+		float[] curve = Enumerable.Range(0, 101).Select(i => i * i / 10000f).ToArray();
+		Assert.Equal(Mathf.Lerp(curve[25], curve[26], 0.7f), MathHelper.ApplyCurve(0.257f, curve), 4);
+		Assert.Equal(1f, MathHelper.ApplyCurve(1.5f, curve));
+		Assert.Equal(6f, MathHelper.Feet2Yards(18));
+
+		UISprite reference = new GameObject("Ref").AddComponent<UISprite>();
+		reference.transform.localPosition = new Vector3(10, 20, 0);
+		reference.transform.localScale = new Vector3(2, 0.5f, 1);
+		UISprite placed = new GameObject("Placed").AddComponent<UISprite>();
+		placed.transform.localPosition = new Vector3(-1, -1, 0);
+		Assert.True(MathHelper.PositionWidgetRelativeToWidgetHorizontal(reference, placed, 5) == new Vector3(215, -1, 0));
+		Assert.True(MathHelper.PositionWidgetRelativeToWidgetHorizontal(reference, placed, 5, MathHelper.PositionToThe.Left) == new Vector3(-195, -1, 0));
+		Assert.True(MathHelper.PositionWidgetRelativeToWidgetVertical(reference, placed, 5) == new Vector3(-1, 75, 0));
+		Assert.True(MathHelper.PositionWidgetRelativeToWidgetVertical(reference, placed, 5, MathHelper.PositionToThe.Center) == new Vector3(-1, -1, 0));
+	}
+
+	[Fact]
+	public void MeshNeighboursAreFoundByPositionAcrossSeamsAndSmoothingAveragesThem()
+	{
+		Vector3[] vertices = { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(2, 2, 0), new Vector3(0, 2, 0), new Vector3(0, 0, 0), new Vector3(-2, 2, 0), new Vector3(9, 9, 9) };
+		int[] triangles = { 0, 1, 2, 0, 2, 3, 4, 3, 5 };
+		Assert.Equal(new[] { 1, 2, 3, 5 }, MeshUtils.findAdjacentNeighborIndexes(vertices, triangles, Vector3.zero));
+		Assert.Equal(new[] { vertices[1], vertices[2], vertices[3], vertices[5] }, MeshUtils.findAdjacentNeighbors(vertices, triangles, Vector3.zero));
+		Assert.Empty(MeshUtils.findAdjacentNeighbors(vertices, triangles, vertices[6]));
+
+		Vector3[] smooth = SmoothFilter.laplacianFilter(vertices, triangles);
+		Assert.True(smooth[1] == new Vector3(1, 1, 0));
+		Assert.True(smooth[0] == new Vector3(0.5f, 1.5f, 0) && smooth[4] == smooth[0]);
+		Assert.True(smooth[6] == Vector3.zero);
+
+		Vector3[] previous = vertices.Select(v => v + Vector3.up).ToArray();
+		Vector3[] held = SmoothFilter.hcFilter(vertices, previous, triangles, 0.5f, 1f);
+		Assert.True(held[2] == (vertices[2] + previous[2]) / 2);
+	}
+
+	private static AvatarSelectorEntry Picker(AvatarCustomizationConfig.BodyPart part)
+	{
+		AvatarSelectorEntry picker = Prefab<AvatarSelectorEntry>("Prefabs/Entries/AvatarSelectorEntry");
+		picker.gameObject.AddComponent<BoxCollider>();
+		picker.Init(part);
+		return picker;
+	}
+
+	private static bool Usable(AvatarSelectorEntry picker)
+	{
+		return picker.GetComponent<BoxCollider>().enabled && picker.selectionImage.gameObject.activeSelf;
+	}
+
+	[Fact]
+	public void PickersLockEveryPartInAJalleViaRoundAndNoneOutsideARunningRound()
+	{
+		AvatarSelectorEntry face = Picker(AvatarCustomizationConfig.BodyPart.Face);
+		Assert.True(Usable(face));
+		Assert.Equal(new[] { SettingsRocker.Direction.Back, SettingsRocker.Direction.Forward }, new[] { face.rockerBack.direction, face.rockerForward.direction });
+		Assert.True(face.rockerBack.BodyPart == AvatarCustomizationConfig.BodyPart.Face && face.rockerForward.BodyPart == AvatarCustomizationConfig.BodyPart.Face);
+		face.ChangeOption(new AvatarCustomizationConfig.ConfigOption.OptionValue { name = "Avatar.Face.2", spriteName = "face_02" }, false);
+		Assert.Equal("face_02_female", face.selectionImage.spriteName);
+
+		GameSession round = Round(Vector3.zero);
+		round.IsComplete = true;
+		Assert.True(Usable(Picker(AvatarCustomizationConfig.BodyPart.Face)));
+		round.IsComplete = false;
+		Assert.False(Usable(Picker(AvatarCustomizationConfig.BodyPart.Skin)));
+		Assert.True(Usable(Picker(AvatarCustomizationConfig.BodyPart.Hand)));
+		round.courseId = "JV1";
+		Assert.False(Usable(Picker(AvatarCustomizationConfig.BodyPart.Hand)));
+	}
+
+	[Fact]
+	public void ApparelRowMarksDefaultItemsAndOtherPlayersLooksAndLocksTheLookSlotUntilUnlocked()
+	{
+		LogIn();
+		Gear();
+		Player me = ClientSession.instance.activePlayer;
+		me.playerEquippedGear.AddRange(new[] { "hat_plain", "polo_pro" });
+		AvatarProfileInventoryEntry row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
+		row.Init(new ApparelItem("hat_plain", "hat_default"), me);
+		Assert.Equal(string.Empty, row.itemLevel.text);
+		Assert.False(row.viewSpecsButton.gameObject.activeSelf || row.brandTexture.gameObject.activeSelf || row.appearanceItemloader.activeSelf);
+		Assert.True(row.noAssetAppearanceOption.activeSelf);
+		Assert.Equal(Color.clear, row.itemRarity.color);
+		RunUntil(() => row.itemTexture.mainTexture != null);
+		Assert.Contains(StandIns.GameServer.received, r => r.EndsWith("/wearables/hat_default_male_sml.png"));
+
+		Player friend = new Player { UserId = "u9", MobileAvatarAssetId = "TORRIFEN_AVATAR_FEMALE", playerAppearanceGear = null };
+		row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
+		row.Init(new ApparelItem("polo_pro", "shirt_polo_female"), friend);
+		Assert.Equal("Level 1", row.itemLevel.text);
+		Assert.False(row.appearanceLockedSection.activeSelf);
+		RunUntil(() => row.itemTexture.mainTexture != null);
+		Assert.Contains(StandIns.GameServer.received, r => r.EndsWith("/wearables/shirt_polo_female_sml.png"));
+
+		me.playerEquippedGear.Remove("polo_pro");
+		me.playerAppearanceGear = null;
+		row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
+		row.Init(new ApparelItem("polo_pro", "shirt_polo_male"), me);
+		Assert.True(row.noAssetOption.activeSelf && row.appearanceLockedSection.activeSelf);
+		Assert.False(row.brandOption.activeSelf || row.loader.activeSelf || row.noAssetAppearanceOption.activeSelf || row.viewSpecsButton.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CourseCardUnlocksAtItsLevelAndOnlyCardsWithATimerRefreshTheirLock()
+	{
+		LogIn();
+		CourseSelector card = CourseCard("C2");
+		Assert.True(card.lockedSelection.activeSelf);
+		ClientSession.instance.activePlayer.Level = 10;
+		card.UpdateLockedTitle();
+		Assert.True(card.unlockedSelection.activeSelf);
+		Assert.False(card.lockedSelection.activeSelf || card.fullCourse.activeSelf);
+
+		CourseSelector plain = Prefab<CourseSelector>("Prefabs/Entries/CourseSelector");
+		plain.gameObject.AddComponent<UIPanel>();
+		plain.purchaseBundleTimer = null;
+		plain.lockedSelection.SetActive(false);
+		ClientSession.instance.activePlayer.Level = 0;
+		plain.DestroyPanelThenInit(CourseConfig.instance.FindByCourseId("C2"));
+		Assert.Empty(plain.GetComponents<UIPanel>());
+		Assert.Equal("KESTREL LINKS", plain.courseNameTop.text);
+		Assert.False(plain.lockedSelection.activeSelf);
 	}
 }

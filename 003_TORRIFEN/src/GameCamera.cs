@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The camera over the hole. Each view of the hole is a pre-rendered picture (a coverage) seen
 /// from its camera position; the world camera stands there, and the screen shows a part of the
-/// picture, panned (in screen pixels from the picture's top left) and scaled. Pans set with
-/// SetPanTarget are reached over panTime seconds unless immediate.
+/// picture, panned (the screen's bottom left from the picture's bottom left, in screen pixels) and
+/// scaled. Pans set with SetPanTarget are reached over panTime seconds unless immediate.
 /// </summary>
 public class GameCamera : MonoBehaviour
 {
@@ -52,7 +52,7 @@ public class GameCamera : MonoBehaviour
 	public HoleDef.CoverageDef activeCoverageDef;
 
 	/// <summary>
-	/// Where the screen's top left lies on the picture, in screen pixels, and the picture's scale.
+	/// The pan and scale the screen shows the picture at.
 	/// </summary>
 	public Vector2 pan { get; private set; }
 	public float panScale { get; private set; } = 1f;
@@ -78,19 +78,17 @@ public class GameCamera : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The point of the active coverage's picture (pixels, y up) that shows the world point: the
-	/// world camera's view spans the whole picture, whatever part of it is panned to. z is its
-	/// depth in front of the camera.
+	/// The point of the active coverage's picture (pixels from its top left, y down) that shows the
+	/// world point: the world camera's view spans the whole picture, whatever part of it is panned
+	/// to. z is its depth in front of the camera.
 	/// </summary>
 	public Vector3 WorldToImagePoint(Vector3 worldPosition)
 	{
 		Vector3 screen = worldCamera.WorldToScreenPoint(worldPosition);
-		if (activeCoverageDef == null)
-		{
-			return screen;
-		}
-		float x = screen.x / worldCamera.pixelWidth * activeCoverageDef.imageWidth;
-		float y = screen.y / worldCamera.pixelHeight * activeCoverageDef.imageHeight;
+		float imageWidth = activeCoverageDef != null ? activeCoverageDef.imageWidth : worldCamera.pixelWidth;
+		float imageHeight = activeCoverageDef != null ? activeCoverageDef.imageHeight : worldCamera.pixelHeight;
+		float x = screen.x / worldCamera.pixelWidth * imageWidth;
+		float y = (1f - screen.y / worldCamera.pixelHeight) * imageHeight;
 		return new Vector3(x, y, screen.z);
 	}
 
