@@ -30,13 +30,16 @@ public static class GearLogic
 	}
 
 	/// <summary>
-	/// The level of that gear the player wears, its first level; 0 when they wear none of it.
+	/// The level of that gear the player wears; 0 when they wear none of it. The profile lists worn
+	/// gear by code only, so a worn gear is at its first level.
 	/// </summary>
 	public static int CurrentGearLevel(string code)
 	{
 		Player player = PlayerLogic.CurrentPlayer;
+		bool worn = (player.playerEquippedGear != null && player.playerEquippedGear.Contains(code))
+			|| (player.playerAppearanceGear != null && player.playerAppearanceGear.Contains(code));
 		GearDef gear = GearDefFor(code);
-		if (gear == null || !(player.playerEquippedGear.Contains(code) || player.playerAppearanceGear.Contains(code)))
+		if (!worn || gear == null || gear.levels == null || gear.levels.Count == 0)
 			return 0;
 		return gear.levels[0].level;
 	}

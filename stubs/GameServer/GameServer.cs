@@ -297,6 +297,9 @@ namespace StandIns
 				return Automation(path.Substring("/automation/".Length), form);
 			if (path.StartsWith("/evritix/"))
 				return Evritix(path.Substring("/evritix/".Length), body);
+			// Pictures on the media paths are blank art.
+			if (path.StartsWith("/media/") && new[] { ".png", ".jpg", ".gif" }.Contains(Path.GetExtension(path).ToLowerInvariant()))
+				return new Reply(200, "image/png", "");
 			return new Reply(404, "text/plain", "Not found: " + path);
 		}
 
