@@ -42,9 +42,19 @@ public class ActivateRequest : NeutronRequest
 
 	public Response response;
 
+	/// <summary>
+	/// The game's lobby name, as MpGameIdentifier.EncodeNameString makes it.
+	/// </summary>
+	public string name;
+
 	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
 
 	public override string operationName { get { return "Activate"; } }
+
+	public override void AddRequestParameters(RequestParameters p)
+	{
+		p.Add("Name", name);
+	}
 
 	public override void ParseSuccessResponse(WWWWrapper www)
 	{

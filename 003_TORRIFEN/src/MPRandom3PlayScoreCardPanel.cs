@@ -207,9 +207,8 @@ public class MPRandom3PlayScoreCardPanel : BasePanel
 			holeNumberLabels[m_FrontEntryIndex].text = (m_FrontEntryIndex+1).ToString();
 			
 			parLabels[m_FrontEntryIndex].text = holeDef.holeData.par.ToString();
-			// The pin id always comes from the active hole, even when the yardage is for another
-			// hole.
-			int holeYardage = CourseLogic.GetScorecardDistance(holeDef, gameSession.TeeId, ClientSession.instance.activeGameSession.ActiveHoleSession.PinId);
+			// Each hole's yardage is measured to that hole's own pin.
+			int holeYardage = CourseLogic.GetScorecardDistance(holeDef, gameSession.TeeId, holeSession.PinId);
 
 			if(gameSession == localPlayerGameSession)
 			{

@@ -985,13 +985,15 @@ public class MpGameIdentifier
 	}
 
 	/// <summary>
-	/// Writes "key":"value" pairs joined by commas in the order of keys and skips absent ones.
+	/// Writes a JSON object of "key":"value" pairs joined by commas in the order of keys and skips
+	/// absent ones.
 	/// </summary>
 	private static string EncodeDataDictionary(string prefix, Dictionary<string, string> data, string[] keys)
 	{
 		int n = keys.Length;
 		var b = new StringBuilder();
 		b.Append(prefix);
+		b.Append('{');
 		for (int i = 0; i < n; i++)
 		{
 			if (data.ContainsKey(keys[i]))
@@ -1009,6 +1011,7 @@ public class MpGameIdentifier
 				b.Append(kQuote);
 			}
 		}
+		b.Append('}');
 		return b.ToString();
 	}
 
@@ -1020,6 +1023,11 @@ public class MpGameIdentifier
 	private static Dictionary<string, string> DecodeDictionary(string s)
 	{
 		var data = new Dictionary<string, string>();
+		// A name starts with its prefix, which is no key.
+		if (s.StartsWith(kNamePrefix))
+		{
+			s = s.Substring(kNamePrefix.Length);
+		}
 		var parts = s.Split(kItemSeparator);
 		var divider = new char[] { kKeyValueSeparator };
 		foreach (string item in parts)

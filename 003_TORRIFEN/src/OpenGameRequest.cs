@@ -33,9 +33,19 @@ public class OpenGameRequest : NeutronRequest
 
 	public Response response;
 
+	/// <summary>
+	/// The game's lobby name, as MpGameIdentifier.EncodeNameString makes it.
+	/// </summary>
+	public string name;
+
 	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
 
 	public override string operationName { get { return "OpenGame"; } }
+
+	public override void AddRequestParameters(RequestParameters p)
+	{
+		p.Add("Name", name);
+	}
 
 	public override void ParseSuccessResponse(WWWWrapper www)
 	{

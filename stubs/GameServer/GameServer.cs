@@ -79,6 +79,11 @@ namespace StandIns
 			public bool hasActiveClashEvent;
 			public int passesSpent;
 			public int passesRequired = 1;
+			/// <summary>Friends, and the players whose friend requests wait for this player's answer, by name.</summary>
+			public readonly HashSet<string> friends = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			public readonly HashSet<string> friendRequests = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			/// <summary>User ids of the players this player blocked.</summary>
+			public readonly HashSet<string> blockedUserIds = new HashSet<string>();
 		}
 
 		/// <summary>A country club's invitation to a player (Type Invitation), or a player's request to join (Type Request).</summary>
@@ -104,6 +109,18 @@ namespace StandIns
 			/// <summary>Entrant to strokes; an entrant with none has 0.</summary>
 			public readonly Dictionary<string, int> scores = new Dictionary<string, int>();
 		}
+
+		/// <summary>A multiplayer game open in the lobby. Actor numbers start at 2 (1 is the game's own) in the order players came.</summary>
+		public sealed class LobbyGame
+		{
+			public string name;
+			public int maxActors = 2;
+			public readonly List<string> actors = new List<string>();
+			/// <summary>Player to NeutronActorState value: 1 Active, 2 Inactive.</summary>
+			public readonly Dictionary<string, int> states = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+		}
+
+		public static readonly List<LobbyGame> lobbyGames = new List<LobbyGame>();
 
 		public sealed class Product
 		{
@@ -347,7 +364,7 @@ namespace StandIns
 			switch (operation)
 			{
 				case "GetProfile":
-					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"");
+					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" CsUserId=\"" + CsUserId(user) + "\"");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
 						return NeutronError(1063, "No device token");
@@ -481,6 +498,59 @@ namespace StandIns
 					activating.turfWarState = "Pooled";
 					activating.passesSpent++;
 					return Neutron(0, "");
+				case "OpenGame":
+					if (Get(form, "Name").Length == 0)
+						return NeutronError(1071, "Game name invalid");
+					if (lobbyGames.Any(g => g.name == Get(form, "Name")))
+						return NeutronError(1081, "Game name in use");
+					LobbyGame opened = new LobbyGame { name = Get(form, "Name") };
+					opened.actors.Add(user);
+					opened.states[user] = 2;
+					lobbyGames.Add(opened);
+					return LobbyGameReply(opened);
+				case "Activate":
+					LobbyGame activated = lobbyGames.FirstOrDefault(g => g.name == Get(form, "Name"));
+					if (activated == null)
+						return NeutronError(1062, "No game " + Get(form, "Name"));
+					if (!activated.actors.Contains(user, StringComparer.OrdinalIgnoreCase))
+					{
+						if (activated.actors.Count == activated.maxActors)
+							return NeutronError(1072, "The game is full");
+						activated.actors.Add(user);
+					}
+					activated.states[user] = 1;
+					return LobbyGameReply(activated);
+				case "BuddyOp":
+					string buddy = accounts.Keys.FirstOrDefault(a => UserId(a) == Get(form, "UserId"));
+					if (buddy == null || buddy.Equals(user, StringComparison.OrdinalIgnoreCase))
+						return NeutronError(1100, "User id invalid");
+					UserState asking = State(user), asked = State(buddy);
+					// The types of BuddyOpRequest.Type: accept and add, reject, remove on both sides, send.
+					switch (Get(form, "Type"))
+					{
+						case "0":
+							if (!asking.friendRequests.Remove(buddy))
+								return NeutronError(1072, "No friend request from " + buddy);
+							asking.friends.Add(buddy);
+							asked.friends.Add(user);
+							break;
+						case "1":
+							if (!asking.friendRequests.Remove(buddy))
+								return NeutronError(1072, "No friend request from " + buddy);
+							break;
+						case "2":
+							if (!asking.friends.Remove(buddy))
+								return NeutronError(1072, buddy + " is not a friend");
+							asked.friends.Remove(user);
+							break;
+						case "3":
+							if (!asking.friends.Contains(buddy) && !asked.blockedUserIds.Contains(UserId(user)))
+								asked.friendRequests.Add(user);
+							break;
+						default:
+							return NeutronError(1063, "Parameter invalid");
+					}
+					return Neutron(0, "");
 				case "JoinTournament":
 					Tournament joined = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "TournamentId"));
 					if (joined == null)
@@ -491,6 +561,13 @@ namespace StandIns
 				default:
 					return NeutronError(1002, "Unknown operation " + operation);
 			}
+		}
+
+		/// <summary>A lobby game with its actors as "number userId name state invited revision equipping"; the first player moderates.</summary>
+		private static Reply LobbyGameReply(LobbyGame game)
+		{
+			return NeutronContent("MinAS=\"1\" MaxAS=\"" + game.maxActors + "\" Moderator=\"2\" Name=\"" + Escape(game.name) + "\" Pool=\"Random\" ReservedSlots=\"0\"", "<Actors>"
+				+ string.Concat(game.actors.Select((a, i) => "<e attValue=\"" + (i + 2) + " " + UserId(a) + " " + Escape(a) + " " + game.states[a] + " 0 0 0\" />")) + "</Actors>");
 		}
 
 		private static Reply Neutron(int errorCode, string attributes)
@@ -616,6 +693,19 @@ namespace StandIns
 					string entrant = info.entrants.FirstOrDefault(e => CsUserId(e).ToString() == Get(form, "csUserId"));
 					string playerPosition = entrant == null ? "" : "<PlayerPosition><Position>" + (Standings(info).IndexOf(entrant) + 1) + "</Position></PlayerPosition>";
 					return Soap(method, 0, info.name, "<TournamentData>" + TournamentXml(info) + playerPosition + "<Prizes><PrizeWrapper><Tier>" + info.tier + "</Tier></PrizeWrapper></Prizes></TournamentData>");
+				case "FindPlayers":
+					// Players whose name holds the text asked for, online ones (with a session) only when asked.
+					string[] online = sessions.Values.Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+					return Soap(method, 0, "", "<PlayerSearchDataArray>" + string.Concat(accounts.Keys
+						.Where(a => a.IndexOf(Get(form, "username"), StringComparison.OrdinalIgnoreCase) >= 0 && (Get(form, "onlinePlayersOnly") != "true" || online.Contains(a, StringComparer.OrdinalIgnoreCase)))
+						.Select(a => "<PlayerSearchData Status=\"" + (online.Contains(a, StringComparer.OrdinalIgnoreCase) ? "Online" : "Offline") + "\"><CsUserID>" + CsUserId(a) + "</CsUserID><Level>" + State(a).level
+							+ "</Level><UserID>" + UserId(a) + "</UserID><Username>" + Escape(a) + "</Username></PlayerSearchData>")) + "</PlayerSearchDataArray>");
+				case "GetBlockedPlayers":
+					string blocker = accounts.Keys.FirstOrDefault(a => CsUserId(a).ToString() == Get(form, "csUserId"));
+					if (blocker == null)
+						return Soap(method, 1100, "User id invalid", "");
+					return Soap(method, 0, "", "<StringArray>" + string.Concat(State(blocker).blockedUserIds
+						.Select(id => "<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\">" + id + "</string>")) + "</StringArray>");
 				case "GetTournamentLeaderboardExt":
 					Tournament board = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
 					if (board == null)

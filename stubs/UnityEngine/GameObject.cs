@@ -149,9 +149,11 @@ namespace UnityEngine
 			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		}
 
+		/// <summary>The first in this object or its children; a placeholder with none carries it itself.</summary>
 		public T GetComponentInChildren<T>()
 		{
-			return GetComponentsInChildren<T>(false).FirstOrDefault();
+			T found = GetComponentsInChildren<T>(false).FirstOrDefault();
+			return found == null && placeholder ? GetComponent<T>() : found;
 		}
 
 		public T[] GetComponentsInChildren<T>()
