@@ -64,4 +64,32 @@ public class FriendsTests : EngineTest
 		FriendsLogic.ShareWithFriends();
 		Assert.Equal("Come play golf with me! Add cleo as a friend: https://community.localhost/friends/add", Prime31.EtceteraAndroid.shares.Last()[0]);
 	}
+
+	[Fact]
+	public void RepeatedRepliesAndEventsChangeEachListOnce()
+	{
+		ClientSession session = ClientSession.instance;
+		session.pendingFriends.Add(new FriendData { userId = "u1", username = "zed" });
+		session.pendingFriends.Add(new FriendData { userId = "u2", username = "amy" });
+		BuddyOpRequest accept = new BuddyOpRequest { type = BuddyOpRequest.Type.AcceptRequestAndAdd, userId = "u1" };
+		Assert.True(FriendsLogic.HandleBuddyOpRequest(accept));
+		Assert.False(FriendsLogic.HandleBuddyOpRequest(accept));
+		Assert.True(FriendsLogic.HandleBuddyOpRequest(new BuddyOpRequest { type = BuddyOpRequest.Type.RejectRequest, userId = "u2" }));
+		Assert.Equal((1, 0), (FriendsLogic.numFriends, session.pendingFriends.Count));
+
+		BuddyEvent sent = new BuddyEvent { type = (int)BuddyOpRequest.Type.SendRequest, userId = "u3" };
+		FriendsLogic.HandleBuddyEvent(sent);
+		FriendsLogic.HandleBuddyEvent(sent);
+		Assert.Equal(1, FriendsLogic.numPendingFriends);
+		FriendsLogic.HandleBuddyEvent(new BuddyEvent { type = (int)BuddyOpRequest.Type.RemoveBilateral, userId = "u3" });
+		Assert.Equal(0, FriendsLogic.numPendingFriends);
+
+		session.friends.Add(new FriendData { userId = "u4", username = "Bea" });
+		session.activePlayer = new Player { UserId = "u4" };
+		FriendsLogic.HandlePresenceEvent(new PresenceEvent { userId = "u4", isOnline = true });
+		FriendsLogic.HandlePresenceEvent(new PresenceEvent { userId = "u1", isOnline = true });
+		Assert.Equal((1, false), (FriendsLogic.numOnlineFriends, FriendsLogic.FindFriendData("u4").isOnline));
+		Assert.Equal(new[] { "Bea", "zed" }, FriendsLogic.GetFriendsSortedByUsername().Select(f => f.username));
+		Assert.Equal("zed", session.friends[0].username);
+	}
 }

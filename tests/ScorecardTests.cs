@@ -13,16 +13,17 @@ public class ScorecardTests : EngineTest
 	}
 
 	/// <summary>
-	/// The round as play leaves it: three random holes (par 4, 3, 5, pins 100, 200 and 300 yards
-	/// from the blue tee), the local player and gus, each hole scored.
+	/// The round as play leaves it: a hole for each score (par 4, 3, 5 in turn, pins 100, 200 and
+	/// 300 yards from the blue tee; three holes are random holes), the local player and gus, each
+	/// hole scored.
 	/// </summary>
 	private static GameSession Round(int[] localScores, int[] remoteScores)
 	{
 		GameSession game = new GameSession { courseMode = CourseMode.Random, teeNodes = new[] { new TeeNode { id = "blue", name = "Champion", color = "0000ff" } } };
 		int[] pars = { 4, 3, 5 };
-		for (int i = 0; i < pars.Length; i++)
-			game.HoleSessions.Add(new HoleSession { PinId = "pin" + i, IsComplete = true, HoleDef = new HoleDef { id = "h" + i, holeData = new HoleDef.HoleDataDef { par = pars[i] },
-				teeDefs = new[] { new TeeDef { id = "blue" } }, renderObjects = new[] { new HoleDef.Position { id = "blue" }, new HoleDef.Position { id = "pin" + i, y = 300 * (i + 1) } } } });
+		for (int i = 0; i < localScores.Length; i++)
+			game.HoleSessions.Add(new HoleSession { PinId = "pin" + i, IsComplete = true, HoleDef = new HoleDef { id = "h" + i, holeData = new HoleDef.HoleDataDef { par = pars[i % 3] },
+				teeDefs = new[] { new TeeDef { id = "blue" } }, renderObjects = new[] { new HoleDef.Position { id = "blue" }, new HoleDef.Position { id = "pin" + i, y = 300 * (i % 3 + 1) } } } });
 		game.AddPlayerGameSession(PlayerSession(PlayerLogic.CurrentPlayer, localScores));
 		game.AddPlayerGameSession(PlayerSession(new Player { UserId = "gus-id", Username = "gus" }, remoteScores));
 		game.ActivePlayer = PlayerLogic.CurrentPlayer;
@@ -217,5 +218,27 @@ public class ScorecardTests : EngineTest
 		Assert.Equal(new[] { "1", "2" }, rows.Select(r => r.name));
 		Assert.Equal(("12.34", "12.5", "0.5"), (rows[0].distance.text, rows[0].score.text, rows[1].penalty.text));
 		Assert.Equal(("12.34", "0.5", "21.5", "player1", "Champion"), (card.totalDistance.text, card.totalPenalty.text, card.totalScore.text, card.playerName.text, card.teeName.text));
+	}
+
+	[Fact]
+	public void EighteenHolesGetOutAndInSubtotalsAndABackNineCountsAsIn()
+	{
+		int[] scores = Enumerable.Repeat(4, 18).ToArray();
+		GameSession game = Round(scores, scores);
+		game.courseMode = CourseMode.Full;
+		game.HoleSessions[17].IsComplete = game.ActivePlayerGameSession.HoleSessions[17].IsComplete = false;
+		game.ActivePlayerGameSession.HoleSessions[17].Score = 0;
+		StrokePlayScorecardEntry card = Placeholder<StrokePlayScorecardEntry>();
+		card.Init(true);
+		string[] rows = card.entryTable.GetComponentsInChildren<StrokePlayScoreEntry>().Select(r => r.holeNumber.text + " " + r.score.text + "/" + r.par.text + " " + r.yardage.text).ToArray();
+		string outRow = StringTable.GetExpandedString("OUT"), inRow = StringTable.GetExpandedString("IN");
+		Assert.Equal(20, rows.Length);
+		Assert.Equal(new[] { outRow + " 36/36 1800", "18 /5 300", inRow + " 32/36 1800" }, new[] { rows[9], rows[18], rows[19] });
+
+		game.courseMode = CourseMode.Back;
+		game.HoleSessions.RemoveRange(9, 9);
+		card = Placeholder<StrokePlayScorecardEntry>();
+		card.Init(true);
+		Assert.Equal(inRow + " 36/36 1800", card.entryTable.GetComponentsInChildren<StrokePlayScoreEntry>().Select(r => r.holeNumber.text + " " + r.score.text + "/" + r.par.text + " " + r.yardage.text).Last());
 	}
 }

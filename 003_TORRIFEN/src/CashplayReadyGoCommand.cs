@@ -1,8 +1,9 @@
+using System.Collections;
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
 /// Starts the ready-go tournament game of a Cashplay match. Its screen is not in this tree, so it
-/// ends with Cancel.
+/// ends at once: with PlayGame for a joined tournament's match, else with Cancel.
 /// </summary>
 public class CashplayReadyGoCommand : TypedBaseCommand<CashplayReadyGoCommand>
 {
@@ -22,5 +23,12 @@ public class CashplayReadyGoCommand : TypedBaseCommand<CashplayReadyGoCommand>
 		command.tournament = tournament;
 		command.matchId = matchId;
 		return command;
+	}
+
+	protected override IEnumerator RunInternal()
+	{
+		if (tournament != null && matchId != null)
+			result = Result.PlayGame;
+		yield break;
 	}
 }

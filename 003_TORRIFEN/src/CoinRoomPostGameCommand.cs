@@ -30,7 +30,7 @@ public class CoinRoomPostGameCommand : TypedBaseCommand<CoinRoomPostGameCommand>
 
         string currentViewsKey = PlayerPrefsKey.GetCoinRoomEndGamePromptViews(coinRoomPostGamePromptData.promptId);
         int currentViews = PlayerPrefsHelper.GetInt(currentViewsKey, 0);
-        if (currentViews > coinRoomPostGamePromptData.maxViews)
+        if (currentViews >= coinRoomPostGamePromptData.maxViews)
         {
             yield break;
         }

@@ -1,6 +1,9 @@
+using System.Collections;
+
 /// <summary>
 /// Finds an opponent for a quick head-to-head game, for a Cashplay match when CreateCashplay was
-/// called. Its screen is not in this tree, so it ends with Cancel and no versus panel.
+/// called. Its screen is not in this tree, so it ends at once with no versus panel: with PlayGame
+/// for a Cashplay match, whose opponent Cashplay found, else with Cancel.
 /// </summary>
 public class CreateQuickMpGameCommand : TypedBaseCommand<CreateQuickMpGameCommand>
 {
@@ -22,5 +25,12 @@ public class CreateQuickMpGameCommand : TypedBaseCommand<CreateQuickMpGameComman
 	public void CreateCashplay(string matchId)
 	{
 		cashplayMatchId = matchId;
+	}
+
+	protected override IEnumerator RunInternal()
+	{
+		if (cashplayMatchId != null)
+			result = Result.PlayGame;
+		yield break;
 	}
 }

@@ -86,7 +86,7 @@ public class MpGameIdentifier
 		public static string[] All
 		{
 			get {
-				return new[] { Type, CourseId, NumOfHoles, Mode, Mp, ShotTimeout, UseRealisticTerrain, Challenge, Tiers, Rep, CoinsEntryFee, MobileClient, JalleVia, GreenFee, JalleviaRoomId, CoinStreakAvgScore, SwingDevice, NextShotPotentialLogic };
+				return new[] { Type, CourseId, NumOfHoles, Mode, Mp, ShotTimeout, UseRealisticTerrain, Challenge, Tiers, Rep, CoinsEntryFee, MobileClient, JalleVia, CountryClubId, UserId, GreenFee, JalleviaRoomId, CoinStreakAvgScore, SwingDevice, NextShotPotentialLogic };
 			}
 		}
 

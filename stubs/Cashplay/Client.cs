@@ -2,7 +2,9 @@
 // moves and no account is asked for. The game finder, opened with the tournaments the game lists,
 // asks for the first tournament not yet asked for since Init (instance_id_required); with none
 // left the player leaves the finder (OnCanceled). A joined tournament starts its match
-// (OnGameStarted). Answers come in the next frame, as from the SDK's own screens.
+// (OnGameStarted). Only a test's own setting makes the player pick a head-to-head match instead
+// (playerPicksHeadToHead) or makes the finder meet an error (error). Answers come in the next
+// frame, as from the SDK's own screens.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -30,10 +32,14 @@ namespace Cashplay
 		public static event Action<string> OnGameStarted;
 		public static event Action<string> OnGameFinished;
 		public static event Action OnCanceled;
-#pragma warning disable CS0067 // the stand-in meets no location, funds or network errors
 		public static event Action<ErrorCode> OnError;
-#pragma warning restore CS0067
 		public static event Action<string, string> OnCustomEvent;
+
+		/// <summary>The player picks a head-to-head match in the finder rather than a tournament.</summary>
+		public static bool playerPicksHeadToHead;
+
+		/// <summary>The error the finder meets when it opens; None for none.</summary>
+		public static ErrorCode error;
 
 		private static readonly HashSet<string> askedTournaments = new HashSet<string>();
 		private static string matchId;
@@ -51,6 +57,17 @@ namespace Cashplay
 		/// <summary>Opens the finder with the game's tournaments, keyed "1", "2"..., each with its courseID, EntryFee and tourney_root_id.</summary>
 		public static void FindGameWithCustomParams(Dictionary<object, object> customParams)
 		{
+			if (error != ErrorCode.None)
+			{
+				ErrorCode met = error;
+				PluginMessages.Post(() => OnError?.Invoke(met));
+				return;
+			}
+			if (playerPicksHeadToHead)
+			{
+				StartMatch();
+				return;
+			}
 			foreach (object entry in customParams.Values)
 			{
 				if (entry is Dictionary<object, object> tournament && tournament.TryGetValue("tourney_root_id", out object rootId) && rootId != null && askedTournaments.Add(rootId.ToString()))
@@ -65,6 +82,11 @@ namespace Cashplay
 
 		/// <summary>The game joined the tournament asked for: its match starts.</summary>
 		public static void TournamentJoined(string tournamentId)
+		{
+			StartMatch();
+		}
+
+		private static void StartMatch()
 		{
 			matchCount++;
 			string started = matchId = "match-" + matchCount;

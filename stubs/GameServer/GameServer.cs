@@ -108,6 +108,9 @@ namespace StandIns
 			public readonly List<string> entrants = new List<string>();
 			/// <summary>Entrant to strokes; an entrant with none has 0.</summary>
 			public readonly Dictionary<string, int> scores = new Dictionary<string, int>();
+			/// <summary>The course it is played on, and the cash entry fee when Cashplay offers it (0: not offered).</summary>
+			public string courseCode = "links";
+			public int cashplayEntryFee;
 		}
 
 		/// <summary>A multiplayer game open in the lobby. Actor numbers start at 2 (1 is the game's own) in the order players came.</summary>
@@ -556,7 +559,13 @@ namespace StandIns
 					if (joined == null)
 						return NeutronError(1059, "Tournament not found");
 					if (!joined.entrants.Contains(user, StringComparer.OrdinalIgnoreCase))
+					{
+						// The entry fee is paid in credits on joining.
+						if (State(user).credits < joined.entryFee)
+							return NeutronError(3000, "Not enough credits");
+						State(user).credits -= joined.entryFee;
 						joined.entrants.Add(user);
+					}
 					return Neutron(0, "");
 				default:
 					return NeutronError(1002, "Unknown operation " + operation);
@@ -681,6 +690,10 @@ namespace StandIns
 					return Soap(method, 0, "club " + clubId, "<CountryClubs><CountryClubData>"
 						+ string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }.Select(p => "<" + p + "Permission>Officer</" + p + "Permission>"))
 						+ "</CountryClubData></CountryClubs>");
+				case "GetActiveReadyGoTournaments":
+					// Each tournament is its own root: it has one round.
+					return Soap(method, 0, "", "<ReadyGoTournamentDatas>" + string.Concat(tournaments.Select(t => "<ReadyGoTournamentData>" + TournamentXml(t) + "<Course><Code>" + Escape(t.courseCode)
+						+ "</Code></Course><CashplayEntryFee>" + t.cashplayEntryFee + "</CashplayEntryFee><ReadyGoRootTourneyId>" + t.id + "</ReadyGoRootTourneyId></ReadyGoTournamentData>")) + "</ReadyGoTournamentDatas>");
 				case "GetReadyGoTournament":
 					Tournament readyGo = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
 					if (readyGo == null)
