@@ -12,7 +12,8 @@ public class ExperiencePointsTests : EngineTest
 
 	/// <summary>
 	/// A three-hole round that began at level 2 (1000 to 1400 XP) with 1200 XP and earned the given
-	/// completion, hit-ball and award XP; the profile after it holds the new experience at level 3.
+	/// completion, hit-ball and award XP; the profile after it holds the new experience and level
+	/// (level 3 from 1400 XP, level 4 from 2000 to 2600).
 	/// </summary>
 	private static void RoundEarning(int completion, int hitBalls, int awards)
 	{
@@ -28,7 +29,9 @@ public class ExperiencePointsTests : EngineTest
 		ClientSession.instance.activeGameSession = game;
 		Player after = PlayerLogic.CurrentPlayer;
 		after.Experience = 1200 + completion + hitBalls + awards;
-		(after.Level, after.ExperienceRequiredThisLevel, after.ExperienceRequiredNextLevel) = after.Experience >= 1400 ? (3, 1400, 2000) : (2, 1000, 1400);
+		int[] bounds = { 1000, 1400, 2000, 2600 };
+		after.Level = after.Experience >= 2000 ? 4 : after.Experience >= 1400 ? 3 : 2;
+		(after.ExperienceRequiredThisLevel, after.ExperienceRequiredNextLevel) = (bounds[after.Level - 2], bounds[after.Level - 1]);
 	}
 
 	private static ExperiencePointsPanel Panel()
@@ -80,5 +83,20 @@ public class ExperiencePointsTests : EngineTest
 		panel.ScrollEntryList(panel.scrollLeftButton.gameObject);
 		panel.ScrollEntryList(panel.scrollRightButton.gameObject);
 		Assert.Equal((true, false), (panel.scrollLeftButton.isEnabled, panel.scrollRightButton.isEnabled));
+	}
+
+	[Fact]
+	public void TwoLevelsInOneRoundArePlayedInTurnAsTheTallyReachesThem()
+	{
+		RoundEarning(300, 700, 0);
+		ClientSession.instance.newLevelMessages.Add(new NewLevelMessage { Level = 3, Experience = 2200, ExperienceRequiredThisLevel = 1400, ExperienceRequiredNextLevel = 2000 });
+		ClientSession.instance.newLevelMessages.Add(new NewLevelMessage { Level = 4, Experience = 2200, ExperienceRequiredThisLevel = 2000, ExperienceRequiredNextLevel = 2600 });
+		ExperiencePointsPanel panel = Panel();
+		panel.Init(new GetStatsInGameRequest.ExperiencePointAwardLevels[0], 1000, null);
+		RunUntil(() => panel.finalLevelXpLabel.gameObject.activeSelf);
+		Assert.Equal("+ 300", panel.finalLevelXpLabel.text);
+		RunUntil(() => panel.buttonTable.gameObject.activeSelf);
+		Assert.Equal(("+ 700", "4", "5", "2200 / 2600"), (panel.finalLevelXpLabel.text, panel.currentLevelLabel.text, panel.nextLevelLabel.text, panel.progressLabel.text));
+		Assert.Equal(1f / 3f, panel.levelUpProgressBar.value, 3);
 	}
 }
