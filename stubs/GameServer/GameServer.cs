@@ -85,6 +85,11 @@ namespace StandIns
 			public bool hasActiveClashEvent;
 			public int passesSpent;
 			public int passesRequired = 1;
+			/// <summary>Friends, and the players whose friend requests wait for this player's answer, by name.</summary>
+			public readonly HashSet<string> friends = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			public readonly HashSet<string> friendRequests = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			/// <summary>User ids of the players this player blocked.</summary>
+			public readonly HashSet<string> blockedUserIds = new HashSet<string>();
 		}
 
 		/// <summary>A country club's invitation to a player (Type Invitation), or a player's request to join (Type Request).</summary>
@@ -109,7 +114,22 @@ namespace StandIns
 			public readonly List<string> entrants = new List<string>();
 			/// <summary>Entrant to strokes; an entrant with none has 0.</summary>
 			public readonly Dictionary<string, int> scores = new Dictionary<string, int>();
+			/// <summary>The course it is played on, and the cash entry fee when Cashplay offers it (0: not offered).</summary>
+			public string courseCode = "links";
+			public int cashplayEntryFee;
 		}
+
+		/// <summary>A multiplayer game open in the lobby. Actor numbers start at 2 (1 is the game's own) in the order players came.</summary>
+		public sealed class LobbyGame
+		{
+			public string name;
+			public int maxActors = 2;
+			public readonly List<string> actors = new List<string>();
+			/// <summary>Player to NeutronActorState value: 1 Active, 2 Inactive.</summary>
+			public readonly Dictionary<string, int> states = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+		}
+
+		public static readonly List<LobbyGame> lobbyGames = new List<LobbyGame>();
 
 		public sealed class Product
 		{
@@ -435,7 +455,7 @@ namespace StandIns
 			{
 				case "GetProfile":
 					UserState profile = State(user);
-					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\" MemberSince=\"" + profile.memberSince.ToString("o") + "\"", "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
+					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" CsUserId=\"" + CsUserId(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\" MemberSince=\"" + profile.memberSince.ToString("o") + "\"", "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
 						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
@@ -579,16 +599,82 @@ namespace StandIns
 					activating.turfWarState = "Pooled";
 					activating.passesSpent++;
 					return Neutron(0, "");
+				case "OpenGame":
+					if (Get(form, "Name").Length == 0)
+						return NeutronError(1071, "Game name invalid");
+					if (lobbyGames.Any(g => g.name == Get(form, "Name")))
+						return NeutronError(1081, "Game name in use");
+					LobbyGame opened = new LobbyGame { name = Get(form, "Name") };
+					opened.actors.Add(user);
+					opened.states[user] = 2;
+					lobbyGames.Add(opened);
+					return LobbyGameReply(opened);
+				case "Activate":
+					LobbyGame activated = lobbyGames.FirstOrDefault(g => g.name == Get(form, "Name"));
+					if (activated == null)
+						return NeutronError(1062, "No game " + Get(form, "Name"));
+					if (!activated.actors.Contains(user, StringComparer.OrdinalIgnoreCase))
+					{
+						if (activated.actors.Count == activated.maxActors)
+							return NeutronError(1072, "The game is full");
+						activated.actors.Add(user);
+					}
+					activated.states[user] = 1;
+					return LobbyGameReply(activated);
+				case "BuddyOp":
+					string buddy = accounts.Keys.FirstOrDefault(a => UserId(a) == Get(form, "UserId"));
+					if (buddy == null || buddy.Equals(user, StringComparison.OrdinalIgnoreCase))
+						return NeutronError(1100, "User id invalid");
+					UserState asking = State(user), asked = State(buddy);
+					// The types of BuddyOpRequest.Type: accept and add, reject, remove on both sides, send.
+					switch (Get(form, "Type"))
+					{
+						case "0":
+							if (!asking.friendRequests.Remove(buddy))
+								return NeutronError(1072, "No friend request from " + buddy);
+							asking.friends.Add(buddy);
+							asked.friends.Add(user);
+							break;
+						case "1":
+							if (!asking.friendRequests.Remove(buddy))
+								return NeutronError(1072, "No friend request from " + buddy);
+							break;
+						case "2":
+							if (!asking.friends.Remove(buddy))
+								return NeutronError(1072, buddy + " is not a friend");
+							asked.friends.Remove(user);
+							break;
+						case "3":
+							if (!asking.friends.Contains(buddy) && !asked.blockedUserIds.Contains(UserId(user)))
+								asked.friendRequests.Add(user);
+							break;
+						default:
+							return NeutronError(1063, "Parameter invalid");
+					}
+					return Neutron(0, "");
 				case "JoinTournament":
 					Tournament joined = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "TournamentId"));
 					if (joined == null)
 						return NeutronError(1059, "Tournament not found");
 					if (!joined.entrants.Contains(user, StringComparer.OrdinalIgnoreCase))
+					{
+						// The entry fee is paid in credits on joining.
+						if (State(user).credits < joined.entryFee)
+							return NeutronError(3000, "Not enough credits");
+						State(user).credits -= joined.entryFee;
 						joined.entrants.Add(user);
+					}
 					return Neutron(0, "");
 				default:
 					return NeutronError(1002, "Unknown operation " + operation);
 			}
+		}
+
+		/// <summary>A lobby game with its actors as "number userId name state invited revision equipping"; the first player moderates.</summary>
+		private static Reply LobbyGameReply(LobbyGame game)
+		{
+			return NeutronContent("MinAS=\"1\" MaxAS=\"" + game.maxActors + "\" Moderator=\"2\" Name=\"" + Escape(game.name) + "\" Pool=\"Random\" ReservedSlots=\"0\"", "<Actors>"
+				+ string.Concat(game.actors.Select((a, i) => "<e attValue=\"" + (i + 2) + " " + UserId(a) + " " + Escape(a) + " " + game.states[a] + " 0 0 0\" />")) + "</Actors>");
 		}
 
 		private static Reply Neutron(int errorCode, string attributes)
@@ -697,6 +783,10 @@ namespace StandIns
 					return Soap(method, 0, "club " + clubId, "<CountryClubs><CountryClubData>"
 						+ string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }.Select(p => "<" + p + "Permission>Officer</" + p + "Permission>"))
 						+ "</CountryClubData></CountryClubs>");
+				case "GetActiveReadyGoTournaments":
+					// Each tournament is its own root: it has one round.
+					return Soap(method, 0, "", "<ReadyGoTournamentDatas>" + string.Concat(tournaments.Select(t => "<ReadyGoTournamentData>" + TournamentXml(t) + "<Course><Code>" + Escape(t.courseCode)
+						+ "</Code></Course><CashplayEntryFee>" + t.cashplayEntryFee + "</CashplayEntryFee><ReadyGoRootTourneyId>" + t.id + "</ReadyGoRootTourneyId></ReadyGoTournamentData>")) + "</ReadyGoTournamentDatas>");
 				case "GetReadyGoTournament":
 					Tournament readyGo = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
 					if (readyGo == null)
@@ -709,6 +799,19 @@ namespace StandIns
 					string entrant = info.entrants.FirstOrDefault(e => CsUserId(e).ToString() == Get(form, "csUserId"));
 					string playerPosition = entrant == null ? "" : "<PlayerPosition><Position>" + (Standings(info).IndexOf(entrant) + 1) + "</Position></PlayerPosition>";
 					return Soap(method, 0, info.name, "<TournamentData>" + TournamentXml(info) + playerPosition + "<Prizes><PrizeWrapper><Tier>" + info.tier + "</Tier></PrizeWrapper></Prizes></TournamentData>");
+				case "FindPlayers":
+					// Players whose name holds the text asked for, online ones (with a session) only when asked.
+					string[] online = sessions.Values.Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+					return Soap(method, 0, "", "<PlayerSearchDataArray>" + string.Concat(accounts.Keys
+						.Where(a => a.IndexOf(Get(form, "username"), StringComparison.OrdinalIgnoreCase) >= 0 && (Get(form, "onlinePlayersOnly") != "true" || online.Contains(a, StringComparer.OrdinalIgnoreCase)))
+						.Select(a => "<PlayerSearchData Status=\"" + (online.Contains(a, StringComparer.OrdinalIgnoreCase) ? "Online" : "Offline") + "\"><CsUserID>" + CsUserId(a) + "</CsUserID><Level>" + State(a).level
+							+ "</Level><UserID>" + UserId(a) + "</UserID><Username>" + Escape(a) + "</Username></PlayerSearchData>")) + "</PlayerSearchDataArray>");
+				case "GetBlockedPlayers":
+					string blocker = accounts.Keys.FirstOrDefault(a => CsUserId(a).ToString() == Get(form, "csUserId"));
+					if (blocker == null)
+						return Soap(method, 1100, "User id invalid", "");
+					return Soap(method, 0, "", "<StringArray>" + string.Concat(State(blocker).blockedUserIds
+						.Select(id => "<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\">" + id + "</string>")) + "</StringArray>");
 				case "GetTournamentLeaderboardExt":
 					Tournament board = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
 					if (board == null)
