@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Starts the game from the first scene: loads the bundled environment and configs, sets up the
-/// web requests and their handlers under _Globals, loads the string table and runs the front
-/// end.
+/// web requests and their handlers under _Globals, loads the string table, selects the start-up
+/// swing device and runs the front end.
 /// </summary>
 public class TORRIFENBoot : MonoBehaviour
 {
@@ -13,12 +13,15 @@ public class TORRIFENBoot : MonoBehaviour
 	private void Start()
 	{
 		DontDestroyOnLoad(gameObject);
+		DebugUtils.Init();
 		EnvironmentConfig.Init(environment);
 		WWWFactory.Init(EnvironmentConfig.instance.wwwFactory);
 		TORRIFENSceneManager.Init();
 		CallRouterRequestHandler.Init();
 		NeutronRequestHandler.Init();
 		ProShopRequestHandler.Init();
+		AutomationRequestHandler.Init();
+		EvritixRequestHandler.Init();
 		StringTable.SetLanguageByCode(languageCode);
 		MobileConfigRepository.Init();
 		GamePlayVarRepository.Init();
@@ -29,6 +32,20 @@ public class TORRIFENBoot : MonoBehaviour
 		GameServiceIDsConfig.instance.Init();
 		MediaProvider.mediaVersionManifest = LoadConfig<VersionManifest>("Config/mediaVersionManifest");
 		MediaProvider.tabletVersionManifest = LoadConfig<VersionManifest>("Config/tabletVersionManifest");
+		EquipmentDefRepository.Init();
+		EquipmentDefRepository.instance.Add(LoadConfig<ClubDef[]>("Config/clubDefs"));
+		EquipmentDefRepository.instance.Add(LoadConfig<ClubSetDef[]>("Config/clubSetDefs"));
+		EquipmentDefRepository.instance.Add(LoadConfig<BagDef[]>("Config/bagDefs"));
+		EquipmentDefRepository.instance.Add(LoadConfig<BallSetDef[]>("Config/ballSetDefs"));
+		GearItemsConfig gearItems = LoadConfig<GearItemsConfig>("Config/gearItemsConfig");
+		EquipmentDefRepository.instance.Add(gearItems.gearPackDefs);
+		EquipmentDefRepository.instance.Add(gearItems.gearItemDefs);
+		GearConfigRepository.Init();
+		GearConfigRepository.instance.Add(LoadConfig<GearConfig>("Config/gearConfig"));
+		AdConfig.instance = LoadConfig<AdConfig>("Config/adConfig");
+		AdConfig.Init(EnvironmentConfig.instance.apiKeys.adConfigId);
+		SwingDeviceManager.Init();
+		SwingDeviceLogic.InitStartupDevice();
 		TypedBaseCommand<FrontEndCommand>.Create(null).Run();
 	}
 

@@ -1,8 +1,7 @@
 // The country clubs of the game-server stand-in: clubs and their members' titles (a player's
 // club is UserState.csClubId), the pro shop's club tournament settings, club search and
 // permission checks, the game server's club info, members and club events with their battles,
-// the call router's club, bracket and ready-go tournament lists, and the media server's country
-// list.
+// the call router's club and bracket tournament lists, and the media server's country list.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -104,11 +103,11 @@ namespace StandIns
 			return accounts.Keys.FirstOrDefault(a => CsUserId(a).ToString() == csUserId);
 		}
 
-		/// <summary>The profile's call router id and club.</summary>
+		/// <summary>The profile's club.</summary>
 		private static string ClubAttributes(string user)
 		{
 			UserState state = State(user);
-			return " CsUserId=\"" + CsUserId(user) + "\" CsCountryClubId=\"" + state.csClubId + "\" CountryClub=\"" + Escape(ClubName(state.csClubId)) + "\"";
+			return " CsCountryClubId=\"" + state.csClubId + "\" CountryClub=\"" + Escape(ClubName(state.csClubId)) + "\"";
 		}
 
 		private static Reply Countries()
@@ -267,7 +266,7 @@ namespace StandIns
 			return "<" + element + " StandingStart=\"" + reward.start + "\" StandingEnd=\"" + reward.end + "\" PassesCount=\"" + reward.passes + "\" />";
 		}
 
-		// The call router's tournament lists; null for any other method.
+		// The call router's club and bracket tournaments; null for any other method.
 		private static Reply CountryClubCall(string method, Dictionary<string, string> form)
 		{
 			string user = UserOf(Get(form, "csUserId"));
@@ -279,9 +278,6 @@ namespace StandIns
 						return Soap(method, 1, "Unknown user", "");
 					return Soap(method, 0, "", "<CountryClubTournamentDataArray>" + string.Concat(tournaments.Where(t => t.csClubId != 0 && t.csClubId == State(user).csClubId)
 						.Select(t => "<CountryClubTournamentData>" + TournamentXml(t) + "</CountryClubTournamentData>")) + "</CountryClubTournamentDataArray>");
-				case "GetActiveReadyGoTournaments":
-					return Soap(method, 0, "", "<ReadyGoTournamentDatas>" + string.Concat(tournaments.Where(t => t.csClubId == 0 && !t.bracket)
-						.Select(t => "<ReadyGoTournamentData>" + TournamentXml(t) + "</ReadyGoTournamentData>")) + "</ReadyGoTournamentDatas>");
 				case "GetActiveBracketTournaments":
 					return Soap(method, 0, "", "<BracketTournamentDatas>" + string.Concat(tournaments.Where(t => t.bracket).Select(t => "<BracketTournamentData>" + TournamentXml(t) + "</BracketTournamentData>")) + "</BracketTournamentDatas>");
 				case "GetBracketTournament":

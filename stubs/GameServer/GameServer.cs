@@ -1,8 +1,10 @@
 // Stand-in for the game's servers: one HTTP server on 127.0.0.1 that answers the call router
-// (SOAP), the game server's operations, the pro shop web service and the media paths, with
-// replies of the shapes the game reads, filled from the request where the reply echoes it.
-// Accounts, captcha tokens, sessions and what each player owns and sets are kept in memory; a
-// store receipt counts as paid only when the billing stand-in (Prime31.GoogleIAB) took payment.
+// (SOAP), the game server's operations, the pro shop web service, the automation server, the
+// Evritix subscription API and the media paths, with replies of the shapes the game reads, filled
+// from the request where the reply echoes it. Every reply carries the Content-MD5 of its body.
+// Accounts, captcha tokens, sessions, what each player owns and sets and the events waiting for
+// them are kept in memory; a store receipt counts as paid only when the billing stand-in
+// (Prime31.GoogleIAB) took payment.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +41,11 @@ namespace StandIns
 		/// <summary>What the game server keeps for one account; made on first use (State).</summary>
 		public sealed class UserState
 		{
+			/// <summary>When the player's account was first seen.</summary>
+			public readonly DateTime memberSince = DateTime.UtcNow;
 			public readonly HashSet<string> deviceTokens = new HashSet<string>();
+			/// <summary>The flags of the last FacebookLike operation: FBLikePressed, InitialLoadFBLikeShown, ScorecardFBLikeShown.</summary>
+			public bool[] facebookLike;
 			public Guid swingDeviceSessionId;
 			public int swingDeviceType;
 			/// <summary>"gameId/hole" of every hole finished by an auto putt.</summary>
@@ -64,8 +70,8 @@ namespace StandIns
 			public int credits;
 			/// <summary>Purchase code (the developer payload) to the product it was opened for.</summary>
 			public readonly Dictionary<string, string> transactions = new Dictionary<string, string>();
-			/// <summary>Store order id to the GooglePurchaseStatus name the receipt check gave; a purchase event reports it.</summary>
-			public readonly Dictionary<string, string> purchaseResults = new Dictionary<string, string>();
+			/// <summary>The events waiting for the player's next GetEvents, as their reply elements.</summary>
+			public readonly List<string> events = new List<string>();
 			public bool inWeeklyTournament = true;
 			public int weeklyCoins;
 			public int level = 1;
@@ -79,6 +85,11 @@ namespace StandIns
 			public bool hasActiveClashEvent;
 			public int passesSpent;
 			public int passesRequired = 1;
+			/// <summary>Friends, and the players whose friend requests wait for this player's answer, by name.</summary>
+			public readonly HashSet<string> friends = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			public readonly HashSet<string> friendRequests = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			/// <summary>User ids of the players this player blocked.</summary>
+			public readonly HashSet<string> blockedUserIds = new HashSet<string>();
 			/// <summary>The player's CountryClubTitle name in their club.</summary>
 			public string clubTitle = "Member";
 		}
@@ -105,11 +116,26 @@ namespace StandIns
 			public readonly List<string> entrants = new List<string>();
 			/// <summary>Entrant to strokes; an entrant with none has 0.</summary>
 			public readonly Dictionary<string, int> scores = new Dictionary<string, int>();
+			/// <summary>The course it is played on, and the cash entry fee when Cashplay offers it (0: not offered).</summary>
+			public string courseCode = "links";
+			public int cashplayEntryFee;
 			/// <summary>The country club that runs it; 0 for the game's own tournaments.</summary>
 			public int csClubId;
 			/// <summary>A bracket (knock-out) tournament rather than a ready-go one.</summary>
 			public bool bracket;
 		}
+
+		/// <summary>A multiplayer game open in the lobby. Actor numbers start at 2 (1 is the game's own) in the order players came.</summary>
+		public sealed class LobbyGame
+		{
+			public string name;
+			public int maxActors = 2;
+			public readonly List<string> actors = new List<string>();
+			/// <summary>Player to NeutronActorState value: 1 Active, 2 Inactive.</summary>
+			public readonly Dictionary<string, int> states = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+		}
+
+		public static readonly List<LobbyGame> lobbyGames = new List<LobbyGame>();
 
 		public sealed class Product
 		{
@@ -146,6 +172,24 @@ namespace StandIns
 			public string assetUrl;
 		}
 
+		/// <summary>A test script the automation server hands out, and what the game reported of it.</summary>
+		public sealed class AutomationScript
+		{
+			public string id = Guid.NewGuid().ToString("N");
+			public string name;
+			public readonly Dictionary<string, string> vars = new Dictionary<string, string>();
+			public bool handedOut;
+			/// <summary>The SetScriptStatusRequest.Status name the game reported; null until then.</summary>
+			public string status;
+			public readonly List<string> log = new List<string>();
+		}
+
+		/// <summary>The automation server's scripts, handed out in order.</summary>
+		public static readonly List<AutomationScript> automationScripts = new List<AutomationScript>();
+
+		/// <summary>Whether the privacy-consent rules apply where the caller is (the /gdpr answer).</summary>
+		public static bool gdprApplies;
+
 		public static readonly Dictionary<string, UserState> users = new Dictionary<string, UserState>(StringComparer.OrdinalIgnoreCase);
 
 		public static readonly List<Tournament> tournaments = new List<Tournament>
@@ -162,12 +206,19 @@ namespace StandIns
 		public static readonly List<ShopItem> shopItems = new List<ShopItem>
 		{
 			new ShopItem { gameObjectId = "CountryClubPass", name = "Country Club Pass", category = "Passes", itemType = "None", price = 50 },
-			new ShopItem { gameObjectId = "ball_pack_sale", name = "Ball Pack", category = "Sales", itemType = "Ball", price = 20, topShop = true }
+			new ShopItem { gameObjectId = "ball_pack_sale", name = "Ball Pack", category = "Sales", itemType = "Ball", price = 20, topShop = true },
+			new ShopItem { gameObjectId = "driver_pro", name = "Pro Driver", category = "Recommended", itemType = "Club", price = 300, topShop = true }
 		};
 
 		public static readonly Dictionary<string, List<Promo>> promos = new Dictionary<string, List<Promo>>
 		{
 			{ "Unity_Home_C", new List<Promo> { new Promo { type = "ProShop_Category", target = "Sales", assetUrl = "https://media.localhost/promos/home_sales.png" } } }
+		};
+
+		/// <summary>Evritix user id to its subscription status: "0" none, "1" expired, "2" active. An id not listed is no Evritix user.</summary>
+		public static readonly Dictionary<string, string> evritixSubscriptions = new Dictionary<string, string>
+		{
+			{ "evritix-user-1", "0" }
 		};
 
 		/// <summary>ContinueInAppTransactionError values the purchase check answers with.</summary>
@@ -178,8 +229,8 @@ namespace StandIns
 
 		private const int kNoWeeklyTournamentForUser = 3130;
 
-		/// <summary>Purchase token to the purchase, for every purchase the billing stand-in took payment for.</summary>
-		private static readonly Dictionary<string, Prime31.GooglePurchase> storeReceipts = new Dictionary<string, Prime31.GooglePurchase>();
+		/// <summary>The names of the LanguageId values SetLanguage stores, by number.</summary>
+		private static readonly string[] kLanguageNames = { "None", "English", "French", "Spanish", "German" };
 		private static readonly HashSet<string> awardedOrders = new HashSet<string>();
 
 		/// <summary>Starts the server once; later calls do nothing.</summary>
@@ -192,9 +243,6 @@ namespace StandIns
 				listener = new HttpListener();
 				listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 				listener.Start();
-				// A receipt counts as paid only when the billing stand-in took payment for it.
-				Prime31.GoogleIABManager.purchaseCompleteAwaitingVerificationEvent += (json, signature) => RecordReceipt(new Prime31.GooglePurchase(MiniJSON.Json.Deserialize(json) as Dictionary<string, object>));
-				Prime31.GoogleIABManager.purchaseSucceededEvent += RecordReceipt;
 				new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
 			}
 		}
@@ -241,6 +289,9 @@ namespace StandIns
 			context.Response.StatusCode = reply.status;
 			context.Response.ContentType = reply.contentType;
 			context.Response.ContentLength64 = bytes.Length;
+			foreach (KeyValuePair<string, string> header in reply.headers)
+				context.Response.AddHeader(header.Key, header.Value);
+			context.Response.AddHeader("Content-MD5", Convert.ToBase64String(MD5.HashData(bytes)));
 			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 			context.Response.Close();
 		}
@@ -250,6 +301,7 @@ namespace StandIns
 			public readonly int status;
 			public readonly string contentType;
 			public readonly string body;
+			public readonly Dictionary<string, string> headers = new Dictionary<string, string>();
 
 			public Reply(int status, string contentType, string body)
 			{
@@ -271,6 +323,13 @@ namespace StandIns
 				return CountryClubProShop(path.Substring("/v1".Length), form, session);
 			if (path.StartsWith("/v1/"))
 				return ProShop(path.Substring("/v1".Length), form);
+			if (path.StartsWith("/automation/"))
+				return Automation(path.Substring("/automation/".Length), form);
+			if (path.StartsWith("/evritix/"))
+				return Evritix(path.Substring("/evritix/".Length), body);
+			// Pictures on the media paths are blank art.
+			if (path.StartsWith("/media/") && new[] { ".png", ".jpg", ".gif" }.Contains(Path.GetExtension(path).ToLowerInvariant()))
+				return new Reply(200, "image/png", "");
 			return new Reply(404, "text/plain", "Not found: " + path);
 		}
 
@@ -304,6 +363,8 @@ namespace StandIns
 				case "/items/category":
 					return Xml("<ItemListResponse><ItemList><Items>" + string.Concat(shopItems.Where(i => i.category == Get(form, "category") && (Get(form, "topshop") != "1" || i.topShop))
 						.Select(ShopItemXml)) + "</Items></ItemList></ItemListResponse>");
+				case "/gdpr":
+					return Xml("<BoolResult><Bool>" + (gdprApplies ? "true" : "false") + "</Bool></BoolResult>");
 				case "/promo":
 					string[] segments = Get(form, "segments").Split(',');
 					Promo promo = promos.TryGetValue(Get(form, "name"), out List<Promo> named) ? named.FirstOrDefault(p => p.segment == null || segments.Contains(p.segment)) : null;
@@ -313,6 +374,50 @@ namespace StandIns
 				default:
 					return new Reply(404, "text/plain", "Not found: " + path);
 			}
+		}
+
+		// The automation server: hands out test scripts and takes their log lines and end status. A
+		// request that names no script is refused with an ERROR header.
+		private static Reply Automation(string path, Dictionary<string, string> form)
+		{
+			if (path == "getscript")
+			{
+				AutomationScript next = automationScripts.FirstOrDefault(s => !s.handedOut);
+				if (next == null)
+					return Xml("<getScriptResponse result=\"SCRIPT_NOT_FOUND\" />");
+				next.handedOut = true;
+				return Xml("<getScriptResponse result=\"SUCCESS\" script=\"" + Escape(next.name) + "\" scriptId=\"" + next.id + "\">"
+					+ string.Concat(next.vars.Select(v => "<setvar name=\"" + Escape(v.Key) + "\" value=\"" + Escape(v.Value) + "\" />")) + "</getScriptResponse>");
+			}
+			if (path != "addlogmessage" && path != "setstatus")
+				return new Reply(404, "text/plain", "Not found: " + path);
+			if (Get(form, "scriptId").Length == 0)
+			{
+				Reply refused = new Reply(200, "text/xml", "");
+				refused.headers["ERROR"] = "No script named";
+				return refused;
+			}
+			string root = path == "addlogmessage" ? "addLogMessageResponse" : "setScriptStatusResponse";
+			AutomationScript script = automationScripts.FirstOrDefault(s => s.id == Get(form, "scriptId"));
+			if (script == null)
+				return Xml("<" + root + " result=\"SCRIPT_NOT_FOUND\" />");
+			if (path == "addlogmessage")
+				script.log.Add(Get(form, "message"));
+			else
+				script.status = Get(form, "status");
+			return Xml("<" + root + " result=\"SUCCESS\" />");
+		}
+
+		// The Evritix subscription API: the status of the user id posted as JSON.
+		private static Reply Evritix(string path, string body)
+		{
+			if (path != "production")
+				return new Reply(404, "text/plain", "Not found: " + path);
+			Dictionary<string, object> request = MiniJSON.Json.Deserialize(body) as Dictionary<string, object>;
+			string uid = request != null && request.TryGetValue("evritix_uid", out object value) ? value as string : null;
+			if (uid == null || !evritixSubscriptions.TryGetValue(uid, out string status))
+				return new Reply(400, "application/json", MiniJSON.Json.Serialize(new Dictionary<string, object> { { "errorMessage", "No Evritix user " + uid } }));
+			return new Reply(200, "application/json", MiniJSON.Json.Serialize(new Dictionary<string, object> { { "evritix_uid", uid }, { "subscription_status", status } }));
 		}
 
 		private static string Answer(string token, string deviceId)
@@ -350,7 +455,9 @@ namespace StandIns
 					return NeutronError(103, "Wrong password");
 				string cookie = Guid.NewGuid().ToString("N");
 				sessions[cookie] = username;
-				return Neutron(0, "TorrifenCookie=\"" + cookie + "\" UserId=\"" + UserId(username) + "\" Username=\"" + Escape(username) + "\"");
+				Reply loggedIn = Neutron(0, "TorrifenCookie=\"" + cookie + "\" UserId=\"" + UserId(username) + "\" Username=\"" + Escape(username) + "\"");
+				loggedIn.headers["Set-Cookie"] = "TORRIFEN=" + cookie + "; path=/; HttpOnly";
+				return loggedIn;
 			}
 			if (session == null || !sessions.TryGetValue(session, out string user))
 				return NeutronError(107, "Session expired");
@@ -360,11 +467,16 @@ namespace StandIns
 			switch (operation)
 			{
 				case "GetProfile":
-					return Neutron(0, "UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"" + ClubAttributes(user));
+					UserState profile = State(user);
+					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" CsUserId=\"" + CsUserId(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\" MemberSince=\"" + profile.memberSince.ToString("o") + "\"" + ClubAttributes(user), "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
+						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
 						return NeutronError(1063, "No device token");
 					State(user).deviceTokens.Add(Get(form, "DeviceToken"));
+					return Neutron(0, "");
+				case "FacebookLike":
+					State(user).facebookLike = new[] { "FBLikePressed", "InitialLoadFBLikeShown", "ScorecardFBLikeShown" }.Select(f => Get(form, f) == "1").ToArray();
 					return Neutron(0, "");
 				case "RemoveRegistrationId":
 					State(user).deviceTokens.Remove(Get(form, "RegistrationId"));
@@ -404,6 +516,11 @@ namespace StandIns
 					return Neutron(0, "Code=\"" + code + "\"");
 				case "ContinueInAppTransaction":
 					return ContinueInAppTransaction(State(user), form);
+				case "GetEvents":
+					UserState polled = State(user);
+					string events = string.Concat(polled.events);
+					polled.events.Clear();
+					return NeutronContent("", "<Events>" + events + "</Events>");
 				case "GetCoinsLeaderboard":
 					UserState weekly = State(user);
 					string week = Get(form, "Week");
@@ -480,7 +597,8 @@ namespace StandIns
 						State(user).appearanceGear = List(Get(form, "AppearanceGear")).ToArray();
 					return Neutron(0, "");
 				case "SetPlayerMobileProgression":
-					List<string> keys = List(Get(form, "MobileProgression"));
+					// The server keeps the client's progression keys (tips and first-time steps, "tip.*") and echoes those it kept.
+					List<string> keys = List(Get(form, "MobileProgression")).Where(k => k.StartsWith("tip.")).ToList();
 					State(user).mobileProgression.UnionWith(keys);
 					return NeutronContent("", "<MobileProgression>" + string.Concat(keys.Select(k => "<e>" + Escape(k) + "</e>")) + "</MobileProgression>");
 				case "TurfWarStatus":
@@ -494,16 +612,82 @@ namespace StandIns
 					activating.turfWarState = "Pooled";
 					activating.passesSpent++;
 					return Neutron(0, "");
+				case "OpenGame":
+					if (Get(form, "Name").Length == 0)
+						return NeutronError(1071, "Game name invalid");
+					if (lobbyGames.Any(g => g.name == Get(form, "Name")))
+						return NeutronError(1081, "Game name in use");
+					LobbyGame opened = new LobbyGame { name = Get(form, "Name") };
+					opened.actors.Add(user);
+					opened.states[user] = 2;
+					lobbyGames.Add(opened);
+					return LobbyGameReply(opened);
+				case "Activate":
+					LobbyGame activated = lobbyGames.FirstOrDefault(g => g.name == Get(form, "Name"));
+					if (activated == null)
+						return NeutronError(1062, "No game " + Get(form, "Name"));
+					if (!activated.actors.Contains(user, StringComparer.OrdinalIgnoreCase))
+					{
+						if (activated.actors.Count == activated.maxActors)
+							return NeutronError(1072, "The game is full");
+						activated.actors.Add(user);
+					}
+					activated.states[user] = 1;
+					return LobbyGameReply(activated);
+				case "BuddyOp":
+					string buddy = accounts.Keys.FirstOrDefault(a => UserId(a) == Get(form, "UserId"));
+					if (buddy == null || buddy.Equals(user, StringComparison.OrdinalIgnoreCase))
+						return NeutronError(1100, "User id invalid");
+					UserState asking = State(user), asked = State(buddy);
+					// The types of BuddyOpRequest.Type: accept and add, reject, remove on both sides, send.
+					switch (Get(form, "Type"))
+					{
+						case "0":
+							if (!asking.friendRequests.Remove(buddy))
+								return NeutronError(1072, "No friend request from " + buddy);
+							asking.friends.Add(buddy);
+							asked.friends.Add(user);
+							break;
+						case "1":
+							if (!asking.friendRequests.Remove(buddy))
+								return NeutronError(1072, "No friend request from " + buddy);
+							break;
+						case "2":
+							if (!asking.friends.Remove(buddy))
+								return NeutronError(1072, buddy + " is not a friend");
+							asked.friends.Remove(user);
+							break;
+						case "3":
+							if (!asking.friends.Contains(buddy) && !asked.blockedUserIds.Contains(UserId(user)))
+								asked.friendRequests.Add(user);
+							break;
+						default:
+							return NeutronError(1063, "Parameter invalid");
+					}
+					return Neutron(0, "");
 				case "JoinTournament":
 					Tournament joined = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "TournamentId"));
 					if (joined == null)
 						return NeutronError(1059, "Tournament not found");
 					if (!joined.entrants.Contains(user, StringComparer.OrdinalIgnoreCase))
+					{
+						// The entry fee is paid in credits on joining.
+						if (State(user).credits < joined.entryFee)
+							return NeutronError(3000, "Not enough credits");
+						State(user).credits -= joined.entryFee;
 						joined.entrants.Add(user);
+					}
 					return Neutron(0, "");
 				default:
 					return NeutronError(1002, "Unknown operation " + operation);
 			}
+		}
+
+		/// <summary>A lobby game with its actors as "number userId name state invited revision equipping"; the first player moderates.</summary>
+		private static Reply LobbyGameReply(LobbyGame game)
+		{
+			return NeutronContent("MinAS=\"1\" MaxAS=\"" + game.maxActors + "\" Moderator=\"2\" Name=\"" + Escape(game.name) + "\" Pool=\"Random\" ReservedSlots=\"0\"", "<Actors>"
+				+ string.Concat(game.actors.Select((a, i) => "<e attValue=\"" + (i + 2) + " " + UserId(a) + " " + Escape(a) + " " + game.states[a] + " 0 0 0\" />")) + "</Actors>");
 		}
 
 		private static Reply Neutron(int errorCode, string attributes)
@@ -537,15 +721,17 @@ namespace StandIns
 		}
 
 		/// <summary>
-		/// Checks a store receipt: it must be one the store took payment for, for the product named
-		/// and with the purchase code this player opened. The result is kept for the purchase event.
+		/// Checks a store receipt: it must be one the billing stand-in took payment for, for the
+		/// product named and with the purchase code this player opened. The result goes to the
+		/// player as a purchase event.
 		/// </summary>
 		private static Reply ContinueInAppTransaction(UserState state, Dictionary<string, string> form)
 		{
 			string productCode = Get(form, "ProductCode");
 			if (!products.Any(p => p.id == productCode))
 				return NeutronError(kProductUnknown, "Unknown product " + productCode);
-			if (!storeReceipts.TryGetValue(Get(form, "Token"), out Prime31.GooglePurchase receipt) || receipt.orderId != Get(form, "OrderId"))
+			Prime31.GooglePurchase receipt = Prime31.GoogleIAB.FindPaidPurchase(Get(form, "Token"));
+			if (receipt == null || receipt.orderId != Get(form, "OrderId"))
 				return NeutronError(3001, "The store took no payment for this receipt");
 			string status;
 			if (receipt.purchaseState != 0)
@@ -563,15 +749,8 @@ namespace StandIns
 				state.transactions.Remove(Get(form, "Code"));
 				status = "Success";
 			}
-			state.purchaseResults[receipt.orderId] = status;
+			state.events.Add("<e Code=\"GooglePlayPurchase\" OrderId=\"" + Escape(receipt.orderId) + "\" ProductCode=\"" + Escape(receipt.productId) + "\" Status=\"" + status + "\" />");
 			return Neutron(0, "");
-		}
-
-		private static void RecordReceipt(Prime31.GooglePurchase purchase)
-		{
-			lock (sync)
-				if (purchase.purchaseToken != null)
-					storeReceipts[purchase.purchaseToken] = purchase;
 		}
 
 		private static string InventoryItem(string id, bool isEquipped, bool isExpired)
@@ -620,6 +799,10 @@ namespace StandIns
 					return Soap(method, 0, "club " + clubId, "<CountryClubs><CountryClubData>"
 						+ string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }.Select(p => "<" + p + "Permission>Officer</" + p + "Permission>"))
 						+ "</CountryClubData></CountryClubs>");
+				case "GetActiveReadyGoTournaments":
+					// Each tournament is its own root: it has one round. Club and bracket tournaments are listed apart.
+					return Soap(method, 0, "", "<ReadyGoTournamentDatas>" + string.Concat(tournaments.Where(t => t.csClubId == 0 && !t.bracket).Select(t => "<ReadyGoTournamentData>" + TournamentXml(t) + "<Course><Code>" + Escape(t.courseCode)
+						+ "</Code></Course><CashplayEntryFee>" + t.cashplayEntryFee + "</CashplayEntryFee><ReadyGoRootTourneyId>" + t.id + "</ReadyGoRootTourneyId></ReadyGoTournamentData>")) + "</ReadyGoTournamentDatas>");
 				case "GetReadyGoTournament":
 					Tournament readyGo = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
 					if (readyGo == null)
@@ -632,6 +815,19 @@ namespace StandIns
 					string entrant = info.entrants.FirstOrDefault(e => CsUserId(e).ToString() == Get(form, "csUserId"));
 					string playerPosition = entrant == null ? "" : "<PlayerPosition><Position>" + (Standings(info).IndexOf(entrant) + 1) + "</Position></PlayerPosition>";
 					return Soap(method, 0, info.name, "<TournamentData>" + TournamentXml(info) + playerPosition + "<Prizes><PrizeWrapper><Tier>" + info.tier + "</Tier></PrizeWrapper></Prizes></TournamentData>");
+				case "FindPlayers":
+					// Players whose name holds the text asked for, online ones (with a session) only when asked.
+					string[] online = sessions.Values.Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+					return Soap(method, 0, "", "<PlayerSearchDataArray>" + string.Concat(accounts.Keys
+						.Where(a => a.IndexOf(Get(form, "username"), StringComparison.OrdinalIgnoreCase) >= 0 && (Get(form, "onlinePlayersOnly") != "true" || online.Contains(a, StringComparer.OrdinalIgnoreCase)))
+						.Select(a => "<PlayerSearchData Status=\"" + (online.Contains(a, StringComparer.OrdinalIgnoreCase) ? "Online" : "Offline") + "\"><CsUserID>" + CsUserId(a) + "</CsUserID><Level>" + State(a).level
+							+ "</Level><UserID>" + UserId(a) + "</UserID><Username>" + Escape(a) + "</Username></PlayerSearchData>")) + "</PlayerSearchDataArray>");
+				case "GetBlockedPlayers":
+					string blocker = accounts.Keys.FirstOrDefault(a => CsUserId(a).ToString() == Get(form, "csUserId"));
+					if (blocker == null)
+						return Soap(method, 1100, "User id invalid", "");
+					return Soap(method, 0, "", "<StringArray>" + string.Concat(State(blocker).blockedUserIds
+						.Select(id => "<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\">" + id + "</string>")) + "</StringArray>");
 				case "GetTournamentLeaderboardExt":
 					Tournament board = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
 					if (board == null)

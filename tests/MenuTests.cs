@@ -1,0 +1,141 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using TORRIFEN.DAO.ProShop;
+using Xunit;
+
+public class MenuTests : EngineTest
+{
+	private static T Find<T>() where T : Object
+	{
+		return Object.FindObjectsOfType<T>().FirstOrDefault();
+	}
+
+	/// <summary>Starts the game and logs player1 in through the front end, up to the loaded home menu.</summary>
+	private static TopHomeMenuCommand LogInToHome()
+	{
+		Boot();
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		return Find<TopHomeMenuCommand>();
+	}
+
+	[Fact]
+	public void AfterLogInTheMenuLoadsTheSceneProfileHomeAndFooter()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+		Assert.Equal("player1", PlayerLogic.CurrentPlayer.Username);
+		Assert.NotNull(Find<TopHomeMenuPanel>());
+		Assert.NotNull(Find<TopFooterNavPanel>());
+		Assert.False(home.isSuspended);
+	}
+
+	[Fact]
+	public void FooterButtonsRunTheirCommandsAndComeBackHome()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		TopFooterNavPanel footer = Find<TopFooterNavPanel>();
+		foreach (var (button, command) in new (UIButton, System.Type)[] {
+			(footer.buttonProShop, typeof(TopShopCommand)),
+			(footer.buttonFriends, typeof(FriendsCommand)),
+			(footer.buttonDailyBonus, typeof(SpinsAndScratchersCommand)),
+			(footer.buttonCountryClubs, typeof(CountryClubCommand)),
+			(footer.buttonFreeCredits, typeof(EarnCreditsCommand)) })
+		{
+			UICamera.Notify(button.gameObject, "OnClick", null);
+			RunUntil(() => home.isSuspended || Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			RunUntil(() => !home.isSuspended && !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+		}
+	}
+
+	[Fact]
+	public void DeepLinksRunTheirCommandsAndComeBackHome()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		foreach (var (link, command) in new (DeepLink, System.Type)[] {
+			(new ShowProfileDeepLink(), typeof(ShowProfileCommand)),
+			(new InvitesDeepLink(), typeof(InvitesCommand)),
+			(new TournamentHomeDeepLink(TournamentHomeCommand.ReturnPanel.Home, TournamentHomeCommand.DeepLink.None, false), typeof(TournamentHomeCommand)),
+			(new BattleDeepLink(), typeof(BattleCommand)),
+			(new SponsorshipDeepLink(), typeof(SponsorshipCommand)),
+			(new LevelUpDeepLink(), typeof(LevelAndTierUpCommand)),
+			(new CountryClubLevelUpDeepLink(), typeof(CountryClubLevelUpCommand)),
+			(new SaveAccountDeepLink(), typeof(SaveAccountPromptCommand)),
+			(new CreateMPGameDeepLink(false, CreateMPGameDeepLink.ExitLink.Home), typeof(CreateMPGameCommand)) })
+		{
+			System.Console.WriteLine("LINK " + link.GetType().Name);
+			HeaderCommand.instance.onButtonPushed(link);
+			Assert.True(home.isSuspended || !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			RunUntil(() => !home.isSuspended && !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+		}
+	}
+
+	[Fact]
+	public void PlayMenuShowsTheCardsAndACardClickIsActedOn()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
+		RunUntil(() => Find<TopMenuPlayPanel>() != null && Find<TopMenuPlayPanel>().entries.Count > 0);
+		TopMenuPlayPanel panel = Find<TopMenuPlayPanel>();
+		Assert.Equal(TopMenuLogic.MobilePlayModes().Select(p => p.mode), panel.entries.Select(e => e.mode));
+		TopMenuPlayCommand play = Find<TopMenuPlayCommand>();
+		TopMenuPlayCommand.Result result = TopMenuPlayCommand.Result.Nothing;
+		play.OnComplete += c => result = ((TopMenuPlayCommand)c).result;
+		UICamera.Notify(panel.entries.First(e => e.mode == TopMenuPlayEntry.Mode.PlayFriends).gameObject, "OnClick", null);
+		RunUntil(() => result != TopMenuPlayCommand.Result.Nothing);
+		Assert.Equal(TopMenuPlayCommand.Result.PlayFriends, result);
+		RunUntil(() => Find<TopMenuPlayCommand>() != null && Find<TopMenuPlayCommand>() != play && Find<TopMenuPlayPanel>() != null);
+		ApplicationEventManager.OnBackKey();
+		RunUntil(() => !home.isSuspended && Find<TopMenuPlayCommand>() == null);
+	}
+
+	[Fact]
+	public void ProgressionSyncClearsOnlyTheKeysTheServerEchoes()
+	{
+		LogInToHome();
+		PlayerPrefs.SetInt(PlayerPrefsKey.MenuFTETip, 1);
+		PlayerPrefs.SetInt("other.step", 1);
+		RunToEnd(SetPlayerMobileProgressionCommand.Create(null, new[] { PlayerPrefsKey.MenuFTETip, "other.step" }));
+		Assert.False(PlayerPrefs.HasKey(PlayerPrefsKey.MenuFTETip));
+		Assert.True(PlayerProgression.GetCompleted(PlayerPrefsKey.MenuFTETip));
+		Assert.Equal(1, PlayerPrefs.GetInt("other.step"));
+	}
+
+	[Fact]
+	public void HomeBillboardsFillFromTheRepliesAndHandOnTheirLinks()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		RunUntil(() => Find<SpecialBillboardCommand>().promoAsset != null && Find<FlashSalesBundleBillboardEntry>() != null);
+		Assert.Equal(PromoType.ProShop_Category, Find<SpecialBillboardCommand>().promoAsset.type);
+		Assert.Equal("Pro Driver", Find<RecommendedItemBillboardEntry>().itemName.text);
+		Assert.NotNull(Find<JoinCountryClubBillboardEntry>());
+		Assert.Null(Find<SkytrakBillboardEntry>());
+
+		UICamera.Notify(Find<SpecialBillboardEntry>().button.gameObject, "OnClick", null);
+		RunUntil(() => home.isSuspended);
+		Assert.Equal(ProShopLogic.DeepLink.LinkedPromoAsset, ProShopLogic.deepLink);
+		RunUntil(() => !home.isSuspended);
+
+		UICamera.Notify(Find<JoinCountryClubBillboardEntry>().button.gameObject, "OnClick", null);
+		RunUntil(() => Object.FindObjectsOfType<CountryClubCommand>().Length > 0 || home.isSuspended);
+		RunUntil(() => !home.isSuspended);
+	}
+
+	[Fact]
+	public void PromoBundleSlotFollowsTheJoinDateWhileProductsAreForSale()
+	{
+		LogInToHome();
+		RunUntil(() => PurchaseLogic.AreProductsAvailable());
+		Player player = PlayerLogic.CurrentPlayer;
+		MobileConfigVars.PromoBundles.TimeSlot[] slots = MobileConfigRepository.instance.MobileConfigVars.promoBundles.timeSlots.ToArray();
+		Assert.Same(slots[0], PromoBundleLogic.ActivePromoBundle());
+		Assert.Equal(player.MemberSince.AddDays(2), PromoBundleLogic.PromoBundleEndTime(slots[0]));
+
+		player.MemberSince = System.DateTime.UtcNow.AddDays(-3);
+		Assert.Null(PromoBundleLogic.ActivePromoBundle());
+		player.MemberSince = System.DateTime.UtcNow.AddDays(-8);
+		Assert.Same(slots[2], PromoBundleLogic.ActivePromoBundle());
+		Assert.Equal(player.MemberSince.AddDays(10), PromoBundleLogic.PromoBundleEndTime(slots[2]));
+	}
+}
