@@ -146,29 +146,12 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 		CT_TypeAndRoundsPanel panel = CT_TypeAndRoundsPanel.Create();
 		panel.Init(tournamentData);
 		panel.AnimateIn();
-		ClickListener click = panel.CreateClicklistener();
 		DynamicToggle[] types = { panel.typeCTTHToggle, panel.typeStrokePlayToggle };
 		DynamicToggle[] rounds = { panel.rounds1Toggle, panel.rounds2Toggle, panel.rounds3Toggle, panel.rounds4Toggle, panel.rounds4BracketToggle };
-		while (true)
-		{
-			yield return StartCoroutine(click);
-			GameObject clicked = click.Pop();
-			if (clicked == panel.continueButton.gameObject)
-			{
-				break;
-			}
-			// The toggles are in the order of GameType and TournamentRounds.
-			int type = Choose(types, clicked);
-			if (type >= 0)
-			{
-				tournamentData.gameType = (GameType)type;
-			}
-			int roundCount = Choose(rounds, clicked);
-			if (roundCount >= 0)
-			{
-				tournamentData.rounds = (CountryClubCreateTournamentData.TournamentRounds)roundCount;
-			}
-		}
+		yield return StartCoroutine(ChooseUntilContinue(panel.CreateClicklistener(), panel.continueButton, null, types, rounds));
+		// The toggles are in the order of GameType and TournamentRounds.
+		tournamentData.gameType = (GameType)Mathf.Max(0, ChosenIndex(types));
+		tournamentData.rounds = (CountryClubCreateTournamentData.TournamentRounds)Mathf.Max(0, ChosenIndex(rounds));
 		yield return StartCoroutine(panel.AnimateOut());
 		panel.Destroy();
 	}
@@ -214,24 +197,11 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 		CT_SetLimitsPanel panel = CT_SetLimitsPanel.Create();
 		panel.Init(tournamentData);
 		panel.AnimateIn();
-		ClickListener click = panel.CreateClicklistener();
 		TournamentCreationOption[] playTypes = { panel.singlePlayOption, panel.unlimitedPlayOption };
 		TournamentCreationOption[] durations = { panel.roundDuration24HoursToggle, panel.roundDuration48HoursToggle, panel.roundDuration72HoursToggle, panel.roundDuration7DaysToggle };
 		TournamentCreationOption[] shotClocks = { panel.shotClockOffToggle, panel.shotClock2secToggle, panel.shotClock3secToggle, panel.shotClock4secToggle, panel.shotClock30secToggle, panel.shotClock45secToggle };
 		DynamicToggle[] setOfTheWeek = { panel.noSetOfTheWeekToggle, panel.yesSetOfTheWeekToggle };
-		while (true)
-		{
-			yield return StartCoroutine(click);
-			GameObject clicked = click.Pop();
-			if (clicked == panel.continueButton.gameObject)
-			{
-				break;
-			}
-			Choose(Toggles(playTypes), clicked);
-			Choose(Toggles(durations), clicked);
-			Choose(Toggles(shotClocks), clicked);
-			Choose(setOfTheWeek, clicked);
-		}
+		yield return StartCoroutine(ChooseUntilContinue(panel.CreateClicklistener(), panel.continueButton, null, Toggles(playTypes), Toggles(durations), Toggles(shotClocks), setOfTheWeek));
 		CountryClubCreateTournamentData.RoundData round = tournamentData.CurrentRoundData;
 		round.playTypeSelection = Chosen(playTypes);
 		round.roundDurationSelection = Chosen(durations);
@@ -246,33 +216,24 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 		CT_SetFeesPanel panel = CT_SetFeesPanel.Create();
 		panel.Init(tournamentData);
 		panel.AnimateIn();
-		ClickListener click = panel.CreateClicklistener();
 		DynamicToggle[] entryFees = { panel.entryFeeFreeToggle, panel.entryFeeLowestToggle, panel.entryFeeLowToggle, panel.entryFeeMediumToggle, panel.entryFeeHigToggle, panel.entryFeeHighestToggle };
 		TournamentCreationOption[] payouts = { panel.payoutTopToggle, panel.payoutMiddleToggle, panel.payoutBottomToggle };
 		DynamicToggle[] purses = { panel.purseNoneToggle, panel.purse100Toggle, panel.purse500Toggle, panel.purse1000Toggle };
-		while (true)
+		// The payout info button opens the payout help, as the tournament details do.
+		yield return StartCoroutine(ChooseUntilContinue(panel.CreateClicklistener(), panel.continueButton, clicked =>
 		{
-			yield return StartCoroutine(click);
-			GameObject clicked = click.Pop();
-			if (clicked == panel.continueButton.gameObject)
-			{
-				break;
-			}
 			if (clicked == panel.payoutInfoButton.gameObject)
 			{
 				Application.OpenURL(MediaProvider.GetCommunitySiteUrl("help.aspx#payout", false));
 			}
-			Choose(entryFees, clicked);
-			Choose(Toggles(payouts), clicked);
-			Choose(purses, clicked);
-		}
+		}, entryFees, Toggles(payouts), purses));
 		// The fee and purse toggles after the first stand for the panel's sorted values.
-		int entryFee = System.Array.FindIndex(entryFees, fee => fee.toggle.value);
+		int entryFee = ChosenIndex(entryFees);
 		if (entryFee >= 0)
 		{
 			tournamentData.entryFee = entryFee == 0 ? 0 : panel.availableEntryFeeValues[entryFee - 1];
 		}
-		int purse = System.Array.FindIndex(purses, p => p.toggle.value);
+		int purse = ChosenIndex(purses);
 		tournamentData.purse = purse <= 0 ? 0 : panel.availablePurseValues[purse - 1];
 		tournamentData.payOutSelection = Chosen(payouts);
 		yield return StartCoroutine(panel.AnimateOut());
@@ -280,22 +241,53 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 	}
 
 	/// <summary>
-	/// Switches on the clicked toggle of the group and the others off, as one choice among them,
-	/// and gives its index; a toggle that is not offered is not chosen, and -1 is given when the
-	/// click was on none of the group.
+	/// Takes the player's clicks on a step until continue: a click on a toggle of a group is one
+	/// choice in that group, and every click but continue also goes to onClick when there is one.
 	/// </summary>
-	private static int Choose(DynamicToggle[] group, GameObject clicked)
+	private IEnumerator ChooseUntilContinue(ClickListener click, UIButton continueButton, System.Action<GameObject> onClick, params DynamicToggle[][] groups)
+	{
+		while (true)
+		{
+			yield return StartCoroutine(click);
+			GameObject clicked = click.Pop();
+			if (clicked == continueButton.gameObject)
+			{
+				yield break;
+			}
+			foreach (DynamicToggle[] group in groups)
+			{
+				Choose(group, clicked);
+			}
+			if (onClick != null)
+			{
+				onClick(clicked);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Switches on the clicked toggle of the group and the others off, as one choice among them;
+	/// a toggle that is not offered is not chosen.
+	/// </summary>
+	private static void Choose(DynamicToggle[] group, GameObject clicked)
 	{
 		int chosen = System.Array.FindIndex(group, t => t.toggle.gameObject == clicked && t.enabled);
 		if (chosen < 0)
 		{
-			return -1;
+			return;
 		}
 		for (int i = 0; i < group.Length; i++)
 		{
 			group[i].toggle.Set(i == chosen, true);
 		}
-		return chosen;
+	}
+
+	/// <summary>
+	/// The index of the group's toggle switched on, or -1.
+	/// </summary>
+	private static int ChosenIndex(DynamicToggle[] group)
+	{
+		return System.Array.FindIndex(group, t => t.toggle.value);
 	}
 
 	private static DynamicToggle[] Toggles(TournamentCreationOption[] options)
