@@ -28,12 +28,10 @@ public class CountryClubTests : EngineTest
 	}
 
 	/// <summary>The main menu, started on the club link.</summary>
-	private static TopMainMenuCommand OpenClub()
+	private static void OpenClub()
 	{
-		TopMainMenuCommand menu = TopMainMenuCommand.Create(new CountryClubsDeepLink());
-		menu.Run();
+		TopMainMenuCommand.Create(new CountryClubsDeepLink()).Run();
 		RunUntil(() => GameObject.Find("CountryClubCommand") != null);
-		return menu;
 	}
 
 	private static T Find<T>(string name)
@@ -133,7 +131,7 @@ public class CountryClubTests : EngineTest
 		GameServer.tournaments.Add(cup);
 		CountryConfig.Instance.countries = null;
 		LogIn(7);
-		TopMainMenuCommand menu = OpenClub();
+		OpenClub();
 		RecommendedTournament row = Find<RecommendedTournament>("TournamentEntry_0");
 		Click(row);
 		TournamentDetailsPanel details = Find<TournamentDetailsPanel>("TournamentDetailsPanel");
@@ -180,7 +178,8 @@ public class CountryClubTests : EngineTest
 		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
 		MobileConfigRepository.instance.MobileConfigVars.settings.turfWarEnabled = true;
 		int changes = 0;
-		CCLogic.OnInvitationsAdded += () => changes++;
+		Action changed = () => changes++;
+		CCLogic.OnInvitationsAdded += changed;
 		TopMainMenuCommand.Create().Run();
 		RunUntil(() => changes == 1 && Find<TopHomeMenuCommand>("TopHomeMenuCommand").loaded);
 		Assert.Equal(new[] { invited.code }, ClientSession.instance.countryClubInvitations.Select(i => i.inviteCode));
@@ -189,6 +188,7 @@ public class CountryClubTests : EngineTest
 		CCLogic.HandleCCInvitationEvent(new CountryClubInvitationEvent { invitationCode = sent });
 		CCLogic.HandleCCInvitationEvent(new CountryClubInvitationEvent { invitationCode = Guid.NewGuid(), isCancelled = true });
 		CCLogic.RemoveCCInvite(invited.code);
+		CCLogic.OnInvitationsAdded -= changed;
 		Assert.Equal((3, 1), (changes, CCLogic.numOfCCInvitations));
 
 		Assert.Equal(TurfWarData.TurfWarState.None, CCLogic.turfWarState);
