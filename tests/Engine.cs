@@ -11,6 +11,7 @@ public abstract class EngineTest
 	protected EngineTest()
 	{
 		EngineLoop.Reset();
+		Prime31.GoogleIAB.Reset();
 		Application.openedURLs.Clear();
 		PlayerPrefs.DeleteAll();
 		SessionLogic.HandleLogout();

@@ -65,6 +65,7 @@ public class PurchaseTests : EngineTest
 		RunUntil(() => StandIns.GameServer.received.Skip(sent).Any(r => r.Contains("op=ContinueInAppTransaction")));
 
 		EngineLoop.Reset();
+		GoogleIAB.Reset();
 		SessionLogic.HandleLogout();
 		sent = StandIns.GameServer.received.Count;
 		AwaitResult(StartAndLogIn);

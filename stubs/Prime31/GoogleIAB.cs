@@ -104,7 +104,7 @@ namespace Prime31
 		}
 
 		/// <summary>A new start of the app: the plug-in has no listeners and the store takes no payment until a test says so.</summary>
-		internal static void Reset()
+		public static void Reset()
 		{
 			storePays = false;
 			autoVerifySignatures = true;

@@ -26,7 +26,7 @@ namespace UnityEngine
 			SceneManager.FinishLoads();
 			foreach (MonoBehaviour behaviour in Running())
 			{
-				if (!behaviour.started && Running().Contains(behaviour))
+				if (!behaviour.started && IsRunning(behaviour))
 				{
 					behaviour.started = true;
 					Send(behaviour, "Start");
@@ -66,7 +66,7 @@ namespace UnityEngine
 			return condition();
 		}
 
-		/// <summary>Destroys every object and clears the loaded scenes, the clock and the billing plug-in's listeners.</summary>
+		/// <summary>Destroys every object and clears the loaded scenes and the clock.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in GameObject.all.ToArray())
@@ -76,12 +76,17 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 			SceneManager.Reset();
 			Time.Reset();
-			Prime31.GoogleIAB.Reset();
 		}
 
 		private static List<MonoBehaviour> Running()
 		{
-			return behaviours.Where(b => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy).ToList();
+			return behaviours.Where(IsRunning).ToList();
+		}
+
+		/// <summary>Whether the behaviour gets its messages this frame: alive, enabled and on an active object.</summary>
+		private static bool IsRunning(MonoBehaviour behaviour)
+		{
+			return !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 		}
 
 		internal static MethodInfo FindMessage(Type type, string name)
