@@ -42,7 +42,7 @@ public class MultiplayerNineEntry : MonoBehaviour
 
 	public void SetTotalScore()
 	{
-		totalScoreLabel.text = ScoreOver(playerGameSession.HoleSessions.Count).ToString();
+		totalScoreLabel.text = playerGameSession.TotalScore.ToString();
 	}
 
 	private int ScoreOver(int holeCount)

@@ -12,13 +12,13 @@ public class StrokePlayScoreTracker : MonoBehaviour
 		get { return 9; }
 	}
 
-	public int TotalScore { get; private set; }
-	public int TotalPutts { get; private set; }
-	public int TotalPars { get; private set; }
-	public int TotalDistance { get; private set; }
-	public int TotalFairways { get; private set; }
-	public int TotalGreens { get; private set; }
-	public int TotalAwarded { get; private set; }
+	public int TotalScore { get { return frontTotalScore + backTotalScore; } }
+	public int TotalPutts { get { return frontTotalPutts + backTotalPutts; } }
+	public int TotalPars { get { return frontTotalPar + backTotalPar; } }
+	public int TotalDistance { get { return frontTotalDistance + backTotalDistance; } }
+	public int TotalFairways { get { return frontTotalFairWays + backTotalFairWays; } }
+	public int TotalGreens { get { return frontTotalGreens + backTotalGreens; } }
+	public int TotalAwarded { get { return frontTotalAwarded + backTotalAwarded; } }
 
 	public int frontTotalScore { get; private set; }
 	public int frontTotalPutts { get; private set; }
@@ -42,9 +42,6 @@ public class StrokePlayScoreTracker : MonoBehaviour
 	{
 		bool front = holesScored + (GameLogic.IsBackCourse ? kHalfCourseCount : 0) < kHalfCourseCount;
 		holesScored++;
-
-		TotalPars += par;
-		TotalDistance += distance;
 		if (front)
 		{
 			frontTotalPar += par;
@@ -62,11 +59,6 @@ public class StrokePlayScoreTracker : MonoBehaviour
 		}
 		int fairway = playerHoleSession.HitFairway ? 1 : 0;
 		int green = playerHoleSession.GreenInRegulation ? 1 : 0;
-		TotalScore += playerHoleSession.Score;
-		TotalPutts += playerHoleSession.PuttCount;
-		TotalFairways += fairway;
-		TotalGreens += green;
-		TotalAwarded += playerHoleSession.awardedScore;
 		if (front)
 		{
 			frontTotalScore += playerHoleSession.Score;
