@@ -14,6 +14,11 @@ public class GetEventsRequest : NeutronRequest
 {
 	public List<BaseEvent> events = new List<BaseEvent>();
 
+	/// <summary>
+	/// The events are polled all session long, so one serializer is built per event class.
+	/// </summary>
+	private static Dictionary<Type, XmlSerializer> serializerCache = new Dictionary<Type, XmlSerializer>();
+
 	public override Endpoint endpoint { get { return Endpoint.GameServer; } }
 
 	public override string operationName { get { return "GetEvents"; } }
@@ -31,7 +36,13 @@ public class GetEventsRequest : NeutronRequest
 			{
 				EventCode code = (EventCode)Enum.Parse(typeof(EventCode), element.GetAttribute("Code"));
 				Type type = typeof(BaseEvent).Assembly.GetType(typeof(BaseEvent).Namespace + "." + code + "Event") ?? typeof(BaseEvent);
-				events.Add((BaseEvent)new XmlSerializer(type, new XmlRootAttribute("e")).Deserialize(new XmlNodeReader(element)));
+				XmlSerializer serializer;
+				if (!serializerCache.TryGetValue(type, out serializer))
+				{
+					serializer = new XmlSerializer(type, new XmlRootAttribute("e"));
+					serializerCache[type] = serializer;
+				}
+				events.Add((BaseEvent)serializer.Deserialize(new XmlNodeReader(element)));
 			}
 		}
 		catch (Exception e)
