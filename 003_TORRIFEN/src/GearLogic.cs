@@ -141,8 +141,8 @@ public static class GearLogic
 	}
 
 	/// <summary>
-	/// Puts the player's worn gear into the new gender's version of each asset. True when any
-	/// asset changed.
+	/// The profile lists worn gear by code only, so switching gender stores nothing here. True when
+	/// any worn gear's level unlocks an asset, whose version follows the gender.
 	/// </summary>
 	public static bool SwitchGearForGender(bool isMale)
 	{
@@ -150,14 +150,8 @@ public static class GearLogic
 		bool changed = false;
 		foreach (ApparelItem item in WornItems(player))
 		{
-			if (item.GearLevel == null)
-				continue;
-			string assetId = GenderAssetIdForGearLevel(item.GearLevel.level, item.Gear, player);
-			if (assetId != null && assetId != item.AssetId)
-			{
-				item.AssetId = assetId;
+			if (item.GearLevel != null && GenderAssetIdForGearLevel(item.GearLevel.level, item.Gear, player) != null)
 				changed = true;
-			}
 		}
 		return changed;
 	}
