@@ -7,8 +7,8 @@ using UnityEngine;
 /// The header bar over the menus: one instance, made on first use and kept in instance until it
 /// is destroyed. Each screen hands it a NavHandle saying how the header looks for it; the last
 /// handle created is the one shown, and destroying it shows the one before. The header also
-/// keeps the objects whose clicks it takes, whether the player's profile is selected, and the
-/// screen's back action, currency actions and link reporting. Its panel is not in this tree.
+/// keeps the screen's back action, currency actions and link reporting. Its panel is not in this
+/// tree, so the objects whose clicks it would take and the profile selection have nowhere to show.
 /// </summary>
 public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 {
@@ -87,7 +87,6 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 	public Action<DeepLink> onButtonPushed;
 
 	private readonly List<NavHandle> handles = new List<NavHandle>();
-	private readonly List<GameObject> clickObjects = new List<GameObject>();
 
 	/// <summary>
 	/// The handle the header shows, or null when no screen has one.
@@ -96,17 +95,6 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 	{
 		get { return handles.Count > 0 ? handles[handles.Count - 1] : null; }
 	}
-
-	/// <summary>
-	/// Whether the header is on screen: a handle is shown, not hidden, and the header is not
-	/// suspended.
-	/// </summary>
-	public bool isVisible
-	{
-		get { return activeHandle != null && activeHandle.mode != HeaderPanel.Mode.Hide && !isSuspended; }
-	}
-
-	public bool isProfileSelected { get; private set; }
 
 	/// <summary>
 	/// A handle with a back button and no player data.
@@ -169,22 +157,13 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 
 	public void AddClickObject(GameObject clickObject)
 	{
-		if (!clickObjects.Contains(clickObject))
-		{
-			clickObjects.Add(clickObject);
-		}
 	}
 
 	public void RemoveClickObject(GameObject clickObject)
 	{
-		clickObjects.Remove(clickObject);
 	}
 
-	/// <summary>
-	/// Selects or deselects the player's profile in the header.
-	/// </summary>
 	public void OnProfileSelection(bool selected)
 	{
-		isProfileSelected = selected;
 	}
 }

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The game's music: one instance under _Globals, made on first use, that keeps which music is
+/// The game's music: one instance under _Globals, made on first use, that keeps whether music is
 /// playing, at what volume, and whether it is fading out. EndMusic fades the music out over
 /// kFadeOutSeconds; StopMusic stops it at once.
 /// </summary>
@@ -31,8 +31,6 @@ public class MusicCommand : TypedBaseCommand<MusicCommand>
 		}
 	}
 
-	public MusicMode mode { get; private set; }
-
 	public float volume { get; private set; }
 
 	public bool IsPlaying { get; private set; }
@@ -49,7 +47,6 @@ public class MusicCommand : TypedBaseCommand<MusicCommand>
 	public void PlayMusic(MusicMode mode)
 	{
 		CancelFadeOut();
-		this.mode = mode;
 		IsPlaying = true;
 	}
 

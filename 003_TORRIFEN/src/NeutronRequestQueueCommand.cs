@@ -1,9 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The game server requests waiting to be sent: one instance under _Globals, made on first use.
-/// Reset cancels them, so none completes against a session that has ended.
+/// The queue of game server requests waiting to be sent: one instance under _Globals, made on
+/// first use. Nothing in this tree puts a request in it, so Reset has nothing to cancel.
 /// </summary>
 public class NeutronRequestQueueCommand : TypedBaseCommand<NeutronRequestQueueCommand>
 {
@@ -22,15 +21,7 @@ public class NeutronRequestQueueCommand : TypedBaseCommand<NeutronRequestQueueCo
 		}
 	}
 
-	private readonly Queue<NeutronRequest> pending = new Queue<NeutronRequest>();
-
 	public void Reset()
 	{
-		while (pending.Count > 0)
-		{
-			NeutronRequest request = pending.Dequeue();
-			request.state = Request.State.Canceled;
-			request.NotifyComplete();
-		}
 	}
 }

@@ -8,9 +8,6 @@ public static class PlayerLogic
 {
 	private const string kAccountBoundKey = "PlayerAccountBound";
 
-	private static GetInventoryRequest.Response inventory;
-	private static SaveBagRequest equippedBag;
-
 	public static event Action<TurfWarData> OnTurfWarStateChange;
 
 	public static Player CurrentPlayer
@@ -37,8 +34,6 @@ public static class PlayerLogic
 	public static void ClearUserData()
 	{
 		ClientSession.instance.activePlayer = null;
-		inventory = null;
-		equippedBag = null;
 	}
 
 	#region Avatar
@@ -125,19 +120,15 @@ public static class PlayerLogic
 	}
 
 	/// <summary>
-	/// Keeps the inventory the server last sent.
+	/// Nothing in the game reads the inventory or the equipped bag back from here: EquipmentCommand
+	/// keeps its own copy, so these only mark where the server's answers arrive.
 	/// </summary>
 	public static void UpdatePlayerInventory(GetInventoryRequest.Response response)
 	{
-		inventory = response;
 	}
 
-	/// <summary>
-	/// Keeps the bag, ball and clubs the server last saved as equipped.
-	/// </summary>
 	public static void UpdatePlayerEquipped(SaveBagRequest saveBag)
 	{
-		equippedBag = saveBag;
 	}
 
 	#endregion

@@ -1,35 +1,25 @@
 using UnityEngine;
 
 /// <summary>
-/// How far the avatar draws the club back for the power on the swing meter, with a debug
-/// override that fixes the backswing.
+/// How far the avatar draws the club back for the power on the swing meter. The debug panel's
+/// override only ever asks for no override, so the backswing always follows the power.
 /// </summary>
 public static class SwingMeterLogic
 {
 	public enum DebugMode
 	{
-		None,
-		FullBackswing
+		None
 	}
-
-	private static DebugMode debugMode = DebugMode.None;
 
 	/// <summary>
 	/// The shot's power (0 to 100) as a backswing from 0 to 1.
 	/// </summary>
 	public static float GetBackswingPosition(ShotParameters shotParameters)
 	{
-		switch (debugMode)
-		{
-			case DebugMode.FullBackswing:
-				return 1f;
-			default:
-				return Mathf.Clamp01(shotParameters.Power / 100f);
-		}
+		return Mathf.Clamp01(shotParameters.Power / 100f);
 	}
 
 	public static void DebugOverride(DebugMode mode)
 	{
-		debugMode = mode;
 	}
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fades the renderers under its object: while transparent they are drawn with the transparent
-/// shader at the set alpha, otherwise fully opaque.
+/// Fades the renderers under its object: while transparent they are drawn at the set alpha,
+/// otherwise fully opaque.
 /// </summary>
 public class Transparency : MonoBehaviour
 {
@@ -15,10 +15,7 @@ public class Transparency : MonoBehaviour
 	public float transparentAlpha = 0.5f;
 
 	private bool includeInactive;
-	private string shaderName;
-	private ShadowMode shadowMode;
 	private bool transparent;
-	private float alpha = 1f;
 
 	/// <summary>
 	/// With includeInactive, renderers of hidden children (such as clubs not in the hand) fade too.
@@ -26,8 +23,6 @@ public class Transparency : MonoBehaviour
 	public void Init(bool includeInactive, string shaderName, ShadowMode shadowMode)
 	{
 		this.includeInactive = includeInactive;
-		this.shaderName = shaderName;
-		this.shadowMode = shadowMode;
 	}
 
 	public void SetTransparent(bool transparent)
@@ -45,13 +40,12 @@ public class Transparency : MonoBehaviour
 	{
 		set
 		{
-			alpha = value;
 			foreach (Renderer renderer in GetComponentsInChildren<Renderer>(includeInactive))
 			{
 				foreach (Material material in renderer.materials)
 				{
 					Color color = material.color;
-					color.a = alpha;
+					color.a = value;
 					material.color = color;
 				}
 			}
