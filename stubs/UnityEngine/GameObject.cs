@@ -250,8 +250,13 @@ namespace UnityEngine
 		{
 			if (destroyed)
 				return;
+			// Deactivated once for the whole tree: the children and components that follow are no
+			// longer active, so they are not sent OnDisable again.
 			if (activeInHierarchy)
+			{
 				EngineLoop.Deactivate(this);
+				active = false;
+			}
 			foreach (Transform child in transform.children.ToArray())
 				child.gameObject.DestroyNow();
 			foreach (Component component in components.ToArray())
