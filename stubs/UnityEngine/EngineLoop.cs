@@ -286,12 +286,11 @@ namespace UnityEngine
 					case AsyncOperation operation:
 						waiting = () => operation.isDone;
 						return;
+					case WWW request:
+						waiting = () => request.isDone;
+						return;
 					default:
-						PropertyInfo isDone = current?.GetType().GetProperty("isDone");
-						if (isDone != null && isDone.PropertyType == typeof(bool))
-							waiting = () => (bool)isDone.GetValue(current);
-						else
-							waiting = () => Time.frameCount > frame;
+						waiting = () => Time.frameCount > frame;
 						return;
 				}
 			}
