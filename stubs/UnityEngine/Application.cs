@@ -58,6 +58,11 @@ namespace UnityEngine
 			openedURLs.Add(url);
 		}
 
+		internal static bool hasLogListeners
+		{
+			get { return registered != null || logMessageReceived != null; }
+		}
+
 		internal static void Log(string condition, string stackTrace, LogType type)
 		{
 			registered?.Invoke(condition, stackTrace, type);

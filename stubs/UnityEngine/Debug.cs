@@ -44,7 +44,9 @@ namespace UnityEngine
 		{
 			string text = message == null ? "Null" : message.ToString();
 			Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
-			Application.Log(text, new System.Diagnostics.StackTrace(2, false).ToString(), type);
+			// The stack trace is costly, so it is built only when somebody listens.
+			if (Application.hasLogListeners)
+				Application.Log(text, new System.Diagnostics.StackTrace(2, false).ToString(), type);
 		}
 	}
 }
