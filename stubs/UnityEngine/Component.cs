@@ -98,6 +98,15 @@ namespace UnityEngine
 		internal bool awoken;
 		internal bool started;
 
+		/// <summary>A copy is a new behaviour: it wakes and starts on its own.</summary>
+		internal override Object CloneObject()
+		{
+			MonoBehaviour copy = (MonoBehaviour)base.CloneObject();
+			copy.awoken = false;
+			copy.started = false;
+			return copy;
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return EngineLoop.StartCoroutine(this, routine, null);
