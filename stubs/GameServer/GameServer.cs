@@ -666,7 +666,7 @@ namespace StandIns
 					}
 					return Neutron(0, "");
 				case "JoinTournament":
-					Tournament joined = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "TournamentId"));
+					Tournament joined = FindTournament(Get(form, "TournamentId"));
 					if (joined == null)
 						return NeutronError(1059, "Tournament not found");
 					if (!joined.entrants.Contains(user, StringComparer.OrdinalIgnoreCase))
@@ -777,6 +777,11 @@ namespace StandIns
 			return BitConverter.ToInt32(MD5.HashData(Encoding.UTF8.GetBytes(username.ToLowerInvariant())), 0) & 0x7fffffff;
 		}
 
+		private static Tournament FindTournament(string id)
+		{
+			return tournaments.FirstOrDefault(t => t.id.ToString() == id);
+		}
+
 		private static string UserId(string username)
 		{
 			return new Guid(MD5.HashData(Encoding.UTF8.GetBytes(username.ToLowerInvariant()))).ToString();
@@ -804,12 +809,12 @@ namespace StandIns
 					return Soap(method, 0, "", "<ReadyGoTournamentDatas>" + string.Concat(tournaments.Where(t => t.csClubId == 0 && !t.bracket).Select(t => "<ReadyGoTournamentData>" + TournamentXml(t) + "<Course><Code>" + Escape(t.courseCode)
 						+ "</Code></Course><CashplayEntryFee>" + t.cashplayEntryFee + "</CashplayEntryFee><ReadyGoRootTourneyId>" + t.id + "</ReadyGoRootTourneyId></ReadyGoTournamentData>")) + "</ReadyGoTournamentDatas>");
 				case "GetReadyGoTournament":
-					Tournament readyGo = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
+					Tournament readyGo = FindTournament(Get(form, "tournamentId"));
 					if (readyGo == null)
 						return Soap(method, 1059, "Tournament not found", "");
 					return Soap(method, 0, readyGo.name, "<ReadyGoTournamentDatas><ReadyGoTournamentData>" + TournamentXml(readyGo) + "</ReadyGoTournamentData></ReadyGoTournamentDatas>");
 				case "GetTournamentInfo":
-					Tournament info = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
+					Tournament info = FindTournament(Get(form, "tournamentId"));
 					if (info == null)
 						return Soap(method, 1059, "Tournament not found", "");
 					string entrant = info.entrants.FirstOrDefault(e => CsUserId(e).ToString() == Get(form, "csUserId"));
@@ -823,13 +828,13 @@ namespace StandIns
 						.Select(a => "<PlayerSearchData Status=\"" + (online.Contains(a, StringComparer.OrdinalIgnoreCase) ? "Online" : "Offline") + "\"><CsUserID>" + CsUserId(a) + "</CsUserID><Level>" + State(a).level
 							+ "</Level><UserID>" + UserId(a) + "</UserID><Username>" + Escape(a) + "</Username></PlayerSearchData>")) + "</PlayerSearchDataArray>");
 				case "GetBlockedPlayers":
-					string blocker = accounts.Keys.FirstOrDefault(a => CsUserId(a).ToString() == Get(form, "csUserId"));
+					string blocker = UserOf(Get(form, "csUserId"));
 					if (blocker == null)
 						return Soap(method, 1100, "User id invalid", "");
 					return Soap(method, 0, "", "<StringArray>" + string.Concat(State(blocker).blockedUserIds
 						.Select(id => "<string xmlns=\"http://schemas.microsoft.com/2003/10/Serialization/Arrays\">" + id + "</string>")) + "</StringArray>");
 				case "GetTournamentLeaderboardExt":
-					Tournament board = tournaments.FirstOrDefault(t => t.id.ToString() == Get(form, "tournamentId"));
+					Tournament board = FindTournament(Get(form, "tournamentId"));
 					if (board == null)
 						return Soap(method, 1059, "Tournament not found", "");
 					if (Get(form, "tier") != board.tier)
