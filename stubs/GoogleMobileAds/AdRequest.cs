@@ -1,46 +1,37 @@
 // Stand-in for the Google Mobile Ads SDK's request types (GoogleMobileAds.Api.AdRequest with its
-// Builder, AdSize and AdFailedToLoadEventArgs): a request keeps what the builder was given.
+// Builder, AdSize and AdFailedToLoadEventArgs). The stand-in's ads load whatever is asked, so a
+// request keeps nothing the builder is given.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
-	/// <summary>One ad request: its test devices, extras and child-directed flag.</summary>
+	/// <summary>One ad request.</summary>
 	public class AdRequest
 	{
-		internal readonly List<string> testDevices = new List<string>();
-		internal readonly Dictionary<string, string> extras = new Dictionary<string, string>();
-		internal bool tagForChildDirectedTreatment;
-
 		private AdRequest()
 		{
 		}
 
 		public class Builder
 		{
-			private readonly AdRequest request = new AdRequest();
-
 			public Builder AddTestDevice(string deviceId)
 			{
-				request.testDevices.Add(deviceId);
 				return this;
 			}
 
 			public Builder AddExtra(string key, string value)
 			{
-				request.extras[key] = value;
 				return this;
 			}
 
 			public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
 			{
-				request.tagForChildDirectedTreatment = tagForChildDirectedTreatment;
 				return this;
 			}
 
 			public AdRequest Build()
 			{
-				return request;
+				return new AdRequest();
 			}
 		}
 	}

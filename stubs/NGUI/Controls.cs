@@ -14,12 +14,9 @@ public class UIButtonColor : MonoBehaviour
 		Disabled
 	}
 
-	private State shownState;
-
-	/// <summary>Sets the state the button shows.</summary>
+	/// <summary>Sets the state the button shows; nothing is drawn, so nothing is kept.</summary>
 	public void SetState(State state, bool instant)
 	{
-		shownState = state;
 	}
 }
 

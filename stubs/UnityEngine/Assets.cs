@@ -30,16 +30,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
 		}
 	}
 
@@ -143,11 +139,8 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; } = true;
-
 		public void Stop()
 		{
-			isPlaying = false;
 		}
 
 		public void Clear()

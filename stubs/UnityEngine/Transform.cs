@@ -107,11 +107,6 @@ namespace UnityEngine
 			return children[index];
 		}
 
-		public void SetParent(Transform newParent)
-		{
-			parent = newParent;
-		}
-
 		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
 		public Transform Find(string path)
 		{
