@@ -19,12 +19,6 @@ public class AdTests : EngineTest
 		RunUntil(() => ended);
 	}
 
-	private static IEnumerator Then(IEnumerator routine, Action after)
-	{
-		yield return routine;
-		after();
-	}
-
 	[Fact]
 	public void AdConfigFindsThePlacementsOfTheEnvironmentByTheirId()
 	{
@@ -89,7 +83,7 @@ public class AdTests : EngineTest
 	[Fact]
 	public void TapjoyOfferwallConnectsShowsItsContentAndStopsTheMusicWhileItIsOpen()
 	{
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		LogIn();
 		TapjoyManager tapjoy = TapjoyManager.Instance;
 		tapjoy.CreateSession();
 		tapjoy.NotifyConfigLoaded();

@@ -9,7 +9,7 @@ public class CashPlayTests : EngineTest, IDisposable
 	{
 		Boot();
 		StandIns.GameServer.accounts["lee"] = "pw";
-		RunToEnd(UserNameLoginCommand.Create(null, "lee", "pw"));
+		LogIn("lee", "pw");
 	}
 
 	public void Dispose()

@@ -24,13 +24,6 @@ public class CoinsTests : EngineTest
 		StandIns.GameServer.users[name] = new StandIns.GameServer.UserState { division = division, divisionGroup = group, weeklyCoins = coins };
 	}
 
-	private static T Placeholder<T>() where T : Component
-	{
-		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + typeof(T).Name, typeof(GameObject)));
-		go.SetActive(true);
-		return go.GetComponent<T>();
-	}
-
 	[Fact]
 	public void WeeklyStandingIsReadAndRowsShowTheirRewards()
 	{

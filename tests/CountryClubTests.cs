@@ -175,7 +175,7 @@ public class CountryClubTests : EngineTest
 		GameServer.ClubInvitation invited = new GameServer.ClubInvitation { csClubId = 7 };
 		GameServer.users["player1"] = new GameServer.UserState { turfWarState = "CallToArms", passesSpent = 2, passesRequired = 2 };
 		GameServer.users["player1"].clubInvitations.AddRange(new[] { invited, new GameServer.ClubInvitation { cancelled = true }, new GameServer.ClubInvitation { type = "Request" } });
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		LogIn();
 		MobileConfigRepository.instance.MobileConfigVars.settings.turfWarEnabled = true;
 		int changes = 0;
 		Action changed = () => changes++;
@@ -304,7 +304,7 @@ public class CountryClubTests : EngineTest
 	public void TurfWarBillboardShowsTheStateAndCountdownAndActivates()
 	{
 		GameServer.users["player1"] = new GameServer.UserState { csClubId = 7, turfWarState = "Active", turfWarEndDate = DateTime.UtcNow.AddHours(26), passesSpent = 1, passesRequired = 4 };
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		LogIn();
 		MobileConfigRepository.instance.MobileConfigVars.settings.turfWarEnabled = true;
 		// The state as the main menu loads it.
 		PlayerLogic.HandleTurfWarStatusRequest(Send(new TurfWarStatusRequest()));
@@ -438,7 +438,7 @@ public class CountryClubTests : EngineTest
 	{
 		GameServer.users["player1"] = new GameServer.UserState();
 		GameServer.users["player1"].clubInvitations.Add(new GameServer.ClubInvitation { csClubId = 8 });
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		LogIn();
 		CCLogic.UpdateCCInvitations(Send(new GetCountryClubInvitationsRequest()).response);
 		CCLogic.UpdateCCInvitations(Send(new GetCountryClubInvitationsRequest()).response);
 		Assert.Equal(1, CCLogic.numOfCCInvitations);

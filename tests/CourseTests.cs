@@ -16,19 +16,6 @@ public class CourseTests : EngineTest
 		Boot();
 	}
 
-	private static void LogIn()
-	{
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
-	}
-
-	/// <summary>A placeholder prefab made and shown, as the scene would hold it.</summary>
-	private static T Prefab<T>(string path) where T : Component
-	{
-		GameObject go = (GameObject)UnityEngine.Object.Instantiate(TORRIFENResources.Load(path, typeof(GameObject)));
-		go.SetActive(true);
-		return go.GetComponent<T>();
-	}
-
 	private static HoleDef.CoverageDef Coverage(string id, string tags, float x, float y, float z)
 	{
 		return new HoleDef.CoverageDef { id = id, tags = tags, imageWidth = 2560, imageHeight = 1440, cameraPos = new HoleDef.Position { x = x, y = y, z = z } };
@@ -221,7 +208,7 @@ public class CourseTests : EngineTest
 		options.openedIn = OptionsLogic.OpenedIn.Game;
 		options.Run();
 		OptionsPanel panel = null;
-		RunUntil(() => (panel = UnityEngine.Object.FindObjectsOfType<OptionsPanel>().FirstOrDefault()) != null && panel.handEntry.OptionValue != null);
+		RunUntil(() => (panel = Find<OptionsPanel>()) != null && panel.handEntry.OptionValue != null);
 		Assert.Equal("Avatar.Face.1", panel.faceEntry.selection.text);
 		Assert.Equal("face_01_male", panel.faceEntry.selectionImage.spriteName);
 		Assert.Equal("face_01_male", panel.faceEntry.selectionDisabledImage.spriteName);
@@ -340,12 +327,6 @@ public class CourseTests : EngineTest
 		Assert.All(grid.dropBallPositions, p => Assert.True(p.z > 80 && p.z <= 104 && Mathf.Abs(p.x) <= 4));
 		Assert.All(grid.dropBallDirections, d => Assert.True(d == Vector3.forward));
 		Assert.True(grid.distanceToGreen.Take(10).All(d => d > 0) && grid.distanceToGreen.Skip(10).All(d => d == 0));
-	}
-
-	private static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action after)
-	{
-		yield return routine;
-		after();
 	}
 
 	[Fact]

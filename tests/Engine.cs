@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -45,5 +47,51 @@ public abstract class EngineTest
 	{
 		command.Run();
 		RunUntil(() => command.isComplete);
+	}
+
+	/// <summary>Runs the routine, then the given step.</summary>
+	protected static IEnumerator Then(IEnumerator routine, Action after)
+	{
+		yield return routine;
+		after();
+	}
+
+	/// <summary>A prefab made and shown, as the scene would hold it.</summary>
+	protected static T Prefab<T>(string path) where T : Component
+	{
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path, typeof(GameObject)));
+		go.SetActive(true);
+		return go.GetComponent<T>();
+	}
+
+	/// <summary>A component on the blank placeholder the engine gives for a prefab that is not built, made active.</summary>
+	protected static T Placeholder<T>() where T : Component
+	{
+		return Prefab<T>("Prefabs/" + typeof(T).Name);
+	}
+
+	/// <summary>The first object of the type, or null.</summary>
+	protected static T Find<T>() where T : UnityEngine.Object
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();
+	}
+
+	/// <summary>Sends the request as the commands do and waits for the reply.</summary>
+	protected static T Send<T>(T request) where T : Request
+	{
+		RunToEnd(ExecuteRequestCommand.Create(null, request, null));
+		return request;
+	}
+
+	/// <summary>The game-server operations received since the given count.</summary>
+	protected static string[] Operations(int since = 0)
+	{
+		return StandIns.GameServer.received.Skip(since).Where(r => r.Contains("op=")).Select(r => r.Split("op=")[1].Split('&')[0]).ToArray();
+	}
+
+	/// <summary>Logs the player in by user name.</summary>
+	protected static void LogIn(string name = "player1", string password = "golf123")
+	{
+		RunToEnd(UserNameLoginCommand.Create(null, name, password));
 	}
 }

@@ -12,13 +12,7 @@ public class EquipmentTests : EngineTest
 	{
 		Boot();
 		StandIns.GameServer.users["player1"] = new StandIns.GameServer.UserState { equippedGear = new[] { "cap_tour", "glove_links" } };
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
-	}
-
-	/// <summary>The game-server operations received since the given count.</summary>
-	private static string[] Sent(int from)
-	{
-		return StandIns.GameServer.received.Skip(from).Where(r => r.Contains("op=")).Select(r => r.Split("op=")[1].Split('&')[0]).ToArray();
+		LogIn();
 	}
 
 	private static string[] Listed(EquipmentSelectionPanel list)
@@ -51,9 +45,7 @@ public class EquipmentTests : EngineTest
 	/// <summary>A shop entry made from its prefab, as the shop screen adds it.</summary>
 	private static T Entry<T>() where T : Component
 	{
-		GameObject entry = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Shop/" + typeof(T).Name));
-		entry.SetActive(true);
-		return entry.GetComponent<T>();
+		return Prefab<T>("Shop/" + typeof(T).Name);
 	}
 
 	[Fact]
@@ -89,7 +81,7 @@ public class EquipmentTests : EngineTest
 		RunUntil(() => equipment.isComplete);
 		Assert.True(Time.time - shownAt >= 2f);
 		Assert.Empty(Object.FindObjectsOfType<EquipmentSavedPanel>());
-		Assert.Equal(new[] { "GetInventory", "EquipBag", "SaveBag" }, Sent(from));
+		Assert.Equal(new[] { "GetInventory", "EquipBag", "SaveBag" }, Operations(from));
 		StandIns.GameServer.UserState saved = StandIns.GameServer.users["player1"];
 		Assert.Equal(("bag_tour", 1, "ball_starter"), (saved.equippedBag, saved.equippedBagSetNumber, saved.equippedBall));
 		Assert.Equal(new[] { "putter_starter", "driver_starter", "ironset_starter" }, saved.equippedClubs);
@@ -106,7 +98,7 @@ public class EquipmentTests : EngineTest
 			EquipmentPanel panel = OpenEquipment(equipment);
 			UICamera.Notify(button == "ButtonClose" ? panel.ButtonClose.gameObject : panel.ButtonCancel.gameObject, "OnClick", null);
 			RunUntil(() => equipment.isComplete);
-			Assert.Equal(new[] { "GetInventory" }, Sent(from));
+			Assert.Equal(new[] { "GetInventory" }, Operations(from));
 			equipment.Destroy();
 			RunUntil(() => Object.FindObjectsOfType<EquipmentPanel>().Length == 0);
 		}

@@ -7,7 +7,7 @@ public class ExperiencePointsTests : EngineTest
 	public ExperiencePointsTests()
 	{
 		Boot();
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		LogIn();
 	}
 
 	/// <summary>
@@ -36,9 +36,7 @@ public class ExperiencePointsTests : EngineTest
 
 	private static ExperiencePointsPanel Panel()
 	{
-		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Panels/ExperiencePointsPanel", typeof(GameObject)));
-		go.SetActive(true);
-		return go.GetComponent<ExperiencePointsPanel>();
+		return Prefab<ExperiencePointsPanel>("Prefabs/Panels/ExperiencePointsPanel");
 	}
 
 	private static ExperiencePointsEntry[] Entries(ExperiencePointsPanel panel)

@@ -9,17 +9,6 @@ public class FriendsTests : EngineTest
 		Boot();
 	}
 
-	private static void LogIn(string name)
-	{
-		RunToEnd(UserNameLoginCommand.Create(null, name, "pw"));
-	}
-
-	private static T Send<T>(T request) where T : Request
-	{
-		RunToEnd(ExecuteRequestCommand.Create(null, request, null));
-		return request;
-	}
-
 	private static string FindUserId(string name)
 	{
 		return Send(new FindPlayersRequest(name, null, null, null, false)).response.playerSearchData.Single().userId;
@@ -34,11 +23,11 @@ public class FriendsTests : EngineTest
 	public void AcceptedRequestBecomesAFriendWithPresenceUntilRemoved()
 	{
 		StandIns.GameServer.accounts["ann"] = StandIns.GameServer.accounts["bob"] = "pw";
-		LogIn("ann");
+		LogIn("ann", "pw");
 		string bob = FindUserId("bob");
-		LogIn("bob");
+		LogIn("bob", "pw");
 		BuddyOp(BuddyOpRequest.Type.SendRequest, FindUserId("ann"));
-		LogIn("ann");
+		LogIn("ann", "pw");
 		FindPlayersRequest search = Send(new FindPlayersRequest("bob", null, null, null, true));
 		ClientSession.instance.pendingFriends.AddRange(FriendsLogic.CreateFriends(search.response.playerSearchData));
 		Assert.Equal(1, FriendsLogic.numPendingFriends);
@@ -57,7 +46,7 @@ public class FriendsTests : EngineTest
 		StandIns.GameServer.accounts["cleo"] = "pw";
 		StandIns.GameServer.users["cleo"] = new StandIns.GameServer.UserState();
 		StandIns.GameServer.users["cleo"].blockedUserIds.Add("4f1c");
-		LogIn("cleo");
+		LogIn("cleo", "pw");
 		GetBlockedPlayersRequest blocked = Send(new GetBlockedPlayersRequest { csUserId = PlayerLogic.CurrentPlayer.CsUserId });
 		Assert.Equal(new[] { "4f1c" }, blocked.response.userIds);
 

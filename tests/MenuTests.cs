@@ -6,11 +6,6 @@ using Xunit;
 
 public class MenuTests : EngineTest
 {
-	private static T Find<T>() where T : Object
-	{
-		return Object.FindObjectsOfType<T>().FirstOrDefault();
-	}
-
 	/// <summary>Starts the game and logs player1 in through the front end, up to the loaded home menu.</summary>
 	private static TopHomeMenuCommand LogInToHome()
 	{

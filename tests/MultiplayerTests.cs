@@ -10,12 +10,6 @@ public class MultiplayerTests : EngineTest
 		Boot();
 	}
 
-	private static T Send<T>(T request) where T : Request
-	{
-		RunToEnd(ExecuteRequestCommand.Create(null, request, null));
-		return request;
-	}
-
 	private static MpGameIdentifier Game(string courseId)
 	{
 		return new MpGameIdentifier { gameType = GameType.StrokePlay, courseId = courseId, holeGroup = MpGameIdentifier.HoleGroup.Random3, gameMode = GameMode.Practice,
@@ -43,13 +37,13 @@ public class MultiplayerTests : EngineTest
 	public void OpenAndActivateRepliesAndGameEventsKeepTheGame()
 	{
 		StandIns.GameServer.accounts["dan"] = StandIns.GameServer.accounts["eve"] = "pw";
-		RunToEnd(UserNameLoginCommand.Create(null, "dan", "pw"));
+		LogIn("dan", "pw");
 		string name = Game("neutron-links").EncodeNameString();
 		NeutronGame game = NeutronLogic.CreateGame(Send(new OpenGameRequest { name = name }).response);
 		Assert.Equal((NeutronGameState.Setup, 2, name), (game.state, game.moderatorActorNum, game.name));
 		Assert.Equal(NeutronActorState.Inactive, NeutronLogic.FindActorByUserId(game, PlayerLogic.CurrentPlayer.UserId).state);
 
-		RunToEnd(UserNameLoginCommand.Create(null, "eve", "pw"));
+		LogIn("eve", "pw");
 		NeutronLogic.HandleActivate(game, Send(new ActivateRequest { name = name }).response);
 		NeutronActor eve = NeutronLogic.FindActorByNum(game, 3);
 		Assert.Equal(("eve", NeutronActorState.Active, 2), (eve.username, eve.state, game.actors.Count));

@@ -17,11 +17,6 @@ public class OptionsTests : EngineTest
 		EngineLoop.Frames(3);
 	}
 
-	private static T Find<T>() where T : Component
-	{
-		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();
-	}
-
 	private static bool HomeListens()
 	{
 		TopHomeMenuCommand home = Find<TopHomeMenuCommand>();
@@ -62,11 +57,6 @@ public class OptionsTests : EngineTest
 		return panel.GetComponentsInChildren<T>().Single(row => row.header.text == header);
 	}
 
-	private static string[] OperationsSince(int count)
-	{
-		return StandIns.GameServer.received.Skip(count).Where(r => r.Contains("op=")).Select(r => r.Split("op=")[1].Split('&')[0]).ToArray();
-	}
-
 	/// <summary>Runs frames until the saved panel has shown and OptionsLogic.OnOptionsSaved is raised.</summary>
 	private static void RunUntilSaved()
 	{
@@ -97,7 +87,7 @@ public class OptionsTests : EngineTest
 		int sent = StandIns.GameServer.received.Count;
 		ApplicationEventManager.OnBackKey();
 		RunUntilSaved();
-		Assert.Equal(new[] { "SetCountShotPalShots", "SetLanguage" }, OperationsSince(sent));
+		Assert.Equal(new[] { "SetCountShotPalShots", "SetLanguage" }, Operations(sent));
 		Assert.Equal(2, StandIns.GameServer.users["player1"].languageId);
 		Assert.Equal("Fermer", StringTable.GetString("button.close"));
 		RunUntil(HomeListens);
@@ -120,7 +110,7 @@ public class OptionsTests : EngineTest
 		int sent = StandIns.GameServer.received.Count;
 		ApplicationEventManager.OnBackKey();
 		RunUntilSaved();
-		Assert.Equal(new[] { "SetPlayerPreferences" }, OperationsSince(sent));
+		Assert.Equal(new[] { "SetPlayerPreferences" }, Operations(sent));
 		Assert.Equal(1, StandIns.GameServer.users["player1"].customEquipment);
 		Assert.Equal(1, StandIns.GameServer.users["player1"].autoActivateCCPass);
 		Assert.True(PlayerLogic.CurrentPlayer.hasChangedToAdvancedEquipment);
@@ -137,7 +127,7 @@ public class OptionsTests : EngineTest
 		int sent = StandIns.GameServer.received.Count;
 		Click(panel.continueButton);
 		RunUntilSaved();
-		Assert.Equal(new[] { "SetCountPutterPalPutts", "SetPlayerPreferences" }, OperationsSince(sent));
+		Assert.Equal(new[] { "SetCountPutterPalPutts", "SetPlayerPreferences" }, Operations(sent));
 		Assert.Equal(1, StandIns.GameServer.users["player1"].autoActivateCCPass);
 		RunUntil(HomeListens);
 	}
@@ -152,7 +142,7 @@ public class OptionsTests : EngineTest
 		int sent = StandIns.GameServer.received.Count;
 		Click(OlderOptions().continueButton);
 		RunUntil(HomeListens);
-		Assert.Empty(OperationsSince(sent));
+		Assert.Empty(Operations(sent));
 		Assert.Null(Find<EquipmentSavedPanel>());
 	}
 

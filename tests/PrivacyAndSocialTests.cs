@@ -9,7 +9,7 @@ public class PrivacyAndSocialTests : EngineTest
 	public void GdprAndFacebookLikeRequestsAreSentAndTheirRepliesRead()
 	{
 		Boot();
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		LogIn();
 		GDPRRequest unknown = new GDPRRequest();
 		RunToEnd(ExecuteRequestCommand.Create(null, unknown, ""));
 		StandIns.GameServer.gdprApplies = true;
@@ -55,12 +55,6 @@ public class PrivacyAndSocialTests : EngineTest
 		RunUntil(() => played);
 		Assert.Equal(new[] { "Sponsorship activated", "0" }, new[] { popup.activeLabel.text, popup.costLabel.text });
 		Assert.False(popup.costObject.activeSelf);
-	}
-
-	private static IEnumerator Then(IEnumerator routine, System.Action done)
-	{
-		yield return routine;
-		done();
 	}
 
 	[Fact]

@@ -21,11 +21,6 @@ public class PurchaseTests : EngineTest
 		RunUntil(() => PurchaseManager.instance != null && PurchaseManager.instance.CurrentState == PurchaseManager.ProductListState.ReceivedPlatformProductList);
 	}
 
-	private static T Find<T>() where T : Component
-	{
-		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();
-	}
-
 	/// <summary>Runs frames from the start until the purchase manager reports a result.</summary>
 	private void AwaitResult(Action start)
 	{
@@ -135,10 +130,7 @@ public class PurchaseTests : EngineTest
 	public void LevelUpBundleOfferShowsPriceDiscountItemsAndCountdownAndHandsBackTheClick()
 	{
 		MobileConfigVars.LevelUpBundle bundle = MobileConfigRepository.instance.MobileConfigVars.levelUpBundles.GetBundleForLevel(5);
-		GameObject prefab = (GameObject)Resources.Load("Prefabs/Panels/LevelUpBundlePurchaseBillboardEntry", typeof(GameObject));
-		GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
-		go.SetActive(true);
-		LevelUpBundlePurchaseBillboardEntry entry = go.GetComponent<LevelUpBundlePurchaseBillboardEntry>();
+		LevelUpBundlePurchaseBillboardEntry entry = Prefab<LevelUpBundlePurchaseBillboardEntry>("Prefabs/Panels/LevelUpBundlePurchaseBillboardEntry");
 		entry.Init(bundle, new ProductRepository.ProductDef { Id = bundle.bundleId, FormattedPrice = "$2.99" });
 		entry.SetItemsList("Tour Driver, 12 Balls");
 		entry.SetCurrencyDetails(25000, 0);

@@ -9,7 +9,7 @@ public class ScorecardTests : EngineTest
 	public ScorecardTests()
 	{
 		Boot();
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
+		LogIn();
 	}
 
 	/// <summary>
@@ -36,14 +36,6 @@ public class ScorecardTests : EngineTest
 		PlayerGameSession session = new PlayerGameSession { Player = player, TeeId = "blue" };
 		session.HoleSessions.AddRange(scores.Select(s => new PlayerHoleSession { IsComplete = true, Score = s, PuttCount = 2 }));
 		return session;
-	}
-
-	/// <summary>A component on the blank placeholder the engine gives for a prefab that is not built, made active.</summary>
-	private static T Placeholder<T>() where T : Component
-	{
-		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + typeof(T).Name, typeof(GameObject)));
-		go.SetActive(true);
-		return go.GetComponent<T>();
 	}
 
 	private static UILabel[] Labels(int count)

@@ -166,9 +166,7 @@ public class SwingDeviceTests : EngineTest
 		ShotParameters shot = StartRound(100f);
 		ShotData sent = null;
 		SwingDeviceManager.device.OnSwingEventSuccess += s => sent = s;
-		GameObject panelObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Panels/SwingDeviceDebugPanel", typeof(GameObject)));
-		panelObject.SetActive(true);
-		SwingDeviceDebugPanel panel = panelObject.GetComponent<SwingDeviceDebugPanel>();
+		SwingDeviceDebugPanel panel = Prefab<SwingDeviceDebugPanel>("Prefabs/Panels/SwingDeviceDebugPanel");
 		EngineLoop.Frame();
 		panel.speedSlider.value = 0.6f;
 		panel.angleSlider.value = 0.2f;
@@ -356,11 +354,6 @@ public class SwingDeviceTests : EngineTest
 		RunUntil(() => !TORRIFENSceneManager.IsLevelLoading());
 	}
 
-	private static void LogIn()
-	{
-		RunToEnd(UserNameLoginCommand.Create(null, "player1", "golf123"));
-	}
-
 	private static void LogInToTheMainMenu()
 	{
 		Boot();
@@ -408,10 +401,5 @@ public class SwingDeviceTests : EngineTest
 	{
 		GameObject panel = GameObject.Find(panelName);
 		return panel != null ? panel.GetComponent<EvritixConnectPanel>().titleLabel.text : null;
-	}
-
-	private static string[] Operations()
-	{
-		return StandIns.GameServer.received.Where(r => r.Contains("op=")).Select(r => r.Split("op=")[1].Split('&')[0]).ToArray();
 	}
 }
