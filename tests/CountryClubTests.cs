@@ -14,7 +14,6 @@ public class CountryClubTests : EngineTest
 	public CountryClubTests()
 	{
 		Boot();
-		GameServer.users.Clear();
 		GameServer.tournaments.RemoveAll(t => t.csClubId != 0 || t.bracket);
 		GameServer.clubEvents.Clear();
 		GameServer.received.Clear();

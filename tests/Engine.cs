@@ -7,12 +7,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts each test on an empty engine.</summary>
+/// <summary>Starts each test on an empty engine, with the game-server stand-in's players as new.</summary>
 public abstract class EngineTest
 {
 	protected EngineTest()
 	{
 		EngineLoop.Reset();
+		StandIns.GameServer.users.Clear();
 		Prime31.GoogleIAB.Reset();
 		Application.openedURLs.Clear();
 		PlayerPrefs.DeleteAll();
