@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.Xml.Serialization;
 
 /// <summary>
 /// The avatar's customisable parts and the values each offers.
 /// </summary>
+[XmlRoot("avatarCustomizationConfig")]
 public class AvatarCustomizationConfig
 {
 	public enum BodyPart
@@ -15,8 +17,17 @@ public class AvatarCustomizationConfig
 		Gender
 	}
 
+	[XmlElement("option")]
+	public List<ConfigOption> options;
+
 	public class ConfigOption
 	{
+		[XmlAttribute("bodyPart")]
+		public BodyPart bodyPart;
+
+		[XmlElement("value")]
+		public List<OptionValue> values;
+
 		public class OptionValue
 		{
 			[XmlAttribute("id")]

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Xml.Linq;
+using System.Linq;
 using UnityEngine;
 using OptionValue = AvatarCustomizationConfig.ConfigOption.OptionValue;
 
@@ -79,8 +79,7 @@ public static class AvatarLogic
 	/// </summary>
 	public static AvatarAssetConfig.WearableDef GetWearableForPlayer(string wearableId, Player player)
 	{
-		string suffix = PlayerLogic.IsMale(player) ? GearLogic.kMaleDefaultIconSuffix : GearLogic.kFemaleDefaultIconSuffix;
-		return AvatarAssetConfig.instance.FindWearableDef(wearableId + suffix) ?? AvatarAssetConfig.instance.FindWearableDef(wearableId);
+		return AvatarAssetConfig.instance.FindWearableDef(OptionsIconName(wearableId, PlayerLogic.IsMale(player))) ?? AvatarAssetConfig.instance.FindWearableDef(wearableId);
 	}
 
 	/// <summary>
@@ -135,20 +134,6 @@ public static class AvatarLogic
 	private static void LoadOptions()
 	{
 		TextAsset textAsset = (TextAsset)TORRIFENResources.Load("Config/avatarCustomizationConfig", typeof(TextAsset));
-		options = new Dictionary<AvatarCustomizationConfig.BodyPart, List<OptionValue>>();
-		foreach (XElement part in XElement.Parse(textAsset.text).Elements("option"))
-		{
-			AvatarCustomizationConfig.BodyPart bodyPart = (AvatarCustomizationConfig.BodyPart)Enum.Parse(typeof(AvatarCustomizationConfig.BodyPart), (string)part.Attribute("bodyPart"));
-			List<OptionValue> partOptions = new List<OptionValue>();
-			foreach (XElement element in part.Elements("value"))
-			{
-				OptionValue value = new OptionValue();
-				value.id = (string)element.Attribute("id");
-				value.name = (string)element.Attribute("name");
-				value.spriteName = (string)element.Attribute("spriteName");
-				partOptions.Add(value);
-			}
-			options[bodyPart] = partOptions;
-		}
+		options = XmlHelper.ParseXml<AvatarCustomizationConfig>(textAsset.text).options.ToDictionary(o => o.bodyPart, o => o.values);
 	}
 }
