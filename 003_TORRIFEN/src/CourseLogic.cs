@@ -33,8 +33,8 @@ public static class CourseLogic
 	{
 		Vector3 offset = holeDef.FindRenderObjectPosition(pinId).position - holeDef.FindRenderObjectPosition(teeId).position;
 		offset.z = 0f;
-		float feet = offset.magnitude;
-		return Mathf.RoundToInt(OptionsLogic.UsesStandardMeasurement ? feet / 3f : feet * 0.3048f);
+		string units;
+		return Mathf.RoundToInt(UnitHelper.ConvertFeet(offset.magnitude, false, out units));
 	}
 
 	public static int GetScorecardDistance(HoleSession holeSession, string teeId, string pinId)

@@ -28,7 +28,7 @@ public static class UnitHelper
 		return metersPerSecond * kMphPerMeterPerSecond;
 	}
 
-	private static float ConvertFeet(float feet, bool shortDistance, out string units)
+	public static float ConvertFeet(float feet, bool shortDistance, out string units)
 	{
 		if (!OptionsLogic.UsesStandardMeasurement)
 		{
