@@ -14,13 +14,8 @@ public class SkillChallengeScoreEntry : MonoBehaviour
 	public void Init(int holeIndex, PlayerHoleSession playerHoleSession)
 	{
 		holeNumber.text = (holeIndex + 1).ToString();
-		distance.text = Hundredths(playerHoleSession.Distance);
-		penalty.text = Hundredths(playerHoleSession.Penalty);
-		score.text = Hundredths(playerHoleSession.Score);
-	}
-
-	private string Hundredths(int value)
-	{
-		return (value / 100f).ToString("0.##");
+		distance.text = SkillChallengeScorecardEntry.NumberToDecimalString(playerHoleSession.Distance);
+		penalty.text = SkillChallengeScorecardEntry.NumberToDecimalString(playerHoleSession.Penalty);
+		score.text = SkillChallengeScorecardEntry.NumberToDecimalString(playerHoleSession.Score);
 	}
 }

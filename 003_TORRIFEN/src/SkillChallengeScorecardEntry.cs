@@ -104,7 +104,7 @@ public class SkillChallengeScorecardEntry : MonoBehaviour
         totalScore.text = NumberToDecimalString(scoreTracker.TotalScore);
     }
 
-    private string NumberToDecimalString(float number)
+    public static string NumberToDecimalString(float number)
     {
         // Tracker values are divided by 100 and shown with at most two decimals, e.g. 12345
         // becomes "123.45" and 1200 becomes "12".
