@@ -37,6 +37,6 @@ public static class ByteOrder
 
 	public static float Int32BitsToSingle(int value)
 	{
-		return BitConverter.ToSingle(BitConverter.GetBytes(value), 0);
+		return BitConverter.Int32BitsToSingle(value);
 	}
 }
