@@ -25,7 +25,6 @@ public class ApplicationEventManager : MonoBehaviour
 			if (backKeyObject == null)
 			{
 				backKeyObject = new GameObject("AndroidBackButton");
-				backKeyObject.AddComponent<ApplicationEventManager>();
 				DontDestroyOnLoad(backKeyObject);
 			}
 			return backKeyObject;

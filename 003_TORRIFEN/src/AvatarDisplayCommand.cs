@@ -3,16 +3,14 @@ using UnityEngine;
 
 /// <summary>
 /// Shows the player's avatar over the menus: one at a time, kept in instance until it is
-/// destroyed. It keeps the screen the avatar is shown for and how opaque it is; FadeIn brings it
-/// to full over kFadeSeconds. Its display panel is not in this tree.
+/// destroyed. It keeps how opaque the avatar is; FadeIn brings it to full over kFadeSeconds. Its
+/// display panel is not in this tree, so the screen it is placed for is not kept.
 /// </summary>
 public class AvatarDisplayCommand : TypedBaseCommand<AvatarDisplayCommand>
 {
 	private const float kFadeSeconds = 0.25f;
 
 	public static AvatarDisplayCommand instance { get; private set; }
-
-	public AvatarDisplayPanel.DisplayScreen displayScreen { get; private set; }
 
 	public float alpha { get; private set; }
 
@@ -22,12 +20,8 @@ public class AvatarDisplayCommand : TypedBaseCommand<AvatarDisplayCommand>
 		return instance;
 	}
 
-	/// <summary>
-	/// Places the avatar for the given screen; its opacity is left as it is.
-	/// </summary>
 	public void SetDisplayScreen(AvatarDisplayPanel.DisplayScreen screen, bool immediate)
 	{
-		displayScreen = screen;
 	}
 
 	public IEnumerator FadeIn()

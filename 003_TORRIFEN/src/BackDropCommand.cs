@@ -6,12 +6,9 @@ public class BackDropCommand : TypedBaseCommand<BackDropCommand>
 {
 	public static BackDropCommand Instance { get; private set; }
 
-	public bool fadeIn { get; private set; }
-
 	public static BackDropCommand CreateAndRun(BaseCommand parent, bool fadeIn)
 	{
 		BackDropCommand command = Create(parent);
-		command.fadeIn = fadeIn;
 		Instance = command;
 		command.Run();
 		return command;
