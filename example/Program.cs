@@ -18,9 +18,7 @@ public static class Program
 			return 2;
 		}
 		StandIns.GameServer.Start();
-		GameObject globals = new GameObject("_Globals");
-		UnityEngine.Object.DontDestroyOnLoad(globals);
-		globals.AddComponent<TORRIFENBoot>();
+		new GameObject("_Globals").AddComponent<TORRIFENBoot>();
 		FrontEndCommand.SetLogin(args[0], args[1]);
 		RunFor(2f);
 		Console.WriteLine("commands: click NAME | type NAME TEXT | login NAME PASSWORD | back | place evritix|skytrak | wait [SECONDS] | show | quit");
@@ -33,14 +31,14 @@ public static class Program
 			switch (words[0])
 			{
 				case "click":
-					GameObject target = words.Length > 1 ? FindActive(words[1]) : null;
+					GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
 					if (target == null)
 						Console.WriteLine("no active object named " + (words.Length > 1 ? words[1] : ""));
 					else
 						UICamera.Notify(target, "OnClick", null);
 					break;
 				case "type":
-					GameObject field = words.Length > 2 ? FindActive(words[1]) : null;
+					GameObject field = words.Length > 2 ? GameObject.Find(words[1]) : null;
 					UIInput input = field != null ? field.GetComponent<UIInput>() : null;
 					if (input == null)
 						Console.WriteLine("no input named " + (words.Length > 1 ? words[1] : ""));
@@ -87,11 +85,6 @@ public static class Program
 			EngineLoop.Frame(kFrameSeconds);
 			Thread.Sleep((int)(kFrameSeconds * 1000));
 		}
-	}
-
-	private static GameObject FindActive(string name)
-	{
-		return GameObject.Find(name);
 	}
 
 	/// <summary>Prints the active panels with their labels and buttons.</summary>
