@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shows the player's avatar over the menus: one at a time, kept in instance until it is
-/// destroyed. It keeps how opaque the avatar is; FadeIn brings it to full over kFadeSeconds. Its
-/// display panel is not in this tree, so the screen it is placed for is not kept.
+/// destroyed. It keeps how opaque the avatar is; FadeIn brings it to full over kFadeSeconds. The
+/// screen it is placed for is not kept.
 /// </summary>
 public class AvatarDisplayCommand : TypedBaseCommand<AvatarDisplayCommand>
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// The backdrop behind the menus: one at a time, kept in Instance until it is destroyed. Its
-/// scene art is not in this tree.
+/// The backdrop behind the menus: one at a time, kept in Instance until it is destroyed.
 /// </summary>
 public class BackDropCommand : TypedBaseCommand<BackDropCommand>
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// The battle screen. Its screen is not in this tree, so it ends with Back and no game is
-/// started.
+/// The battle screen. It ends with Back and starts no game.
 /// </summary>
 public class BattleCommand : TypedBaseCommand<BattleCommand>
 {

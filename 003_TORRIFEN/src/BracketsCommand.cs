@@ -1,7 +1,7 @@
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
-/// The brackets of a bracket tournament. Its screen is not in this tree, so it ends with BACK.
+/// The brackets of a bracket tournament. It ends with BACK.
 /// </summary>
 public class BracketsCommand : TypedBaseCommand<BracketsCommand>
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The country club level-up screen. Its screen is not in this tree, so it ends at once.
+/// The country club level-up screen. It ends at once.
 /// </summary>
 public class CountryClubLevelUpCommand : TypedBaseCommand<CountryClubLevelUpCommand>
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The JalleVia game setup. Its screen is not in this tree, so it ends with Back.
+/// The JalleVia game setup. It ends with Back.
 /// </summary>
 public class CreateJalleViaGameCommand : TypedBaseCommand<CreateJalleViaGameCommand>
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The free credits offers. Its screen is not in this tree, so it ends at once.
+/// The free credits offers. It ends at once.
 /// </summary>
 public class EarnCreditsCommand : TypedBaseCommand<EarnCreditsCommand>
 {

@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Facebook session events the menus listen to. The Facebook SDK is not part of this build, so
-/// no session opens.
+/// Facebook session events the menus listen to. No session
+/// opens.
 /// </summary>
 public static class FacebookManagerEventsTORRIFEN
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// The friends screen. Its screen is not in this tree, so it ends with Back and no game is
-/// started.
+/// The friends screen. It ends with Back and starts no game.
 /// </summary>
 public class FriendsCommand : TypedBaseCommand<FriendsCommand>
 {

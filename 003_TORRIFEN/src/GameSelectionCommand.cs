@@ -1,6 +1,6 @@
 /// <summary>
-/// The chain from game mode to course to tee off, on the courses or on the putting green. Its
-/// screens are not in this tree, so it ends with Back.
+/// The chain from game mode to course to tee off, on the courses or on the putting green. It
+/// ends with Back.
 /// </summary>
 public class GameSelectionCommand : TypedBaseCommand<GameSelectionCommand>
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// The invitations screen. Its screen is not in this tree, so it ends with Back and no
-/// invitation is chosen.
+/// The invitations screen. It ends with Back and no invitation chosen.
 /// </summary>
 public class InvitesCommand : TypedBaseCommand<InvitesCommand>
 {

@@ -2,8 +2,7 @@ using System.Collections;
 
 /// <summary>
 /// Runs the JalleVia room, which the main menu hands over to when it exits, then brings the main
-/// menu back and destroys itself. The game's scenes are not in this tree, so the menu comes back at
-/// once.
+/// menu back and destroys itself. The menu comes back at once.
 /// </summary>
 public class JalleViaRoomCommand : TypedBaseCommand<JalleViaRoomCommand>
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Joins the JalleVia game of an invitation. Its screen is not in this tree, so it ends with
+/// Joins the JalleVia game of an invitation. It ends with
 /// Cancel.
 /// </summary>
 public class JoinJalleviaGameCommand : TypedBaseCommand<JoinJalleviaGameCommand>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Joins the multiplayer game of an invitation. Its screen is not in this tree, so it ends with
+/// Joins the multiplayer game of an invitation. It ends with
 /// ExitToHome and no versus panel.
 /// </summary>
 public class JoinMpGameCommand : TypedBaseCommand<JoinMpGameCommand>

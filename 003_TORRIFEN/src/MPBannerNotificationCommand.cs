@@ -1,5 +1,5 @@
 /// <summary>
-/// The banner for a multiplayer invitation. Its banner is not in this tree, so it ends with None.
+/// The banner for a multiplayer invitation. It ends with None.
 /// </summary>
 public class MPBannerNotificationCommand : TypedBaseCommand<MPBannerNotificationCommand>
 {

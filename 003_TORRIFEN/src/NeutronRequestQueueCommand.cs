@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The queue of game server requests waiting to be sent: one instance under _Globals, made on
-/// first use. Nothing in this tree puts a request in it, so Reset has nothing to cancel.
+/// first use. No request is queued in it, so Reset has nothing to cancel.
 /// </summary>
 public class NeutronRequestQueueCommand : TypedBaseCommand<NeutronRequestQueueCommand>
 {

@@ -51,6 +51,11 @@ public class OpenGameRequest : NeutronRequest
 	{
 		base.ParseSuccessResponse(www);
 		if (state == State.Successful)
-			response = ParseNeutronResponse<Response>(www);
+			ParseGame(www);
+	}
+
+	protected virtual void ParseGame(WWWWrapper www)
+	{
+		response = ParseNeutronResponse<Response>(www);
 	}
 }

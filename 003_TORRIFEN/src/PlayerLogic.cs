@@ -73,7 +73,7 @@ public static class PlayerLogic
 	#region Facebook
 
 	/// <summary>
-	/// The Facebook SDK is not part of this build, so no Facebook session is ever open.
+	/// No Facebook session is ever open.
 	/// </summary>
 	public static bool HasFacebookSession()
 	{
@@ -82,7 +82,7 @@ public static class PlayerLogic
 
 	public static void FacebookLogin()
 	{
-		Debug.LogWarning("Facebook log-in is not available in this build");
+		Debug.LogWarning("Facebook log-in is not available");
 	}
 
 	public static void FacebookLogout()

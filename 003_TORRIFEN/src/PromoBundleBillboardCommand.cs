@@ -1,5 +1,5 @@
 /// <summary>
-/// The promo bundle card of the home menu. Its screen is not in this tree.
+/// The promo bundle card of the home menu.
 /// </summary>
 public class PromoBundleBillboardCommand : TypedBaseCommand<PromoBundleBillboardCommand>
 {

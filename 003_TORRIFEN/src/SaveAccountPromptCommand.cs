@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Prompts an unbound player to save the account. OnSaveAccountDisplay tells when the prompt
-/// opens (true) and closes (false). Its screen is not in this tree, so it ends at once without
+/// opens (true) and closes (false). It ends at once without
 /// showing.
 /// </summary>
 public class SaveAccountPromptCommand : TypedBaseCommand<SaveAccountPromptCommand>

@@ -1,6 +1,6 @@
 /// <summary>
-/// The custom club set of the week with the given id. Its screen is not in this tree, so it
-/// ends at once.
+/// The custom club set of the week with the given id. It ends at
+/// once.
 /// </summary>
 public class SetOfTheWeekCommand : TypedBaseCommand<SetOfTheWeekCommand>
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The profile of a player. Its screen is not in this tree, so it ends with None.
+/// The profile of a player. It ends with None.
 /// </summary>
 public class ShowProfileCommand : TypedBaseCommand<ShowProfileCommand>
 {

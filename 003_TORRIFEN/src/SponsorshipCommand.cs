@@ -1,5 +1,5 @@
 /// <summary>
-/// The sponsorship screen. Its screen is not in this tree, so it ends at once.
+/// The sponsorship screen. It ends at once.
 /// </summary>
 public class SponsorshipCommand : TypedBaseCommand<SponsorshipCommand>
 {

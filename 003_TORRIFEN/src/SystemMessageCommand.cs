@@ -1,6 +1,6 @@
 /// <summary>
-/// Shows the system messages, or only the urgent ones. Its screen is not in this tree, so it
-/// ends at once.
+/// Shows the system messages, or only the urgent ones. It ends at
+/// once.
 /// </summary>
 public class SystemMessageCommand : TypedBaseCommand<SystemMessageCommand>
 {

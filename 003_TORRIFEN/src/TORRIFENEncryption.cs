@@ -1,6 +1,6 @@
 /// <summary>
-/// Decoding of the config values the app keeps encrypted. The key is not part of this tree, so
-/// XORdecrypt decodes nothing: it returns the text as given.
+/// Decoding of the config values the app keeps encrypted. XORdecrypt returns
+/// the text as given.
 /// </summary>
 public static class TORRIFENEncryption
 {

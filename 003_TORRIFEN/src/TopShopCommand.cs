@@ -1,6 +1,6 @@
 /// <summary>
-/// The pro shop, opened on the part its deep link names. Its screen is not in this tree, so it
-/// ends at once.
+/// The pro shop, opened on the part its deep link names. It ends at
+/// once.
 /// </summary>
 public class TopShopCommand : TypedBaseCommand<TopShopCommand>
 {

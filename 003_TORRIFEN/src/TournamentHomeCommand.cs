@@ -2,8 +2,8 @@ using System.Collections;
 
 /// <summary>
 /// The tournaments home, opened as its deep link says. The event calendar runs the tournament
-/// event flow, and entering a tournament there ends with PlayGame; the home screen itself is not
-/// in this tree, so every other link ends with no onward state and the caller goes back to
+/// event flow, and entering a tournament there ends with PlayGame; every other link ends with no
+/// onward state and the caller goes back to
 /// returnPanel.
 /// </summary>
 public class TournamentHomeCommand : TypedBaseCommand<TournamentHomeCommand>

@@ -1,8 +1,8 @@
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
-/// The full leaderboard of the selected tournament for the player's tier. Its screen is not in
-/// this tree, so it ends at once.
+/// The full leaderboard of the selected tournament for the player's tier. It ends at
+/// once.
 /// </summary>
 public class TournamentLeaderboardCommand : TypedBaseCommand<TournamentLeaderboardCommand>
 {

@@ -1,7 +1,7 @@
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
-/// The past results of a kind of tournament. Its screen is not in this tree, so it ends at once.
+/// The past results of a kind of tournament. It ends at once.
 /// </summary>
 public class TournamentPastResultsCommand : TypedBaseCommand<TournamentPastResultsCommand>
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The list of tournaments of one type. Its screen is not in this tree, so it ends with Back.
+/// The list of tournaments of one type. It ends with Back.
 /// </summary>
 public class TournamentSelectionCommand : TypedBaseCommand<TournamentSelectionCommand>
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// The tournament type choice of the event calendar. Its screen is not in this tree, so it ends
-/// with Back.
+/// The tournament type choice of the event calendar. It ends with
+/// Back.
 /// </summary>
 public class TournamentTypeCommand : TypedBaseCommand<TournamentTypeCommand>
 {

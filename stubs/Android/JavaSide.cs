@@ -39,7 +39,7 @@ namespace com.unity3d.player
 
 		public android.content.Intent intent = new android.content.Intent();
 		public readonly HashSet<string> grantedPermissions = new HashSet<string>();
-		/// <summary>Set only by tests and the example: the permissions the player refuses when asked.</summary>
+		/// <summary>Set only by tests: the permissions the player refuses when asked.</summary>
 		public readonly HashSet<string> refusedPermissions = new HashSet<string>();
 
 		public android.content.Intent getIntent()

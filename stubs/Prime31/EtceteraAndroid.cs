@@ -13,14 +13,12 @@ namespace Prime31
 			public long secondsFromNow;
 			public string title;
 			public string body;
-			public string tickerText;
 			public string id;
 			public int requestCode;
 		}
 
-		/// <summary>The progress dialog on screen as its title and message; null when none is shown.</summary>
+		/// <summary>The title of the progress dialog on screen; null when none is shown.</summary>
 		public static string progressDialogTitle;
-		public static string progressDialogMessage;
 
 		/// <summary>The local notifications scheduled, in order.</summary>
 		public static readonly List<Notification> scheduledNotifications = new List<Notification>();
@@ -31,18 +29,16 @@ namespace Prime31
 		public static void showProgressDialog(string title, string message)
 		{
 			progressDialogTitle = title;
-			progressDialogMessage = message;
 		}
 
 		public static void hideProgressDialog()
 		{
 			progressDialogTitle = null;
-			progressDialogMessage = null;
 		}
 
 		public static void scheduleNotification(long secondsFromNow, string title, string body, string tickerText, string id, int requestCode)
 		{
-			scheduledNotifications.Add(new Notification { secondsFromNow = secondsFromNow, title = title, body = body, tickerText = tickerText, id = id, requestCode = requestCode });
+			scheduledNotifications.Add(new Notification { secondsFromNow = secondsFromNow, title = title, body = body, id = id, requestCode = requestCode });
 		}
 
 		public static void shareWithNativeShareIntent(string text, string subject, string chooserTitle, string filePath)

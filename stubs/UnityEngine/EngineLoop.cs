@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: sends the MonoBehaviour messages (Awake, OnEnable,
 // Start, Update, LateUpdate, OnDisable, OnDestroy), steps coroutines each frame and advances Time.
-// The example and the tests drive it with Frame, Frames and RunUntil.
+// The example and the tests drive it with Frame and Frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -52,18 +52,6 @@ namespace UnityEngine
 		{
 			for (int i = 0; i < count; i++)
 				Frame(deltaTime);
-		}
-
-		/// <summary>Runs frames until the condition holds; false when it still fails after maxFrames.</summary>
-		public static bool RunUntil(Func<bool> condition, int maxFrames = 10000, float deltaTime = 1f / 60f)
-		{
-			for (int i = 0; i < maxFrames; i++)
-			{
-				if (condition())
-					return true;
-				Frame(deltaTime);
-			}
-			return condition();
 		}
 
 		/// <summary>Destroys every object and clears the loaded scenes and the clock.</summary>
