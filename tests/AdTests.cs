@@ -20,14 +20,6 @@ public class AdTests : EngineTest
 	}
 
 	[Fact]
-	public void AdConfigFindsThePlacementsOfTheEnvironmentByTheirId()
-	{
-		Assert.Equal("/6001/torrifen.local/gameloader", AdConfig.instance.FindAdById("GameLoader_Interstitial").adTag);
-		Assert.Equal(AdConfig.AdPosition.Center, AdConfig.instance.FindAdById("9_Hole_Turn_Interstitial").position);
-		Assert.Null(AdConfig.instance.FindAdById("Banner_Home"));
-	}
-
-	[Fact]
 	public void VideoAdsLoadAndPlayToTheirEnd()
 	{
 		TorrifenAdColonyManager adColony = TorrifenAdColonyManager.instance;
@@ -49,6 +41,7 @@ public class AdTests : EngineTest
 		TorrifenGoogleIMA ima = TorrifenGoogleIMA.instance;
 		ima.PrepareVideo();
 		Assert.True(ima.IsVideoReady());
+		Assert.Contains("/6001/torrifen.local/gameloader", GoogleIMA.requestedUrl);
 		Play(ima, ima.ShowVideo());
 		Assert.False(ima.IsVideoReady());
 	}

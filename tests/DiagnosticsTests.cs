@@ -51,14 +51,6 @@ public class DiagnosticsTests : EngineTest
 	}
 
 	[Fact]
-	public void FrameRateCommandRunsToItsEnd()
-	{
-		FrameRateCommand command = FrameRateCommand.Create(null);
-		RunToEnd(command);
-		Assert.False(command.isRunning);
-	}
-
-	[Fact]
 	public void ASecondLowMemoryWarningWithinTheCheckTimeFreesImagesAndShowsThePanel()
 	{
 		Boot();

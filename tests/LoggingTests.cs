@@ -28,7 +28,8 @@ public class LoggingTests : EngineTest
 	[Fact]
 	public void DebugLoggerWritesOnlyWhenVerbose()
 	{
-		Assert.NotNull(typeof(TPUnityDebug.ExternalLogger).Assembly);
+		// The engine loads every plug-in assembly at start; TPLogger finds the logger plug-in among them.
+		System.Reflection.Assembly.Load("TPUnityDebug");
 		TextWriter original = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);

@@ -7,8 +7,12 @@ public static class GoogleIMA
 {
 	private static bool adReady;
 
+	/// <summary>The ad tag URL of the last request.</summary>
+	public static string requestedUrl;
+
 	public static void RequestAd(string url)
 	{
+		requestedUrl = url;
 		if (string.IsNullOrEmpty(url))
 		{
 			GoogleIMAManager.RaiseAdLoadedError("No ad tag URL");
