@@ -27,20 +27,16 @@ public class CoinsTests : EngineTest
 	[Fact]
 	public void WeeklyStandingIsReadAndRowsShowTheirRewards()
 	{
-		Standing("hal", 3, 7, 450);
-		Standing("ida", 3, 7, 600);
-		Standing("jon", 3, 8, 900);
+		Standing("hal", 1, 7, 450);
+		Standing("ida", 1, 7, 600);
+		Standing("gus", 1, 7, 300);
+		Standing("jon", 1, 8, 900);
 		LogIn("hal");
 		CoinsPlayerUpdateCommand update = CoinsPlayerUpdateCommand.Create(null);
 		RunToEnd(update);
 		Player hal = PlayerLogic.CurrentPlayer;
-		Assert.Equal((3, 7, 450, true), (hal.CurrentWeeklyDivision, hal.CurrentDivisionGroup, hal.WeeklyCoinEarnings, hal.CoinsPlayerUpdatedDone));
+		Assert.Equal((1, 7, 450, true), (hal.CurrentWeeklyDivision, hal.CurrentDivisionGroup, hal.WeeklyCoinEarnings, hal.CoinsPlayerUpdatedDone));
 
-		MobileConfigRepository.instance.MobileConfigVars.softCurrency.progressSettings = new[]
-		{
-			new MobileConfigVars.ProgressSetting { division = 3, divisionRewards = { coinsFirstPlace = 1000, coinsSecondPlace = 500, coinsThirdPlace = 250, coinsRestOfTopTen = 100 } },
-			new MobileConfigVars.ProgressSetting { division = 4, divisionName = "GOLD" }
-		};
 		GetCoinsLeaderboardRequest board = new GetCoinsLeaderboardRequest();
 		RunToEnd(ExecuteRequestCommand.Create(null, board, null));
 		string[] rows = board.response.leaderboardEntries.Select(entry =>
@@ -50,11 +46,11 @@ public class CoinsTests : EngineTest
 			row.Init(entry, CoinsLeaderboardPanel.LBRegion.Promotion, board.response.Division);
 			return row.labelPosition.text + " " + row.labelUsername.text + " " + row.labelCoinsEarned.text + " " + row.labelRewards.text + (row.belongsToLocalPlayer ? " (you)" : "");
 		}).ToArray();
-		Assert.Equal(new[] { "1 ida 600 1000", "2 hal 450 500 (you)" }, rows);
+		Assert.Equal(new[] { "1 ida 600 500", "2 hal 450 300 (you)", "3 gus 300 200" }, rows);
 
 		CoinLeaderboardDividerEntry divider = Placeholder<CoinLeaderboardDividerEntry>();
-		divider.Init(true, 3);
-		Assert.EndsWith("GOLD", divider.labelDestinationDivision.text);
+		divider.Init(true, 1);
+		Assert.EndsWith("SILVER", divider.labelDestinationDivision.text);
 	}
 
 	[Fact]
@@ -68,7 +64,6 @@ public class CoinsTests : EngineTest
 		Assert.False(PlayerLogic.CurrentPlayer.CoinsPlayerUpdatedDone);
 		Assert.Null(GameObject.Find("ErrorDialogPanel"));
 
-		MobileConfigRepository.instance.MobileConfigVars.softCurrency.progressSettings = new[] { new MobileConfigVars.ProgressSetting { division = 2, divisionRewards = { coinsRestOfTopTen = 40 } } };
 		string[] rows = new[] { (4, PlayerLogic.CurrentPlayer.UserId, CoinsLeaderboardPanel.LBRegion.Demotion), (11, "other", CoinsLeaderboardPanel.LBRegion.Stay) }.Select(place =>
 		{
 			CoinLeaderboardPlayerEntry row = Placeholder<CoinLeaderboardPlayerEntry>();
@@ -82,7 +77,7 @@ public class CoinsTests : EngineTest
 			row.Init(new GetCoinsLeaderboardRequest.LeaderboardEntry { Position = place.Item1, UserId = place.Item2 }, place.Item3, 2);
 			return coloured + ":" + row.labelRewards.text;
 		}).ToArray();
-		Assert.Equal(new[] { "5:40", "1:" }, rows);
+		Assert.Equal(new[] { "5:100", "1:" }, rows);
 	}
 
 	[Fact]
