@@ -127,11 +127,15 @@ public class PurchaseTests : EngineTest
 	}
 
 	[Fact]
-	public void LevelUpBundleOfferShowsPriceDiscountItemsAndCountdownAndHandsBackTheClick()
+	public void LevelUpBundleCardAndOfferShowTheStoresPriceDiscountItemsAndCountdownAndHandBackTheClick()
 	{
 		MobileConfigVars.LevelUpBundle bundle = MobileConfigRepository.instance.MobileConfigVars.levelUpBundles.GetBundleForLevel(5);
+		ProductRepository.ProductDef product = ProductRepository.GetProduct(bundle.bundleId);
+		LevelUpBundleHomeBillboardEntry card = PanelFactory.Instance().CreateLevelUpBundleHomePanel();
+		card.Init(bundle, product, new GameObject("CardAnchor").transform);
+		Assert.Equal("$2.99", card.priceLabel.text);
 		LevelUpBundlePurchaseBillboardEntry entry = Prefab<LevelUpBundlePurchaseBillboardEntry>("Prefabs/Panels/LevelUpBundlePurchaseBillboardEntry");
-		entry.Init(bundle, new ProductRepository.ProductDef { Id = bundle.bundleId, FormattedPrice = "$2.99" });
+		entry.Init(bundle, product);
 		entry.SetItemsList("Tour Driver, 12 Balls");
 		entry.SetCurrencyDetails(25000, 0);
 		entry.UpdateTimer(new TimeSpan(0, 3, 4, 5));

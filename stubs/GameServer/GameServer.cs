@@ -143,6 +143,7 @@ namespace StandIns
 			public int value;
 			public int credits;
 			public string description;
+			public string category = "CREDITS";
 			/// <summary>The PlatformId values (iOS 2, Google 3) that sell it.</summary>
 			public int[] platforms;
 		}
@@ -200,7 +201,8 @@ namespace StandIns
 		public static readonly List<Product> products = new List<Product>
 		{
 			new Product { id = "com.torrifen.golf.credits100", value = 99, credits = 100, description = "100 Credits", platforms = new[] { 2, 3 } },
-			new Product { id = "com.torrifen.golf.credits550", value = 499, credits = 550, description = "550 Credits", platforms = new[] { 2, 3 } }
+			new Product { id = "com.torrifen.golf.credits550", value = 499, credits = 550, description = "550 Credits", platforms = new[] { 2, 3 } },
+			new Product { id = "com.torrifen.golf.levelup.bronze", value = 299, description = "Level-Up Bronze Bundle", category = "BUNDLE", platforms = new[] { 2, 3 } }
 		};
 
 		public static readonly List<ShopItem> shopItems = new List<ShopItem>
@@ -506,7 +508,7 @@ namespace StandIns
 				case "GetAvailableProducts":
 					int platform = int.Parse(Get(form, "ClientType"));
 					return NeutronContent("", "<Products>" + string.Concat(products.Where(p => p.platforms.Contains(platform))
-						.Select(p => "<e Id=\"" + Escape(p.id) + "\" Value=\"" + p.value + "\" Credits=\"" + p.credits + "\" Description=\"" + Escape(p.description) + "\" Category=\"CREDITS\" />")) + "</Products>");
+						.Select(p => "<e Id=\"" + Escape(p.id) + "\" Value=\"" + p.value + "\" Credits=\"" + p.credits + "\" Description=\"" + Escape(p.description) + "\" Category=\"" + p.category + "\" />")) + "</Products>");
 				case "InitiateInAppTransaction":
 					Product product = products.FirstOrDefault(p => p.id == Get(form, "ProductCode") && p.platforms.Contains(int.Parse(Get(form, "ClientType"))));
 					if (product == null)

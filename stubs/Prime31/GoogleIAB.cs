@@ -19,7 +19,8 @@ namespace Prime31
 		private static readonly Dictionary<string, GoogleSkuInfo> listings = new Dictionary<string, GoogleSkuInfo>
 		{
 			{ "com.torrifen.golf.credits100", new GoogleSkuInfo { productId = "com.torrifen.golf.credits100", description = "100 TORRIFEN Credits", price = "$0.99", priceCurrencyCode = "USD" } },
-			{ "com.torrifen.golf.credits550", new GoogleSkuInfo { productId = "com.torrifen.golf.credits550", description = "550 TORRIFEN Credits", price = "$4.99", priceCurrencyCode = "USD" } }
+			{ "com.torrifen.golf.credits550", new GoogleSkuInfo { productId = "com.torrifen.golf.credits550", description = "550 TORRIFEN Credits", price = "$4.99", priceCurrencyCode = "USD" } },
+			{ "com.torrifen.golf.levelup.bronze", new GoogleSkuInfo { productId = "com.torrifen.golf.levelup.bronze", description = "Level-Up Bronze Bundle", price = "$2.99", priceCurrencyCode = "USD" } }
 		};
 
 		private static bool autoVerifySignatures = true;
