@@ -615,11 +615,13 @@ namespace StandIns
 					activating.passesSpent++;
 					return Neutron(0, "");
 				case "OpenGame":
-					if (Get(form, "Name").Length == 0)
+					// The lobby name carries the game's player count as its MP item.
+					System.Text.RegularExpressions.Match maxPlayers = System.Text.RegularExpressions.Regex.Match(Get(form, "Name"), "[/;]MP=([0-9]+)(;|$)");
+					if (!maxPlayers.Success)
 						return NeutronError(1071, "Game name invalid");
 					if (lobbyGames.Any(g => g.name == Get(form, "Name")))
 						return NeutronError(1081, "Game name in use");
-					LobbyGame opened = new LobbyGame { name = Get(form, "Name") };
+					LobbyGame opened = new LobbyGame { name = Get(form, "Name"), maxActors = int.Parse(maxPlayers.Groups[1].Value) };
 					opened.actors.Add(user);
 					opened.states[user] = 2;
 					lobbyGames.Add(opened);
