@@ -17,7 +17,7 @@ public class CallRouterTests : EngineTest
 		CCGetSettingsRequest request = Send(7);
 		Assert.Equal(Request.State.Successful, request.state);
 		Assert.Equal((0, "club 7"), (request.errorCode, request.debugMessage));
-		Assert.Equal("Officer", request.GetCountryClubData().invitePermissions);
+		Assert.Equal("None", request.GetCountryClubData().invitePermissions);
 
 		request = Send(0);
 		Assert.Equal((Request.State.Failed, 1, "Club not found"), (request.state, request.errorCode, request.debugMessage));

@@ -57,7 +57,8 @@ public class CountryClubTests : EngineTest
 	[Fact]
 	public void ClubTournamentsAreListedAndOpenTheirDetails()
 	{
-		GameServer.tournaments.Add(new GameServer.Tournament { name = "Club Cup", csClubId = 7 });
+		GameServer.Tournament cup = new GameServer.Tournament { name = "Club Cup", csClubId = 7, endDate = new DateTime(2099, 5, 1, 18, 30, 0, DateTimeKind.Utc) };
+		GameServer.tournaments.Add(cup);
 		LogIn(7);
 		OpenClub();
 		RecommendedTournament row = Find<RecommendedTournament>("TournamentEntry_0");
@@ -66,7 +67,7 @@ public class CountryClubTests : EngineTest
 
 		Click(row);
 		TournamentDetailsPanel details = Find<TournamentDetailsPanel>("TournamentDetailsPanel");
-		Assert.Equal("Club Cup", details.nameLabel.text);
+		Assert.Equal(("Club Cup", cup.endDate.ToLocalTime().ToString("g")), (details.nameLabel.text, details.endDateLabel.text));
 		Click(details.Button_Back);
 		RunUntil(() => GameObject.Find("TournamentDetailCommand") == null);
 
@@ -85,6 +86,9 @@ public class CountryClubTests : EngineTest
 		Click(navbar.createTournamentSelector.selectionButton);
 
 		CT_TypeAndRoundsPanel type = Next<CT_TypeAndRoundsPanel>(null);
+		// The club's one member is fewer than a bracket needs.
+		Assert.False(type.rounds4BracketToggle.enabled);
+		Assert.Contains("4", type.minMembersForBracket.text);
 		Click(type.typeStrokePlayToggle.toggle);
 		Click(type.rounds2Toggle.toggle);
 		Click(type.continueButton);
@@ -118,6 +122,32 @@ public class CountryClubTests : EngineTest
 		Assert.Equal(new[] { "Single play", "24 Hours", "Yes" }, new[] { rounds[1].play, rounds[1].duration, rounds[1].useSetOfTheWeek }.Select(l => l.text));
 		Click(summary.createButton);
 		RunUntil(() => GameObject.Find("CT_SummaryPanel") == null && GameObject.Find("TournamentEntry_0") != null);
+	}
+
+	[Fact]
+	public void OnlyTheOwnerCreatesTournamentsAndBackLeavesTheSteps()
+	{
+		LogIn(7);
+		OpenClub();
+		Assert.False(Find<CC_NavbarPanel>("CC_NavbarPanel").createTournamentSelector.selectionButton.isEnabled);
+
+		// A new start of the app, with the club's owner.
+		EngineLoop.Reset();
+		SessionLogic.HandleLogout();
+		Boot();
+		GameServer.users["player2"] = new GameServer.UserState { csClubId = 7, clubTitle = "Owner" };
+		RunToEnd(UserNameLoginCommand.Create(null, "player2", "birdie"));
+		OpenClub();
+		Click(Find<CC_NavbarPanel>("CC_NavbarPanel").createTournamentSelector.selectionButton);
+		CT_TypeAndRoundsPanel type = Next<CT_TypeAndRoundsPanel>(null);
+		Click(type.continueButton);
+		Next<CT_SelectNamePanel>(null);
+		ApplicationEventManager.OnBackKey();
+		type = Next(type);
+		ApplicationEventManager.OnBackKey();
+		RunUntil(() => GameObject.Find("CT_TypeAndRoundsPanel") == null && GameObject.Find("CC_NavbarPanel") != null);
+		EngineLoop.Frames(3);
+		Assert.NotNull(GameObject.Find("CountryClubCommand"));
 	}
 
 	[Fact]
@@ -172,10 +202,9 @@ public class CountryClubTests : EngineTest
 	public void ClubStateFollowsInvitationsAndTheTurfWar()
 	{
 		GameServer.ClubInvitation invited = new GameServer.ClubInvitation { csClubId = 7 };
-		GameServer.users["player1"] = new GameServer.UserState { turfWarState = "CallToArms", passesSpent = 2, passesRequired = 2 };
+		GameServer.users["player1"] = new GameServer.UserState { turfWarState = "CallToArms", passesSpent = 1, passesRequired = 2 };
 		GameServer.users["player1"].clubInvitations.AddRange(new[] { invited, new GameServer.ClubInvitation { cancelled = true }, new GameServer.ClubInvitation { type = "Request" } });
 		LogIn();
-		MobileConfigRepository.instance.MobileConfigVars.settings.turfWarEnabled = true;
 		int changes = 0;
 		Action changed = () => changes++;
 		CCLogic.OnInvitationsAdded += changed;
@@ -190,12 +219,12 @@ public class CountryClubTests : EngineTest
 		CCLogic.OnInvitationsAdded -= changed;
 		Assert.Equal((3, 1), (changes, CCLogic.numOfCCInvitations));
 
-		Assert.Equal(TurfWarData.TurfWarState.None, CCLogic.turfWarState);
+		Assert.Equal((TurfWarData.TurfWarState.CallToArms, false), (CCLogic.turfWarState, CCLogic.canActivateTurfWar));
 		// Once set up, the menu reloads the turf war state when a club event expires.
+		GameServer.users["player1"].passesSpent = 2;
 		RunUntil(() => CCLogic.OnClubEventExpired.GetInvocationList().Length > 1);
 		CCLogic.ClubEventHasExpired();
-		RunUntil(() => CCLogic.turfWarState == TurfWarData.TurfWarState.CallToArms);
-		Assert.True(CCLogic.canActivateTurfWar);
+		RunUntil(() => CCLogic.canActivateTurfWar);
 		Assert.False(CCLogic.hasActiveClashAndTurfState);
 	}
 
@@ -304,7 +333,6 @@ public class CountryClubTests : EngineTest
 	{
 		GameServer.users["player1"] = new GameServer.UserState { csClubId = 7, turfWarState = "Active", turfWarEndDate = DateTime.UtcNow.AddHours(26), passesSpent = 1, passesRequired = 4 };
 		LogIn();
-		MobileConfigRepository.instance.MobileConfigVars.settings.turfWarEnabled = true;
 		// The state as the main menu loads it.
 		PlayerLogic.HandleTurfWarStatusRequest(Send(new TurfWarStatusRequest()));
 		TurfWarBillboardCommand billboard = TurfWarBillboardCommand.Create(null, new GameObject("anchor").transform);

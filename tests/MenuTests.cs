@@ -118,6 +118,20 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
+	public void TurfWarBillboardShowsTheClubsTurfWarAndOpensItsTab()
+	{
+		StandIns.GameServer.users["player2"] = new StandIns.GameServer.UserState { csClubId = 7, clubTitle = "Owner", turfWarState = "Active" };
+		Boot();
+		FrontEndCommand.SetLogin("player2", "birdie");
+		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		TurfWarBillboardEntry billboard = Find<TurfWarBillboardEntry>();
+		Assert.True(billboard.eventTimerParent.activeSelf);
+		UICamera.Notify(billboard.button.gameObject, "OnClick", null);
+		RunUntil(() => Find<CountryClubCommand>() != null);
+		Assert.Equal(CountryClubCommand.InitDisplay.Turfwar, Find<CountryClubCommand>().initDisplay);
+	}
+
+	[Fact]
 	public void PromoBundleSlotFollowsTheJoinDateWhileProductsAreForSale()
 	{
 		LogInToHome();

@@ -62,6 +62,9 @@ public class CCGetClubSettingsRequest : ProShopRequest
 		[XmlElementAttribute("MaxPaidTourneys")]
 		public int maxPaidTourneys;
 
+		[XmlElementAttribute("MinMemberCountForBrackets")]
+		public int minMemberCountForBrackets;
+
 		/// <summary>
 		/// Expects a TeeAssets wrapper with a TeeAssetData element for each asset.
 		/// </summary>

@@ -3,7 +3,8 @@ using UnityEngine;
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
-/// Fetches permission settings for one club through the call router method GetCountryClubInfo.
+/// Fetches the logged-in player's permissions in one club through the call router method
+/// GetCountryClubInfo.
 /// </summary>
 public class CCGetSettingsRequest : CallRouterRequest
 {
@@ -32,6 +33,7 @@ public class CCGetSettingsRequest : CallRouterRequest
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("csClubId", csClubId.ToString());
+		form.AddField("csUserId", ClientSession.instance.activePlayer == null ? "0" : ClientSession.instance.activePlayer.CsUserId.ToString());
 		return form.data;
 	}
 	

@@ -41,6 +41,8 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 	private CountryClubTournamentCommand tournamentCommand;
 	private CCGetClubSettingsRequest.Response clubSettings;
 	private CountryClubCreateTournamentData tournamentData;
+	/// <summary>The player took back on the step shown.</summary>
+	private bool back;
 
 	public static CountryClubCommand Create(BaseCommand parent, CountryClubsDeepLink link)
 	{
@@ -102,7 +104,8 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 	/// starts from the club settings and the course settings. The course pick and course
 	/// parameter screens are not in this tree, so each round is played on the first course offered
 	/// for the tournament's game type, with the first of its settings. Create on the summary ends
-	/// the steps; no request in this tree sends the tournament.
+	/// the steps; no request in this tree sends the tournament. The device's back key goes back a
+	/// step, and back on the first step ends the steps.
 	/// </summary>
 	private IEnumerator CreateTournament()
 	{
@@ -122,23 +125,55 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 		tournamentData.activePaidTournaments = clubSettings.paidTourneys;
 		tournamentData.maxPaidTournaments = clubSettings.maxPaidTourneys;
 		tournamentData.memberCount = clubSettings.currentMemberCount;
+		tournamentData.minMemberCountForBrackets = clubSettings.minMemberCountForBrackets;
 
-		yield return StartCoroutine(ChooseTypeAndRounds());
-		yield return StartCoroutine(ChooseName());
-		for (int round = 0; round < tournamentData.NumberOfRounds; round++)
+		ApplicationEventManager.onDeviceBack += OnDeviceBack;
+		// The steps: type and rounds, name, each round's limits, fees, summary.
+		for (int step = 0; step >= 0 && step <= tournamentData.NumberOfRounds + 3; step += back ? -1 : 1)
 		{
-			tournamentData.roundData.Add(FirstCourseSettings());
-			tournamentData.currentRound = round;
-			yield return StartCoroutine(ChooseLimits());
+			back = false;
+			if (step == 0)
+			{
+				yield return StartCoroutine(ChooseTypeAndRounds());
+				tournamentData.roundData.Clear();
+			}
+			else if (step == 1)
+			{
+				yield return StartCoroutine(ChooseName());
+			}
+			else if (step < tournamentData.NumberOfRounds + 2)
+			{
+				tournamentData.currentRound = step - 2;
+				if (tournamentData.roundData.Count == tournamentData.currentRound)
+				{
+					tournamentData.roundData.Add(FirstCourseSettings());
+				}
+				yield return StartCoroutine(ChooseLimits());
+			}
+			else if (step == tournamentData.NumberOfRounds + 2)
+			{
+				yield return StartCoroutine(ChooseFees());
+			}
+			else
+			{
+				CT_SummaryPanel summaryPanel = CT_SummaryPanel.Create();
+				summaryPanel.Init(tournamentData);
+				summaryPanel.AnimateIn();
+				yield return StartCoroutine(ChooseUntilContinue(summaryPanel.CreateClicklistener(), summaryPanel.createButton, null));
+				yield return StartCoroutine(summaryPanel.AnimateOut());
+				summaryPanel.Destroy();
+			}
 		}
-		yield return StartCoroutine(ChooseFees());
+		ApplicationEventManager.onDeviceBack -= OnDeviceBack;
+	}
 
-		CT_SummaryPanel summaryPanel = CT_SummaryPanel.Create();
-		summaryPanel.Init(tournamentData);
-		summaryPanel.AnimateIn();
-		yield return StartCoroutine(summaryPanel.CreateClicklistener());
-		yield return StartCoroutine(summaryPanel.AnimateOut());
-		summaryPanel.Destroy();
+	/// <summary>
+	/// The device's back key during the steps is back on the step shown.
+	/// </summary>
+	private ApplicationEventManager.DeviceKeyEvent OnDeviceBack()
+	{
+		back = true;
+		return ApplicationEventManager.DeviceKeyEvent.Handled;
 	}
 
 	private IEnumerator ChooseTypeAndRounds()
@@ -163,7 +198,7 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 		panel.AnimateIn();
 		ClickListener click = panel.CreateClicklistener();
 		// Continue follows the name as it is typed.
-		while (click.IsEmpty())
+		while (click.IsEmpty() && !back)
 		{
 			panel.SetContinue(panel.tournamentName.value);
 			yield return null;
@@ -241,16 +276,19 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 	}
 
 	/// <summary>
-	/// Takes the player's clicks on a step until continue: a click on a toggle of a group is one
-	/// choice in that group, and every click but continue also goes to onClick when there is one.
+	/// Takes the player's clicks on a step until continue or back: a click on a toggle of a group is
+	/// one choice in that group, and every click but continue also goes to onClick when there is one.
 	/// </summary>
 	private IEnumerator ChooseUntilContinue(ClickListener click, UIButton continueButton, System.Action<GameObject> onClick, params DynamicToggle[][] groups)
 	{
 		while (true)
 		{
-			yield return StartCoroutine(click);
+			while (click.IsEmpty() && !back)
+			{
+				yield return null;
+			}
 			GameObject clicked = click.Pop();
-			if (clicked == continueButton.gameObject)
+			if (back || clicked == continueButton.gameObject)
 			{
 				yield break;
 			}
@@ -306,6 +344,7 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 
 	protected override void OnDestroy()
 	{
+		ApplicationEventManager.onDeviceBack -= OnDeviceBack;
 		if (navbarPanel != null)
 		{
 			navbarPanel.Destroy();

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Tournament-creation button whose enabled state follows CanCreateCountryClubTournament.
+/// Tournament-creation button, enabled while the club has a tournament slot free
+/// (CanCreateCountryClubTournament) and the player holds the CreateTourney permission.
 /// </summary>
 public class CreateCountryClubTournamentSelectorEntry : MonoBehaviour
 {
@@ -27,7 +28,7 @@ public class CreateCountryClubTournamentSelectorEntry : MonoBehaviour
 
     private void SetButtonState(CCGetClubSettingsRequest.Response clubSettings)
     {
-        selectionButton.isEnabled = CountryClubCreateTournamentLogic.CanCreateCountryClubTournament(clubSettings);
+        selectionButton.isEnabled = CountryClubCreateTournamentLogic.CanCreateCountryClubTournament(clubSettings) && SessionLogic.HasClubPermissions("CreateTourney");
     }
 
     private void InitTournamentAvailability(CCGetClubSettingsRequest.Response clubSettings)

@@ -21,6 +21,8 @@ namespace StandIns
 			/// <summary>The entry fees its tournaments may ask, both ends included.</summary>
 			public int minEntryFee = 10;
 			public int maxEntryFee = 100;
+			/// <summary>The members a bracket tournament needs.</summary>
+			public int minMemberCountForBrackets = 4;
 		}
 
 		/// <summary>An event in which clubs battle in pairs; a club scores what its members scored.</summary>
@@ -50,10 +52,10 @@ namespace StandIns
 
 		public static readonly List<ClubEvent> clubEvents = new List<ClubEvent>();
 
-		/// <summary>player2 owns Birdie Club, which runs one tournament.</summary>
+		/// <summary>player2 owns Birdie Club, which runs one tournament and is at turf war.</summary>
 		static GameServer()
 		{
-			users["player2"] = new UserState { csClubId = 7, clubTitle = "Owner" };
+			users["player2"] = new UserState { csClubId = 7, clubTitle = "Owner", turfWarState = "Active", turfWarEndDate = DateTime.UtcNow.AddDays(1) };
 			tournaments.Add(new Tournament { name = "Birdie Club Open", csClubId = 7 });
 		}
 
@@ -98,6 +100,17 @@ namespace StandIns
 			return club == null ? "" : club.name;
 		}
 
+		/// <summary>Owners and directors of the club hold every club permission, other players none.</summary>
+		private static bool Officer(string user, int csClubId)
+		{
+			return user != null && csClubId != 0 && State(user).csClubId == csClubId && (State(user).clubTitle == "Owner" || State(user).clubTitle == "Director");
+		}
+
+		private static bool Running(Tournament tournament)
+		{
+			return tournament.startDate <= DateTime.UtcNow && DateTime.UtcNow < tournament.endDate;
+		}
+
 		private static string UserOf(string csUserId)
 		{
 			return accounts.Keys.FirstOrDefault(a => CsUserId(a).ToString() == csUserId);
@@ -108,6 +121,13 @@ namespace StandIns
 		{
 			UserState state = State(user);
 			return " CsCountryClubId=\"" + state.csClubId + "\" CountryClub=\"" + Escape(ClubName(state.csClubId)) + "\"";
+		}
+
+		/// <summary>The player's club's turf war, as the profile and the turf war status send it.</summary>
+		private static string TurfWarXml(UserState club)
+		{
+			return "<TurfWarState><e TurfWarState=\"" + club.turfWarState + "\" TurfWarEndDate=\"" + club.turfWarEndDate.ToString("o") + "\" HasActiveClashEvent=\""
+				+ (club.hasActiveClashEvent ? "true" : "false") + "\" PassesSpent=\"" + club.passesSpent + "\" PassesRequired=\"" + club.passesRequired + "\" /></TurfWarState>";
 		}
 
 		private static Reply Countries()
@@ -131,7 +151,8 @@ namespace StandIns
 					List<Tournament> running = tournaments.Where(t => t.csClubId == club.csClubId).ToList();
 					return Xml("<CCTourneyClubSettings><CourseBuilderCurrency>0</CourseBuilderCurrency><CurrentMemberCount>" + Members(club.csClubId).Count() + "</CurrentMemberCount><ExperienceLevel>" + club.level
 						+ "</ExperienceLevel><FreeTourneys>" + running.Count(t => t.entryFee == 0) + "</FreeTourneys><MaxFreeTourneys>" + club.maxFreeTourneys + "</MaxFreeTourneys><PaidTourneys>"
-						+ running.Count(t => t.entryFee > 0) + "</PaidTourneys><MaxPaidTourneys>" + club.maxPaidTourneys + "</MaxPaidTourneys>" + (Get(form, "includeAssets") == "1" ? "<TeeAssets />" : "") + "</CCTourneyClubSettings>");
+						+ running.Count(t => t.entryFee > 0) + "</PaidTourneys><MaxPaidTourneys>" + club.maxPaidTourneys + "</MaxPaidTourneys><MinMemberCountForBrackets>" + club.minMemberCountForBrackets
+						+ "</MinMemberCountForBrackets>" + (Get(form, "includeAssets") == "1" ? "<TeeAssets />" : "") + "</CCTourneyClubSettings>");
 				case "/tournament/countryclub/coursesettings":
 					if (mine == null)
 						return ProShopError("CountryClub_NotMember", "Not in a club.");
@@ -157,9 +178,7 @@ namespace StandIns
 					return Xml("<ArrayOfCountryClubData>" + string.Concat(found.Take(int.Parse(Get(form, "count"))).Select(c => "<CountryClubData><CsClubId>" + c.csClubId + "</CsClubId><CurrentMemberCount>" + Members(c.csClubId).Count()
 						+ "</CurrentMemberCount><ExperienceLevel>" + c.level + "</ExperienceLevel><Location>" + c.country + "</Location><Name>" + Escape(c.name) + "</Name><UtcCreated>2020-01-01T00:00:00Z</UtcCreated></CountryClubData>")) + "</ArrayOfCountryClubData>");
 				case "/countryclub/permissions/check":
-					// Owners and directors hold every permission, other members none.
-					bool officer = mine != null && (State(user).clubTitle == "Owner" || State(user).clubTitle == "Director");
-					return Xml("<dictionary>" + string.Concat(List(Get(form, "permissions")).Select(p => "<item><key><string>" + Escape(p) + "</string></key><value><boolean>" + (officer ? "true" : "false") + "</boolean></value></item>")) + "</dictionary>");
+					return Xml("<dictionary>" + string.Concat(List(Get(form, "permissions")).Select(p => "<item><key><string>" + Escape(p) + "</string></key><value><boolean>" + (Officer(user, State(user).csClubId) ? "true" : "false") + "</boolean></value></item>")) + "</dictionary>");
 				default:
 					return new Reply(404, "text/plain", "Not found: " + path);
 			}
@@ -273,13 +292,23 @@ namespace StandIns
 			Tournament bracket = tournaments.FirstOrDefault(t => t.bracket && t.id.ToString() == Get(form, "tournamentId"));
 			switch (method)
 			{
+				case "GetCountryClubInfo":
+					if (int.Parse(Get(form, "csClubId")) < 0)
+						return SoapFault("Club ids are not negative");
+					Club settingsOf = FindClub(Get(form, "csClubId"));
+					if (settingsOf == null)
+						return Soap(method, 1, "Club not found", "");
+					// Each permission names the asking player's rank when they hold it, else None.
+					string rank = Officer(user, settingsOf.csClubId) ? "Officer" : "None";
+					return Soap(method, 0, "club " + settingsOf.csClubId, "<CountryClubs><CountryClubData>" + string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }
+						.Select(p => "<" + p + "Permission>" + rank + "</" + p + "Permission>")) + "</CountryClubData></CountryClubs>");
 				case "GetActiveCountryClubTournaments":
 					if (user == null)
 						return Soap(method, 1, "Unknown user", "");
-					return Soap(method, 0, "", "<CountryClubTournamentDataArray>" + string.Concat(tournaments.Where(t => t.csClubId != 0 && t.csClubId == State(user).csClubId)
+					return Soap(method, 0, "", "<CountryClubTournamentDataArray>" + string.Concat(tournaments.Where(t => t.csClubId != 0 && t.csClubId == State(user).csClubId && Running(t))
 						.Select(t => "<CountryClubTournamentData>" + TournamentXml(t) + "</CountryClubTournamentData>")) + "</CountryClubTournamentDataArray>");
 				case "GetActiveBracketTournaments":
-					return Soap(method, 0, "", "<BracketTournamentDatas>" + string.Concat(tournaments.Where(t => t.bracket).Select(t => "<BracketTournamentData>" + TournamentXml(t) + "</BracketTournamentData>")) + "</BracketTournamentDatas>");
+					return Soap(method, 0, "", "<BracketTournamentDatas>" + string.Concat(tournaments.Where(t => t.bracket && Running(t)).Select(t => "<BracketTournamentData>" + TournamentXml(t) + "</BracketTournamentData>")) + "</BracketTournamentDatas>");
 				case "GetBracketTournament":
 					if (bracket == null)
 						return Soap(method, 1059, "Tournament not found", "");

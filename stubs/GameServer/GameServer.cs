@@ -123,6 +123,9 @@ namespace StandIns
 			public int csClubId;
 			/// <summary>A bracket (knock-out) tournament rather than a ready-go one.</summary>
 			public bool bracket;
+			/// <summary>It is listed as active from its start to its end.</summary>
+			public DateTime startDate = DateTime.UtcNow.AddDays(-1);
+			public DateTime endDate = DateTime.UtcNow.AddDays(6);
 		}
 
 		/// <summary>A multiplayer game open in the lobby. Actor numbers start at 2 (1 is the game's own) in the order players came.</summary>
@@ -469,7 +472,7 @@ namespace StandIns
 				case "GetProfile":
 					UserState profile = State(user);
 					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" CsUserId=\"" + CsUserId(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\" MemberSince=\"" + profile.memberSince.ToString("o") + "\"" + ClubAttributes(user), "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
-						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>");
+						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>" + TurfWarXml(profile));
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
 						return NeutronError(1063, "No device token");
@@ -602,9 +605,7 @@ namespace StandIns
 					State(user).mobileProgression.UnionWith(keys);
 					return NeutronContent("", "<MobileProgression>" + string.Concat(keys.Select(k => "<e>" + Escape(k) + "</e>")) + "</MobileProgression>");
 				case "TurfWarStatus":
-					UserState club = State(user);
-					return NeutronContent("", "<TurfWarState><e TurfWarState=\"" + club.turfWarState + "\" TurfWarEndDate=\"" + club.turfWarEndDate.ToString("o") + "\" HasActiveClashEvent=\""
-						+ (club.hasActiveClashEvent ? "true" : "false") + "\" PassesSpent=\"" + club.passesSpent + "\" PassesRequired=\"" + club.passesRequired + "\" /></TurfWarState>");
+					return NeutronContent("", TurfWarXml(State(user)));
 				case "TurfWarActivate":
 					UserState activating = State(user);
 					if (activating.turfWarState != "CallToArms")
@@ -795,18 +796,9 @@ namespace StandIns
 				return clubCall;
 			switch (method)
 			{
-				case "GetCountryClubInfo":
-					int clubId = int.Parse(Get(form, "csClubId"));
-					if (clubId < 0)
-						return SoapFault("Club ids are not negative");
-					if (clubId == 0)
-						return Soap(method, 1, "Club not found", "");
-					return Soap(method, 0, "club " + clubId, "<CountryClubs><CountryClubData>"
-						+ string.Concat(new[] { "SuperPass", "Message", "Email", "Invite", "Approve", "CreateTourney", "ManageCourses", "PublishCourses" }.Select(p => "<" + p + "Permission>Officer</" + p + "Permission>"))
-						+ "</CountryClubData></CountryClubs>");
 				case "GetActiveReadyGoTournaments":
 					// Each tournament is its own root: it has one round. Club and bracket tournaments are listed apart.
-					return Soap(method, 0, "", "<ReadyGoTournamentDatas>" + string.Concat(tournaments.Where(t => t.csClubId == 0 && !t.bracket).Select(t => "<ReadyGoTournamentData>" + TournamentXml(t) + "<Course><Code>" + Escape(t.courseCode)
+					return Soap(method, 0, "", "<ReadyGoTournamentDatas>" + string.Concat(tournaments.Where(t => t.csClubId == 0 && !t.bracket && Running(t)).Select(t => "<ReadyGoTournamentData>" + TournamentXml(t) + "<Course><Code>" + Escape(t.courseCode)
 						+ "</Code></Course><CashplayEntryFee>" + t.cashplayEntryFee + "</CashplayEntryFee><ReadyGoRootTourneyId>" + t.id + "</ReadyGoRootTourneyId></ReadyGoTournamentData>")) + "</ReadyGoTournamentDatas>");
 				case "GetReadyGoTournament":
 					Tournament readyGo = FindTournament(Get(form, "tournamentId"));
@@ -850,7 +842,7 @@ namespace StandIns
 
 		private static string TournamentXml(Tournament tournament)
 		{
-			return "<ID>" + tournament.id + "</ID><Name>" + Escape(tournament.name) + "</Name><EntryFee>" + tournament.entryFee + "</EntryFee><Type>" + tournament.type + "</Type>";
+			return "<ID>" + tournament.id + "</ID><Name>" + Escape(tournament.name) + "</Name><EntryFee>" + tournament.entryFee + "</EntryFee><Type>" + tournament.type + "</Type><EndDate>" + tournament.endDate.ToString("o") + "</EndDate>";
 		}
 
 		/// <summary>Entrants by strokes, fewest first; ties keep the order they joined.</summary>
