@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -74,12 +77,12 @@ public class OptionsTests : EngineTest
 		TopOptionsPanel panel = NewOptions();
 		Assert.Equal(10, Rows(panel).Length);
 		Click(panel.graphicButton.button);
-		Assert.Equal(new[] { "CC_OptionsPanel.ApproachGrid", "CC_OptionsPanel.ShotPal", "CC_OptionsPanel.PutterPal", "CC_OptionsPanel.PuttingPowerTip", "CC_OptionsPanel.Shadows", "CC_OptionsPanel.SlowMeterBoost" }, Rows(panel));
-		Click(Row<OptionSelectorBoolean>(panel, "CC_OptionsPanel.ShotPal"));
+		Assert.Equal(new[] { "Approach Grid", "Shot Pal", "Putter Pal", "Putting Power Tip", "Shadows", "Slow Meter Boost" }, Rows(panel));
+		Click(Row<OptionSelectorBoolean>(panel, "Shot Pal"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SHOTPAL"));
 
 		Click(panel.homeButton.button);
-		Click(Row<OptionSelectorEnum>(panel, "unit.Mode.Measurement"));
+		Click(Row<OptionSelectorEnum>(panel, "Units"));
 		Click(panel.GetComponentInChildren<OptionSelectorLanguage>());
 		Assert.Equal((int)OptionsLogic.Unit.Metric, PlayerPrefs.GetInt("UNITMEASUREMENT"));
 		Assert.Equal("Français", panel.GetComponentInChildren<OptionSelectorLanguage>().stateMessage.text);
@@ -101,10 +104,10 @@ public class OptionsTests : EngineTest
 		Click(language);
 		Click(language);
 		Assert.Equal("English", language.stateMessage.text);
-		OptionSelectorBoolean equipment = Row<OptionSelectorBoolean>(panel, "Generic.CustomizeEquipment");
-		Assert.Equal("skytrak.normal", equipment.stateMessage.text);
+		OptionSelectorBoolean equipment = Row<OptionSelectorBoolean>(panel, "Customize Equipment");
+		Assert.Equal("Normal", equipment.stateMessage.text);
 		Click(equipment);
-		Click(Row<OptionSelectorEnum>(panel, "CC_OptionsPanel.AutomaticPassUse"));
+		Click(Row<OptionSelectorEnum>(panel, "Automatic Pass Use"));
 		Assert.True(OptionsLogic.customizeEquipmentOption.Get());
 
 		int sent = StandIns.GameServer.received.Count;
@@ -130,6 +133,36 @@ public class OptionsTests : EngineTest
 		Assert.Equal(new[] { "SetCountPutterPalPutts", "SetPlayerPreferences" }, Operations(sent));
 		Assert.Equal(1, StandIns.GameServer.users["player1"].autoActivateCCPass);
 		RunUntil(HomeListens);
+	}
+
+	[Fact]
+	public void MenusAndBothSettingsShowNoStringIdTheCodeNames()
+	{
+		string Root([CallerFilePath] string path = "") => Path.Combine(Path.GetDirectoryName(path), "..");
+		var table = StringTableConfig.GetStringDictionary("en");
+		var ids = new[] { "001_part", "002_MelriTix", "003_TORRIFEN" }
+			.SelectMany(part => Directory.EnumerateFiles(Path.Combine(Root(), part, "src"), "*.cs", SearchOption.AllDirectories))
+			.SelectMany(file => Regex.Matches(File.ReadAllText(file), @"(?:StringTable\.GetString|GetExpandedString)\s*\(\s*""([^""]+)""\s*[),]"))
+			.Select(match => match.Groups[1].Value).Where(id => !table.TryGetValue(id, out string text) || text != id).ToHashSet();
+		Func<string[]> idsShown = () => UnityEngine.Object.FindObjectsOfType<UILabel>().Select(label => label.text).Where(ids.Contains).ToArray();
+		Assert.Empty(idsShown());
+
+		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
+		RunUntil(() => Find<TopMenuPlayPanel>() != null && Find<TopMenuPlayPanel>().entries.Count > 0);
+		Assert.Empty(idsShown());
+		ApplicationEventManager.OnBackKey();
+		RunUntil(() => HomeListens() && Find<TopMenuPlayCommand>() == null);
+
+		TopOptionsPanel panel = NewOptions();
+		foreach (DynamicButton tab in new[] { panel.homeButton, panel.graphicButton, panel.audioButton, panel.deviceButton, panel.accountButton })
+		{
+			Click(tab.button);
+			Assert.Empty(idsShown());
+		}
+		ApplicationEventManager.OnBackKey();
+		RunUntil(HomeListens);
+		OlderOptions();
+		Assert.Empty(idsShown());
 	}
 
 	[Fact]
