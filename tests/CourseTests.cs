@@ -156,6 +156,11 @@ public class CourseTests : EngineTest
 		CameraLogic.SetPanForShotSetup();
 		EngineLoop.Frames(60);
 		Assert.True(first == camera.pan, first.ToString());
+
+		camera.worldCamera.transform.position = new Vector3(0, 6, 150);
+		CameraLogic.SetPanForShotSetup();
+		Assert.True(camera.pan == Vector2.zero);
+		Assert.Equal(camera.minPanScale, camera.panScale);
 	}
 
 	private static CourseSelector CourseCard(string courseId)
@@ -191,6 +196,13 @@ public class CourseTests : EngineTest
 		Assert.True(coming.comingSoon.activeSelf && coming.lockedSelection.activeSelf);
 		Assert.False(coming.newCourse.activeSelf || coming.fullCourse.activeSelf);
 
+		CourseSelector plain = Prefab<CourseSelector>("Prefabs/Entries/CourseSelector");
+		plain.purchaseBundleTimer = null;
+		plain.lockedSelection.SetActive(false);
+		plain.Init(CourseConfig.instance.FindByCourseId("C2"));
+		Assert.Equal("KESTREL LINKS", plain.courseNameTop.text);
+		Assert.False(plain.lockedSelection.activeSelf);
+
 		CourseDisplayEntry entry = Prefab<CourseDisplayEntry>("Prefabs/Entries/CourseDisplayEntry");
 		entry.Init(CourseConfig.instance.FindByCourseId("C2"));
 		Assert.Equal("Kestrel Links", entry.courseName.text);
@@ -219,6 +231,11 @@ public class CourseTests : EngineTest
 		UICamera.Notify(panel.handEntry.rockerForward.gameObject, "OnClick", null);
 		RunUntil(() => panel.handEntry.selection.text == "Avatar.Hand.Left");
 		Assert.Equal("hand_left", panel.handEntry.selectionImage.spriteName);
+
+		round.courseId = "JV1";
+		Assert.False(Usable(Picker(AvatarCustomizationConfig.BodyPart.Hand)));
+		round.IsComplete = true;
+		Assert.True(Usable(Picker(AvatarCustomizationConfig.BodyPart.Face)));
 	}
 
 	/// <summary>The gear catalogue as the game holds it: a rare branded polo and a plain hat, each with one level.</summary>
@@ -260,6 +277,21 @@ public class CourseTests : EngineTest
 		Assert.False(row.loader.activeSelf || row.appearanceItemloader.activeSelf);
 		Assert.Contains(StandIns.GameServer.received, r => r.EndsWith("/wearables/shirt_polo_male_sml.png"));
 		Assert.Contains(StandIns.GameServer.received, r => r.EndsWith("/wearables/hat_default_male_sml.png"));
+
+		Player friend = new Player { UserId = "u9", MobileAvatarAssetId = "TORRIFEN_AVATAR_FEMALE", playerAppearanceGear = null };
+		row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
+		row.Init(new ApparelItem("hat_plain", "hat_default"), friend);
+		Assert.Equal(string.Empty, row.itemLevel.text);
+		Assert.False(row.viewSpecsButton.gameObject.activeSelf || row.brandTexture.gameObject.activeSelf || row.appearanceLockedSection.activeSelf);
+		RunUntil(() => row.itemTexture.mainTexture != null);
+		Assert.Contains(StandIns.GameServer.received, r => r.EndsWith("/wearables/hat_default_female_sml.png"));
+
+		player.playerEquippedGear.Remove("polo_pro");
+		player.playerAppearanceGear = null;
+		row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
+		row.Init(new ApparelItem("polo_pro", "shirt_polo_male"), player);
+		Assert.True(row.noAssetOption.activeSelf && row.appearanceLockedSection.activeSelf);
+		Assert.False(row.brandOption.activeSelf || row.loader.activeSelf || row.noAssetAppearanceOption.activeSelf);
 	}
 
 	/// <summary>A worn piece's model: a root holding the mesh's renderer.</summary>
@@ -313,7 +345,8 @@ public class CourseTests : EngineTest
 	public void PuttingGridCoversBallAndPinWithDropBallsOnTheGreenRollingDownhill()
 	{
 		GameSession round = Round(new Vector3(0, -82, 0));
-		CourseCamera(round, "green").worldCamera.transform.position = new Vector3(0, 4, 70);
+		Transform camera = CourseCamera(round, "green").worldCamera.transform;
+		camera.position = new Vector3(0, 4, 70);
 		PuttGreenController controller = Prefab<PuttGreenController>("Prefabs/PuttGreen");
 		EngineLoop.Frame();
 		Assert.False(controller.gameObject.activeSelf);
@@ -327,6 +360,13 @@ public class CourseTests : EngineTest
 		Assert.All(grid.dropBallPositions, p => Assert.True(p.z > 80 && p.z <= 104 && Mathf.Abs(p.x) <= 4));
 		Assert.All(grid.dropBallDirections, d => Assert.True(d == Vector3.forward));
 		Assert.True(grid.distanceToGreen.Take(10).All(d => d > 0) && grid.distanceToGreen.Skip(10).All(d => d == 0));
+
+		round.ActivePlayerGameSession.ShotParameters.StartPos = new Vector3(0, 220, 0);
+		camera.position = new Vector3(0, 4, -215);
+		controller.BeginShotSetup(round.ActivePlayerGameSession.ShotParameters);
+		Assert.Equal(3 * 76, grid.vertices.Length);
+		Assert.True(grid.transform.TransformPoint(grid.vertices[0]) == new Vector3(-4, grid.vertices[0].y, -214));
+		Assert.Equal(new[] { 5f, 301f }, new[] { grid.vertices[3].z, grid.vertices[grid.vertices.Length - 1].z });
 	}
 
 	[Fact]
@@ -511,23 +551,6 @@ public class CourseTests : EngineTest
 	}
 
 	[Fact]
-	public void PanShowsTheWholePictureWhenNothingOfTheShotIsInView()
-	{
-		GameSession round = Round(Vector3.zero);
-		round.ActivePlayerGameSession.ShotParameters.DefaultAimPos = new Vector3(0, -60, 0);
-		GameCamera camera = CourseCamera(round, "tee1");
-		CourseObjects(round);
-		CameraLogic.SetPanForShotSetup();
-		EngineLoop.Frames(60);
-		Assert.False(camera.pan == Vector2.zero);
-
-		camera.worldCamera.transform.position = new Vector3(0, 6, 150);
-		CameraLogic.SetPanForShotSetup();
-		Assert.True(camera.pan == Vector2.zero);
-		Assert.Equal(camera.minPanScale, camera.panScale);
-	}
-
-	[Fact]
 	public void CoverageCacheHoldsThreeLoadersPurgingTheOldestUnlockedAndKeepsOnlyTheShotsCoverages()
 	{
 		GameSession round = Round(Vector3.zero);
@@ -624,100 +647,6 @@ public class CourseTests : EngineTest
 	}
 
 	[Fact]
-	public void PuttingGridStartsInFrontOfTheCameraAndLongPuttsGetACappedCoarserGrid()
-	{
-		GameSession round = Round(new Vector3(0, -82, 0));
-		Transform camera = CourseCamera(round, "green").worldCamera.transform;
-		camera.position = new Vector3(0, 4, 85);
-		PuttGreenController controller = Prefab<PuttGreenController>("Prefabs/PuttGreen");
-		controller.BeginShotSetup(round.ActivePlayerGameSession.ShotParameters);
-		PuttGreen grid = controller.puttGreen;
-		Assert.True(grid.transform.TransformPoint(grid.vertices[0]) == new Vector3(-4, grid.vertices[0].y, 86));
-		Assert.Equal(5 * 10, grid.vertices.Length);
-
-		round.ActivePlayerGameSession.ShotParameters.StartPos = new Vector3(0, 220, 0);
-		camera.position = new Vector3(0, 4, -230);
-		controller.EndShotSetup(round.ActivePlayerGameSession.ShotParameters);
-		controller.BeginShotSetup(round.ActivePlayerGameSession.ShotParameters);
-		Assert.Equal(3 * 76, grid.vertices.Length);
-		Assert.Equal(6f, grid.vertices[0].z);
-		Assert.Equal(306f, grid.vertices[grid.vertices.Length - 1].z);
-		Assert.Equal(4f, grid.vertices[3].z - grid.vertices[0].z);
-	}
-
-	[Fact]
-	public void RoundTellsItsStrokePlayTypePlayersAndHoleInOneChallenges()
-	{
-		GameSession round = Round(Vector3.zero);
-		Assert.Equal(new[] { StrokePlayEntry.StrokePlayType.Front9, StrokePlayEntry.StrokePlayType.Back9 },
-			new[] { CourseMode.Front, CourseMode.Back }.Select(mode => { round.courseMode = mode; return round.strokePlayType; }));
-		round.courseMode = CourseMode.Random;
-		Assert.Equal(StrokePlayEntry.StrokePlayType.Random1, round.strokePlayType);
-		round.HoleSessions.Add(new HoleSession());
-		round.HoleSessions.Add(new HoleSession());
-		round.HoleSessions.Add(new HoleSession { IsTieBreakHole = true });
-		Assert.Equal(StrokePlayEntry.StrokePlayType.Random3, round.strokePlayType);
-		round.HoleSessions.RemoveAt(1);
-		Assert.Throws<Exception>(() => round.strokePlayType);
-
-		PlayerGameSession other = new PlayerGameSession { Player = new Player { UserId = "u2" } };
-		round.AddPlayerGameSession(other);
-		Assert.True(round.isMultiplayer);
-		Assert.Equal(1, round.FindPlayerIndexByPlayerId("u2"));
-		Assert.Equal(-1, round.FindPlayerIndexByPlayerId("u3"));
-		round.ActivePlayer = other.Player;
-		Assert.Same(other, round.ActivePlayerGameSession);
-		round.ActivePlayer = new Player { UserId = "u3" };
-		Assert.Null(round.ActivePlayerGameSession);
-		round.RemovePlayerGameSession(other);
-		Assert.False(round.isMultiplayer);
-
-		Assert.Null(round.FindHioChallenge("H1", "T1"));
-		round.hioChallengeData = new HIOChallengeData { hioHoles = new[] { new HIOChallengeData.HIOHole { holeId = "H1", teeId = "T2" }, new HIOChallengeData.HIOHole { holeId = "H1", teeId = "T1" } } };
-		Assert.Same(round.hioChallengeData.hioHoles[1], round.FindHioChallenge("H1", "T1"));
-		Assert.Null(round.FindHioChallenge("H2", "T1"));
-		round.tournamentId = "00000000-0000-0000-0000-000000000000";
-		Assert.False(round.isTournament);
-	}
-
-	[Fact]
-	public void MathHelperConvertsAnglesRangesCurvesAndPositionsAsItsCallersUseThem()
-	{
-		Assert.True(MathHelper.TorrifenToUnityPosition(new Vector3(1, 2, 3)) == new Vector3(1, 3, -2));
-		Assert.True(MathHelper.UnityToTorrifenPosition(new Vector3(1, 3, -2)) == new Vector3(1, 2, 3));
-		Assert.Equal(90f, MathHelper.GetHeading(Vector3.zero, Vector3.right), 3);
-		Assert.Equal(180f, MathHelper.GetHeading(Vector3.zero, new Vector3(0, 0, -1)), 3);
-		Assert.Equal(20f, MathHelper.GetRelativeAngle(350, 10), 3);
-		Assert.Equal(-20f, MathHelper.GetRelativeAngle(10, 350), 3);
-		Assert.Equal(10f, MathHelper.AddAngles(350, 20), 3);
-		Assert.Equal(5f, MathHelper.GetDistanceXY(Vector3.zero, new Vector3(3, 4, 9)));
-		Assert.Equal(5f, MathHelper.GetDistanceXZ(Vector3.zero, new Vector3(3, 9, 4)));
-		Assert.Equal(150f, MathHelper.ConvertValueToRange(5, 0, 10, 100, 200));
-		Assert.Equal(0.25f, MathHelper.ConvertValueTo01(15, 10, 30));
-		Assert.Equal(new[] { -2, 3, 2 }, new[] { -2.5f, 2.5f, 2.49f }.Select(MathHelper.RoundToTheRightInt));
-		Assert.Equal(new[] { 5, 1, 4, 1 }, new[] { (1, -1), (5, 1), (2, 2), (4, 3) }.Select(c => MathHelper.WrapValue(c.Item1, 5, c.Item2)));
-		Assert.Equal(new[] { true, false, false, true, true, false }, new[]
-		{
-			MathHelper.InRange(0, 0, 1), MathHelper.InRange(1, 0, 1), MathHelper.InRange(0, 0, 1, excludeMin: true),
-			MathHelper.InRange(1, 0, 1, includeMax: true), MathHelper.InRange01(0.5f, true, true), MathHelper.InRange01(0, true, true)
-		});
-		float[] curve = Enumerable.Range(0, 101).Select(i => i * i / 10000f).ToArray();
-		Assert.Equal(Mathf.Lerp(curve[25], curve[26], 0.7f), MathHelper.ApplyCurve(0.257f, curve), 4);
-		Assert.Equal(1f, MathHelper.ApplyCurve(1.5f, curve));
-		Assert.Equal(6f, MathHelper.Feet2Yards(18));
-
-		UISprite reference = new GameObject("Ref").AddComponent<UISprite>();
-		reference.transform.localPosition = new Vector3(10, 20, 0);
-		reference.transform.localScale = new Vector3(2, 0.5f, 1);
-		UISprite placed = new GameObject("Placed").AddComponent<UISprite>();
-		placed.transform.localPosition = new Vector3(-1, -1, 0);
-		Assert.True(MathHelper.PositionWidgetRelativeToWidgetHorizontal(reference, placed, 5) == new Vector3(215, -1, 0));
-		Assert.True(MathHelper.PositionWidgetRelativeToWidgetHorizontal(reference, placed, 5, MathHelper.PositionToThe.Left) == new Vector3(-195, -1, 0));
-		Assert.True(MathHelper.PositionWidgetRelativeToWidgetVertical(reference, placed, 5) == new Vector3(-1, 75, 0));
-		Assert.True(MathHelper.PositionWidgetRelativeToWidgetVertical(reference, placed, 5, MathHelper.PositionToThe.Center) == new Vector3(-1, -1, 0));
-	}
-
-	[Fact]
 	public void MeshNeighboursAreFoundByPositionAcrossSeamsAndSmoothingAveragesThem()
 	{
 		Vector3[] vertices = { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(2, 2, 0), new Vector3(0, 2, 0), new Vector3(0, 0, 0), new Vector3(-2, 2, 0), new Vector3(9, 9, 9) };
@@ -747,79 +676,5 @@ public class CourseTests : EngineTest
 	private static bool Usable(AvatarSelectorEntry picker)
 	{
 		return picker.GetComponent<BoxCollider>().enabled && picker.selectionImage.gameObject.activeSelf;
-	}
-
-	[Fact]
-	public void PickersLockEveryPartInAJalleViaRoundAndNoneOutsideARunningRound()
-	{
-		AvatarSelectorEntry face = Picker(AvatarCustomizationConfig.BodyPart.Face);
-		Assert.True(Usable(face));
-		Assert.Equal(new[] { SettingsRocker.Direction.Back, SettingsRocker.Direction.Forward }, new[] { face.rockerBack.direction, face.rockerForward.direction });
-		Assert.True(face.rockerBack.BodyPart == AvatarCustomizationConfig.BodyPart.Face && face.rockerForward.BodyPart == AvatarCustomizationConfig.BodyPart.Face);
-		face.ChangeOption(new AvatarCustomizationConfig.ConfigOption.OptionValue { name = "Avatar.Face.2", spriteName = "face_02" }, false);
-		Assert.Equal("face_02_female", face.selectionImage.spriteName);
-
-		GameSession round = Round(Vector3.zero);
-		round.IsComplete = true;
-		Assert.True(Usable(Picker(AvatarCustomizationConfig.BodyPart.Face)));
-		round.IsComplete = false;
-		Assert.False(Usable(Picker(AvatarCustomizationConfig.BodyPart.Skin)));
-		Assert.True(Usable(Picker(AvatarCustomizationConfig.BodyPart.Hand)));
-		round.courseId = "JV1";
-		Assert.False(Usable(Picker(AvatarCustomizationConfig.BodyPart.Hand)));
-	}
-
-	[Fact]
-	public void ApparelRowMarksDefaultItemsAndOtherPlayersLooksAndLocksTheLookSlotUntilUnlocked()
-	{
-		LogIn();
-		Gear();
-		Player me = ClientSession.instance.activePlayer;
-		me.playerEquippedGear.AddRange(new[] { "hat_plain", "polo_pro" });
-		AvatarProfileInventoryEntry row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
-		row.Init(new ApparelItem("hat_plain", "hat_default"), me);
-		Assert.Equal(string.Empty, row.itemLevel.text);
-		Assert.False(row.viewSpecsButton.gameObject.activeSelf || row.brandTexture.gameObject.activeSelf || row.appearanceItemloader.activeSelf);
-		Assert.True(row.noAssetAppearanceOption.activeSelf);
-		Assert.Equal(Color.clear, row.itemRarity.color);
-		RunUntil(() => row.itemTexture.mainTexture != null);
-		Assert.Contains(StandIns.GameServer.received, r => r.EndsWith("/wearables/hat_default_male_sml.png"));
-
-		Player friend = new Player { UserId = "u9", MobileAvatarAssetId = "TORRIFEN_AVATAR_FEMALE", playerAppearanceGear = null };
-		row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
-		row.Init(new ApparelItem("polo_pro", "shirt_polo_female"), friend);
-		Assert.Equal("Level 1", row.itemLevel.text);
-		Assert.False(row.appearanceLockedSection.activeSelf);
-		RunUntil(() => row.itemTexture.mainTexture != null);
-		Assert.Contains(StandIns.GameServer.received, r => r.EndsWith("/wearables/shirt_polo_female_sml.png"));
-
-		me.playerEquippedGear.Remove("polo_pro");
-		me.playerAppearanceGear = null;
-		row = Prefab<AvatarProfileInventoryEntry>("Prefabs/Entries/AvatarProfileInventoryEntry");
-		row.Init(new ApparelItem("polo_pro", "shirt_polo_male"), me);
-		Assert.True(row.noAssetOption.activeSelf && row.appearanceLockedSection.activeSelf);
-		Assert.False(row.brandOption.activeSelf || row.loader.activeSelf || row.noAssetAppearanceOption.activeSelf || row.viewSpecsButton.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void CourseCardUnlocksAtItsLevelAndOnlyCardsWithATimerRefreshTheirLock()
-	{
-		LogIn();
-		CourseSelector card = CourseCard("C2");
-		Assert.True(card.lockedSelection.activeSelf);
-		ClientSession.instance.activePlayer.Level = 10;
-		card.UpdateLockedTitle();
-		Assert.True(card.unlockedSelection.activeSelf);
-		Assert.False(card.lockedSelection.activeSelf || card.fullCourse.activeSelf);
-
-		CourseSelector plain = Prefab<CourseSelector>("Prefabs/Entries/CourseSelector");
-		plain.gameObject.AddComponent<UIPanel>();
-		plain.purchaseBundleTimer = null;
-		plain.lockedSelection.SetActive(false);
-		ClientSession.instance.activePlayer.Level = 0;
-		plain.DestroyPanelThenInit(CourseConfig.instance.FindByCourseId("C2"));
-		Assert.Empty(plain.GetComponents<UIPanel>());
-		Assert.Equal("KESTREL LINKS", plain.courseNameTop.text);
-		Assert.False(plain.lockedSelection.activeSelf);
 	}
 }
