@@ -64,6 +64,16 @@ public class CashPlayTests : EngineTest, IDisposable
 	}
 
 	[Fact]
+	public void AfterAnErrorTheGameDoesNotEndOnThePlayerLeavesTheFinderAndItCancels()
+	{
+		foreach (Cashplay.ErrorCode error in new[] { Cashplay.ErrorCode.NotEnoughFunds, Cashplay.ErrorCode.AlreadyInGame, Cashplay.ErrorCode.NetworkError })
+		{
+			Cashplay.Client.error = error;
+			Assert.Equal(CreateQuickCashGameCommand.Result.Cancel, Play());
+		}
+	}
+
+	[Fact]
 	public void WithoutCashplayOrWhereLocationIsDeniedItCancels()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;

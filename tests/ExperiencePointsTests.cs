@@ -34,6 +34,12 @@ public class ExperiencePointsTests : EngineTest
 		(after.ExperienceRequiredThisLevel, after.ExperienceRequiredNextLevel) = (bounds[after.Level - 2], bounds[after.Level - 1]);
 	}
 
+	/// <summary>The game server's NewLevel event for the player, fetched by the session's next poll.</summary>
+	private static void NewLevel(int level, int experience, int thisLevel, int nextLevel)
+	{
+		StandIns.GameServer.QueueEvent("player1", "NewLevel", $"Level=\"{level}\" Experience=\"{experience}\" ExperienceRequiredThisLevel=\"{thisLevel}\" ExperienceRequiredNextLevel=\"{nextLevel}\"");
+	}
+
 	private static ExperiencePointsPanel Panel()
 	{
 		return Prefab<ExperiencePointsPanel>("Prefabs/Panels/ExperiencePointsPanel");
@@ -48,9 +54,8 @@ public class ExperiencePointsTests : EngineTest
 	public void ResultsListTheAwardsTallyTheBarPlayTheLevelUpAndShowTheButtons()
 	{
 		MobileConfigRepository.instance.MobileConfigVars.unityAds = new MobileConfigVars.UnityAds { isEnabled = true };
-		AwardDefRepository.instance.Add(new AwardDef { id = "longDrive", largeIconUrl = "awards/longDrive_{0}.png" });
 		RoundEarning(200, 100, 50);
-		ClientSession.instance.newLevelMessages.Add(new NewLevelMessage { Level = 3, Experience = 1550, ExperienceRequiredThisLevel = 1400, ExperienceRequiredNextLevel = 2000 });
+		NewLevel(3, 1550, 1400, 2000);
 		ExperiencePointsPanel panel = Panel();
 		panel.Init(new[] { new GetStatsInGameRequest.ExperiencePointAwardLevels { AwardId = "longDrive", AwardLevel = 2, Xp = 50 } }, 350, new XpReward());
 		Assert.False(panel.buttonTable.gameObject.activeSelf);
@@ -61,6 +66,7 @@ public class ExperiencePointsTests : EngineTest
 		Assert.Equal(0.25f, panel.levelUpProgressBar.value, 3);
 		Assert.True(panel.continueButton.gameObject.activeSelf && panel.videoButton.gameObject.activeSelf && !panel.skipButton.gameObject.activeSelf);
 		Assert.True(Entries(panel).Last().videoRewardVisual.activeSelf);
+		Assert.Equal(3, ClientSession.instance.newLevelMessages.Single().Level);
 	}
 
 	[Fact]
@@ -87,8 +93,8 @@ public class ExperiencePointsTests : EngineTest
 	public void TwoLevelsInOneRoundArePlayedInTurnAsTheTallyReachesThem()
 	{
 		RoundEarning(300, 700, 0);
-		ClientSession.instance.newLevelMessages.Add(new NewLevelMessage { Level = 3, Experience = 2200, ExperienceRequiredThisLevel = 1400, ExperienceRequiredNextLevel = 2000 });
-		ClientSession.instance.newLevelMessages.Add(new NewLevelMessage { Level = 4, Experience = 2200, ExperienceRequiredThisLevel = 2000, ExperienceRequiredNextLevel = 2600 });
+		NewLevel(3, 2200, 1400, 2000);
+		NewLevel(4, 2200, 2000, 2600);
 		ExperiencePointsPanel panel = Panel();
 		panel.Init(new GetStatsInGameRequest.ExperiencePointAwardLevels[0], 1000, null);
 		RunUntil(() => panel.finalLevelXpLabel.gameObject.activeSelf);

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using TORRIFEN.DAO.GameServer.Events;
+using UnityEngine;
 using Xunit;
 
 public class FriendsTests : EngineTest
@@ -9,35 +12,57 @@ public class FriendsTests : EngineTest
 		Boot();
 	}
 
-	private static string FindUserId(string name)
+	/// <summary>Sends a game-server operation from another player's own device, logged in as them.</summary>
+	private static void SendAs(string name, string password, string operation, Dictionary<string, string> parameters)
 	{
-		return Send(new FindPlayersRequest(name, null, null, null, false)).response.playerSearchData.Single().userId;
+		using HttpClient http = new HttpClient();
+		string url = "http://127.0.0.1:" + StandIns.GameServer.DefaultPort + "/gameserver/2_0f/default.ashx?op=";
+		http.PostAsync(url + "Login", new FormUrlEncodedContent(new Dictionary<string, string> { { "Username", name }, { "Password", password } })).Result.EnsureSuccessStatusCode();
+		http.PostAsync(url + operation, new FormUrlEncodedContent(parameters)).Result.EnsureSuccessStatusCode();
 	}
 
-	private static BuddyOpRequest BuddyOp(BuddyOpRequest.Type type, string userId)
+	/// <summary>Logs player1 in through the front end, up to the footer on the home menu.</summary>
+	private static TopFooterNavPanel LogInToFooter()
 	{
-		return Send(new BuddyOpRequest { type = type, userId = userId });
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		return Find<TopFooterNavPanel>();
+	}
+
+	/// <summary>Notes, each frame after the commands' coroutines ran, whether an invitation banner is up.</summary>
+	private sealed class BannerWatch : MonoBehaviour
+	{
+		public bool seen;
+
+		private void LateUpdate()
+		{
+			seen |= FindObjectsOfType<MPBannerNotificationCommand>().Length > 0;
+		}
 	}
 
 	[Fact]
-	public void AcceptedRequestBecomesAFriendWithPresenceUntilRemoved()
+	public void AnotherPlayersFriendRequestComesWithThePollAndTheFooterShowsIt()
 	{
-		StandIns.GameServer.accounts["ann"] = StandIns.GameServer.accounts["bob"] = "pw";
-		LogIn("ann", "pw");
-		string bob = FindUserId("bob");
-		LogIn("bob", "pw");
-		BuddyOp(BuddyOpRequest.Type.SendRequest, FindUserId("ann"));
-		LogIn("ann", "pw");
-		FindPlayersRequest search = Send(new FindPlayersRequest("bob", null, null, null, true));
-		ClientSession.instance.pendingFriends.AddRange(FriendsLogic.CreateFriends(search.response.playerSearchData));
-		Assert.Equal(1, FriendsLogic.numPendingFriends);
+		TopFooterNavPanel footer = LogInToFooter();
+		Assert.False(footer.friendNotification.activeSelf);
+		SendAs("player2", "birdie", "BuddyOp", new Dictionary<string, string> { { "Type", "3" }, { "UserId", PlayerLogic.CurrentPlayer.UserId } });
+		RunUntil(() => FriendsLogic.numPendingFriends == 1);
+		Assert.True(footer.friendNotification.activeSelf);
+	}
 
-		Assert.True(FriendsLogic.HandleBuddyOpRequest(BuddyOp(BuddyOpRequest.Type.AcceptRequestAndAdd, bob)));
-		Assert.Equal((1, 0, 1), (FriendsLogic.numFriends, FriendsLogic.numPendingFriends, FriendsLogic.numOnlineFriends));
-		FriendsLogic.HandlePresenceEvent(new PresenceEvent { userId = bob, isOnline = false });
-		Assert.Equal(0, FriendsLogic.numOnlineFriends);
-		FriendsLogic.HandleBuddyEvent(new BuddyEvent { type = (int)BuddyOpRequest.Type.RemoveBilateral, userId = bob });
-		Assert.False(FriendsLogic.IsFriend(bob));
+	[Fact]
+	public void AnInvitationFromThePollShowsItsBannerAndCountsOnTheFooterUntilCancelled()
+	{
+		TopFooterNavPanel footer = LogInToFooter();
+		BannerWatch banner = new GameObject("BannerWatch").AddComponent<BannerWatch>();
+		StandIns.GameServer.QueueEvent("player1", "Invitation", "ActorSessionId=\"game-7\" InvitationType=\"FRIENDLY\"");
+		RunUntil(() => banner.seen);
+		Assert.EndsWith(" (1)", footer.friends.text);
+
+		int since = StandIns.GameServer.received.Count;
+		StandIns.GameServer.QueueEvent("player1", "InvitationCanceled", "ActorSessionId=\"game-7\" InvitationType=\"FRIENDLY\" QuitReason=\"Forfeit\"");
+		RunUntil(() => Operations(since).Contains("Quit"));
+		Assert.Equal(StringTable.GetString("Generic.Friends"), footer.friends.text);
 	}
 
 	[Fact]
@@ -47,8 +72,8 @@ public class FriendsTests : EngineTest
 		StandIns.GameServer.users["cleo"] = new StandIns.GameServer.UserState();
 		StandIns.GameServer.users["cleo"].blockedUserIds.Add("4f1c");
 		LogIn("cleo", "pw");
-		GetBlockedPlayersRequest blocked = Send(new GetBlockedPlayersRequest { csUserId = PlayerLogic.CurrentPlayer.CsUserId });
-		Assert.Equal(new[] { "4f1c" }, blocked.response.userIds);
+		Send(new GetBlockedPlayersRequest { csUserId = PlayerLogic.CurrentPlayer.CsUserId });
+		Assert.True(FriendsLogic.IsPlayerBlocked("4f1c"));
 
 		FriendsLogic.ShareWithFriends();
 		Assert.Equal("Come play golf with me! Add cleo as a friend: https://community.localhost/friends/add", Prime31.EtceteraAndroid.shares.Last()[0]);

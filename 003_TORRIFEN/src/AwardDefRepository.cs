@@ -9,9 +9,10 @@ public class AwardDefRepository
 
 	private readonly Dictionary<string, AwardDef> awardDefs = new Dictionary<string, AwardDef>();
 
-	public void Add(AwardDef awardDef)
+	public void Add(AwardDef[] defs)
 	{
-		awardDefs[awardDef.id] = awardDef;
+		foreach (AwardDef awardDef in defs)
+			awardDefs[awardDef.id] = awardDef;
 	}
 
 	/// <summary>

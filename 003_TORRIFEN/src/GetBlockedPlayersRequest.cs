@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml.Serialization;
 using UnityEngine;
 using TORRIFEN.DAO.CallRouter;
@@ -23,6 +24,9 @@ public class GetBlockedPlayersRequest : CallRouterRequest
 	{
 		base.ParseSuccessResponse(www);
 		response = ParseCallRouterResponse<BlockedPlayersResult>(www);
+		// The ids read are the session's blocked players.
+		if (state == State.Successful)
+			ClientSession.instance.blockedUserIds = new List<string>(response.userIds ?? new string[0]);
 	}
 		
 	public class BlockedPlayersResult : TORRIFEN.DAO.CallRouter.Result

@@ -1,10 +1,12 @@
 using System;
 using System.Collections;
 using TORRIFEN.DAO.GameServer;
+using TORRIFEN.DAO.GameServer.Events;
 
 /// <summary>
-/// Game invitations: passes each one to the listeners, holds the one being accepted
-/// (activeInvitation) and tells the game server when the player leaves an invited game.
+/// Game invitations: keeps the session's open invitations, passes each one to the listeners, holds
+/// the one being accepted (activeInvitation) and tells the game server when the player leaves an
+/// invited game.
 /// </summary>
 public class InvitationManager
 {
@@ -44,6 +46,24 @@ public class InvitationManager
 	public void UnSubscribeOnInvite(Action<Invitation> listener)
 	{
 		onInvite -= listener;
+	}
+
+	/// <summary>
+	/// An Invitation event adds the invitation to the session's, an InvitationCanceled event takes
+	/// it out; either is then passed to the listeners, the cancelled one as Expired.
+	/// </summary>
+	public void HandleInvitationEvent(InvitationEvent ev)
+	{
+		Invitation invitation = new Invitation();
+		invitation.type = ev is InvitationCanceledEvent ? Invitation.Type.Expired : Invitation.Type.Invite_Client;
+		invitation.invitationType = ev.invitationType;
+		invitation.actorSessionId = ev.actorSessionId;
+		invitation.quitReason = ev.quitReason;
+		ClientSession.instance.invitations.RemoveAll(held => held.actorSessionId == ev.actorSessionId);
+		if (invitation.type == Invitation.Type.Invite_Client)
+			ClientSession.instance.invitations.Add(invitation);
+		if (onInvite != null)
+			onInvite(invitation);
 	}
 
 	/// <summary>

@@ -1,9 +1,11 @@
 using System.Xml.Serialization;
+using TORRIFEN.DAO.GameServer.Events;
 
 /// <summary>
-/// The player reached a new level: the experience they have and the bounds of that level.
+/// The player reached a new level: the experience they have and the bounds of that level, as the
+/// game server's NewLevel event tells it.
 /// </summary>
-public class NewLevelMessage
+public class NewLevelMessage : BaseEvent
 {
 	[XmlAttribute("Experience")]
 	public int Experience;

@@ -5,8 +5,9 @@ using TORRIFEN.DAO.GameServer;
 using TORRIFEN.DAO.GameServer.Events;
 
 /// <summary>
-/// The log-in session: started after the profile loads, ended at log-out. While it runs it
-/// passes the game server's friend and urgent-message events on, and it keeps the player's club
+/// The log-in session: started after the profile loads, ended at log-out. It starts the poll for
+/// the game server's events; while it runs it passes the friend, invitation and urgent-message
+/// events on, keeps each new level until the level-up screen shows it, and keeps the player's club
 /// permissions.
 /// </summary>
 public static class SessionLogic
@@ -62,6 +63,8 @@ public static class SessionLogic
 		isSessionStarted = true;
 		NeutronRequestHandler.instance.onEventReceived -= OnEventReceived;
 		NeutronRequestHandler.instance.onEventReceived += OnEventReceived;
+		// The poll is made and started on first use, and runs on under _Globals.
+		_ = PollGameServerEventsCommand.instance;
 	}
 
 	public static void HandleLogout()
@@ -85,6 +88,13 @@ public static class SessionLogic
 			case EventCode.Presence:
 				FriendsLogic.HandlePresenceEvent((PresenceEvent)ev);
 				RaiseFriendEvent(BuddyItem.Type.Friends);
+				break;
+			case EventCode.Invitation:
+			case EventCode.InvitationCanceled:
+				InvitationManager.instance.HandleInvitationEvent((InvitationEvent)ev);
+				break;
+			case EventCode.NewLevel:
+				ClientSession.instance.newLevelMessages.Add((NewLevelMessage)ev);
 				break;
 			case EventCode.NewUrgentMessage:
 				if (OnUrgentMessage != null)

@@ -28,6 +28,7 @@ public class TORRIFENBoot : MonoBehaviour
 		GamePlayVarRepository.instance.Add(LoadConfig<GamePlayVars>("Config/gamePlayVars"));
 		DeviceConfig.instance = LoadConfig<DeviceConfig>("Config/deviceConfig");
 		FlagAssetConfig.instance = LoadConfig<FlagAssetConfig>("Config/flagAssetConfig");
+		AwardDefRepository.instance.Add(LoadConfig<AwardDef[]>("Config/awardDefs"));
 		GameServiceIDsConfig.instance = LoadConfig<GameServiceIDsConfig>("Config/gameServiceIDs");
 		GameServiceIDsConfig.instance.Init();
 		MediaProvider.mediaVersionManifest = LoadConfig<VersionManifest>("Config/mediaVersionManifest");

@@ -3,8 +3,9 @@
 // asks for the first tournament not yet asked for since Init (instance_id_required); with none
 // left the player leaves the finder (OnCanceled). A joined tournament starts its match
 // (OnGameStarted). Only a test's own setting makes the player pick a head-to-head match instead
-// (playerPicksHeadToHead) or makes the finder meet an error (error). Answers come in the next
-// frame, as from the SDK's own screens.
+// (playerPicksHeadToHead) or makes the finder meet an error (error), once: the setting is then
+// cleared and, unless the error is one of location (the finder does not open), the player leaves
+// the finder. Answers come in the next frame, as from the SDK's own screens.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,7 +39,7 @@ namespace Cashplay
 		/// <summary>The player picks a head-to-head match in the finder rather than a tournament.</summary>
 		public static bool playerPicksHeadToHead;
 
-		/// <summary>The error the finder meets when it opens; None for none.</summary>
+		/// <summary>The error the finder meets the next time it opens; None for none.</summary>
 		public static ErrorCode error;
 
 		private static readonly HashSet<string> askedTournaments = new HashSet<string>();
@@ -60,7 +61,10 @@ namespace Cashplay
 			if (error != ErrorCode.None)
 			{
 				ErrorCode met = error;
+				error = ErrorCode.None;
 				PluginMessages.Post(() => OnError?.Invoke(met));
+				if (met != ErrorCode.LocationUnavailable && met != ErrorCode.LocationDenied)
+					PluginMessages.Post(() => OnCanceled?.Invoke());
 				return;
 			}
 			if (playerPicksHeadToHead)

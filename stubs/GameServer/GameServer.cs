@@ -3,7 +3,8 @@
 // Evritix subscription API and the media paths, with replies of the shapes the game reads, filled
 // from the request where the reply echoes it. Every reply carries the Content-MD5 of its body.
 // Accounts, captcha tokens, sessions, what each player owns and sets and the events waiting for
-// them are kept in memory; a store receipt counts as paid only when the billing stand-in
+// them (among them other players' friend requests and answers, and joins to their lobby games) are
+// kept in memory; a store receipt counts as paid only when the billing stand-in
 // (Prime31.GoogleIAB) took payment.
 using System;
 using System.Collections.Generic;
@@ -630,6 +631,8 @@ namespace StandIns
 					{
 						if (activated.actors.Count == activated.maxActors)
 							return NeutronError(1072, "The game is full");
+						foreach (string actor in activated.actors)
+							QueueEvent(actor, "Join", "SourceActorNum=\"" + (activated.actors.Count + 2) + "\" ModeratorActorNum=\"2\" Status=\"Active\" UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\"");
 						activated.actors.Add(user);
 					}
 					activated.states[user] = 1;
@@ -658,12 +661,15 @@ namespace StandIns
 							asked.friends.Remove(user);
 							break;
 						case "3":
-							if (!asking.friends.Contains(buddy) && !asked.blockedUserIds.Contains(UserId(user)))
-								asked.friendRequests.Add(user);
+							// A friend, or a player who blocked the sender, gets no request.
+							if (asking.friends.Contains(buddy) || asked.blockedUserIds.Contains(UserId(user)))
+								return Neutron(0, "");
+							asked.friendRequests.Add(user);
 							break;
 						default:
 							return NeutronError(1063, "Parameter invalid");
 					}
+					QueueEvent(buddy, "Buddy", "Type=\"" + Get(form, "Type") + "\" UserId=\"" + UserId(user) + "\"");
 					return Neutron(0, "");
 				case "JoinTournament":
 					Tournament joined = FindTournament(Get(form, "TournamentId"));
@@ -710,6 +716,13 @@ namespace StandIns
 			if (!users.TryGetValue(username, out UserState state))
 				users[username] = state = new UserState();
 			return state;
+		}
+
+		/// <summary>Queues an event for the player's next GetEvents, as the game server does when another player's act or the game concerns them.</summary>
+		public static void QueueEvent(string username, string code, string attributes)
+		{
+			lock (sync)
+				State(username).events.Add("<e Code=\"" + code + "\" " + attributes + " />");
 		}
 
 		/// <summary>Whether the request names the player's open swing device session and its device.</summary>
