@@ -9,8 +9,6 @@ using Xunit;
 
 public class InboxTests : EngineTest
 {
-	private const int kItemInboxFamily = 7;
-
 	public InboxTests()
 	{
 		Boot();
@@ -51,16 +49,18 @@ public class InboxTests : EngineTest
 	}
 
 	[Fact]
+	public void TheMainMenuCountsPlayer1sTwoWaitingItemsAndTheFooterShowsMail()
+	{
+		PlayerProgression.SetCompleted(PlayerPrefsKey.SawBonusBlip);
+		int since = StandIns.GameServer.received.Count;
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(() => Operations(since).Contains("GetItemInbox") && Find<TopFooterNavPanel>() != null && Find<TopFooterNavPanel>().dailyBonusNotification.activeSelf);
+		Assert.Equal(2, ItemInboxRepositoryManager.GetInboxMailCount());
+	}
+
+	[Fact]
 	public void EntitiesOfAListAreParsedWithTheirComponentsAndShownAsDetails()
 	{
-		ServerGameEntityFamilyDef family = new ServerGameEntityFamilyDef { MainComponentDataType = typeof(ItemInboxMainComponentData), ServerGameEntityCreatorFunc = info => new ItemInboxServerGameEntity(info) };
-		Type[] types = { typeof(ItemInboxStorePackComponentData), typeof(ItemInboxTransactionComponentData), typeof(ItemInboxGiftReceivedComponentData), typeof(ItemInboxPromotionEarnedComponentData) };
-		for (int bit = 0; bit < types.Length; bit++)
-		{
-			string name = types[bit].Name.Replace("Data", "");
-			family.componentDefs[name] = new ServerGameEntityComponentDef { DefName = name, DataType = types[bit], bit = bit };
-		}
-		ServerGameEntityDefCache.Add(kItemInboxFamily, family);
 		Guid packId = Guid.NewGuid();
 		string xml = "<Items>"
 			+ "<e gameEntityId=\"" + packId + "\" componentsBitField=\"13\" gameEntityFamilyId=\"7\"><components>"

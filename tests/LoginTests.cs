@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -35,6 +36,32 @@ public class LoginTests : EngineTest
 		login = UserNameLoginCommand.Create(null, "nobody", "x");
 		RunToEnd(login);
 		Assert.Equal("There is no account with that user name.", login.LoginError.errorMessage);
+	}
+
+	[Fact]
+	public void AFailedProfileLoadShowsItsErrorEndsBackAtTheLogInAndTheNextLogInWorks()
+	{
+		FrontEndCommand frontEnd = Find<FrontEndCommand>();
+		TimeSpan lifetime = StandIns.GameServer.sessionLifetime;
+		StandIns.GameServer.sessionLifetime = TimeSpan.Zero;
+		ErrorDialogPanel dialog = null;
+		try
+		{
+			FrontEndCommand.SetLogin("player1", "golf123");
+			RunUntil(() => (dialog = Find<ErrorDialogPanel>()) != null);
+		}
+		finally
+		{
+			StandIns.GameServer.sessionLifetime = lifetime;
+		}
+		Assert.Equal("Something went wrong", dialog.titleLabel.text);
+		UICamera.Notify(dialog.closeButton.gameObject, "OnClick", null);
+		RunUntil(() => Find<UserNameLoginCommand>() == null);
+		Assert.False(SessionLogic.isSessionStarted);
+
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(() => frontEnd.isComplete);
+		Assert.True(SessionLogic.isSessionStarted);
 	}
 
 	[Fact]

@@ -28,6 +28,17 @@ public class PushNotificationTests : EngineTest
 	}
 
 	[Fact]
+	public void AfterLogInTheFrontEndRegistersOnceBeforeTheMainMenu()
+	{
+		GoogleCloudMessaging.registeredSenderId = null;
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(() => Find<TopMainMenuCommand>() != null);
+		Assert.Equal("0", GoogleCloudMessaging.registeredSenderId);
+		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		Assert.Single(EtceteraAndroid.scheduledNotifications);
+	}
+
+	[Fact]
 	public void AnAbsoluteReminderCountsFromMidnightAndDisabledOnesAreLeftOut()
 	{
 		MobileConfigVars.Notification evening = new MobileConfigVars.Notification { id = "evening", enabled = true, delayType = MobileConfigVars.Notification.DelayType.absolute, delayString = "23:59:59" };

@@ -5,8 +5,8 @@ using UnityEngine;
 /// The front end: logs the player in with the name and password they gave (the log-in screen
 /// is not in this tree, so the host hands them in with SetLogin), then runs the main menu and
 /// ends. A refused log-in leaves its error in loginError and waits for the next name and
-/// password. After the log-in it starts the purchase manager, which loads the products the
-/// player can buy.
+/// password. After the log-in it registers for push messages (DeviceTokenCommand) and starts the
+/// purchase manager, which loads the products the player can buy.
 /// </summary>
 public class FrontEndCommand : TypedBaseCommand<FrontEndCommand>
 {
@@ -38,6 +38,9 @@ public class FrontEndCommand : TypedBaseCommand<FrontEndCommand>
 			if (login.Result == UserNameLoginCommand.CommandResult.Success)
 			{
 				loginError = null;
+				DeviceTokenCommand deviceToken = DeviceTokenCommand.Create(this);
+				yield return StartCoroutine(deviceToken.RunAndWait());
+				deviceToken.Destroy();
 				PurchaseManager.Create();
 				PurchaseManager.instance.StartCoroutine(PurchaseManager.instance.Init());
 				TopMainMenuCommand.Create().Run();

@@ -11,7 +11,7 @@ public static class ItemInboxRepositoryManager
 	/// <summary>
 	/// The game server's GetItemInbox operation: the items waiting in the inbox.
 	/// </summary>
-	private class GetItemInboxRequest : NeutronRequest
+	public class GetItemInboxRequest : NeutronRequest
 	{
 		[XmlRoot("response")]
 		public class Response : BaseResponse

@@ -44,6 +44,7 @@ public class TORRIFENBoot : MonoBehaviour
 		GearConfigRepository.instance.Add(LoadConfig<GearConfig>("Config/gearConfig"));
 		AdConfig.instance = LoadConfig<AdConfig>("Config/adConfig");
 		AdConfig.Init(EnvironmentConfig.instance.apiKeys.adConfigId);
+		ServerGameEntityDefCache.Add(LoadConfig<ServerGameEntityDefCache.Family[]>("Config/serverGameEntityDefs"));
 		SwingDeviceManager.Init();
 		SwingDeviceLogic.InitStartupDevice();
 		TypedBaseCommand<FrontEndCommand>.Create(null).Run();

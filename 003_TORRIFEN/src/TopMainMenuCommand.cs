@@ -266,6 +266,7 @@ public class TopMainMenuCommand : TypedBaseCommand<TopMainMenuCommand>
 	private IEnumerator LoadInboxMessages()
 	{
 		yield return StartCoroutine(ItemInboxRepositoryManager.UpdateInbox(this));
+		footer.SetDailyBonusNotification();
 	}
 	
 	// INVITATIONS

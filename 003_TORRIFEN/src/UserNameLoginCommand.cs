@@ -91,8 +91,8 @@ public class UserNameLoginCommand : TypedBaseCommand<UserNameLoginCommand>
         if( Result == CommandResult.Success )
         {
             SessionLogic.StartSession();
-            Exit();
         }
+        Exit();
     }
 
     private IEnumerator                 Captcha()

@@ -34,6 +34,10 @@ namespace StandIns
 
 		private static readonly Dictionary<string, string> captchaTokens = new Dictionary<string, string>();
 		private static readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
+		private static readonly Dictionary<string, DateTime> sessionEnds = new Dictionary<string, DateTime>();
+
+		/// <summary>How long a session lasts from its log-in; the game server drops it after that.</summary>
+		public static TimeSpan sessionLifetime = TimeSpan.FromHours(12);
 
 		/// <summary>Every request received, as "METHOD path?query", in order.</summary>
 		public static readonly List<string> received = new List<string>();
@@ -44,6 +48,8 @@ namespace StandIns
 			/// <summary>When the player's account was first seen.</summary>
 			public readonly DateTime memberSince = DateTime.UtcNow;
 			public readonly HashSet<string> deviceTokens = new HashSet<string>();
+			/// <summary>The items waiting in the player's inbox (GetItemInbox), as their reply elements.</summary>
+			public readonly List<string> inbox = new List<string>();
 			/// <summary>The flags of the last FacebookLike operation: FBLikePressed, InitialLoadFBLikeShown, ScorecardFBLikeShown.</summary>
 			public bool[] facebookLike;
 			public Guid swingDeviceSessionId;
@@ -191,6 +197,12 @@ namespace StandIns
 		public static bool gdprApplies;
 
 		public static readonly Dictionary<string, UserState> users = new Dictionary<string, UserState>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>The subjects of the items waiting in a player's inbox when the player is first seen.</summary>
+		public static readonly Dictionary<string, string[]> startingInbox = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
+		{
+			{ "player1", new[] { "A gift from player2", "Your weekly pack" } }
+		};
 
 		public static readonly List<Tournament> tournaments = new List<Tournament>
 		{
@@ -455,11 +467,12 @@ namespace StandIns
 					return NeutronError(103, "Wrong password");
 				string cookie = Guid.NewGuid().ToString("N");
 				sessions[cookie] = username;
+				sessionEnds[cookie] = DateTime.UtcNow + sessionLifetime;
 				Reply loggedIn = Neutron(0, "TorrifenCookie=\"" + cookie + "\" UserId=\"" + UserId(username) + "\" Username=\"" + Escape(username) + "\"");
 				loggedIn.headers["Set-Cookie"] = "TORRIFEN=" + cookie + "; path=/; HttpOnly";
 				return loggedIn;
 			}
-			if (session == null || !sessions.TryGetValue(session, out string user))
+			if (session == null || !sessions.TryGetValue(session, out string user) || DateTime.UtcNow >= sessionEnds[session])
 				return NeutronError(107, "Session expired");
 			Reply clubReply = CountryClubOperation(operation, form, user);
 			if (clubReply != null)
@@ -481,6 +494,8 @@ namespace StandIns
 				case "RemoveRegistrationId":
 					State(user).deviceTokens.Remove(Get(form, "RegistrationId"));
 					return Neutron(0, "");
+				case "GetItemInbox":
+					return NeutronContent("", "<Items>" + string.Concat(State(user).inbox) + "</Items>");
 				case "StartSwingDeviceSession":
 					UserState starting = State(user);
 					starting.swingDeviceSessionId = Guid.NewGuid();
@@ -708,7 +723,12 @@ namespace StandIns
 		private static UserState State(string username)
 		{
 			if (!users.TryGetValue(username, out UserState state))
+			{
 				users[username] = state = new UserState();
+				// Inbox items are game entities of the item-inbox family (7) with only their main component.
+				state.inbox.AddRange(startingInbox.GetValueOrDefault(username, new string[0]).Select(subject => "<e gameEntityId=\"" + Guid.NewGuid() + "\" componentsBitField=\"0\" gameEntityFamilyId=\"7\"><components />"
+					+ "<mainComponent created=\"" + DateTime.UtcNow.ToString("s") + "\" subject=\"" + Escape(subject) + "\" /></e>"));
+			}
 			return state;
 		}
 
