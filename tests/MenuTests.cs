@@ -86,6 +86,18 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
+	public void HeaderBackButtonLeavesThePlayMenuForHome()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
+		RunUntil(() => Find<HeaderPanelSubMenus>() != null && home.isSuspended);
+		Assert.Equal(StringTable.GetExpandedString("PlayMenu.Header"), Find<HeaderPanelSubMenus>().headerLabel.text);
+		UICamera.Notify(Find<HeaderPanelSubMenus>().backButton.gameObject, "OnClick", null);
+		RunUntil(() => !home.isSuspended && Find<TopMenuPlayCommand>() == null && Find<HeaderPanelSubMenus>() == null);
+		Assert.NotNull(Find<TopHomeMenuPanel>());
+	}
+
+	[Fact]
 	public void ProgressionSyncClearsOnlyTheKeysTheServerEchoes()
 	{
 		LogInToHome();

@@ -84,10 +84,13 @@ public class PurchaseTests : EngineTest
 	}
 
 	[Fact]
-	public void CreditsScreenListsTheProductsBuysTheClickedOneShowsTheResultAndClosesOnBack()
+	public void HeaderCreditsButtonOpensTheCreditsScreenWhoseUnpaidPurchaseFailsAndClosesOnBack()
 	{
-		PurchaseFlowCommand flow = PurchaseFlowCommand.Create(null, PurchaseFlowCommand.InAppSubPanel.Credits);
-		flow.Run();
+		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		int credits = StandIns.GameServer.users["player1"].credits;
+		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
+		RunUntil(() => Find<HeaderPanelSubMenus>() != null);
+		UICamera.Notify(Find<HeaderPanelSubMenus>().creditsButton.gameObject, "OnClick", null);
 		RunUntil(() => Find<PurchaseFlowCreditsButtonEntry>() != null);
 		PurchaseFlowCreditsButtonEntry[] entries = UnityEngine.Object.FindObjectsOfType<PurchaseFlowCreditsButtonEntry>();
 		Assert.Equal(new[] { "100 ", "550 " }, entries.Select(e => e.ProductName.text));
@@ -101,9 +104,9 @@ public class PurchaseTests : EngineTest
 		Assert.StartsWith("Google Play could not complete the purchase: The store took no payment", dialog.textLabel.text);
 		UICamera.Notify(dialog.closeButton.gameObject, "OnClick", null);
 		RunUntil(() => Find<ErrorDialogCommand>() == null);
+		Assert.Equal(credits, StandIns.GameServer.users["player1"].credits);
 		ApplicationEventManager.OnBackKey();
-		RunUntil(() => flow.isComplete);
-		Assert.Null(Find<InAppPurchasePanel>());
+		RunUntil(() => Find<InAppPurchasePanel>() == null);
 	}
 
 	[Fact]

@@ -4,11 +4,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The header bar over the menus: one instance, made on first use and kept in instance until it
-/// is destroyed. Each screen hands it a NavHandle saying how the header looks for it; the last
-/// handle created is the one shown, and destroying it shows the one before. The header also
-/// keeps the screen's back action, currency actions and link reporting. Its panel is not in this
-/// tree, so the objects whose clicks it would take and the profile selection have nowhere to show.
+/// The header bar over the menus: one instance, made and run on first use and kept in instance
+/// until it is destroyed. Each screen hands it a NavHandle saying how the header looks for it; the
+/// last handle created is the one its panel shows, and removing it plays it out and shows the one
+/// before, or hides the panel when none is left. Its buttons act for the shown handle.
 /// </summary>
 public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 {
@@ -64,6 +63,18 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 			OnBackButton = back;
 			backButtonActive = back != null;
 		}
+
+		/// <summary>
+		/// Tells the screen that the header's credits (hard) or coins (soft) button was pressed.
+		/// </summary>
+		public void PushCurrency(bool hard)
+		{
+			Action action = hard ? OnHardCurrency : OnSoftCurrency;
+			if (action != null)
+			{
+				action();
+			}
+		}
 	}
 
 	private static HeaderCommand _instance;
@@ -75,6 +86,7 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 			if (_instance == null)
 			{
 				_instance = Create(null);
+				_instance.Run();
 			}
 			return _instance;
 		}
@@ -87,6 +99,8 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 	public Action<DeepLink> onButtonPushed;
 
 	private readonly List<NavHandle> handles = new List<NavHandle>();
+	private HeaderPanelSubMenus headerPanel;
+	private ClickListener clickListener;
 
 	/// <summary>
 	/// The handle the header shows, or null when no screen has one.
@@ -123,47 +137,142 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 	}
 
 	/// <summary>
+	/// Makes the panel, kept across scene loads as the header is and hidden until a handle shows,
+	/// and starts taking its clicks.
+	/// </summary>
+	protected override void OnRun()
+	{
+		headerPanel = PanelFactory.Instance().CreateHeaderPanelSubMenus();
+		DontDestroyOnLoad(headerPanel.gameObject);
+		headerPanel.gameObject.SetActive(false);
+		clickListener = headerPanel.RegisterClicks(new ClickListener());
+		StartCoroutine(ClickLoop());
+	}
+
+	/// <summary>
+	/// Hands each click to the shown handle: back to its back action, credits and coins to its
+	/// currency actions; the club button's link goes to onButtonPushed.
+	/// </summary>
+	IEnumerator ClickLoop()
+	{
+		while (true)
+		{
+			yield return StartCoroutine(clickListener);
+			GameObject clickTarget = clickListener.Pop();
+			NavHandle handle = activeHandle;
+			if (handle == null)
+			{
+				continue;
+			}
+			if (clickTarget == headerPanel.backButton.gameObject && handle.OnBackButton != null)
+			{
+				handle.OnBackButton();
+			}
+			else if (clickTarget == headerPanel.creditsButton.gameObject || clickTarget == headerPanel.softCurrencyButton.gameObject)
+			{
+				handle.PushCurrency(clickTarget == headerPanel.creditsButton.gameObject);
+			}
+			else if (clickTarget == headerPanel.ccButton.gameObject && onButtonPushed != null)
+			{
+				onButtonPushed(new CountryClubsDeepLink(CountryClubsDeepLink.ExitLink.Home, CountryClubCommand.InitDisplay.Normal));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Shows the active handle on the panel, or hides the panel when no screen has one or the
+	/// screen's handle hides the header.
+	/// </summary>
+	void ShowActiveHandle()
+	{
+		bool show = activeHandle != null && activeHandle.mode != HeaderPanel.Mode.Hide;
+		headerPanel.gameObject.SetActive(show);
+		if (show)
+		{
+			headerPanel.StartCoroutine(headerPanel.UpdateVisuals(activeHandle));
+		}
+	}
+
+	/// <summary>
 	/// Shows the handle, over the one shown before.
 	/// </summary>
 	public void CreateHandle(NavHandle handle)
 	{
 		handles.Remove(handle);
 		handles.Add(handle);
+		ShowActiveHandle();
 	}
 
 	/// <summary>
-	/// The header shows its handles as they are, so the changes made to a handle already hold.
+	/// Shows the changes made to the handle, when it is the one shown.
 	/// </summary>
 	public void UpdateHandle(NavHandle handle)
 	{
+		if (handle == activeHandle)
+		{
+			ShowActiveHandle();
+		}
 	}
 
 	/// <summary>
-	/// Takes the handle away at once; the handle before it is shown again.
+	/// Takes the handle away at once; the header plays it out and shows the handle before it.
 	/// </summary>
 	public void DestroyHandle(NavHandle handle)
 	{
-		handles.Remove(handle);
+		StartCoroutine(PlayOut(handle));
 	}
 
 	/// <summary>
-	/// Takes the handle away, ending once the header shows the handle before it.
+	/// Takes the handle away, ending once the header played it out and shows the handle before it;
+	/// the header finishes this on its own when the caller's routine is stopped.
 	/// </summary>
 	public IEnumerator RemoveHandle(NavHandle handle)
 	{
-		handles.Remove(handle);
-		yield return null;
+		yield return StartCoroutine(PlayOut(handle));
 	}
 
+	IEnumerator PlayOut(NavHandle handle)
+	{
+		bool shown = handle == activeHandle && headerPanel.gameObject.activeSelf;
+		handles.Remove(handle);
+		if (shown)
+		{
+			yield return headerPanel.StartCoroutine(headerPanel.RemoveVisuals(handle, activeHandle != null));
+			ShowActiveHandle();
+		}
+	}
+
+	/// <summary>
+	/// Takes the object's clicks too, as the header's own buttons'.
+	/// </summary>
 	public void AddClickObject(GameObject clickObject)
 	{
+		clickListener.Attach(clickObject);
 	}
 
 	public void RemoveClickObject(GameObject clickObject)
 	{
+		clickListener.Detach(clickObject);
 	}
 
+	/// <summary>
+	/// Once the player's profile is no longer selected, shows the active handle again with the
+	/// player's data as the profile left it.
+	/// </summary>
 	public void OnProfileSelection(bool selected)
 	{
+		if (!selected)
+		{
+			ShowActiveHandle();
+		}
+	}
+
+	protected override void OnDestroy()
+	{
+		if (headerPanel != null)
+		{
+			headerPanel.Destroy();
+		}
+		base.OnDestroy();
 	}
 }

@@ -137,6 +137,11 @@ public class PanelFactory
 		return Create<TopFooterNavPanel>();
 	}
 
+	public HeaderPanelSubMenus CreateHeaderPanelSubMenus()
+	{
+		return Create<HeaderPanelSubMenus>();
+	}
+
 	public InAppPurchasePanel CreateInAppPurchasePanel()
 	{
 		return Create<InAppPurchasePanel>();
