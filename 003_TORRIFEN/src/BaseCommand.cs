@@ -80,8 +80,12 @@ public class BaseCommand : MonoBehaviour
 		yield break;
 	}
 
+	/// <summary>
+	/// Ends the command: its coroutines run no further, and it completes.
+	/// </summary>
 	public void Exit()
 	{
+		StopAllCoroutines();
 		NotifyComplete();
 	}
 

@@ -92,8 +92,8 @@ public class OptionsPanel : BasePanel
 		EventDelegate.Set(shotPalToggle.onChange, delegate { OptionsLogic.shotPalEnabled.Set(shotPalToggle.value); });
 		EventDelegate.Set(putterPalToggle.onChange, delegate { OptionsLogic.putterPalEnabled.Set(putterPalToggle.value); });
 		EventDelegate.Set(customEquipmentToggle.onChange, delegate { OptionsLogic.customizeEquipmentOption.Set(customEquipmentToggle.value); });
-		EventDelegate.Set(skyTrakToggle.onChange, delegate { OptionsLogic.skyTrakOptIn.Set(skyTrakToggle.value); });
-		EventDelegate.Set(evriTixToggle.onChange, delegate { OptionsLogic.evritixOptIn.Set(evriTixToggle.value); });
+		EventDelegate.Set(skyTrakToggle.onChange, delegate { OptionsLogic.SkyTrakOptIn = skyTrakToggle.value; });
+		EventDelegate.Set(evriTixToggle.onChange, delegate { OptionsLogic.EvritixOptIn = evriTixToggle.value; });
 		EventDelegate.Set(passUseButton.onClick, NextPassUse);
 		EventDelegate.Set(languageBackButton.onClick, delegate { StepLanguage(-1); });
 		EventDelegate.Set(languageForwardButton.onClick, delegate { StepLanguage(1); });

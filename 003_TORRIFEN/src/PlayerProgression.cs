@@ -16,6 +16,14 @@ public static class PlayerProgression
 		return serverProgression.Contains(key) || PlayerPrefs.GetInt(key, 0) == 1;
 	}
 
+	/// <summary>
+	/// Forgets the steps the server confirmed, so the next player's own count.
+	/// </summary>
+	public static void ClearServerProgression()
+	{
+		serverProgression.Clear();
+	}
+
 	public static void SetCompleted(string key)
 	{
 		PlayerPrefs.SetInt(key, 1);

@@ -70,6 +70,7 @@ public static class SessionLogic
 		if (NeutronRequestHandler.instance != null)
 			NeutronRequestHandler.instance.onEventReceived -= OnEventReceived;
 		clubPermissions.Clear();
+		PlayerProgression.ClearServerProgression();
 		ClientSession.Reset();
 	}
 

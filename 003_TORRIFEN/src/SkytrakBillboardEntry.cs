@@ -22,6 +22,16 @@ public class SkytrakBillboardEntry : TopHomeMenuBillboard
 	public GameObject 	promoContainer;	
 
 	/// <summary>
+	/// The buttons carry the names SkytrakBillboardCommand tells taps apart by.
+	/// </summary>
+	private void Awake()
+	{
+		playButton.name = "ButtonPlay";
+		joinButton.name = "Button_JoinTournament";
+		mobileModeButton.name = "ButtonReturn";
+	}
+
+	/// <summary>
 	/// Anchors the panel under the given transform before any promo is shown.
 	/// </summary>
 	public void Init(Transform anchor)

@@ -10,7 +10,7 @@ using TORRIFEN.DAO.ProShop;
 /// active and the recommended item. It reports the first tap through onButtonPushed: play opens
 /// the play menu, free credits the earn credits offers, options the settings, and each billboard
 /// its own link. Suspending hides the panel and the footer and stops listening; resuming shows
-/// them and listens again.
+/// them, runs the tapped SkyTrak and flash sales cards again and listens again.
 /// </summary>
 public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 {
@@ -50,18 +50,14 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 		panel.CheckDevices();
 		if (SwingDeviceManager.IsDeviceMode)
 		{
-			skytrakBillboard = SkytrakBillboardCommand.Create(this, NextAnchor());
-			skytrakBillboard.OnComplete += OnSkytrakBillboardClicked;
-			skytrakBillboard.Run();
+			RunSkytrakBillboard(NextAnchor());
 		}
 		else
 		{
 			promoBillboard = SpecialBillboardCommand.Create(this, NextAnchor());
 			promoBillboard.Run();
 		}
-		flashSalesBillboard = FlashSalesBillboardCommand.Create(this, NextAnchor());
-		flashSalesBillboard.ClickEvent = OnBillboardLink;
-		flashSalesBillboard.Run();
+		RunFlashSalesBillboard(NextAnchor());
 		if (PlayerLogic.CurrentPlayer.CsCountryClubId == 0)
 		{
 			joinClubBillboard = JoinCountryClubBillboardCommand.Create(this, NextAnchor());
@@ -99,6 +95,26 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 	}
 
 	/// <summary>
+	/// The SkyTrak card; it ends when tapped, and OnResume runs it again on the same anchor.
+	/// </summary>
+	private void RunSkytrakBillboard(Transform anchor)
+	{
+		skytrakBillboard = SkytrakBillboardCommand.Create(this, anchor);
+		skytrakBillboard.OnComplete += OnSkytrakBillboardClicked;
+		skytrakBillboard.Run();
+	}
+
+	/// <summary>
+	/// The flash sales card; it ends when tapped, and OnResume runs it again on the same anchor.
+	/// </summary>
+	private void RunFlashSalesBillboard(Transform anchor)
+	{
+		flashSalesBillboard = FlashSalesBillboardCommand.Create(this, anchor);
+		flashSalesBillboard.ClickEvent = OnBillboardLink;
+		flashSalesBillboard.Run();
+	}
+
+	/// <summary>
 	/// The level-up bundle offered at the player's level, when the store sells its product.
 	/// </summary>
 	private void ShowLevelUpBundle()
@@ -108,19 +124,15 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 		{
 			return;
 		}
-		int level = PlayerLogic.CurrentPlayer.Level;
-		foreach (MobileConfigVars.LevelUpBundle bundle in bundles.bundles)
+		MobileConfigVars.LevelUpBundle bundle = bundles.GetBundleForLevel(PlayerLogic.CurrentPlayer.Level);
+		ProductRepository.ProductDef product = bundle != null ? ProductRepository.GetProduct(bundle.bundleId) : null;
+		if (product == null)
 		{
-			ProductRepository.ProductDef product = ProductRepository.GetProduct(bundle.bundleId);
-			if (product == null || level < bundle.levelRangeMin || level > bundle.levelRangeMax)
-			{
-				continue;
-			}
-			levelUpBundleBillboard = PanelFactory.Instance().CreateLevelUpBundleHomePanel();
-			levelUpBundleBillboard.Init(bundle, product, NextAnchor());
-			levelUpBundleBillboard.UpdateTimer(System.TimeSpan.FromHours(bundles.timeLimitHours));
 			return;
 		}
+		levelUpBundleBillboard = PanelFactory.Instance().CreateLevelUpBundleHomePanel();
+		levelUpBundleBillboard.Init(bundle, product, NextAnchor());
+		levelUpBundleBillboard.UpdateTimer(System.TimeSpan.FromHours(bundles.timeLimitHours));
 	}
 
 	/// <summary>
@@ -352,6 +364,16 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 			return;
 		}
 		panel.CheckDevices();
+		if (skytrakBillboard != null && skytrakBillboard.isComplete)
+		{
+			skytrakBillboard.Destroy();
+			RunSkytrakBillboard(skytrakBillboard.anchor);
+		}
+		if (flashSalesBillboard.isComplete)
+		{
+			flashSalesBillboard.Destroy();
+			RunFlashSalesBillboard(flashSalesBillboard.anchor);
+		}
 		StartCoroutine(panel.InAnimation());
 		clickLoopCoroutine = StartCoroutine(ClickLoop());
 	}

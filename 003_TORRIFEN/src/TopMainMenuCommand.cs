@@ -177,8 +177,7 @@ public class TopMainMenuCommand : TypedBaseCommand<TopMainMenuCommand>
 			cc.Destroy();
 			MultiLoader.CreateSharedMultiLoader();
 			
-			// Without a ready device the menu exits, although this coroutine and RunInternal carry
-			// on.
+			// Without a ready device the menu exits.
 			if(!SwingDeviceManager.isDeviceReady)
 			{
 				Exit();

@@ -468,7 +468,9 @@ namespace StandIns
 			{
 				case "GetProfile":
 					UserState profile = State(user);
-					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" CsUserId=\"" + CsUserId(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\" MemberSince=\"" + profile.memberSince.ToString("o") + "\"" + ClubAttributes(user), "<PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
+					return NeutronContent("UserId=\"" + UserId(user) + "\" Username=\"" + Escape(user) + "\" CsUserId=\"" + CsUserId(user) + "\" PreferredLanguage=\"" + kLanguageNames[profile.languageId] + "\" MemberSince=\"" + profile.memberSince.ToString("o") + "\" Level=\"" + profile.level
+						+ "\" CountShotPalShots=\"" + (profile.countShotPalShots ? "true" : "false") + "\" CountPutterPalPutts=\"" + (profile.countPutterPalPutts ? "true" : "false") + "\" CustomEquipment=\"" + (profile.customEquipment == 1 ? "true" : "false") + "\"" + ClubAttributes(user),
+						"<AutoActivateCCPass>" + profile.autoActivateCCPass + "</AutoActivateCCPass><AutoAllowCCPassFund>" + profile.autoAllowCCPassFund + "</AutoAllowCCPassFund><PlayerEquippedGear>" + string.Concat(profile.equippedGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerEquippedGear>"
 						+ "<PlayerAppearanceGear>" + string.Concat(profile.appearanceGear.Select(g => "<GearCode>" + Escape(g) + "</GearCode>")) + "</PlayerAppearanceGear>");
 				case "AddDeviceToken":
 					if (Get(form, "DeviceToken").Length == 0)
@@ -586,9 +588,12 @@ namespace StandIns
 					return Neutron(0, "");
 				case "SetPlayerPreferences":
 					UserState preferences = State(user);
-					preferences.autoActivateCCPass = int.Parse(Get(form, "AutoActivateCCPass"));
-					preferences.autoAllowCCPassFund = int.Parse(Get(form, "AutoAllowCCPassFund"));
-					preferences.customEquipment = int.Parse(Get(form, "CustomEquipment"));
+					if (form.ContainsKey("AutoActivateCCPass"))
+						preferences.autoActivateCCPass = int.Parse(Get(form, "AutoActivateCCPass"));
+					if (form.ContainsKey("AutoAllowCCPassFund"))
+						preferences.autoAllowCCPassFund = int.Parse(Get(form, "AutoAllowCCPassFund"));
+					if (form.ContainsKey("CustomEquipment"))
+						preferences.customEquipment = int.Parse(Get(form, "CustomEquipment"));
 					return Neutron(0, "");
 				case "SetPlayerEquippedGear":
 					if (form.ContainsKey("EquippedGear"))

@@ -124,6 +124,11 @@ namespace UnityEngine
 				routine.Stop();
 		}
 
+		public void StopAllCoroutines()
+		{
+			EngineLoop.StopCoroutines(this);
+		}
+
 		public void StopCoroutine(string methodName)
 		{
 			foreach (Coroutine routine in EngineLoop.coroutines.Where(c => c.owner == this && c.methodName == methodName).ToArray())

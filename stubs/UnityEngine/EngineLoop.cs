@@ -188,7 +188,7 @@ namespace UnityEngine
 			return coroutine;
 		}
 
-		private static void StopCoroutines(MonoBehaviour owner)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine routine in coroutines.Where(c => c.owner == owner).ToArray())
 				routine.Stop();
