@@ -1,4 +1,5 @@
 using System.Linq;
+using com.evritix.golfinunityplugin;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using TORRIFEN.DAO.ProShop;
@@ -115,6 +116,42 @@ public class MenuTests : EngineTest
 		UICamera.Notify(Find<JoinCountryClubBillboardEntry>().button.gameObject, "OnClick", null);
 		RunUntil(() => Object.FindObjectsOfType<CountryClubCommand>().Length > 0 || home.isSuspended);
 		RunUntil(() => !home.isSuspended);
+	}
+
+	[Fact]
+	public void HomeCardsFollowTheLevelAndHandOnTheirLinksEachTimeHomeShows()
+	{
+		StandIns.GameServer.Product bundle = new StandIns.GameServer.Product { id = "com.torrifen.golf.levelup.bronze", value = 299, description = "Bronze Bundle", platforms = new[] { 2, 3 } };
+		StandIns.GameServer.products.Add(bundle);
+		StandIns.GameServer.users["player1"] = new StandIns.GameServer.UserState { level = 5 };
+		PlayerPrefs.SetString("SwingDevice", "Evritix");
+		PluginMain.PlaceDevice(new PluginMain.Device());
+		try
+		{
+			TopHomeMenuCommand home = LogInToHome();
+			Assert.Equal(StringTable.GetString("levelUpPanel.bundlediscount"), Find<LevelUpBundleHomeBillboardEntry>().titleLabel.text);
+
+			RunUntil(() => Find<SkytrakBillboardEntry>() != null);
+			UICamera.Notify(Find<SkytrakBillboardEntry>().playButton.gameObject, "OnClick", null);
+			RunUntil(() => Find<TopMenuPlayCommand>() != null);
+			ApplicationEventManager.OnBackKey();
+			RunUntil(() => !home.isSuspended && Find<TopMenuPlayCommand>() == null);
+
+			FlashSalesBundleBillboardEntry card = null;
+			for (int tap = 0; tap < 2; tap++)
+			{
+				RunUntil(() => Find<FlashSalesBundleBillboardEntry>() != null && Find<FlashSalesBundleBillboardEntry>() != card);
+				card = Find<FlashSalesBundleBillboardEntry>();
+				UICamera.Notify(card.button.gameObject, "OnClick", null);
+				RunUntil(() => home.isSuspended);
+				RunUntil(() => !home.isSuspended);
+			}
+		}
+		finally
+		{
+			StandIns.GameServer.products.Remove(bundle);
+			PluginMain.PlaceDevice(null);
+		}
 	}
 
 	[Fact]

@@ -133,6 +133,40 @@ public class OptionsTests : EngineTest
 	}
 
 	[Fact]
+	public void EquipmentSavedAloneAndTheOtherSettingsComeBackWithTheLevelAfterLoggingOutAndIn()
+	{
+		OptionsPanel panel = OlderOptions();
+		Click(panel.customEquipmentToggle);
+		int sent = StandIns.GameServer.received.Count;
+		Click(panel.continueButton);
+		RunUntilSaved();
+		Assert.Equal(new[] { "SetPlayerPreferences" }, Operations(sent));
+		Assert.Equal(1, StandIns.GameServer.users["player1"].customEquipment);
+		RunUntil(HomeListens);
+
+		PlayerPrefs.SetInt("SHOTPAL", 0);
+		PlayerPrefs.SetInt("PUTTERPAL", 0);
+		panel = OlderOptions();
+		Click(panel.shotPalToggle);
+		Click(panel.putterPalToggle);
+		Click(panel.passUseButton);
+		Click(panel.continueButton);
+		RunUntilSaved();
+		RunUntil(HomeListens);
+		Click(OlderOptions().Button_LogOut);
+		Click(Find<LogoutConfirmPanel>().confirmButton);
+		RunUntil(() => Find<TopMainMenuCommand>() == null && Find<FrontEndCommand>() != null);
+		Assert.False(PlayerProgression.GetCompleted("tip.MigratedPlayerProgression_V1"));
+
+		StandIns.GameServer.users["player1"].level = 7;
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(HomeListens);
+		Player player = PlayerLogic.CurrentPlayer;
+		Assert.Equal((true, true, true, 7), (player.CountShotPalShots, player.CountPutterPalPutts, player.customEquipment, player.Level));
+		Assert.Equal(OptionsLogic.AutoActivateOption.UseOnly, OptionsLogic.PassOption);
+	}
+
+	[Fact]
 	public void TutorialHandsTheMenuOverAndAnUnchangedCloseSendsNothing()
 	{
 		TopMainMenuCommand menu = Find<TopMainMenuCommand>();

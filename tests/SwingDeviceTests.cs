@@ -35,6 +35,24 @@ public class SwingDeviceTests : EngineTest
 	}
 
 	[Fact]
+	public void FooterOptInShowsTheEvritixRowsAtOnceAndAnUnknownUserIsCheckedOnce()
+	{
+		PlayerPrefs.SetString("evritix.userId", "unknown-user");
+		PluginMain.PlaceDevice(new PluginMain.Device());
+		LogInToTheMainMenu();
+		RunUntil(() => Click("buttonOptions") | Click("01Evritix_On_Off") && PlayerPrefs.GetString("SwingDevice") == "Evritix");
+		Assert.True(Find<OptionsPanel>().evriTixAvatarButton.gameObject.activeSelf);
+
+		int sent = StandIns.GameServer.received.Count;
+		RunUntil(() => !Click("ButtonClose"));
+		RunUntil(() => Click("closeButton"));
+		RunUntil(() => SwingDeviceManager.isDeviceReady && GameObject.Find("EvritixConnectPanel") == null);
+		EngineLoop.Frames(120);
+		Assert.Null(GameObject.Find("ErrorDialogPanel"));
+		Assert.Single(StandIns.GameServer.received.Skip(sent), r => r == "POST /evritix/production");
+	}
+
+	[Fact]
 	public void OptingOutInSettingsGoesBackToNoneAndRestarts()
 	{
 		PlayerPrefs.SetString("SwingDevice", "Evritix");
