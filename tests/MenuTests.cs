@@ -1,4 +1,5 @@
 using System.Linq;
+using com.evritix.golfinunityplugin;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using TORRIFEN.DAO.ProShop;
@@ -141,6 +142,39 @@ public class MenuTests : EngineTest
 		UICamera.Notify(billboard.button.gameObject, "OnClick", null);
 		RunUntil(() => Find<CountryClubCommand>() != null);
 		Assert.Equal(CountryClubCommand.InitDisplay.Turfwar, Find<CountryClubCommand>().initDisplay);
+	}
+
+	[Fact]
+	public void HomeCardsFollowTheLevelAndHandOnTheirLinksEachTimeHomeShows()
+	{
+		StandIns.GameServer.users["player1"] = new StandIns.GameServer.UserState { level = 5 };
+		PlayerPrefs.SetString("SwingDevice", "Evritix");
+		PluginMain.PlaceDevice(new PluginMain.Device());
+		try
+		{
+			TopHomeMenuCommand home = LogInToHome();
+			Assert.Equal(StringTable.GetString("levelUpPanel.bundlediscount"), Find<LevelUpBundleHomeBillboardEntry>().titleLabel.text);
+
+			RunUntil(() => Find<SkytrakBillboardEntry>() != null);
+			UICamera.Notify(Find<SkytrakBillboardEntry>().playButton.gameObject, "OnClick", null);
+			RunUntil(() => Find<TopMenuPlayCommand>() != null);
+			ApplicationEventManager.OnBackKey();
+			RunUntil(() => !home.isSuspended && Find<TopMenuPlayCommand>() == null);
+
+			FlashSalesBundleBillboardEntry card = null;
+			for (int tap = 0; tap < 2; tap++)
+			{
+				RunUntil(() => Find<FlashSalesBundleBillboardEntry>() != null && Find<FlashSalesBundleBillboardEntry>() != card);
+				card = Find<FlashSalesBundleBillboardEntry>();
+				UICamera.Notify(card.button.gameObject, "OnClick", null);
+				RunUntil(() => home.isSuspended);
+				RunUntil(() => !home.isSuspended);
+			}
+		}
+		finally
+		{
+			PluginMain.PlaceDevice(null);
+		}
 	}
 
 	[Fact]
