@@ -21,7 +21,7 @@ public static class Program
 		new GameObject("_Globals").AddComponent<TORRIFENBoot>();
 		FrontEndCommand.SetLogin(args[0], args[1]);
 		RunFor(2f);
-		Console.WriteLine("commands: click NAME | type NAME TEXT | login NAME PASSWORD | back | place evritix|skytrak | wait [SECONDS] | show | quit");
+		Console.WriteLine("commands: click NAME [N] | type NAME [N] TEXT | login NAME PASSWORD | back | place evritix|skytrak | wait [SECONDS] | show | quit");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -31,19 +31,17 @@ public static class Program
 			switch (words[0])
 			{
 				case "click":
-					GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
-					if (target == null)
-						Console.WriteLine("no active object named " + (words.Length > 1 ? words[1] : ""));
-					else
+					GameObject target = Pick(words, out _);
+					if (target != null)
 						UICamera.Notify(target, "OnClick", null);
 					break;
 				case "type":
-					GameObject field = words.Length > 2 ? GameObject.Find(words[1]) : null;
+					GameObject field = Pick(words, out string text);
 					UIInput input = field != null ? field.GetComponent<UIInput>() : null;
-					if (input == null)
-						Console.WriteLine("no input named " + (words.Length > 1 ? words[1] : ""));
-					else
-						input.value = words[2];
+					if (input != null && text != null)
+						input.value = text;
+					else if (field != null)
+						Console.WriteLine("no input named " + words[1]);
 					break;
 				case "login":
 					FrontEndCommand.SetLogin(words.Length > 1 ? words[1] : "", words.Length > 2 ? words[2] : "");
@@ -61,7 +59,11 @@ public static class Program
 						Console.WriteLine("place evritix or skytrak");
 					break;
 				case "wait":
-					RunFor(words.Length > 1 ? float.Parse(words[1]) : 1f);
+					float seconds = 1f;
+					if (words.Length > 1 && !float.TryParse(words[1], out seconds))
+						Console.WriteLine("not a number: " + words[1]);
+					else
+						RunFor(seconds);
 					continue;
 				case "show":
 					Show();
@@ -95,11 +97,47 @@ public static class Program
 			Console.WriteLine("[" + panel.name + "]");
 			foreach (UILabel label in panel.GetComponentsInChildren<UILabel>())
 				if (!string.IsNullOrEmpty(label.text))
-					Console.WriteLine("  " + label.name + ": " + label.text);
+					Console.WriteLine("  " + label.name + Number(label.gameObject) + ": " + label.text);
 			foreach (UIButton button in panel.GetComponentsInChildren<UIButton>())
-				Console.WriteLine("  button " + button.name + (button.isEnabled ? "" : " (disabled)"));
+				Console.WriteLine("  button " + button.name + Number(button.gameObject) + (button.isEnabled ? "" : " (disabled)"));
+			foreach (UIEventListener listener in panel.GetComponentsInChildren<UIEventListener>())
+				if (listener.GetComponents<UIButton>().Length == 0)
+					Console.WriteLine("  button " + listener.name + Number(listener.gameObject));
 		}
 		Player player = PlayerLogic.CurrentPlayer;
 		Console.WriteLine(player != null && SessionLogic.isSessionStarted ? "logged in as " + player.Username : "not logged in");
+	}
+
+	/// <summary>
+	/// The object that "click NAME [N]" or "type NAME [N] TEXT" names: the Nth active object of that
+	/// name, as show numbers them, or the first; text is what follows. Prints a line where there is none.
+	/// </summary>
+	private static GameObject Pick(string[] words, out string text)
+	{
+		string[] rest = words.Length > 2 ? words[2].Split(' ', 2) : new string[0];
+		int number = 1;
+		bool numbered = rest.Length > (words[0] == "type" ? 1 : 0) && int.TryParse(rest[0], out number);
+		text = numbered ? (rest.Length > 1 ? rest[1] : null) : (words.Length > 2 ? words[2] : null);
+		GameObject[] named = Named(words.Length > 1 ? words[1] : "");
+		if (words[0] == "click" && rest.Length > 0 && !numbered)
+			Console.WriteLine("not a number: " + rest[0]);
+		else if (number < 1 || number > named.Length)
+			Console.WriteLine("no active object named " + (words.Length > 1 ? words[1] : "") + (numbered ? " " + number : ""));
+		else
+			return named[number - 1];
+		return null;
+	}
+
+	/// <summary>The active objects of the name, in the order show lists them: each scene root as it was made, then its children in turn.</summary>
+	private static GameObject[] Named(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(t => t.GetComponentsInChildren<Transform>()).Where(t => t.name == name).Select(t => t.gameObject).ToArray();
+	}
+
+	/// <summary>The object's number among the active objects of its name, where the name is repeated.</summary>
+	private static string Number(GameObject go)
+	{
+		GameObject[] named = Named(go.name);
+		return named.Length > 1 ? " " + (Array.IndexOf(named, go) + 1) : "";
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -83,6 +84,61 @@ public class MenuTests : EngineTest
 		RunUntil(() => Find<TopMenuPlayCommand>() != null && Find<TopMenuPlayCommand>() != play && Find<TopMenuPlayPanel>() != null);
 		ApplicationEventManager.OnBackKey();
 		RunUntil(() => !home.isSuspended && Find<TopMenuPlayCommand>() == null);
+	}
+
+	/// <summary>Notes the commands running at the end of each frame's coroutines, before that frame's destroys.</summary>
+	private class CommandWatch : MonoBehaviour
+	{
+		public readonly HashSet<System.Type> seen = new HashSet<System.Type>();
+
+		private void LateUpdate()
+		{
+			foreach (BaseCommand command in FindObjectsOfType<BaseCommand>())
+				seen.Add(command.GetType());
+		}
+	}
+
+	[Fact]
+	public void EachPlayMenuCardClickedByNumberAsTheExampleDoesRunsItsCommand()
+	{
+		TopHomeMenuCommand home = LogInToHome();
+		CommandWatch watch = new GameObject("watch").AddComponent<CommandWatch>();
+		Object.DontDestroyOnLoad(watch);
+		var commands = new Dictionary<TopMenuPlayEntry.Mode, System.Type> {
+			[TopMenuPlayEntry.Mode.HeadToHead] = typeof(CreateMPGameCommand),
+			[TopMenuPlayEntry.Mode.Tournaments] = typeof(TournamentHomeCommand),
+			[TopMenuPlayEntry.Mode.Courses] = typeof(GameSelectionCommand),
+			[TopMenuPlayEntry.Mode.PlayFriends] = typeof(CreateMPGameCommand),
+			[TopMenuPlayEntry.Mode.PlayJalleVia] = typeof(CreateJalleViaGameCommand),
+			[TopMenuPlayEntry.Mode.TORRIFENPuttPractice] = typeof(GameSelectionCommand),
+			[TopMenuPlayEntry.Mode.SwingTraining] = typeof(PlayFTECommand) };
+		var reached = new List<TopMenuPlayEntry.Mode>();
+		GameObject[] named;
+		int n = 0;
+		do
+		{
+			n++;
+			UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
+			RunUntil(() => Find<TopMenuPlayPanel>() != null && Find<TopMenuPlayPanel>().entries.Count > 0);
+			// The example's "click roomEntryPrefab N": the Nth active object of the name, each scene root in turn, then its children.
+			named = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(t => t.GetComponentsInChildren<Transform>()).Where(t => t.name == "roomEntryPrefab").Select(t => t.gameObject).ToArray();
+			TopMenuPlayEntry card = named[n - 1].GetComponents<TopMenuPlayEntry>().FirstOrDefault();
+			watch.seen.Clear();
+			UICamera.Notify(named[n - 1], "OnClick", null);
+			if (card != null)
+			{
+				RunUntil(() => watch.seen.Contains(commands[card.mode]));
+				reached.Add(card.mode);
+			}
+			for (int presses = 0; home && home.isSuspended; presses++)
+			{
+				Assert.True(presses < 10, "home did not come back");
+				ApplicationEventManager.OnBackKey();
+				EngineLoop.Frames(30);
+			}
+		}
+		while (n < named.Length);
+		Assert.Equal(TopMenuLogic.MobilePlayModes().Select(p => p.mode), reached);
 	}
 
 	[Fact]

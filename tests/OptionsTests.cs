@@ -233,6 +233,18 @@ public class OptionsTests : EngineTest
 	}
 
 	[Fact]
+	public void ButtonsThatAreNoAvatarPickerLeaveTheAvatarWhileTheFacePickerStepsIt()
+	{
+		OptionsPanel panel = OlderOptions();
+		Click(panel.passUseButton);
+		Click(panel.evriTixToggle);
+		Click(panel.Button_Feedback);
+		Assert.Equal("Avatar.Face.1", panel.faceEntry.selection.text);
+		Click(panel.faceEntry.rockerForward);
+		Assert.Equal("Avatar.Face.2", panel.faceEntry.selection.text);
+	}
+
+	[Fact]
 	public void HelpFeedbackAndTermsButtonsOpenTheirPages()
 	{
 		string feedback = "https://community.localhost/feedback?platform=Android&version=1.0.0&ref={0}&user=" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("player1#" + LoginLogic.GetDeviceID()));

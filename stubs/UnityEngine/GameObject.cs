@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 
@@ -21,8 +22,11 @@ namespace UnityEngine
 		private bool active = true;
 		private static int fillDepth;
 
-		/// <summary>A blank placeholder for a prefab or scene object that is not built: it carries whatever component is asked of it.</summary>
+		/// <summary>A blank placeholder for a prefab that is not built: it carries whatever component is asked of it.</summary>
 		internal bool placeholder;
+
+		/// <summary>A blank placeholder made for a field: it carries the field's component and those that the prefab's components ask for.</summary>
+		internal bool fieldPlaceholder;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -85,7 +89,7 @@ namespace UnityEngine
 			Component component = (Component)Activator.CreateInstance(type, true);
 			component.Attach(this);
 			components.Add(component);
-			if (placeholder)
+			if (placeholder || fieldPlaceholder)
 				FillPlaceholderFields(component);
 			if (activeInHierarchy)
 				EngineLoop.Awaken(component);
@@ -99,10 +103,38 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
+			Component found = GetComponent(type, placeholder);
+			return found == null && fieldPlaceholder && AskedByPrefab() ? GetComponent(type, true) : found;
+		}
+
+		/// <summary>The component of the type; one that is missing is added where <paramref name="carried"/>.</summary>
+		internal Component GetComponent(Type type, bool carried)
+		{
 			Component found = components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-			if (found == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+			if (found == null && carried && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 				found = AddComponent(type);
 			return found;
+		}
+
+		/// <summary>
+		/// Whether the code asking is a component of this object or of an object holding it: the
+		/// prefab gives those what they ask for; any other code finds only what is there.
+		/// </summary>
+		private bool AskedByPrefab()
+		{
+			foreach (StackFrame frame in new StackTrace().GetFrames())
+			{
+				Type caller = frame.GetMethod()?.DeclaringType;
+				if (caller == null || caller.Assembly == typeof(GameObject).Assembly)
+					continue;
+				while (caller.DeclaringType != null)
+					caller = caller.DeclaringType;
+				for (Transform holder = transform; holder != null; holder = holder.parent)
+					if (holder.gameObject.components.Any(c => caller.IsInstanceOfType(c)))
+						return true;
+				return false;
+			}
+			return false;
 		}
 
 		/// <summary>
@@ -142,7 +174,7 @@ namespace UnityEngine
 						else if (fieldType == typeof(GameObject))
 							field.SetValue(component, PlaceholderChild(field.Name));
 						else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
-							field.SetValue(component, PlaceholderChild(field.Name).GetComponent(fieldType));
+							field.SetValue(component, PlaceholderChild(field.Name).GetComponent(fieldType, true));
 						else if (IsSerializableClass(fieldType))
 							field.SetValue(component, BlankGroup(fieldType));
 					}
@@ -171,7 +203,7 @@ namespace UnityEngine
 		private GameObject PlaceholderChild(string childName)
 		{
 			GameObject child = new GameObject(childName);
-			child.placeholder = true;
+			child.fieldPlaceholder = true;
 			child.transform.parent = transform;
 			return child;
 		}
@@ -185,7 +217,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>()
 		{
 			T found = GetComponentsInChildren<T>(false).FirstOrDefault();
-			return found == null && placeholder ? GetComponent<T>() : found;
+			return found == null && (placeholder || fieldPlaceholder) ? GetComponent<T>() : found;
 		}
 
 		public T[] GetComponentsInChildren<T>()
@@ -230,6 +262,7 @@ namespace UnityEngine
 			GameObject copy = new GameObject(name);
 			copy.active = active;
 			copy.placeholder = placeholder;
+			copy.fieldPlaceholder = fieldPlaceholder;
 			copy.layer = layer;
 			copy.transform.CopyFrom(transform);
 			copy.transform.parent = parent;
