@@ -117,6 +117,7 @@ public static class Program
 		string[] rest = words.Length > 2 ? words[2].Split(' ', 2) : new string[0];
 		int number = 1;
 		bool numbered = rest.Length > (words[0] == "type" ? 1 : 0) && int.TryParse(rest[0], out number);
+		number = numbered ? number : 1;
 		text = numbered ? (rest.Length > 1 ? rest[1] : null) : (words.Length > 2 ? words[2] : null);
 		GameObject[] named = Named(words.Length > 1 ? words[1] : "");
 		if (words[0] == "click" && rest.Length > 0 && !numbered)
