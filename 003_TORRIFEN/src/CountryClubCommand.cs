@@ -101,10 +101,9 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 	/// <summary>
 	/// The creation steps: the tournament's type and rounds, its name, each round's limits, the
 	/// fees and the summary, each taking the player's choices into the tournament data, which
-	/// starts from the club settings and the course settings. The course pick and course
-	/// parameter screens are not in this tree, so each round is played on the first course offered
-	/// for the tournament's game type, with the first of its settings. Create on the summary ends
-	/// the steps; no request in this tree sends the tournament. The device's back key goes back a
+	/// starts from the club settings and the course settings. Each round is played on the first
+	/// course offered for the tournament's game type, with the first of its settings. Create on the
+	/// summary ends the steps and sends nothing. The device's back key goes back a
 	/// step, and back on the first step ends the steps.
 	/// </summary>
 	private IEnumerator CreateTournament()
