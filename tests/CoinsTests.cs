@@ -24,60 +24,49 @@ public class CoinsTests : EngineTest
 		StandIns.GameServer.users[name] = new StandIns.GameServer.UserState { division = division, divisionGroup = group, weeklyCoins = coins };
 	}
 
+	/// <summary>A leaderboard row of the entry: the index of the colour it plays, then its position, name, coins and reward.</summary>
+	private static string Row(GetCoinsLeaderboardRequest.LeaderboardEntry entry, CoinsLeaderboardPanel.LBRegion region, int division)
+	{
+		CoinLeaderboardPlayerEntry row = Placeholder<CoinLeaderboardPlayerEntry>();
+		row.tweensColoring = Enumerable.Range(0, 6).Select(i => new GameObject().AddComponent<UIPlayTween>()).ToArray();
+		int coloured = -1;
+		for (int i = 0; i < 6; i++)
+		{
+			int index = i;
+			EventDelegate.Add(row.tweensColoring[i].onFinished, () => coloured = index);
+		}
+		row.Init(entry, region, division);
+		return coloured + ":" + row.labelPosition.text + " " + row.labelUsername.text + " " + row.labelCoinsEarned.text + " " + row.labelRewards.text;
+	}
+
 	[Fact]
-	public void WeeklyStandingIsReadAndRowsShowTheirRewards()
+	public void WeeklyStandingIsReadAndRowsColourAndRewardByPlace()
 	{
 		Standing("hal", 1, 7, 450);
 		Standing("ida", 1, 7, 600);
 		Standing("gus", 1, 7, 300);
 		Standing("jon", 1, 8, 900);
 		LogIn("hal");
-		CoinsPlayerUpdateCommand update = CoinsPlayerUpdateCommand.Create(null);
-		RunToEnd(update);
 		Player hal = PlayerLogic.CurrentPlayer;
+		// Out of the weekly tournament, the update ends without its failure dialog and leaves the standing unread.
+		StandIns.GameServer.users["hal"].inWeeklyTournament = false;
+		RunToEnd(CoinsPlayerUpdateCommand.Create(null));
+		Assert.False(hal.CoinsPlayerUpdatedDone);
+		Assert.Null(GameObject.Find("ErrorDialogPanel"));
+		StandIns.GameServer.users["hal"].inWeeklyTournament = true;
+		RunToEnd(CoinsPlayerUpdateCommand.Create(null));
 		Assert.Equal((1, 7, 450, true), (hal.CurrentWeeklyDivision, hal.CurrentDivisionGroup, hal.WeeklyCoinEarnings, hal.CoinsPlayerUpdatedDone));
 
 		GetCoinsLeaderboardRequest board = new GetCoinsLeaderboardRequest();
 		RunToEnd(ExecuteRequestCommand.Create(null, board, null));
-		string[] rows = board.response.leaderboardEntries.Select(entry =>
-		{
-			CoinLeaderboardPlayerEntry row = Placeholder<CoinLeaderboardPlayerEntry>();
-			row.tweensColoring = Enumerable.Range(0, 6).Select(i => new GameObject().AddComponent<UIPlayTween>()).ToArray();
-			row.Init(entry, CoinsLeaderboardPanel.LBRegion.Promotion, board.response.Division);
-			return row.labelPosition.text + " " + row.labelUsername.text + " " + row.labelCoinsEarned.text + " " + row.labelRewards.text + (row.belongsToLocalPlayer ? " (you)" : "");
-		}).ToArray();
-		Assert.Equal(new[] { "1 ida 600 500", "2 hal 450 300 (you)", "3 gus 300 200" }, rows);
+		string[] rows = board.response.leaderboardEntries.Select(entry => Row(entry, CoinsLeaderboardPanel.LBRegion.Promotion, board.response.Division))
+			.Concat(new[] { Row(new GetCoinsLeaderboardRequest.LeaderboardEntry { Position = 4, UserId = hal.UserId, Username = "hal" }, CoinsLeaderboardPanel.LBRegion.Demotion, 2),
+				Row(new GetCoinsLeaderboardRequest.LeaderboardEntry { Position = 11, Username = "kit" }, CoinsLeaderboardPanel.LBRegion.Stay, 2) }).ToArray();
+		Assert.Equal(new[] { "0:1 ida 600 500", "3:2 hal 450 300", "0:3 gus 300 200", "5:4 hal 0 100", "1:11 kit 0 " }, rows);
 
 		CoinLeaderboardDividerEntry divider = Placeholder<CoinLeaderboardDividerEntry>();
 		divider.Init(true, 1);
 		Assert.EndsWith("SILVER", divider.labelDestinationDivision.text);
-	}
-
-	[Fact]
-	public void WithoutAWeeklyTournamentTheUpdateEndsQuietlyAndRowsColourAndRewardByPlace()
-	{
-		StandIns.GameServer.accounts["max"] = "pw";
-		StandIns.GameServer.users["max"] = new StandIns.GameServer.UserState { inWeeklyTournament = false };
-		LogIn("max");
-		CoinsPlayerUpdateCommand update = CoinsPlayerUpdateCommand.Create(null);
-		RunToEnd(update);
-		Assert.False(PlayerLogic.CurrentPlayer.CoinsPlayerUpdatedDone);
-		Assert.Null(GameObject.Find("ErrorDialogPanel"));
-
-		string[] rows = new[] { (4, PlayerLogic.CurrentPlayer.UserId, CoinsLeaderboardPanel.LBRegion.Demotion), (11, "other", CoinsLeaderboardPanel.LBRegion.Stay) }.Select(place =>
-		{
-			CoinLeaderboardPlayerEntry row = Placeholder<CoinLeaderboardPlayerEntry>();
-			row.tweensColoring = Enumerable.Range(0, 6).Select(i => new GameObject().AddComponent<UIPlayTween>()).ToArray();
-			int coloured = -1;
-			for (int i = 0; i < 6; i++)
-			{
-				int index = i;
-				EventDelegate.Add(row.tweensColoring[i].onFinished, () => coloured = index);
-			}
-			row.Init(new GetCoinsLeaderboardRequest.LeaderboardEntry { Position = place.Item1, UserId = place.Item2 }, place.Item3, 2);
-			return coloured + ":" + row.labelRewards.text;
-		}).ToArray();
-		Assert.Equal(new[] { "5:100", "1:" }, rows);
 	}
 
 	[Fact]

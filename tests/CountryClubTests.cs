@@ -55,10 +55,14 @@ public class CountryClubTests : EngineTest
 	}
 
 	[Fact]
-	public void ClubTournamentsAreListedAndOpenTheirDetails()
+	public void ClubTournamentsAreListedAndTheirDetailsShowTheLeaderboardOpenHelpAndEndWithTheEntryResult()
 	{
 		GameServer.Tournament cup = new GameServer.Tournament { name = "Club Cup", csClubId = 7, endDate = new DateTime(2099, 5, 1, 18, 30, 0, DateTimeKind.Utc) };
+		cup.entrants.AddRange(new[] { "player2", "player1" });
+		cup.scores["player2"] = 70;
+		cup.scores["player1"] = 74;
 		GameServer.tournaments.Add(cup);
+		CountryConfig.Instance.countries = null;
 		LogIn(7);
 		OpenClub();
 		RecommendedTournament row = Find<RecommendedTournament>("TournamentEntry_0");
@@ -69,10 +73,22 @@ public class CountryClubTests : EngineTest
 		TournamentDetailsPanel details = Find<TournamentDetailsPanel>("TournamentDetailsPanel");
 		Assert.Equal(("Club Cup", cup.endDate.ToLocalTime().ToString("g")), (details.nameLabel.text, details.endDateLabel.text));
 		Click(details.Button_Back);
-		RunUntil(() => GameObject.Find("TournamentDetailCommand") == null);
+		Click(Next(row, "TournamentEntry_0"));
+		details = Next(details);
+		Assert.Equal("1. player2 70\n2. player1 74\n", details.leaderboardLabel.text);
+		Assert.Single(GameServer.received, r => r.EndsWith("/countries.xml"));
+		Assert.Equal(new[] { "us", "gb", "de" }, CountryConfig.Instance.countries);
 
-		Click(Find<CC_NavbarPanel>("CC_NavbarPanel").ButtonBack);
-		RunUntil(() => GameObject.Find("CountryClubCommand") == null);
+		Click(details.Button_Payout);
+		Click(details.Button_Tournament_Rules);
+		Assert.Equal(new[] { "help.aspx#payout", "golf-tournaments/rules.aspx?id=" + cup.id }, Application.openedURLs.Select(u => u.Split(".localhost/")[1]));
+
+		// The entry screen is not in this tree: the player's choice there is set on its command.
+		UICamera.Notify(details.Button_Play_Now.gameObject, "OnClick", null);
+		Find<TournamentEntryCommand>("TournamentEntryCommand").result = TournamentEntryCommand.Result.PLAY;
+		CountryClubTournamentCommand tournaments = Find<CountryClubTournamentCommand>("CountryClubTournamentCommand");
+		RunUntil(() => tournaments.isComplete);
+		Assert.Equal(CountryClubTournamentCommand.Result.Play, tournaments.result);
 	}
 
 	[Fact]
@@ -125,11 +141,16 @@ public class CountryClubTests : EngineTest
 	}
 
 	[Fact]
-	public void OnlyTheOwnerCreatesTournamentsAndBackLeavesTheSteps()
+	public void OnlyTheOwnerCreatesTournamentsAndBackLeavesTheClubOrTheSteps()
 	{
+		GameServer.tournaments.Add(new GameServer.Tournament { name = "Club Cup", csClubId = 7 });
 		LogIn(7);
 		OpenClub();
-		Assert.False(Find<CC_NavbarPanel>("CC_NavbarPanel").createTournamentSelector.selectionButton.isEnabled);
+		CC_NavbarPanel navbar = Find<CC_NavbarPanel>("CC_NavbarPanel");
+		Assert.False(navbar.createTournamentSelector.selectionButton.isEnabled);
+		Find<RecommendedTournament>("TournamentEntry_0");
+		Click(navbar.ButtonBack);
+		RunUntil(() => GameObject.Find("CountryClubCommand") == null);
 
 		// A new start of the app, with the club's owner.
 		EngineLoop.Reset();
@@ -148,39 +169,6 @@ public class CountryClubTests : EngineTest
 		RunUntil(() => GameObject.Find("CT_TypeAndRoundsPanel") == null && GameObject.Find("CC_NavbarPanel") != null);
 		EngineLoop.Frames(3);
 		Assert.NotNull(GameObject.Find("CountryClubCommand"));
-	}
-
-	[Fact]
-	public void DetailsShowTheLeaderboardOpenHelpAndEndWithTheEntryResult()
-	{
-		GameServer.Tournament cup = new GameServer.Tournament { name = "Club Cup", csClubId = 7 };
-		cup.entrants.AddRange(new[] { "player2", "player1" });
-		cup.scores["player2"] = 70;
-		cup.scores["player1"] = 74;
-		GameServer.tournaments.Add(cup);
-		CountryConfig.Instance.countries = null;
-		LogIn(7);
-		OpenClub();
-		RecommendedTournament row = Find<RecommendedTournament>("TournamentEntry_0");
-		Click(row);
-		TournamentDetailsPanel details = Find<TournamentDetailsPanel>("TournamentDetailsPanel");
-		Click(details.Button_Back);
-		Click(Next(row, "TournamentEntry_0"));
-		details = Next(details);
-		Assert.Equal("1. player2 70\n2. player1 74\n", details.leaderboardLabel.text);
-		Assert.Single(GameServer.received, r => r.EndsWith("/countries.xml"));
-		Assert.Equal(new[] { "us", "gb", "de" }, CountryConfig.Instance.countries);
-
-		Click(details.Button_Payout);
-		Click(details.Button_Tournament_Rules);
-		Assert.Equal(new[] { "help.aspx#payout", "golf-tournaments/rules.aspx?id=" + cup.id }, Application.openedURLs.Select(u => u.Split(".localhost/")[1]));
-
-		// The entry screen is not in this tree: the player's choice there is set on its command.
-		UICamera.Notify(details.Button_Play_Now.gameObject, "OnClick", null);
-		Find<TournamentEntryCommand>("TournamentEntryCommand").result = TournamentEntryCommand.Result.PLAY;
-		CountryClubTournamentCommand tournaments = Find<CountryClubTournamentCommand>("CountryClubTournamentCommand");
-		RunUntil(() => tournaments.isComplete);
-		Assert.Equal(CountryClubTournamentCommand.Result.Play, tournaments.result);
 	}
 
 	[Fact]
