@@ -32,6 +32,7 @@ public class MenuTests : EngineTest
 	public void FooterButtonsRunTheirCommandsAndComeBackHome()
 	{
 		TopHomeMenuCommand home = LogInToHome();
+		CommandWatch watch = CommandWatch.Start();
 		TopFooterNavPanel footer = Find<TopFooterNavPanel>();
 		foreach (var (button, command) in new (UIButton, System.Type)[] {
 			(footer.buttonProShop, typeof(TopShopCommand)),
@@ -40,9 +41,11 @@ public class MenuTests : EngineTest
 			(footer.buttonCountryClubs, typeof(CountryClubCommand)),
 			(footer.buttonFreeCredits, typeof(EarnCreditsCommand)) })
 		{
+			watch.seen.Clear();
 			UICamera.Notify(button.gameObject, "OnClick", null);
-			RunUntil(() => home.isSuspended || Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			RunUntil(() => home.isSuspended);
 			RunUntil(() => !home.isSuspended && !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			Assert.Contains(command, watch.seen);
 		}
 	}
 
@@ -50,6 +53,7 @@ public class MenuTests : EngineTest
 	public void DeepLinksRunTheirCommandsAndComeBackHome()
 	{
 		TopHomeMenuCommand home = LogInToHome();
+		CommandWatch watch = CommandWatch.Start();
 		foreach (var (link, command) in new (DeepLink, System.Type)[] {
 			(new ShowProfileDeepLink(), typeof(ShowProfileCommand)),
 			(new InvitesDeepLink(), typeof(InvitesCommand)),
@@ -61,10 +65,11 @@ public class MenuTests : EngineTest
 			(new SaveAccountDeepLink(), typeof(SaveAccountPromptCommand)),
 			(new CreateMPGameDeepLink(false, CreateMPGameDeepLink.ExitLink.Home), typeof(CreateMPGameCommand)) })
 		{
-			System.Console.WriteLine("LINK " + link.GetType().Name);
+			watch.seen.Clear();
 			HeaderCommand.instance.onButtonPushed(link);
-			Assert.True(home.isSuspended || !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			Assert.True(home.isSuspended);
 			RunUntil(() => !home.isSuspended && !Object.FindObjectsOfType<BaseCommand>().Any(c => c.GetType() == command));
+			Assert.Contains(command, watch.seen);
 		}
 	}
 
@@ -92,6 +97,13 @@ public class MenuTests : EngineTest
 	{
 		public readonly HashSet<System.Type> seen = new HashSet<System.Type>();
 
+		public static CommandWatch Start()
+		{
+			CommandWatch watch = new GameObject("watch").AddComponent<CommandWatch>();
+			DontDestroyOnLoad(watch);
+			return watch;
+		}
+
 		private void LateUpdate()
 		{
 			foreach (BaseCommand command in FindObjectsOfType<BaseCommand>())
@@ -103,8 +115,7 @@ public class MenuTests : EngineTest
 	public void EachPlayMenuCardClickedByNumberAsTheExampleDoesRunsItsCommand()
 	{
 		TopHomeMenuCommand home = LogInToHome();
-		CommandWatch watch = new GameObject("watch").AddComponent<CommandWatch>();
-		Object.DontDestroyOnLoad(watch);
+		CommandWatch watch = CommandWatch.Start();
 		var commands = new Dictionary<TopMenuPlayEntry.Mode, System.Type> {
 			[TopMenuPlayEntry.Mode.HeadToHead] = typeof(CreateMPGameCommand),
 			[TopMenuPlayEntry.Mode.Tournaments] = typeof(TournamentHomeCommand),
