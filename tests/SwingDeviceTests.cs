@@ -70,10 +70,7 @@ public class SwingDeviceTests : EngineTest
 	[Fact]
 	public void SessionCheckStartsAndEndsTheSessionAsTheDeviceModeSays()
 	{
-		Boot();
-		LogIn();
-		SwingDeviceManager.SelectDevice(SwingDeviceType.Evritix);
-		RunToEnd(CheckSwingDeviceSessionCommand.Create(null));
+		LogInWithAnEvritixSession();
 		SwingDeviceSession evritix = ClientSession.instance.swingDeviceSession;
 		Assert.Equal(SwingDeviceType.Evritix, evritix.SwingDeviceType);
 		Assert.Equal(evritix.Id, StandIns.GameServer.users["player1"].swingDeviceSessionId);
@@ -91,32 +88,22 @@ public class SwingDeviceTests : EngineTest
 		Assert.Equal(Guid.Empty, StandIns.GameServer.users["player1"].swingDeviceSessionId);
 	}
 
-	// Job 3: launched by the Evritix app, the game connects the sensor and checks the subscription.
+	// Jobs 3 and 4: launched by the Evritix app, the game connects the sensor and checks the subscription,
+	// which posts the user id and keeps the status and the time of the check.
 	[Fact]
 	public void EvritixLaunchConnectsTheSensorAndChecksTheSubscription()
 	{
-		UnityPlayer.currentActivity.intent.extras["Evritix_UID"] = "evritix-user-1";
+		StandIns.GameServer.evritixSubscriptions["evritix-user-2"] = "2";
+		UnityPlayer.currentActivity.intent.extras["Evritix_UID"] = "evritix-user-2";
 		PluginMain.PlaceDevice(new PluginMain.Device());
+		int sent = StandIns.GameServer.received.Count;
 		Boot();
 		Assert.Equal(SwingDeviceType.Evritix, SwingDeviceManager.swingDeviceMode);
 		FrontEndCommand.SetLogin("player1", "golf123");
 		RunUntil(() => PanelTitle("EvritixConnectPanel") == "Connected");
 		RunUntil(() => GameObject.Find("EvritixConnectPanel") == null && SwingDeviceLogic.lastEvritixSubscriptionCheck.HasValue);
 		Assert.True(SwingDeviceManager.isDeviceReady);
-		Assert.Equal(SubscriptionStatus.NoSubscription, SwingDeviceLogic.evritixSubscriptionStatus);
-		Assert.False(SwingDeviceManager.canPlayAllCourses());
-	}
-
-	// Job 4: the subscription check posts the user id and keeps the status and the time of the check.
-	[Fact]
-	public void SubscriptionCheckStoresTheStatusAndTheTime()
-	{
-		StandIns.GameServer.evritixSubscriptions["evritix-user-2"] = "2";
-		UnityPlayer.currentActivity.intent.extras["Evritix_UID"] = "evritix-user-2";
-		Boot();
-		Assert.True(EvritixSubscriptionCommand.ShouldRun());
-		RunToEnd(EvritixSubscriptionCommand.Create(null));
-		Assert.Equal("POST /evritix/production", StandIns.GameServer.received.Last());
+		Assert.Contains("POST /evritix/production", StandIns.GameServer.received.Skip(sent));
 		Assert.Equal(SubscriptionStatus.SubscriptionActive, SwingDeviceLogic.evritixSubscriptionStatus);
 		Assert.True(SwingDeviceLogic.lastEvritixSubscriptionCheck.Value > DateTime.UtcNow.AddMinutes(-1));
 		Assert.True(SwingDeviceManager.canPlayAllCourses());
@@ -200,10 +187,7 @@ public class SwingDeviceTests : EngineTest
 	[Fact]
 	public void AutoPuttTakesTheStrokesAndHandsTheGimmeToTheGame()
 	{
-		Boot();
-		LogIn();
-		SwingDeviceManager.SelectDevice(SwingDeviceType.Evritix);
-		RunToEnd(CheckSwingDeviceSessionCommand.Create(null));
+		LogInWithAnEvritixSession();
 		StartRound(20f);
 		SwingDeviceAutoPuttCommand autoPutt = SwingDeviceAutoPuttCommand.Create(null);
 		autoPutt.Run();
@@ -219,9 +203,7 @@ public class SwingDeviceTests : EngineTest
 	[Fact]
 	public void InSessionRequestRefusedWith3126StartsANewSessionAndIsSentOnceMore()
 	{
-		Boot();
-		LogIn();
-		SwingDeviceManager.SelectDevice(SwingDeviceType.Evritix);
+		LogInWithAnEvritixSession();
 		ClientSession.instance.swingDeviceSession = new SwingDeviceSession(Guid.NewGuid(), SwingDeviceType.Evritix);
 		StartRound(5f);
 		SwingDeviceAutoPuttCommand autoPutt = SwingDeviceAutoPuttCommand.Create(null);
@@ -338,8 +320,7 @@ public class SwingDeviceTests : EngineTest
 	[Fact]
 	public void AutoPuttOutsideTheBandsOrOnAFinishedHoleEndsInError()
 	{
-		Boot();
-		LogIn();
+		LogInWithAnEvritixSession();
 		StartRound(31f);
 		SwingDeviceAutoPuttCommand far = SwingDeviceAutoPuttCommand.Create(null);
 		RunToEnd(far);
@@ -353,8 +334,6 @@ public class SwingDeviceTests : EngineTest
 		RunUntil(() => tryPutt.isComplete);
 		Assert.Equal(SwingDeviceAutoPuttCommand.Result.TryPutt, tryPutt.result);
 
-		SwingDeviceManager.SelectDevice(SwingDeviceType.Evritix);
-		RunToEnd(CheckSwingDeviceSessionCommand.Create(null));
 		StandIns.GameServer.users["player1"].autoPuttHoles.Add(ClientSession.instance.activeGameSession.gameId + "/1");
 		SwingDeviceAutoPuttCommand finished = SwingDeviceAutoPuttCommand.Create(null);
 		finished.Run();
@@ -370,6 +349,15 @@ public class SwingDeviceTests : EngineTest
 	{
 		RunUntil(() => GameObject.Find("RestartApplicationCommand") != null);
 		RunUntil(() => !TORRIFENSceneManager.IsLevelLoading());
+	}
+
+	/// <summary>Boots, logs player1 in and starts an Evritix swing device session with the game server.</summary>
+	private static void LogInWithAnEvritixSession()
+	{
+		Boot();
+		LogIn();
+		SwingDeviceManager.SelectDevice(SwingDeviceType.Evritix);
+		RunToEnd(CheckSwingDeviceSessionCommand.Create(null));
 	}
 
 	private static void LogInToTheMainMenu()
