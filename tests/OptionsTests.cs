@@ -80,30 +80,14 @@ public class OptionsTests : EngineTest
 		Assert.Equal(new[] { "Approach Grid", "Shot Pal", "Putter Pal", "Putting Power Tip", "Shadows", "Slow Meter Boost" }, Rows(panel));
 		Click(Row<OptionSelectorBoolean>(panel, "Shot Pal"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SHOTPAL"));
+		Click(Row<OptionSelectorBoolean>(panel, "Putter Pal"));
+		Click(Row<OptionSelectorBoolean>(panel, "Putter Pal"));
 
 		Click(panel.homeButton.button);
 		Click(Row<OptionSelectorEnum>(panel, "Units"));
 		Click(panel.GetComponentInChildren<OptionSelectorLanguage>());
 		Assert.Equal((int)OptionsLogic.Unit.Metric, PlayerPrefs.GetInt("UNITMEASUREMENT"));
 		Assert.Equal("Français", panel.GetComponentInChildren<OptionSelectorLanguage>().stateMessage.text);
-
-		int sent = StandIns.GameServer.received.Count;
-		ApplicationEventManager.OnBackKey();
-		RunUntilSaved();
-		Assert.Equal(new[] { "SetCountShotPalShots", "SetLanguage" }, Operations(sent));
-		Assert.Equal(2, StandIns.GameServer.users["player1"].languageId);
-		Assert.Equal("Fermer", StringTable.GetString("button.close"));
-		RunUntil(HomeListens);
-	}
-
-	[Fact]
-	public void RowsChangedBackSendNothingAndEquipmentAndPassGoInOneRequest()
-	{
-		TopOptionsPanel panel = NewOptions();
-		OptionSelectorLanguage language = panel.GetComponentInChildren<OptionSelectorLanguage>();
-		Click(language);
-		Click(language);
-		Assert.Equal("English", language.stateMessage.text);
 		OptionSelectorBoolean equipment = Row<OptionSelectorBoolean>(panel, "Customize Equipment");
 		Assert.Equal("Normal", equipment.stateMessage.text);
 		Click(equipment);
@@ -113,10 +97,13 @@ public class OptionsTests : EngineTest
 		int sent = StandIns.GameServer.received.Count;
 		ApplicationEventManager.OnBackKey();
 		RunUntilSaved();
-		Assert.Equal(new[] { "SetPlayerPreferences" }, Operations(sent));
+		Assert.Equal(new[] { "SetCountShotPalShots", "SetLanguage", "SetPlayerPreferences" }, Operations(sent));
+		Assert.Equal(2, StandIns.GameServer.users["player1"].languageId);
+		Assert.Equal("Fermer", StringTable.GetString("button.close"));
 		Assert.Equal(1, StandIns.GameServer.users["player1"].customEquipment);
 		Assert.Equal(1, StandIns.GameServer.users["player1"].autoActivateCCPass);
 		Assert.True(PlayerLogic.CurrentPlayer.hasChangedToAdvancedEquipment);
+		RunUntil(HomeListens);
 	}
 
 	[Fact]
