@@ -97,6 +97,7 @@ public class MenuTests : EngineTest
 	{
 		public readonly HashSet<System.Type> seen = new HashSet<System.Type>();
 
+		/// <summary>A watch that outlives scene loads.</summary>
 		public static CommandWatch Start()
 		{
 			CommandWatch watch = new GameObject("watch").AddComponent<CommandWatch>();

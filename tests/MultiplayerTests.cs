@@ -16,21 +16,48 @@ public class MultiplayerTests : EngineTest
 			maxPlayers = 2, shotTimeout = 30, minTierPresent = Tier.Amateur, minTierDesired = Tier.Default, coinsEntryFee = "100" };
 	}
 
+	private static bool Finds(MpGameIdentifier seeker, string name)
+	{
+		return System.Text.RegularExpressions.Regex.IsMatch(name.Substring("torrifen://".Length), "^" + seeker.EncodeSearchString().Substring("regex://".Length) + "$");
+	}
+
 	[Fact]
 	public void LobbyNamesAreReadBackAndMatchedBySearches()
 	{
-		string name = Game("pebble").EncodeNameString();
-		MpGameIdentifier read = MpGameIdentifier.CreateFromNameString(name);
-		Assert.Equal(("pebble", MpGameIdentifier.HoleGroup.Random3, (int?)30, Tier.Amateur, Tier.Default, "100"),
-			(read.courseId, read.holeGroup, read.shotTimeout, read.minTierPresent, read.minTierDesired, read.coinsEntryFee));
+		MobileConfigVars config = MobileConfigRepository.instance.MobileConfigVars;
+		config.restrictCCMatching = config.restrictRecentPlayerMatching = true;
+		foreach (bool shortKeys in new[] { false, true })
+		{
+			config.useShortenedMatchmakingStrings = shortKeys;
+			MpGameIdentifier host = Game("pebble");
+			host.countryClubId = 7;
+			host.userId = "u1";
+			string name = host.EncodeNameString();
+			MpGameIdentifier read = MpGameIdentifier.CreateFromNameString(name);
+			Assert.Equal(("pebble", MpGameIdentifier.HoleGroup.Random3, (int?)30, Tier.Amateur, Tier.Default, "100"),
+				(read.courseId, read.holeGroup, read.shotTimeout, read.minTierPresent, read.minTierDesired, read.coinsEntryFee));
+			MpGameIdentifier anyCourse = Game(null), clubmate = Game("pebble"), stranger = Game("pebble"), rematch = Game("pebble");
+			anyCourse.shotTimeout = null;
+			clubmate.countryClubId = 7;
+			stranger.countryClubId = 8;
+			rematch.recentlyPlayedUser = "u1";
+			Assert.Equal((true, false, false, true, false), (Finds(anyCourse, name), Finds(Game("links"), name), Finds(clubmate, name), Finds(stranger, name), Finds(rematch, name)));
 
-		MpGameIdentifier seeker = Game(null);
-		seeker.shotTimeout = null;
-		Assert.Matches("^" + seeker.EncodeSearchString().Substring("regex://".Length) + "$", name.Substring("torrifen://".Length));
-		Assert.DoesNotMatch("^" + Game("links").EncodeSearchString().Substring("regex://".Length) + "$", name.Substring("torrifen://".Length));
+			MpGameIdentifier device = Game("pebble");
+			device.swingDeviceType = SwingDeviceType.SkyTrak;
+			read = MpGameIdentifier.CreateFromNameString(device.EncodeNameString());
+			Assert.Equal((SwingDeviceType.SkyTrak, null), (read.swingDeviceType, read.coinsEntryFee));
+			Assert.False(Finds(Game("pebble"), device.EncodeNameString()));
 
+			MpGameIdentifier room = Game("pebble");
+			room.jalleviaRoomId = "room9";
+			read = MpGameIdentifier.CreateFromNameString(room.EncodeNameString());
+			Assert.Equal(("room9", false), (read.jalleviaRoomId, room.EncodeNameString().Contains("CV2=")));
+		}
 		MpGameIdentifier data = MpGameIdentifier.CreateFromDataString(Game("pebble").EncodeDataString());
 		Assert.Equal(("pebble", GameType.StrokePlay, (GameMode?)GameMode.Practice, (int?)30), (data.courseId, data.gameType, data.gameMode, data.shotTimeout));
+		Assert.Equal("ShotTimeout=45;SWD=2", MpGameIdentifier.GetRematchName(45, SwingDeviceType.Evritix));
+		Assert.Throws<System.ArgumentException>(() => MpGameIdentifier.DecodeHoleGroup("[a-zA-Z]+_9"));
 	}
 
 	[Fact]
@@ -92,43 +119,5 @@ public class MultiplayerTests : EngineTest
 		NeutronLogic.HandleKicked(game, new KickedEvent { sourceActorNum = 7, moderatorActorNum = 4 });
 		Assert.Equal("cat", game.actors.Single().username);
 		Assert.Equal(4, game.moderatorActorNum);
-	}
-
-	private static bool Finds(MpGameIdentifier seeker, string name)
-	{
-		return System.Text.RegularExpressions.Regex.IsMatch(name.Substring("torrifen://".Length), "^" + seeker.EncodeSearchString().Substring("regex://".Length) + "$");
-	}
-
-	[Fact]
-	public void ClubAndRecentPlayerRestrictionsDevicesAndRoomsShapeNamesInBothKeySets()
-	{
-		MobileConfigVars config = MobileConfigRepository.instance.MobileConfigVars;
-		config.restrictCCMatching = config.restrictRecentPlayerMatching = true;
-		foreach (bool shortKeys in new[] { false, true })
-		{
-			config.useShortenedMatchmakingStrings = shortKeys;
-			MpGameIdentifier host = Game("pebble");
-			host.countryClubId = 7;
-			host.userId = "u1";
-			string name = host.EncodeNameString();
-			MpGameIdentifier clubmate = Game("pebble"), stranger = Game("pebble"), rematch = Game("pebble");
-			clubmate.countryClubId = 7;
-			stranger.countryClubId = 8;
-			rematch.recentlyPlayedUser = "u1";
-			Assert.Equal((false, true, false), (Finds(clubmate, name), Finds(stranger, name), Finds(rematch, name)));
-
-			MpGameIdentifier device = Game("pebble");
-			device.swingDeviceType = SwingDeviceType.SkyTrak;
-			MpGameIdentifier read = MpGameIdentifier.CreateFromNameString(device.EncodeNameString());
-			Assert.Equal((SwingDeviceType.SkyTrak, null), (read.swingDeviceType, read.coinsEntryFee));
-			Assert.False(Finds(Game("pebble"), device.EncodeNameString()));
-
-			MpGameIdentifier room = Game("pebble");
-			room.jalleviaRoomId = "room9";
-			read = MpGameIdentifier.CreateFromNameString(room.EncodeNameString());
-			Assert.Equal(("room9", false), (read.jalleviaRoomId, room.EncodeNameString().Contains("CV2=")));
-		}
-		Assert.Equal("ShotTimeout=45;SWD=2", MpGameIdentifier.GetRematchName(45, SwingDeviceType.Evritix));
-		Assert.Throws<System.ArgumentException>(() => MpGameIdentifier.DecodeHoleGroup("[a-zA-Z]+_9"));
 	}
 }
