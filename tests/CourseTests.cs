@@ -221,7 +221,7 @@ public class CourseTests : EngineTest
 		options.Run();
 		OptionsPanel panel = null;
 		RunUntil(() => (panel = Find<OptionsPanel>()) != null && panel.handEntry.OptionValue != null);
-		Assert.Equal("Avatar.Face.1", panel.faceEntry.selection.text);
+		Assert.Equal("Face 1", panel.faceEntry.selection.text);
 		Assert.Equal("face_01_male", panel.faceEntry.selectionImage.spriteName);
 		Assert.Equal("face_01_male", panel.faceEntry.selectionDisabledImage.spriteName);
 		Assert.True(panel.faceEntry.selectionDisabledImage.gameObject.activeSelf);
@@ -229,7 +229,7 @@ public class CourseTests : EngineTest
 		Assert.True(panel.handEntry.selectionImage.gameObject.activeSelf);
 
 		UICamera.Notify(panel.handEntry.rockerForward.gameObject, "OnClick", null);
-		RunUntil(() => panel.handEntry.selection.text == "Avatar.Hand.Left");
+		RunUntil(() => panel.handEntry.selection.text == "Left-handed");
 		Assert.Equal("hand_left", panel.handEntry.selectionImage.spriteName);
 
 		round.courseId = "JV1";

@@ -266,10 +266,10 @@ public class OptionsTests : EngineTest
 		{
 			Click(entry.rockerForward);
 		}
-		Assert.Equal(new[] { "Avatar.Face.2", "Avatar.Hair.2", "Avatar.HairColor.Black", "Avatar.Skin.2", "Avatar.Hand.Left" },
+		Assert.Equal(new[] { "Face 2", "Hair 2", "Black", "Skin 2", "Left-handed" },
 			new[] { panel.faceEntry, panel.hairEntry, panel.hairColorEntry, panel.skinEntry, panel.handEntry }.Select(e => e.selection.text));
 		Click(panel.genderEntry.rockerBack);
-		Assert.Equal("Avatar.Gender.Female", panel.genderEntry.selection.text);
+		Assert.Equal("Female", panel.genderEntry.selection.text);
 		Assert.Equal("face_02_female", panel.faceEntry.selectionImage.spriteName);
 
 		bool? genderChange = null;
@@ -293,9 +293,9 @@ public class OptionsTests : EngineTest
 		Click(panel.passUseButton);
 		Click(panel.evriTixToggle);
 		Click(panel.Button_Feedback);
-		Assert.Equal("Avatar.Face.1", panel.faceEntry.selection.text);
+		Assert.Equal("Face 1", panel.faceEntry.selection.text);
 		Click(panel.faceEntry.rockerForward);
-		Assert.Equal("Avatar.Face.2", panel.faceEntry.selection.text);
+		Assert.Equal("Face 2", panel.faceEntry.selection.text);
 	}
 
 	[Fact]
