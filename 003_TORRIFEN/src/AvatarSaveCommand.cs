@@ -3,8 +3,8 @@ using System.Collections;
 /// <summary>
 /// Saves the player's avatar choices: the choices are made valid together and the looks kept on
 /// this device; the hand becomes the avatar handedness and the gender the active player's avatar
-/// asset through OptionsLogic, whose listeners switch the gear and reload the avatar. The tree
-/// holds no request that stores the avatar on the server.
+/// asset through OptionsLogic, whose listeners switch the gear and reload the avatar. Nothing is
+/// sent to the server.
 /// </summary>
 public class AvatarSaveCommand : TypedBaseCommand<AvatarSaveCommand>
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// Loads the kind of friends data asked for into the session. The tree holds no request for the
-/// friends list, so it ends at once with the session's friends as they are.
+/// Loads the kind of friends data asked for into the session. It ends at once with the session's
+/// friends as they are.
 /// </summary>
 public class FriendsLoaderCommand : TypedBaseCommand<FriendsLoaderCommand>
 {
