@@ -1,6 +1,6 @@
 /// <summary>
-/// Loads the kind of friends data asked for into the session. It ends at once with the session's
-/// friends as they are.
+/// The friends data of the kind asked for: it ends at once, with the session's friends as they
+/// are.
 /// </summary>
 public class FriendsLoaderCommand : TypedBaseCommand<FriendsLoaderCommand>
 {
