@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW and WWWForm: a real HTTP request through HttpClient (a
-// body makes it a POST), done in the background; isDone turns true when the reply is in. The
+// body makes it a POST), done in the background; isDone turns true when the reply is in, at the
+// earliest in the frame after the request was made, as the engine updates it between frames. The
 // reply's headers are keyed in capitals, with the status line under STATUS.
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ namespace UnityEngine
 	{
 		private static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = true });
 		private readonly Task task;
+		private readonly int frameMade = Time.frameCount;
 
 		public WWW(string url) : this(url, null, null)
 		{
@@ -30,7 +32,7 @@ namespace UnityEngine
 
 		public bool isDone
 		{
-			get { return task.IsCompleted; }
+			get { return task.IsCompleted && Time.frameCount > frameMade; }
 		}
 
 		public string error { get; private set; }
