@@ -17,7 +17,7 @@ public static class PlayerProgression
 	}
 
 	/// <summary>
-	/// Forgets the steps the server confirmed, so the next player's own count.
+	/// Forgets the steps the server confirmed, so only the next player's own steps count.
 	/// </summary>
 	public static void ClearServerProgression()
 	{
