@@ -156,7 +156,6 @@ public class CountryClubTests : EngineTest
 		EngineLoop.Reset();
 		SessionLogic.HandleLogout();
 		Boot();
-		GameServer.users["player2"] = new GameServer.UserState { csClubId = 7, clubTitle = "Owner" };
 		RunToEnd(UserNameLoginCommand.Create(null, "player2", "birdie"));
 		OpenClub();
 		Click(Find<CC_NavbarPanel>("CC_NavbarPanel").createTournamentSelector.selectionButton);

@@ -201,7 +201,6 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void TurfWarBillboardShowsTheClubsTurfWarAndOpensItsTab()
 	{
-		StandIns.GameServer.users["player2"] = new StandIns.GameServer.UserState { csClubId = 7, clubTitle = "Owner", turfWarState = "Active" };
 		Boot();
 		FrontEndCommand.SetLogin("player2", "birdie");
 		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);

@@ -52,11 +52,18 @@ namespace StandIns
 
 		public static readonly List<ClubEvent> clubEvents = new List<ClubEvent>();
 
-		/// <summary>player2 owns Birdie Club, which runs one tournament and is at turf war.</summary>
+		/// <summary>Birdie Club runs one tournament.</summary>
 		static GameServer()
 		{
-			users["player2"] = new UserState { csClubId = 7, clubTitle = "Owner", turfWarState = "Active", turfWarEndDate = DateTime.UtcNow.AddDays(1) };
 			tournaments.Add(new Tournament { name = "Birdie Club Open", csClubId = 7 });
+		}
+
+		/// <summary>A player as first seen: player2 owns Birdie Club, which is at turf war.</summary>
+		private static UserState NewUser(string username)
+		{
+			return username.Equals("player2", StringComparison.OrdinalIgnoreCase)
+				? new UserState { csClubId = 7, clubTitle = "Owner", turfWarState = "Active", turfWarEndDate = DateTime.UtcNow.AddDays(1) }
+				: new UserState();
 		}
 
 		/// <summary>The countries of the media server's country list.</summary>

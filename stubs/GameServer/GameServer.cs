@@ -740,7 +740,7 @@ namespace StandIns
 		{
 			if (!users.TryGetValue(username, out UserState state))
 			{
-				users[username] = state = new UserState();
+				users[username] = state = NewUser(username);
 				// Inbox items are game entities of the item-inbox family (7) with only their main component.
 				state.inbox.AddRange(startingInbox.GetValueOrDefault(username, new string[0]).Select(subject => "<e gameEntityId=\"" + Guid.NewGuid() + "\" componentsBitField=\"0\" gameEntityFamilyId=\"7\"><components />"
 					+ "<mainComponent created=\"" + DateTime.UtcNow.ToString("s") + "\" subject=\"" + Escape(subject) + "\" /></e>"));
