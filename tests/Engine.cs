@@ -90,6 +90,14 @@ public abstract class EngineTest
 		return StandIns.GameServer.received.Skip(since).Where(r => r.Contains("op=")).Select(r => r.Split("op=")[1].Split('&')[0]).ToArray();
 	}
 
+	/// <summary>Logs the player in through the front end and waits for the home menu.</summary>
+	protected static TopHomeMenuCommand LogInToHome(string name = "player1", string password = "golf123")
+	{
+		FrontEndCommand.SetLogin(name, password);
+		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		return Find<TopHomeMenuCommand>();
+	}
+
 	/// <summary>Logs the player in by user name.</summary>
 	protected static void LogIn(string name = "player1", string password = "golf123")
 	{

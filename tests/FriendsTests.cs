@@ -24,8 +24,7 @@ public class FriendsTests : EngineTest
 	/// <summary>Logs player1 in through the front end, up to the footer on the home menu.</summary>
 	private static TopFooterNavPanel LogInToFooter()
 	{
-		FrontEndCommand.SetLogin("player1", "golf123");
-		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		LogInToHome();
 		return Find<TopFooterNavPanel>();
 	}
 

@@ -8,19 +8,17 @@ using Xunit;
 
 public class MenuTests : EngineTest
 {
-	/// <summary>Starts the game and logs player1 in through the front end, up to the loaded home menu.</summary>
-	private static TopHomeMenuCommand LogInToHome()
+	/// <summary>Starts the game and logs player1 in, up to the loaded home menu.</summary>
+	private static TopHomeMenuCommand BootToHome()
 	{
 		Boot();
-		FrontEndCommand.SetLogin("player1", "golf123");
-		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
-		return Find<TopHomeMenuCommand>();
+		return LogInToHome();
 	}
 
 	[Fact]
 	public void AfterLogInTheMenuLoadsTheSceneProfileHomeAndFooter()
 	{
-		TopHomeMenuCommand home = LogInToHome();
+		TopHomeMenuCommand home = BootToHome();
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Equal("player1", PlayerLogic.CurrentPlayer.Username);
 		Assert.NotNull(Find<TopHomeMenuPanel>());
@@ -31,7 +29,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void FooterButtonsRunTheirCommandsAndComeBackHome()
 	{
-		TopHomeMenuCommand home = LogInToHome();
+		TopHomeMenuCommand home = BootToHome();
 		CommandWatch watch = CommandWatch.Start();
 		TopFooterNavPanel footer = Find<TopFooterNavPanel>();
 		foreach (var (button, command) in new (UIButton, System.Type)[] {
@@ -52,7 +50,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void DeepLinksRunTheirCommandsAndComeBackHome()
 	{
-		TopHomeMenuCommand home = LogInToHome();
+		TopHomeMenuCommand home = BootToHome();
 		CommandWatch watch = CommandWatch.Start();
 		foreach (var (link, command) in new (DeepLink, System.Type)[] {
 			(new ShowProfileDeepLink(), typeof(ShowProfileCommand)),
@@ -76,7 +74,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void PlayMenuShowsTheCardsAndACardClickIsActedOn()
 	{
-		TopHomeMenuCommand home = LogInToHome();
+		TopHomeMenuCommand home = BootToHome();
 		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
 		RunUntil(() => Find<TopMenuPlayPanel>() != null && Find<TopMenuPlayPanel>().entries.Count > 0);
 		TopMenuPlayPanel panel = Find<TopMenuPlayPanel>();
@@ -115,7 +113,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void EachPlayMenuCardClickedByNumberAsTheExampleDoesRunsItsCommand()
 	{
-		TopHomeMenuCommand home = LogInToHome();
+		TopHomeMenuCommand home = BootToHome();
 		CommandWatch watch = CommandWatch.Start();
 		var commands = new Dictionary<TopMenuPlayEntry.Mode, System.Type> {
 			[TopMenuPlayEntry.Mode.HeadToHead] = typeof(CreateMPGameCommand),
@@ -157,7 +155,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void HeaderBackButtonLeavesThePlayMenuForHome()
 	{
-		TopHomeMenuCommand home = LogInToHome();
+		TopHomeMenuCommand home = BootToHome();
 		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
 		RunUntil(() => Find<HeaderPanelSubMenus>() != null && home.isSuspended);
 		Assert.Equal(StringTable.GetExpandedString("PlayMenu.Header"), Find<HeaderPanelSubMenus>().headerLabel.text);
@@ -169,7 +167,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void ProgressionSyncClearsOnlyTheKeysTheServerEchoes()
 	{
-		LogInToHome();
+		BootToHome();
 		PlayerPrefs.SetInt(PlayerPrefsKey.MenuFTETip, 1);
 		PlayerPrefs.SetInt("other.step", 1);
 		RunToEnd(SetPlayerMobileProgressionCommand.Create(null, new[] { PlayerPrefsKey.MenuFTETip, "other.step" }));
@@ -181,7 +179,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void HomeBillboardsFillFromTheRepliesAndHandOnTheirLinks()
 	{
-		TopHomeMenuCommand home = LogInToHome();
+		TopHomeMenuCommand home = BootToHome();
 		RunUntil(() => Find<SpecialBillboardCommand>().promoAsset != null && Find<FlashSalesBundleBillboardEntry>() != null);
 		Assert.Equal(PromoType.ProShop_Category, Find<SpecialBillboardCommand>().promoAsset.type);
 		Assert.Equal("Pro Driver", Find<RecommendedItemBillboardEntry>().itemName.text);
@@ -202,8 +200,7 @@ public class MenuTests : EngineTest
 	public void TurfWarBillboardShowsTheClubsTurfWarAndOpensItsTab()
 	{
 		Boot();
-		FrontEndCommand.SetLogin("player2", "birdie");
-		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
+		LogInToHome("player2", "birdie");
 		TurfWarBillboardEntry billboard = Find<TurfWarBillboardEntry>();
 		Assert.True(billboard.eventTimerParent.activeSelf);
 		UICamera.Notify(billboard.button.gameObject, "OnClick", null);
@@ -219,7 +216,7 @@ public class MenuTests : EngineTest
 		PluginMain.PlaceDevice(new PluginMain.Device());
 		try
 		{
-			TopHomeMenuCommand home = LogInToHome();
+			TopHomeMenuCommand home = BootToHome();
 			Assert.Equal(StringTable.GetString("levelUpPanel.bundlediscount"), Find<LevelUpBundleHomeBillboardEntry>().titleLabel.text);
 
 			RunUntil(() => Find<SkytrakBillboardEntry>() != null);
@@ -247,7 +244,7 @@ public class MenuTests : EngineTest
 	[Fact]
 	public void PromoBundleSlotFollowsTheJoinDateWhileProductsAreForSale()
 	{
-		LogInToHome();
+		BootToHome();
 		RunUntil(() => PurchaseLogic.AreProductsAvailable());
 		Player player = PlayerLogic.CurrentPlayer;
 		MobileConfigVars.PromoBundles.TimeSlot[] slots = MobileConfigRepository.instance.MobileConfigVars.promoBundles.timeSlots.ToArray();
