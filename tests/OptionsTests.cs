@@ -131,7 +131,8 @@ public class OptionsTests : EngineTest
 			.SelectMany(part => Directory.EnumerateFiles(Path.Combine(Root(), part, "src"), "*.cs", SearchOption.AllDirectories))
 			.SelectMany(file => Regex.Matches(File.ReadAllText(file), @"(?:StringTable\.GetString|GetExpandedString)\s*\(\s*""([^""]+)""\s*[),]|""([A-Za-z]\w*(?:\.\w+)+)"""))
 			.Select(match => match.Groups[1].Value + match.Groups[2].Value).Where(id => !table.TryGetValue(id, out string text) || text != id).ToHashSet();
-		Func<string[]> idsShown = () => UnityEngine.Object.FindObjectsOfType<UILabel>().Select(label => label.text).Where(ids.Contains).ToArray();
+		Func<string[]> idsShown = () => UnityEngine.Object.FindObjectsOfType<UILabel>().Select(label => label.text)
+			.Where(text => ids.Contains(text) || Regex.IsMatch(text, @"^Account\.\w+\.FAQ\.\w+$")).ToArray();
 		Assert.Empty(idsShown());
 
 		UICamera.Notify(Find<TopHomeMenuPanel>().playButton, "OnClick", null);
@@ -141,11 +142,18 @@ public class OptionsTests : EngineTest
 		RunUntil(() => HomeListens() && Find<TopMenuPlayCommand>() == null);
 
 		TopOptionsPanel panel = NewOptions();
-		foreach (DynamicButton tab in new[] { panel.homeButton, panel.graphicButton, panel.audioButton, panel.deviceButton, panel.accountButton })
+		foreach (DynamicButton tab in new[] { panel.homeButton, panel.graphicButton, panel.audioButton, panel.deviceButton, panel.accountButton, panel.faqButton })
 		{
 			Click(tab.button);
 			Assert.Empty(idsShown());
 		}
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<FAQEntry>().Count(entry => entry.question.text != "" && entry.answer.text != ""));
+		PlayerPrefs.SetInt("PlayerAccountBound", 0);
+		Click(panel.homeButton.button);
+		Click(panel.faqButton.button);
+		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<FAQEntry>().Count(entry => entry.question.text != "" && entry.answer.text != ""));
+		Assert.Empty(idsShown());
+		PlayerPrefs.SetInt("PlayerAccountBound", 1);
 		ApplicationEventManager.OnBackKey();
 		RunUntil(HomeListens);
 		OlderOptions();
@@ -187,15 +195,19 @@ public class OptionsTests : EngineTest
 	}
 
 	[Fact]
-	public void TutorialHandsTheMenuOverAndAnUnchangedCloseSendsNothing()
+	public void TutorialHandsTheMenuOverAndAnUnchangedCloseByTheHeadersBackSendsNothing()
 	{
 		TopMainMenuCommand menu = Find<TopMainMenuCommand>();
 		Click(OlderOptions().Button_Tutorial);
 		RunUntil(() => menu == null && HomeListens() && Find<ExecuteRequestCommand>() == null);
 
 		int sent = StandIns.GameServer.received.Count;
-		Click(OlderOptions().continueButton);
+		OlderOptions();
+		UIButton back = Find<HeaderPanelSubMenus>().backButton;
+		Assert.True(back.gameObject.activeInHierarchy);
+		Click(back);
 		RunUntil(HomeListens);
+		Assert.Null(Find<OptionsPanel>());
 		Assert.Empty(Operations(sent));
 		Assert.Null(Find<EquipmentSavedPanel>());
 	}
@@ -224,13 +236,27 @@ public class OptionsTests : EngineTest
 	}
 
 	[Fact]
-	public void OlderSettingsLogOutKeepingNotificationsEndsWithLogout()
+	public void OlderSettingsLogOutKeepingNotificationsEndsWithLogoutAndNoExceptionAndTheNextLogInReachesHome()
 	{
-		Click(OlderOptions().Button_LogOut);
-		Find<LogoutConfirmPanel>().checkBox.value = true;
-		Click(Find<LogoutConfirmPanel>().confirmButton);
-		RunUntil(() => Find<TopMainMenuCommand>() == null && Find<FrontEndCommand>() != null);
-		Assert.False(SessionLogic.isSessionStarted);
+		var exceptions = new System.Collections.Generic.List<string>();
+		Application.LogCallback capture = (condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition); };
+		Application.logMessageReceived += capture;
+		try
+		{
+			Click(OlderOptions().Button_LogOut);
+			Find<LogoutConfirmPanel>().checkBox.value = true;
+			Click(Find<LogoutConfirmPanel>().confirmButton);
+			RunUntil(() => Find<TopMainMenuCommand>() == null && Find<FrontEndCommand>() != null);
+			Assert.False(SessionLogic.isSessionStarted);
+			EngineLoop.Frames(30);
+			FrontEndCommand.SetLogin("player1", "golf123");
+			RunUntil(HomeListens);
+		}
+		finally
+		{
+			Application.logMessageReceived -= capture;
+		}
+		Assert.Empty(exceptions);
 	}
 
 	[Fact]
@@ -313,7 +339,7 @@ public class OptionsTests : EngineTest
 		TopOptionsPanel panel = NewOptions();
 		Click(panel.faqButton.button);
 		TopFAQEntry faq = panel.GetComponentInChildren<TopFAQEntry>();
-		Assert.Equal(new[] { "Account.Bound.FAQ.Question1", "Account.Bound.FAQ.Question2" }, faq.GetComponentsInChildren<FAQEntry>().Select(e => e.question.text));
+		Assert.Equal(new[] { "How do I play on another device?", "What happens to my progress when I log out?" }, faq.GetComponentsInChildren<FAQEntry>().Select(e => e.question.text));
 		Click(faq.helpButton);
 		Click(panel.accountButton.button);
 		Click(panel.GetComponentInChildren<TopAccountEntry>().termsAndPrivacyButton);

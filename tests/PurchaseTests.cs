@@ -84,7 +84,7 @@ public class PurchaseTests : EngineTest
 	}
 
 	[Fact]
-	public void HeaderCreditsButtonOpensTheCreditsScreenWhoseUnpaidPurchaseFailsAndClosesOnBack()
+	public void HeaderCreditsButtonOpensTheCreditsScreenWhoseUnpaidPurchaseFailsAndBackClosesItThenThePlayMenu()
 	{
 		RunUntil(() => Find<TopHomeMenuCommand>() != null && Find<TopHomeMenuCommand>().loaded);
 		int credits = StandIns.GameServer.users["player1"].credits;
@@ -107,6 +107,10 @@ public class PurchaseTests : EngineTest
 		Assert.Equal(credits, StandIns.GameServer.users["player1"].credits);
 		ApplicationEventManager.OnBackKey();
 		RunUntil(() => Find<InAppPurchasePanel>() == null);
+		EngineLoop.Frames(5);
+		Assert.True(Find<TopMenuPlayPanel>().gameObject.activeInHierarchy);
+		ApplicationEventManager.OnBackKey();
+		RunUntil(() => Find<TopMenuPlayCommand>() == null && Find<TopHomeMenuCommand>().loaded);
 	}
 
 	[Fact]

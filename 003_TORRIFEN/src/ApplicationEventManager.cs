@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The device's back key: a press asks the onDeviceBack handlers first, and when none handles it
-/// it is a click on androidBackKeyObject, which ClickListeners attach.
+/// it is a click on androidBackKeyObject, which reaches the ClickListener that enabled the device
+/// keys last.
 /// </summary>
 public class ApplicationEventManager : MonoBehaviour
 {

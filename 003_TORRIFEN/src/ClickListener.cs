@@ -5,12 +5,14 @@ using UnityEngine;
 /// <summary>
 /// Waits for a click on any of the objects attached to it: yielding on it (or starting it as a
 /// coroutine) ends once a click came in, and Pop hands back the clicked object. A button that is
-/// not enabled gives no click.
+/// not enabled gives no click. The device's back key reaches only the listener that enabled the
+/// device keys last and still waits on them.
 /// </summary>
 public class ClickListener : IEnumerator
 {
 	private readonly List<GameObject> attached = new List<GameObject>();
 	private readonly Queue<GameObject> clicked = new Queue<GameObject>();
+	private static readonly List<ClickListener> deviceKeyListeners = new List<ClickListener>();
 	private bool buttonsEnabled = true;
 
 	public object Current
@@ -75,8 +77,13 @@ public class ClickListener : IEnumerator
 			Attach(go);
 	}
 
+	/// <summary>
+	/// Hands back the clicked object; the wait is over, so the device keys pass to the listener
+	/// that enabled them before, until this one enables them again.
+	/// </summary>
 	public GameObject Pop()
 	{
+		deviceKeyListeners.Remove(this);
 		return clicked.Count > 0 ? clicked.Dequeue() : null;
 	}
 
@@ -97,21 +104,26 @@ public class ClickListener : IEnumerator
 	}
 
 	/// <summary>
-	/// The device's back key counts as a click on ApplicationEventManager.androidBackKeyObject.
+	/// The device's back key counts as a click on ApplicationEventManager.androidBackKeyObject,
+	/// taken from the listeners that enabled the device keys before.
 	/// </summary>
 	public void EnableDeviceKeys()
 	{
+		deviceKeyListeners.Remove(this);
+		deviceKeyListeners.Add(this);
 		Attach(ApplicationEventManager.androidBackKeyObject);
 	}
 
 	public void DisableDeviceKeys()
 	{
+		deviceKeyListeners.Remove(this);
 		Detach(ApplicationEventManager.androidBackKeyObject);
 	}
 
 	private void OnClick(GameObject go)
 	{
-		if (!buttonsEnabled && go != ApplicationEventManager.androidBackKeyObject)
+		bool backKey = go == ApplicationEventManager.androidBackKeyObject;
+		if (backKey ? deviceKeyListeners.Count == 0 || deviceKeyListeners[deviceKeyListeners.Count - 1] != this : !buttonsEnabled)
 			return;
 		UIButton button = go.GetComponent<UIButton>();
 		if (button != null && !button.isEnabled)

@@ -53,7 +53,7 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 
 		/// <summary>
 		/// Sets the header text from its string id, the swoosh color, the mode and the back
-		/// action; the back button shows when there is a back action.
+		/// action; whether the back button shows stays as the template set it.
 		/// </summary>
 		public void Init(string key, Color swooshColor, HeaderPanel.Mode mode, Action back)
 		{
@@ -61,7 +61,6 @@ public class HeaderCommand : TypedBaseCommand<HeaderCommand>
 			this.swooshColor = swooshColor;
 			this.mode = mode;
 			OnBackButton = back;
-			backButtonActive = back != null;
 		}
 
 		/// <summary>

@@ -41,8 +41,15 @@ public class HeaderPanelBase : BasePanel
 		yield return StartCoroutine(PlayTweenHelper.PlayTweenAndWaitForFinish(playTween, leftNavOutTweenGroup, AnimationOrTween.Direction.Forward));
 	}
 
+	/// <summary>
+	/// Shows the player's level; with no player, after log-out, the level shown stays.
+	/// </summary>
 	public void OnPlayerUpdate(Player player)
 	{
+		if (player == null)
+		{
+			return;
+		}
 		levelLabel.text = player.Level.ToString();
 		StartCoroutine(RepositionTable(playerDataTable));
 	}

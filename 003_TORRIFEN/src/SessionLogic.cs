@@ -7,7 +7,7 @@ using TORRIFEN.DAO.GameServer.Events;
 /// <summary>
 /// The log-in session: started after the profile loads, ended at log-out. It starts the poll for
 /// the game server's events; while it runs it passes the friend, invitation and urgent-message
-/// events on, keeps each new level until the level-up screen shows it, and keeps the player's club
+/// events on, adds each new level to the session's newLevelMessages, and keeps the player's club
 /// permissions.
 /// </summary>
 public static class SessionLogic

@@ -115,7 +115,8 @@ public class TopHomeMenuCommand : TypedBaseCommand<TopHomeMenuCommand>
 	}
 
 	/// <summary>
-	/// The level-up bundle offered at the player's level, when the store sells its product.
+	/// The level-up bundle offered at the player's level, when the game server's product list holds
+	/// its product.
 	/// </summary>
 	private void ShowLevelUpBundle()
 	{
