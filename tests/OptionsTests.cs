@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -238,7 +239,7 @@ public class OptionsTests : EngineTest
 	[Fact]
 	public void OlderSettingsLogOutKeepingNotificationsEndsWithLogoutAndNoExceptionAndTheNextLogInReachesHome()
 	{
-		var exceptions = new System.Collections.Generic.List<string>();
+		var exceptions = new List<string>();
 		Application.LogCallback capture = (condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition); };
 		Application.logMessageReceived += capture;
 		try

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -122,8 +123,7 @@ public class ClickListener : IEnumerator
 
 	private void OnClick(GameObject go)
 	{
-		bool backKey = go == ApplicationEventManager.androidBackKeyObject;
-		if (backKey ? deviceKeyListeners.Count == 0 || deviceKeyListeners[deviceKeyListeners.Count - 1] != this : !buttonsEnabled)
+		if (go == ApplicationEventManager.androidBackKeyObject ? deviceKeyListeners.LastOrDefault() != this : !buttonsEnabled)
 			return;
 		UIButton button = go.GetComponent<UIButton>();
 		if (button != null && !button.isEnabled)
