@@ -2,8 +2,8 @@ using System.Collections;
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
-/// Starts the ready-go tournament game of a Cashplay match. It ends at
-/// once: with PlayGame for a joined tournament's match, else with Cancel.
+/// Starts the ready-go tournament game of a Cashplay match. It ends at once: with PlayGame for a
+/// joined tournament's match, else with Cancel.
 /// </summary>
 public class CashplayReadyGoCommand : TypedBaseCommand<CashplayReadyGoCommand>
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// The head-to-head game setup, opened as its deep link says. It ends with
-/// None, no versus panel, and the caller leaves through exitLink.
+/// The head-to-head game setup, opened as its deep link says. It ends with None, no versus panel,
+/// and the caller leaves through exitLink.
 /// </summary>
 public class CreateMPGameCommand : TypedBaseCommand<CreateMPGameCommand>
 {

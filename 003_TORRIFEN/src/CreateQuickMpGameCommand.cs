@@ -2,8 +2,8 @@ using System.Collections;
 
 /// <summary>
 /// Finds an opponent for a quick head-to-head game, for a Cashplay match when CreateCashplay was
-/// called. It ends at once with no versus panel: with PlayGame
-/// for a Cashplay match, whose opponent Cashplay found, else with Cancel.
+/// called. It ends at once with no versus panel: with PlayGame for a Cashplay match, whose opponent
+/// Cashplay found, else with Cancel.
 /// </summary>
 public class CreateQuickMpGameCommand : TypedBaseCommand<CreateQuickMpGameCommand>
 {

@@ -1,8 +1,7 @@
 using System;
 
 /// <summary>
-/// Facebook session events the menus listen to. No session
-/// opens.
+/// Facebook session events the menus listen to. No session opens.
 /// </summary>
 public static class FacebookManagerEventsTORRIFEN
 {

@@ -2,10 +2,10 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The front end: logs the player in with the name and password handed in with SetLogin, then
-/// runs the main menu and ends. A refused log-in leaves its error in loginError and waits for the
-/// next name and password. After the log-in it registers for push messages (DeviceTokenCommand) and starts the
-/// purchase manager, which loads the products the player can buy.
+/// The front end: logs the player in with the name and password handed in with SetLogin, then runs
+/// the main menu and ends. A refused log-in leaves its error in loginError and waits for the next
+/// name and password. After the log-in it registers for push messages (DeviceTokenCommand) and
+/// starts the purchase manager, which loads the products the player can buy.
 /// </summary>
 public class FrontEndCommand : TypedBaseCommand<FrontEndCommand>
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// Joins the JalleVia game of an invitation. It ends with
-/// Cancel.
+/// Joins the JalleVia game of an invitation. It ends with Cancel.
 /// </summary>
 public class JoinJalleviaGameCommand : TypedBaseCommand<JoinJalleviaGameCommand>
 {

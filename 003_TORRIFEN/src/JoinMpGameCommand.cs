@@ -1,6 +1,5 @@
 /// <summary>
-/// Joins the multiplayer game of an invitation. It ends with
-/// ExitToHome and no versus panel.
+/// Joins the multiplayer game of an invitation. It ends with ExitToHome and no versus panel.
 /// </summary>
 public class JoinMpGameCommand : TypedBaseCommand<JoinMpGameCommand>
 {

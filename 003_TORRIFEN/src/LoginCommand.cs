@@ -1,6 +1,6 @@
 /// <summary>
-/// The log-in screen used to bind or switch an account from the settings. It ends with
-/// CANCELLED and the player stays logged in as before.
+/// The log-in screen used to bind or switch an account from the settings. It ends with CANCELLED
+/// and the player stays logged in as before.
 /// </summary>
 public class LoginCommand : TypedBaseCommand<LoginCommand>
 {

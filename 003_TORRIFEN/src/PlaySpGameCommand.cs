@@ -2,8 +2,7 @@ using System.Collections;
 
 /// <summary>
 /// Runs the single-player game, which the main menu hands over to when it exits, then brings the
-/// main menu back and destroys itself. The menu comes back at
-/// once.
+/// main menu back and destroys itself. The menu comes back at once.
 /// </summary>
 public class PlaySpGameCommand : TypedBaseCommand<PlaySpGameCommand>
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// Tells the player about expired rented equipment, with a way into the pro shop. It ends
-/// with None.
+/// Tells the player about expired rented equipment, with a way into the pro shop. It ends with
+/// None.
 /// </summary>
 public class RentalNoticeCommand : TypedBaseCommand<RentalNoticeCommand>
 {

@@ -1,9 +1,8 @@
 using System;
 
 /// <summary>
-/// Prompts an unbound player to save the account. OnSaveAccountDisplay tells when the prompt
-/// opens (true) and closes (false). It ends at once without
-/// showing.
+/// Prompts an unbound player to save the account. OnSaveAccountDisplay tells when the prompt opens
+/// (true) and closes (false). It ends at once without showing.
 /// </summary>
 public class SaveAccountPromptCommand : TypedBaseCommand<SaveAccountPromptCommand>
 {

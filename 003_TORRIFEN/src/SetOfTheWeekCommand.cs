@@ -1,6 +1,5 @@
 /// <summary>
-/// The custom club set of the week with the given id. It ends at
-/// once.
+/// The custom club set of the week with the given id. It ends at once.
 /// </summary>
 public class SetOfTheWeekCommand : TypedBaseCommand<SetOfTheWeekCommand>
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// Shows the system messages, or only the urgent ones. It ends at
-/// once.
+/// Shows the system messages, or only the urgent ones. It ends at once.
 /// </summary>
 public class SystemMessageCommand : TypedBaseCommand<SystemMessageCommand>
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// Decoding of the config values the app keeps encrypted. XORdecrypt returns
-/// the text as given.
+/// Decoding of the config values the app keeps encrypted. XORdecrypt returns the text as given.
 /// </summary>
 public static class TORRIFENEncryption
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// The pro shop, opened on the part its deep link names. It ends at
-/// once.
+/// The pro shop, opened on the part its deep link names. It ends at once.
 /// </summary>
 public class TopShopCommand : TypedBaseCommand<TopShopCommand>
 {

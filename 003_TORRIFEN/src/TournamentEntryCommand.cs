@@ -1,8 +1,7 @@
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
-/// The entry screen of the selected tournament. It ends with
-/// BACK and the tournament unchanged.
+/// The entry screen of the selected tournament. It ends with BACK and the tournament unchanged.
 /// </summary>
 public class TournamentEntryCommand : TypedBaseCommand<TournamentEntryCommand>
 {

@@ -1,10 +1,9 @@
 using System.Collections;
 
 /// <summary>
-/// The tournaments home, opened as its deep link says. The event calendar runs the tournament
-/// event flow, and entering a tournament there ends with PlayGame; every other link ends with no
-/// onward state and the caller goes back to
-/// returnPanel.
+/// The tournaments home, opened as its deep link says. The event calendar runs the tournament event
+/// flow, and entering a tournament there ends with PlayGame; every other link ends with no onward
+/// state and the caller goes back to returnPanel.
 /// </summary>
 public class TournamentHomeCommand : TypedBaseCommand<TournamentHomeCommand>
 {

@@ -1,8 +1,7 @@
 using TORRIFEN.DAO.CallRouter;
 
 /// <summary>
-/// The full leaderboard of the selected tournament for the player's tier. It ends at
-/// once.
+/// The full leaderboard of the selected tournament for the player's tier. It ends at once.
 /// </summary>
 public class TournamentLeaderboardCommand : TypedBaseCommand<TournamentLeaderboardCommand>
 {

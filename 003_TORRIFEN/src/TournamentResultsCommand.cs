@@ -1,6 +1,5 @@
 /// <summary>
-/// Pops up the results of the player's finished tournaments while isPopupAllowed. It ends at
-/// once.
+/// Pops up the results of the player's finished tournaments while isPopupAllowed. It ends at once.
 /// </summary>
 public class TournamentResultsCommand : TypedBaseCommand<TournamentResultsCommand>
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// The tournament type choice of the event calendar. It ends with
-/// Back.
+/// The tournament type choice of the event calendar. It ends with Back.
 /// </summary>
 public class TournamentTypeCommand : TypedBaseCommand<TournamentTypeCommand>
 {
