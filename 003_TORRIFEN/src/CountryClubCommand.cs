@@ -103,8 +103,8 @@ public class CountryClubCommand : TypedBaseCommand<CountryClubCommand>
 	/// fees and the summary, each taking the player's choices into the tournament data, which
 	/// starts from the club settings and the course settings. Each round is played on the first
 	/// course offered for the tournament's game type, with the first of its settings. Create on the
-	/// summary ends the steps and sends nothing. The device's back key goes back a
-	/// step, and back on the first step ends the steps.
+	/// summary ends the steps and sends nothing. The device's back key goes back a step, and back on
+	/// the first step ends the steps.
 	/// </summary>
 	private IEnumerator CreateTournament()
 	{
