@@ -73,8 +73,9 @@ public class AvatarCustomization : MonoBehaviour
 				if (slotassets.materialAsset != null)
 				{
 					Material material = (Material)Instantiate(slotassets.materialAsset);
+					Material previous = r.material;
 					r.material = material;
-					Destroy(material);
+					Destroy(previous);
 				}
 
 				// Reading Renderer.material gives this renderer its own material instance, so the
@@ -93,9 +94,9 @@ public class AvatarCustomization : MonoBehaviour
 						m.SetTexture("Normalmap", slotassets.texNormalAsset);
 					}
 
-					// Pure black counts as "no tint", so a slot set to exactly black keeps the
-					// material's current colour.
-					if (slotassets.rgbTint != Color.black)
+					// Pure black, or the unset fully transparent black, counts as "no tint", so a
+					// slot set to exactly black keeps the material's current colour.
+					if (slotassets.rgbTint != Color.black && slotassets.rgbTint != Color.clear)
 					{
 						m.color = slotassets.rgbTint;
 					}
