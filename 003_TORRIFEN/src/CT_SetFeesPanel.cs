@@ -215,7 +215,7 @@ public class CT_SetFeesPanel : BasePanel {
 		}
 		// Matches by rule value against the highlight references; a payout that isn't offered
 		// leaves nothing selected.
-		TournamentCreationOption toggle = payoutHighlights.Find(op => op.option.value == tournamentData.payOutSelection.value);
+		TournamentCreationOption toggle = payoutHighlights.Find(op => op.option != null && op.option.value == tournamentData.payOutSelection.value);
 		if(toggle == null) {
 			return;
 		}
