@@ -148,7 +148,7 @@ public class CourseParameterOption : MonoBehaviour
         {
             ParameterOption nextSelection = NextAvailableOption;
             CCCourse.PinConfigOption selection = course.pinConfigOptions.Find(pc => pc.code == nextSelection.levelOptionReference);
-            SetVisuals(nextSelection, selection.label);
+            SetVisuals(nextSelection, selection != null ? selection.label : string.Empty);
             currentSelection = nextSelection;
         }
 
