@@ -93,7 +93,7 @@ public class CourseSelector : MonoBehaviour
 		courseNameBottom.text = course.location.ToUpper();
 
         // newCourse overrides comingSoon, hiding it when both are set.
-        if (course.comingSoon)
+        if (course.comingSoon && comingSoon != null)
 			comingSoon.SetActive(true);
 		if (course.newCourse) 
 		{
