@@ -381,6 +381,7 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 			cashplayReadyGoCommand.Destroy();
 		}
 		cashplayMatchId = null;
+		selectedTournament = null;
 		Client.ForfeitGame();
 	}
 
