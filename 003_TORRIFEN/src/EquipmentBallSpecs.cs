@@ -113,9 +113,9 @@ public class EquipmentBallSpecs : EquipmentBaseSpecs
 		float num = ball.ballSetDef.inventoryDisplay.Distance - ball2.ballSetDef.inventoryDisplay.Distance;
 		this.singleSpecs.ballSpecsSingle.distanceLabel.text = StringHelper.FloatToMathSignString(num);
 		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.distanceLabel, num);
-		// If the other ball is unlimited, -1 is carried through as the unlimited marker.
+		// If either ball is unlimited, -1 is carried through as the unlimited marker.
 		// SetLabelFormat then makes the label clear.
-		num = ((ball2.ballSetDef.inventoryDisplay.Durability != -1f) ? (ball.ballSetDef.inventoryDisplay.Durability - ball2.ballSetDef.inventoryDisplay.Durability) : -1f);
+		num = ((ball.ballSetDef.inventoryDisplay.Durability != -1f && ball2.ballSetDef.inventoryDisplay.Durability != -1f) ? (ball.ballSetDef.inventoryDisplay.Durability - ball2.ballSetDef.inventoryDisplay.Durability) : -1f);
 		this.singleSpecs.ballSpecsSingle.durationLabel.text = ((num != -1f) ? StringHelper.FloatToMathSignString(num) : StringTable.GetString("UNLIM"));
 		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.durationLabel, num);
 		num = ball.ballSetDef.inventoryDisplay.Feel - ball2.ballSetDef.inventoryDisplay.Feel;
