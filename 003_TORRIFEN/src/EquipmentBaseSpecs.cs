@@ -15,6 +15,8 @@ public class EquipmentBaseSpecs : MonoBehaviour
 
 	public GameObject singleSpecsGO;
 
+	private Dictionary<UILabel, Color> labelColors = new Dictionary<UILabel, Color>();
+
 	public virtual void ShowSingleSpecs(PlayerInventory.InventoryData itemData)
 	{
 	}
@@ -33,15 +35,19 @@ public class EquipmentBaseSpecs : MonoBehaviour
 
 	/// <summary>
 	/// Zero and the -1 unlimited marker hide the label by colouring it clear. Negatives turn red.
-	/// Positives keep their colour and gain a leading plus.
+	/// Positives get back the label's first colour and gain a leading plus.
 	/// </summary>
 	protected void SetLabelFormat(UILabel label, float val)
 	{
+		if (!labelColors.ContainsKey(label)) {
+			labelColors[label] = label.color;
+		}
 		if (val == 0f || val == -1f) {
 			label.color = Color.clear;
 		} else if (val < 0f) {
 			label.color = Color.red;
 		} else {
+			label.color = labelColors[label];
 			label.text = label.text.Insert(0, "+");
 		}
 	}
