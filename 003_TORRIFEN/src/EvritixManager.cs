@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 public class EvritixManager : MonoBehaviour
 {
@@ -76,12 +77,12 @@ public class EvritixManager : MonoBehaviour
         /// </summary>
         public override void Parse(string[] tokens)
         {
-            // float.Parse uses the current culture, so the decimal separator it expects follows
-            // the device locale.
-            shaft_angle = float.Parse(tokens[0]);
-            head_arc = float.Parse(tokens[1]);
-            col1 = float.Parse(tokens[2]);
-            col2 = float.Parse(tokens[3]);
+            // float.Parse uses the invariant culture, so the decimal separator it expects does not
+            // depend on the device locale.
+            shaft_angle = float.Parse(tokens[0], CultureInfo.InvariantCulture);
+            head_arc = float.Parse(tokens[1], CultureInfo.InvariantCulture);
+            col1 = float.Parse(tokens[2], CultureInfo.InvariantCulture);
+            col2 = float.Parse(tokens[3], CultureInfo.InvariantCulture);
         }    
     }
 
@@ -102,7 +103,7 @@ public class EvritixManager : MonoBehaviour
         public float batteryLevel;
         public override void Parse(string[] tokens)
         {
-            batteryLevel = float.Parse(tokens[0]);
+            batteryLevel = float.Parse(tokens[0], CultureInfo.InvariantCulture);
         }     
     }
 
@@ -115,7 +116,7 @@ public class EvritixManager : MonoBehaviour
         public float angle;
         public override void Parse(string[] tokens)
         {
-            angle = float.Parse(tokens[0]);
+            angle = float.Parse(tokens[0], CultureInfo.InvariantCulture);
         }    
     }
 
@@ -129,7 +130,7 @@ public class EvritixManager : MonoBehaviour
         public string col2;
         public override void Parse(string[] tokens)
         {
-            this.shaftAngle = float.Parse(tokens[0]    );
+            this.shaftAngle = float.Parse(tokens[0], CultureInfo.InvariantCulture);
             this.col1 = tokens[1];
             this.col2 = tokens[2];
         }
@@ -151,7 +152,7 @@ public class EvritixManager : MonoBehaviour
         public float headArc;
         public override void Parse(string[] tokens)
         {
-            headArc = float.Parse(tokens[0]);
+            headArc = float.Parse(tokens[0], CultureInfo.InvariantCulture);
         }    
     }
 
@@ -166,7 +167,7 @@ public class EvritixManager : MonoBehaviour
         {
             // the tokens get 'd' appended on the end... we gotta parse out the data.
             string tmp = tokens[0].TrimEnd("d".ToCharArray());
-            headArc = float.Parse(tmp);
+            headArc = float.Parse(tmp, CultureInfo.InvariantCulture);
         }    
     }
 
@@ -212,9 +213,9 @@ public class EvritixManager : MonoBehaviour
         public float pitch;
         public override void Parse(string[] tokens)
         {
-            this.yaw = float.Parse(tokens[0]);
-            this.roll = float.Parse(tokens[1]);
-            this.pitch = float.Parse(tokens[2]);
+            this.yaw = float.Parse(tokens[0], CultureInfo.InvariantCulture);
+            this.roll = float.Parse(tokens[1], CultureInfo.InvariantCulture);
+            this.pitch = float.Parse(tokens[2], CultureInfo.InvariantCulture);
         }    
     }
 
