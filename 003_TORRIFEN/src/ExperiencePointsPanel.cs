@@ -473,6 +473,8 @@ public class ExperiencePointsPanel : BasePanel {
 			// once.
 			currentLevelTweensComplete = 2;
 			nextLevelTweensComplete = 2;
+			currentLevelLabel.text = msg.Level.ToString();
+			nextLevelLabel.text = (msg.Level + 1).ToString();
 			OnCurrentLevelLabelAnimationCompelete();
 			OnNextLevelLabelAnimationCompelete();
 		}
@@ -486,9 +488,9 @@ public class ExperiencePointsPanel : BasePanel {
 	{
 		float timer = 0;
 		PlayTallyLoop();
-		// Lerp reaches end once the timer reaches 1, which ends the loop; the final value is then
+		// The loop ends once the bar reaches end or the timer reaches 1; the final value is then
 		// set exactly.
-		while (levelUpProgressBar.value < end)
+		while (levelUpProgressBar.value < end && timer < 1f)
 		{
 			levelUpProgressBar.value = Mathf.Lerp(start, end, timer);
 			// Timer runs 0 to 1 over duration seconds, e.g. 0.5 s reaches 1 in half a second.
