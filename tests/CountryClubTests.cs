@@ -264,6 +264,16 @@ public class CountryClubTests : EngineTest
 		FindCountryClubsRequest find = Send(new FindCountryClubsRequest("Club", "", CountryClubSortType.Level, false, 5));
 		Assert.Contains("GET /v1/countryclubs/find?name=Club&country=&sort=Level&membersOnly=0&count=5", GameServer.received);
 		Assert.Equal(new[] { (8, "Eagle Club", 3, 1), (7, "Birdie Club", 1, 1) }, find.response.countryClubSearchData.Select(c => (c.csClubId.Value, c.name, c.level, c.currentMemberCount)));
+		GameServer.clubs.Add(new GameServer.Club { csClubId = 9, name = "Birdie & Eagle" });
+		try
+		{
+			find = Send(new FindCountryClubsRequest("Birdie & Eagle", "", CountryClubSortType.Level, false, 5));
+			Assert.Equal(new[] { 9 }, find.response.countryClubSearchData.Select(c => c.csClubId.Value));
+		}
+		finally
+		{
+			GameServer.clubs.RemoveAll(c => c.csClubId == 9);
+		}
 
 		CountryClubData club = Send(new GetCountryClubInfoRequest(8)).response;
 		Assert.Equal((8, "Eagle Club", "gb", 3, 1), (club.csClubId.Value, club.name, club.location, club.experienceLevel, club.currentMemberCount));

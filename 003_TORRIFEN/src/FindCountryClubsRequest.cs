@@ -45,10 +45,10 @@ public class FindCountryClubsRequest : ProShopRequest
 		{
 			return string.Empty;
 		}
+		// encode all the invalid characters
+		string s2 = System.Uri.EscapeDataString(s);
 		// encode spaces as pluses
-		string s2 = s.Replace(" ", "+");
-		// encode all the other invalid charactesr
-		return StringHelper.EncodeXmlCharacterEntities(s2);
+		return s2.Replace("%20", "+");
 	}
 
     public override void ParseSuccessResponse(WWWWrapper www)

@@ -168,7 +168,7 @@ namespace StandIns
 						+ "<Courses>" + string.Concat(clubCourses.Select(c => "<Course><Code>" + c.code + "</Code><Name>" + Escape(c.name) + "</Name><IsVirtual>false</IsVirtual><GameType>" + c.gameType + "</GameType><PinConfigOptions>"
 							+ string.Concat(c.pins.Select(p => "<PinConfigOption><Code>" + p + "</Code><Label>" + p + " pins</Label></PinConfigOption>")) + "</PinConfigOptions></Course>")) + "</Courses></CCTourneyCourseSettings>");
 				case "/countryclubs/find":
-					string name = System.Net.WebUtility.HtmlDecode(Get(form, "name"));
+					string name = Get(form, "name");
 					IEnumerable<Club> found = clubs.Where(c => c.name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0 && (Get(form, "country").Length == 0 || c.country == Get(form, "country")));
 					switch (Get(form, "sort"))
 					{
