@@ -102,10 +102,9 @@ public class HeaderPanelSubMenus : HeaderPanelBase
    {
       // Hiding is skipped while a header button exists; the player data stays shown in that case.
       if (playerDataFlags == HeaderCommand.PlayerDataFlags.None && 
-          playerDataShowing &&
           !headerButtonPrefab)
       {
-         PlayTweenHelper.PlayTweenGroup(playTween, headerPanel.rightNavOutTweenGroup);
+         if (playerDataShowing) PlayTweenHelper.PlayTweenGroup(playTween, headerPanel.rightNavOutTweenGroup);
          playerDataShowing = false;
          return;
       }
