@@ -77,8 +77,8 @@ public class MPRandom3PlayScoreCardPanel : BasePanel
 	private PlayerGameSession localPlayerGameSession;
 	private PlayerGameSession remotePlayerGameSession;
 	/// <summary>
-	/// These three totals are added to on every UpdateYardage pass and are never reset here.
-	/// Calling Init twice keeps adding to them.
+	/// These three totals are added to on every UpdateYardage pass and are reset to zero at the
+	/// start of each Init yardage pass.
 	/// </summary>
 	private int m_FrontTotalDistance;
 	private int m_FrontTotalPar;
@@ -133,6 +133,9 @@ public class MPRandom3PlayScoreCardPanel : BasePanel
 
 		// Clearing hides every hole column. UpdateYardage then turns back on only as many columns
 		// as there are hole sessions.
+		m_FrontTotalPar = 0;
+		m_FrontTotalDistance = 0;
+		m_FrontEntryIndex = 0;
 		ClearTeeInfo();
 		UpdateYardage(localPlayerGameSession);
 		UpdateYardage(remotePlayerGameSession);
