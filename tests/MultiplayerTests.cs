@@ -106,6 +106,7 @@ public class MultiplayerTests : EngineTest
 		ann.revision = 5;
 		NeutronLogic.HandlePropertyChanged(game, Change(3, 5, true, "a", "2"));
 		NeutronLogic.HandlePropertyChanged(game, Change(3, 6, true, "a", "3"));
+		NeutronLogic.HandlePropertyChanged(game, Change(3, 6, true, "a", "4"));
 		Assert.Equal(("3", "1"), (ann.properties["a"], ann.properties["b"]));
 		NeutronLogic.HandlePropertyChanged(game, Change(3, 0, false, "c", "1"));
 		PropertyChangedEvent lobby = Change(3, 0, false);

@@ -94,6 +94,10 @@ public static class NeutronLogic
             NeutronLogic.Log(string.Format("Property change: {0}: {1}={2}", neutronActor, pair.Key, pair.Value));
             neutronActor.properties[pair.Key] = pair.Value;
         }
+        if (e.revision != 0)
+        {
+            neutronActor.revision = e.revision;
+        }
     }
 
     public static void HandleStart(NeutronGame game, StartEvent ev)
