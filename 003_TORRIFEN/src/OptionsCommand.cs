@@ -434,7 +434,7 @@ public class OptionsCommand : TypedBaseCommand<OptionsCommand> {
         erc.Destroy();
         if (erc.result != ExecuteRequestCommand.Result.Success)
         {
-            NotifyComplete();
+            Exit();
             yield break;
         }
         ActivePlayer.CountPutterPalPutts = putterPalReq.isEnabled;
