@@ -44,7 +44,7 @@ public static class OptionsLogic
     public static readonly BoolOption clubSelectionTipsEnabled = new BoolPrefOption("SelectTipState", false);  // false == disabled
     public static readonly BoolOption holeInfoEnabled = new BoolPrefOption("HOLEINFO", true);
     public static readonly BoolOption customizeEquipmentOption = new CustomEquipmentOption("CUSTOMIZE_EQUIPMENT", false);
-    public static readonly BoolOption shotDisplayEnabled = new BoolPrefOption("SHOTDISPLAYENABLED", false);
+    public static readonly BoolOption shotDisplayEnabled = new BoolPrefOption("SHOTDISPLAYENABLED", true);
     public static readonly BoolOption holeInOneChallengesEnabled = new InvertedBoolPrefOption("SHOW_HIO_CHALLENGES", true);
 
     /// <summary>
@@ -55,7 +55,7 @@ public static class OptionsLogic
     public static readonly BoolOption evritixAvatarEnabled = new BoolPrefOption("evritix.showAvatar", true);
     public static readonly BoolOption evritixLeftHanded = new BoolPrefOption("evritix.lefthanded", false);
     public static readonly BoolOption evritixUseRealClub = new BoolPrefOption("evritix.realclub", false);
-    public static readonly BoolOption evritixAutoPuttEnabled = new BoolPrefOption("evritix.autoputt", false);
+    public static readonly BoolOption evritixAutoPuttEnabled = new BoolPrefOption("evritix.autoputt", true);
 
     public static readonly BoolOption putterPalEnabled = new BoolPrefOption("PUTTERPAL", true);
     public static readonly BoolOption shotPalEnabled = new BoolPrefOption("SHOTPAL", true);
@@ -425,11 +425,11 @@ public static class OptionsLogic
         {
             if (GameLogic.IsTraining)
             {
-                return true;
+                return false;
             }
 
-            // True only when the stored value is 0. A missing key reads as 1 and gives false.
-            return PlayerPrefs.GetInt("SWINGMETERLEFT", 1) == 0;
+            // True only when the stored value is 1. A missing key reads as 1 and gives true.
+            return PlayerPrefs.GetInt("SWINGMETERLEFT", 1) == 1;
         }
     }
 
