@@ -144,13 +144,14 @@ public class SwingDeviceManager : MonoBehaviour
 				parameters.skyTrakShotData.sideSpin = 0;
 			}
 			// This expects a device to be selected. With no device, IsValidShot is false and the
-			// failure path below still uses device.
+			// failure path below only uses device when one exists.
 			device.OnSwingEventSuccess(shot);
 		}
 		else
 		{
 			Log("SimulateSwing - Spin Failed");
-			device.OnSwingEventFailed("Invalid Shot");
+			if(device)
+				device.OnSwingEventFailed("Invalid Shot");
 		}
 		
 		// Log
