@@ -46,6 +46,7 @@ namespace TORRIFEN.DAO.CallRouter
                     reader.ReadStartElement("Key", arrayNamespaceUri);
                     int key = reader.ReadContentAsInt();
                     reader.ReadEndElement();
+                    bool valueWasEmpty = reader.IsStartElement("Value", arrayNamespaceUri) && reader.IsEmptyElement;
                     reader.ReadStartElement("Value", arrayNamespaceUri);
 
                     List<BracketTournamentRoundScoreData> valueList = new List<BracketTournamentRoundScoreData>();
@@ -55,7 +56,8 @@ namespace TORRIFEN.DAO.CallRouter
                         valueList.Add((BracketTournamentRoundScoreData) valueSerializer.Deserialize(reader));
                     }
                     Add(key, valueList.ToArray());
-                    reader.ReadEndElement();
+                    if (!valueWasEmpty)
+                        reader.ReadEndElement();
                     reader.ReadEndElement();
                 }
 
