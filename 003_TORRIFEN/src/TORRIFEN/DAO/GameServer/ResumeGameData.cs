@@ -89,7 +89,7 @@ namespace TORRIFEN.DAO.GameServer {
         [XmlAttribute("SurfaceDepth")]
         public string surfaceDepthString
         {
-            get { return surfaceDepth.ToString(); }
+            get { return surfaceDepth.ToString(System.Globalization.CultureInfo.InvariantCulture); }
             set
             {
                 // A missing or empty attribute gives a depth of 0; any other non-numeric text
@@ -97,7 +97,7 @@ namespace TORRIFEN.DAO.GameServer {
                 if (value == null || value == string.Empty)
                     surfaceDepth = 0;
                 else
-                    surfaceDepth = float.Parse(value);
+                    surfaceDepth = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
