@@ -44,10 +44,13 @@ public class TORRIFENSceneManager : MonoBehaviour {
         }
     }
     
+    private static string GetSceneNameByBuildIndex(int sceneBuildIndex) {
+        return System.IO.Path.GetFileNameWithoutExtension(SceneUtility.GetScenePathByBuildIndex(sceneBuildIndex));
+    }
+    
     public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) {
-        Scene loadingScene = SceneManager.GetSceneByBuildIndex(sceneBuildIndex);
         // Registered before loading so the sceneLoaded callback always finds the entry.
-        AddLoadingScene(loadingScene.name);
+        AddLoadingScene(GetSceneNameByBuildIndex(sceneBuildIndex));
         SceneManager.LoadScene(sceneBuildIndex, mode);
     }
     
@@ -62,7 +65,7 @@ public class TORRIFENSceneManager : MonoBehaviour {
     }
     
     public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) {
-        AddLoadingScene(SceneManager.GetSceneAt(sceneBuildIndex).name);
+        AddLoadingScene(GetSceneNameByBuildIndex(sceneBuildIndex));
         return SceneManager.LoadSceneAsync(sceneBuildIndex, mode);
     }
     

@@ -98,4 +98,13 @@ namespace UnityEngine.SceneManagement
 			pending.Clear();
 		}
 	}
+
+	public static class SceneUtility
+	{
+		/// <summary>The asset path of the build settings' scene at this index.</summary>
+		public static string GetScenePathByBuildIndex(int buildIndex)
+		{
+			return "Assets/" + SceneManager.scenesInBuild[buildIndex] + ".unity";
+		}
+	}
 }
