@@ -165,6 +165,16 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
+	public void AnUrgentMessageSuspendsHomeAndTheHeaderAndResumesBoth()
+	{
+		TopHomeMenuCommand home = BootToHome();
+		StandIns.GameServer.QueueEvent("player1", "NewUrgentMessage", "");
+		RunUntil(() => home.isSuspended);
+		RunUntil(() => !home.isSuspended);
+		Assert.False(HeaderCommand.instance.isSuspended);
+	}
+
+	[Fact]
 	public void ProgressionSyncClearsOnlyTheKeysTheServerEchoes()
 	{
 		BootToHome();

@@ -297,7 +297,8 @@ public class TopMainMenuCommand : TypedBaseCommand<TopMainMenuCommand>
 		yield return StartCoroutine(smc.RunAndWait());
 		smc.Destroy();
 
-		// The header is suspended above but not resumed here.
+		// The header suspended above is resumed along with home.
+		CommandResume(headerCommand);
 		ResumeHome();
 	}
 
@@ -1306,6 +1307,7 @@ public class TopMainMenuCommand : TypedBaseCommand<TopMainMenuCommand>
 		}
 
 		InvitationManager.instance.UnSubscribeOnInvite(OnInvitation);
+		SessionLogic.OnUrgentMessage -= OnUrgentMessage;
 		if (headerCommand != null)
 		{
 			headerCommand.OnDisplayBoost -= OnBoostDisplay;
