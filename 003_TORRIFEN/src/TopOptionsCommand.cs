@@ -250,6 +250,7 @@ public class TopOptionsCommand : TypedBaseCommand< TopOptionsCommand >
 
 	IEnumerator CloseDown()
 	{
+		navHandle.OnBackButton -= OnBackButton;
 		yield return StartCoroutine( SaveAndExit() );
 
 		if( AvatarDisplayCommand.instance )
@@ -257,8 +258,8 @@ public class TopOptionsCommand : TypedBaseCommand< TopOptionsCommand >
 			AvatarDisplayCommand.instance.FadeInImmediate();
 		}
 
-		// Unsubscribing also detaches the header back handler, so a second back press after
-		// closing does not start CloseDown again.
+		// The header back handler is detached on entry, so a second back press while closing
+		// does not start CloseDown again.
 		UnsubscribeEvents();
 		StartCoroutine( HeaderCommand.instance.RemoveHandle( navHandle ) );
 		Exit();
