@@ -240,12 +240,17 @@ public class TopOptionsPanel : BasePanel
 
    void ClearOptionEntries()
    {
+      // Leaving the current tab stops the EvriTix opt-in handler; the device tab subscribes again.
+      UnsubscribeEvents();
       // Entries destroyed by DeleteEvriTixSubOptions are still in this list. Unity treats them as
-      // null, so gameObject would throw on them; the sub-options are always removed from both
+      // null, so they are skipped; the sub-options are always removed from both
       // lists together here.
       for (int i = 0; i < allActiveOptions.Count; i++)
       {
-         Destroy(allActiveOptions[i].gameObject);
+         if (allActiveOptions[i])
+         {
+            Destroy(allActiveOptions[i].gameObject);
+         }
       }
       allActiveOptions.Clear();
       evriTixOptionList.Clear();
@@ -496,8 +501,7 @@ public class TopOptionsPanel : BasePanel
    }
    
    /// <summary>
-   /// Called by OptionsLogic. It can fire after the device tab has been left, and would then add
-   /// rows to whichever tab is showing.
+   /// Called by OptionsLogic while the device tab is open.
    /// </summary>
    void OnEvriTixOptInChange(bool isActive)
    {
