@@ -240,6 +240,7 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
                     detailsPanel.Hide(true);
                     yield return StartCoroutine(pastCommand.RunAndWait());
                     pastCommand.Destroy();
+                    pastCommand = null;
                     detailsPanel.Hide(false);
                     break;
                 case "Button_Tournament_Rules":
@@ -342,11 +343,13 @@ public class TournamentDetailCommand : TypedBaseCommand<TournamentDetailCommand>
         if (TournamentLogic.tournamentLeaderboardDataMap.ContainsKey(selectedTournament.id)) 
             yield break;
 
+        if (!TournamentLogic.tournamentLeaderboardDetailsMap.ContainsKey(selectedTournament.id))
+            yield break;
+
         GetTournamentLeaderboardExtRequest lbr = new GetTournamentLeaderboardExtRequest();
 		
 		// This reads tournamentLeaderboardDetailsMap, which only RequestTournamentDetails fills,
-		// so the details request has to finish first. If it failed, this lookup has no entry for
-		// the id.
+		// so the details request has to finish first. If it failed, the check above ends here.
 		if (TournamentLogic.tournamentLeaderboardDetailsMap[selectedTournament.id].playerPosition != null)
 		{
         	// When the player has a position, the request asks for that many rows, so the list
