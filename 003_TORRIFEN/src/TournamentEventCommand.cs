@@ -28,9 +28,9 @@ public class TournamentEventCommand : TypedBaseCommand<TournamentEventCommand>
 	{
 		//show the type selection screen
 		typeCommand = TypedBaseCommand<TournamentTypeCommand>.Create(this);
-		// The type screen is opened as CountryClubs, but the tournament list is opened as
+		// The type screen and the tournament list are both opened as
 		// EventCalendar.
-		typeCommand.eventType = EventCalendarType.CountryClubs;
+		typeCommand.eventType = EventCalendarType.EventCalendar;
 		yield return StartCoroutine(typeCommand.RunAndWait());
 		// The switch below reads typeCommand.result after Destroy, so the result must stay
 		// readable on the destroyed command.
