@@ -346,6 +346,10 @@ public class CountryClubTests : EngineTest
 		RunUntil(() => entry.activeParent.activeSelf);
 		Assert.Contains(GameServer.received, r => r.Contains("op=TurfWarActivate"));
 		Assert.Equal("Pooled", GameServer.users["player1"].turfWarState);
+
+		TurfWarBillboardCommand pooled = TurfWarBillboardCommand.Create(null, new GameObject("anchor").transform);
+		RunToEnd(pooled);
+		Assert.True(pooled.gameObject.activeSelf);
 	}
 
 	[Fact]

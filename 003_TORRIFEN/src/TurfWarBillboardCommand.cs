@@ -32,7 +32,10 @@ public class TurfWarBillboardCommand : TypedBaseCommand<TurfWarBillboardCommand>
         // The callback is hooked up before the timer starts, so a countdown that is already over
         // still hides the panel.
         entry.timerLabel.OnTimerComplete = TimerComplete;
-        entry.timerLabel.InitAndStartTimer(turfWarEndDate);
+        if (data != null && CCLogic.turfWarState == TurfWarData.TurfWarState.Active)
+        {
+            entry.timerLabel.InitAndStartTimer(turfWarEndDate);
+        }
 
         yield break;
     }
@@ -53,7 +56,10 @@ public class TurfWarBillboardCommand : TypedBaseCommand<TurfWarBillboardCommand>
 		data = ClientSession.instance.activePlayer.turfWarState[0];
         // Hides the whole panel when the player has no turf war state.
         gameObject.SetActive(data != null);
-        entry.RefreshPanel(data);
+        if (data != null)
+        {
+            entry.RefreshPanel(data);
+        }
     }
 
     public void Refresh()
