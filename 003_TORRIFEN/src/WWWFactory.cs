@@ -42,8 +42,8 @@ public class WWWFactory
 	/// <returns></returns>
 	public WWWWrapper Create(string url, WWWForm form)
 	{
-		// Only the form's body is sent; the form's own headers are not passed through.
-		return CreateInternal(url, form.data, null);
+		// The form's body is sent together with the form's own headers.
+		return CreateInternal(url, form.data, form.headers);
 	}
 
 	/// <summary>
