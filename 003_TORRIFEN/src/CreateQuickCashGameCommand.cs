@@ -110,26 +110,26 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 	{
 		// Stays empty when the request fails, so Cashplay is still opened but offered no
 		// tournaments.
-		Dictionary<object, object> dictionary = new Dictionary<object, object>();
+		Dictionary<object, object> tournamentList = new Dictionary<object, object>();
 		ExecuteRequestCommand executeRequestCommand = (ExecuteRequestCommand)c;
-		if ((bool)executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Success)
+		if (executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Success)
 		{
 			tournamentListReady = true;
 			// Keys are 1-based strings in list order, e.g. three tournaments give "1", "2", "3".
-			int num = 1;
-			foreach (ReadyGoTournamentData readyGoTournamentDatum in gargtReq.response.readyGoTournamentData)
+			int position = 1;
+			foreach (ReadyGoTournamentData tournament in gargtReq.response.readyGoTournamentData)
 			{
-				Dictionary<object, object> dictionary2 = new Dictionary<object, object>();
-				dictionary2["courseID"] = readyGoTournamentDatum.course.code;
-				dictionary2["EntryFee"] = readyGoTournamentDatum.cashplayEntryFee;
-				dictionary2["tourney_root_id"] = readyGoTournamentDatum.readyGoRootTourneyId;
-				dictionary[num.ToString()] = dictionary2;
-				num++;
+				Dictionary<object, object> tournamentParams = new Dictionary<object, object>();
+				tournamentParams["courseID"] = tournament.course.code;
+				tournamentParams["EntryFee"] = tournament.cashplayEntryFee;
+				tournamentParams["tourney_root_id"] = tournament.readyGoRootTourneyId;
+				tournamentList[position.ToString()] = tournamentParams;
+				position++;
 			}
 		}
 		if (findGames)
 		{
-			Client.FindGameWithCustomParams(dictionary);
+			Client.FindGameWithCustomParams(tournamentList);
 		}
 		// Only the very first completion can skip the finder; all refreshes after it call
 		// FindGameWithCustomParams.
@@ -184,14 +184,14 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 	
 			case "after_signed_in":
 			{
-				Dictionary<string, string> dictionary = null;
-				Dictionary<string, object> dictionary2 = MiniJSON.Json.Deserialize(jsonParams) as Dictionary<string, object>;
-				if (dictionary2.ContainsKey("username"))
+				Dictionary<string, string> eventData = null;
+				Dictionary<string, object> jsonData = MiniJSON.Json.Deserialize(jsonParams) as Dictionary<string, object>;
+				if (jsonData.ContainsKey("username"))
 				{
-					dictionary = new Dictionary<string, string>();
-					dictionary["CashPlayAccountID"] = dictionary2["username"].ToString();
+					eventData = new Dictionary<string, string>();
+					eventData["CashPlayAccountID"] = jsonData["username"].ToString();
 				}
-				LogCashplayEvent("SignInSuccess", dictionary);
+				LogCashplayEvent("SignInSuccess", eventData);
 				break;
 			}
 			case "failed_sign_in":
@@ -204,10 +204,10 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 				{
 					LogCashplayEvent("ReadyGoClicked");
 					Debug.Log("jsonParams=" + jsonParams);
-					Dictionary<string, object> dictionary2 = MiniJSON.Json.Deserialize(jsonParams) as Dictionary<string, object>;
-					if (dictionary2.ContainsKey("tourney_root_id"))
+					Dictionary<string, object> jsonData = MiniJSON.Json.Deserialize(jsonParams) as Dictionary<string, object>;
+					if (jsonData.ContainsKey("tourney_root_id"))
 					{
-						selectedRootTourneyId = (string)dictionary2["tourney_root_id"];
+						selectedRootTourneyId = (string)jsonData["tourney_root_id"];
 						if (selectedRootTourneyId != null && tournamentListReady)
 						{
 							Debug.Log("selectedRootTourneyId=" + selectedRootTourneyId);
@@ -241,11 +241,11 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 	{
 		Debug.Log("Find tourney with id=" + tourney_root_id);
 		// No break, so if ids repeat the last matching entry wins.
-		foreach (ReadyGoTournamentData readyGoTournamentDatum in gargtReq.response.readyGoTournamentData)
+		foreach (ReadyGoTournamentData tournament in gargtReq.response.readyGoTournamentData)
 		{
-			if (readyGoTournamentDatum != null && readyGoTournamentDatum.readyGoRootTourneyId == tourney_root_id)
+			if (tournament != null && tournament.readyGoRootTourneyId == tourney_root_id)
 			{
-				selectedTournament = readyGoTournamentDatum;
+				selectedTournament = tournament;
 			}
 		}
 		// Also reached when the server list changed since Cashplay showed it; reloading resends
@@ -267,14 +267,14 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 	private void JoinTournamentComplete(BaseCommand c)
 	{
 		ExecuteRequestCommand executeRequestCommand = (ExecuteRequestCommand)c;
-		if ((bool)executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Success)
+		if (executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Success)
 		{
 			// Tells Cashplay the join succeeded; it is then expected to start the game and raise
 			// OnGameStarted.
 			Client.TournamentJoined(selectedTournament.id);
 			return;
 		}
-		if ((bool)executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Failed && numJoinTournamentRetries > 0)
+		if (executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Failed && numJoinTournamentRetries > 0)
 		{
 			numJoinTournamentRetries--;
 			RetryGetActiveCashplayTournaments();
@@ -299,7 +299,7 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 	private void RetryGetActiveCashplayTournamentsComplete(BaseCommand c)
 	{
 		ExecuteRequestCommand executeRequestCommand = (ExecuteRequestCommand)c;
-		if ((bool)executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Success)
+		if (executeRequestCommand && executeRequestCommand.result == ExecuteRequestCommand.Result.Success)
 		{
 			TryJoiningTournament(selectedRootTourneyId);
 		}
@@ -432,7 +432,7 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 	private void OnCashplayReadyGoCommandComplete(BaseCommand c)
 	{
 		CashplayReadyGoCommand cashplayReadyGoCommand = (CashplayReadyGoCommand)c;
-		if ((bool)cashplayReadyGoCommand && cashplayReadyGoCommand.result == CashplayReadyGoCommand.Result.Cancel)
+		if (cashplayReadyGoCommand && cashplayReadyGoCommand.result == CashplayReadyGoCommand.Result.Cancel)
 		{
 			ClearReadyGoGame();
 			return;
