@@ -47,7 +47,7 @@ public class AudioOption : MonoBehaviour
 
 	private void OnMusicVolumeChange()
 	{
-		if (OptionsLogic.musicEnabled.Get() && (bool)MusicCommand.Instance)
+		if (OptionsLogic.musicEnabled.Get() && MusicCommand.Instance)
 		{
 			MusicCommand.Instance.SetVolume(OptionsLogic.volume.Get());
 		}
@@ -55,17 +55,17 @@ public class AudioOption : MonoBehaviour
 
 	private void OnMusicEnabledChange()
 	{
-		bool flag = OptionsLogic.musicEnabled.Get();
+		bool musicOn = OptionsLogic.musicEnabled.Get();
 		// Turning music on while the volume is zero resets it to the default, so enabling music is
 		// always audible.
-		if (flag && OptionsLogic.volume.Get() <= 0f)
+		if (musicOn && OptionsLogic.volume.Get() <= 0f)
 		{
 			OptionsLogic.volume.Set(OptionsLogic.defaultVolume);
 		}
 		// MusicCommand may not exist in this scene; without it only the stored settings change.
-		if ((bool)MusicCommand.Instance)
+		if (MusicCommand.Instance)
 		{
-			if (flag)
+			if (musicOn)
 			{
 				MusicCommand.Instance.PlayMusic(MusicCommand.MusicMode.UI);
 			}

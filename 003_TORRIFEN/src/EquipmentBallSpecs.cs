@@ -98,32 +98,32 @@ public class EquipmentBallSpecs : EquipmentBaseSpecs
 	public override void ShowCompareSpecs(PlayerInventory.InventoryData itemData, PlayerInventory.InventoryData otherItemData)
 	{
 		PlayerInventory.BallData ball = this.single = (itemData as PlayerInventory.BallData);
-		PlayerInventory.BallData ball2 = this.compare = (otherItemData as PlayerInventory.BallData);
+		PlayerInventory.BallData otherBall = this.compare = (otherItemData as PlayerInventory.BallData);
 		if (this.singleSpecs.ballSpecsSingle.distanceSlider) {
-			this.singleSpecs.ballSpecsSingle.distanceSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball2.ballSetDef.inventoryDisplay.Distance);
+			this.singleSpecs.ballSpecsSingle.distanceSlider.value = EquipmentSpecsPanel.ClampSpecSlider(otherBall.ballSetDef.inventoryDisplay.Distance);
 		}
 		if (this.singleSpecs.ballSpecsSingle.feelSlider) {
-			this.singleSpecs.ballSpecsSingle.feelSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball2.ballSetDef.inventoryDisplay.Feel);
+			this.singleSpecs.ballSpecsSingle.feelSlider.value = EquipmentSpecsPanel.ClampSpecSlider(otherBall.ballSetDef.inventoryDisplay.Feel);
 		}
 		if (this.singleSpecs.ballSpecsSingle.spinSlider) {
-			this.singleSpecs.ballSpecsSingle.spinSlider.value = EquipmentSpecsPanel.ClampSpecSlider(ball2.ballSetDef.inventoryDisplay.Spin);
+			this.singleSpecs.ballSpecsSingle.spinSlider.value = EquipmentSpecsPanel.ClampSpecSlider(otherBall.ballSetDef.inventoryDisplay.Spin);
 		}
 		// SetLabelFormat must run after the text is set, because it may prefix a plus sign to that
 		// text.
-		float num = ball.ballSetDef.inventoryDisplay.Distance - ball2.ballSetDef.inventoryDisplay.Distance;
-		this.singleSpecs.ballSpecsSingle.distanceLabel.text = StringHelper.FloatToMathSignString(num);
-		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.distanceLabel, num);
+		float difference = ball.ballSetDef.inventoryDisplay.Distance - otherBall.ballSetDef.inventoryDisplay.Distance;
+		this.singleSpecs.ballSpecsSingle.distanceLabel.text = StringHelper.FloatToMathSignString(difference);
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.distanceLabel, difference);
 		// If either ball is unlimited, -1 is carried through as the unlimited marker.
 		// SetLabelFormat then makes the label clear.
-		num = ((ball.ballSetDef.inventoryDisplay.Durability != -1f && ball2.ballSetDef.inventoryDisplay.Durability != -1f) ? (ball.ballSetDef.inventoryDisplay.Durability - ball2.ballSetDef.inventoryDisplay.Durability) : -1f);
-		this.singleSpecs.ballSpecsSingle.durationLabel.text = ((num != -1f) ? StringHelper.FloatToMathSignString(num) : StringTable.GetString("UNLIM"));
-		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.durationLabel, num);
-		num = ball.ballSetDef.inventoryDisplay.Feel - ball2.ballSetDef.inventoryDisplay.Feel;
-		this.singleSpecs.ballSpecsSingle.feelLabel.text = StringHelper.FloatToMathSignString(num);
-		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.feelLabel, num);
+		difference = ((ball.ballSetDef.inventoryDisplay.Durability != -1f && otherBall.ballSetDef.inventoryDisplay.Durability != -1f) ? (ball.ballSetDef.inventoryDisplay.Durability - otherBall.ballSetDef.inventoryDisplay.Durability) : -1f);
+		this.singleSpecs.ballSpecsSingle.durationLabel.text = ((difference != -1f) ? StringHelper.FloatToMathSignString(difference) : StringTable.GetString("UNLIM"));
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.durationLabel, difference);
+		difference = ball.ballSetDef.inventoryDisplay.Feel - otherBall.ballSetDef.inventoryDisplay.Feel;
+		this.singleSpecs.ballSpecsSingle.feelLabel.text = StringHelper.FloatToMathSignString(difference);
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.feelLabel, difference);
 		// For example, Spin 3 against 5 gives -2, and the label turns red.
-		num = ball.ballSetDef.inventoryDisplay.Spin - ball2.ballSetDef.inventoryDisplay.Spin;
-		this.singleSpecs.ballSpecsSingle.spinLabel.text = StringHelper.FloatToMathSignString(num);
-		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.spinLabel, num);
+		difference = ball.ballSetDef.inventoryDisplay.Spin - otherBall.ballSetDef.inventoryDisplay.Spin;
+		this.singleSpecs.ballSpecsSingle.spinLabel.text = StringHelper.FloatToMathSignString(difference);
+		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.spinLabel, difference);
 	}
 }

@@ -46,9 +46,9 @@ public class FindCountryClubsRequest : ProShopRequest
 			return string.Empty;
 		}
 		// encode all the invalid characters
-		string s2 = System.Uri.EscapeDataString(s);
+		string encoded = System.Uri.EscapeDataString(s);
 		// encode spaces as pluses
-		return s2.Replace("%20", "+");
+		return encoded.Replace("%20", "+");
 	}
 
     public override void ParseSuccessResponse(WWWWrapper www)

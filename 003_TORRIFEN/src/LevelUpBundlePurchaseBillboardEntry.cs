@@ -158,17 +158,17 @@ public class LevelUpBundlePurchaseBillboardEntry : BasePanel
         int hours = time.Hours;
         int minutes = time.Minutes;
         int seconds = time.Seconds;
-        string text = ((hours >= 10) ? hours.ToString() : ("0" + hours));
-        string text2 = ((minutes >= 10) ? minutes.ToString() : ("0" + minutes));
-        string text3 = ((seconds >= 10) ? seconds.ToString() : ("0" + seconds));
+        string hoursText = ((hours >= 10) ? hours.ToString() : ("0" + hours));
+        string minutesText = ((minutes >= 10) ? minutes.ToString() : ("0" + minutes));
+        string secondsText = ((seconds >= 10) ? seconds.ToString() : ("0" + seconds));
         if (days > 0)
         {
-            string text4 = ((days > 0) ? (days + ":") : string.Empty);
-            expiresLabel.text = string.Format(StringTable.GetString("levelUpPanel.expires"), text4, text, text2, text3);
+            string daysText = days + ":";
+            expiresLabel.text = string.Format(StringTable.GetString("levelUpPanel.expires"), daysText, hoursText, minutesText, secondsText);
         }
         else
         {
-            expiresLabel.text = string.Format(GolfStrings.PromoExpiration, text, text2, text3);
+            expiresLabel.text = string.Format(GolfStrings.PromoExpiration, hoursText, minutesText, secondsText);
         }
     }
 
@@ -177,31 +177,31 @@ public class LevelUpBundlePurchaseBillboardEntry : BasePanel
         MobileConfigVars.LevelUpBundles levelUpBundles = MobileConfigRepository.instance.MobileConfigVars.levelUpBundles;
         // Header art and title use the ".clearance" string keys, unlike the home banner; unknown
         // classes fall back to the fallback header and cache title.
-        string text = string.Empty;
+        string headerTextureName = string.Empty;
         switch (bundleClass)
         {
             case MobileConfigVars.LevelUpBundle.BundleClass.Bronze:
-                text = levelUpBundles.bronzeHeaderTexture;
+                headerTextureName = levelUpBundles.bronzeHeaderTexture;
                 titleLabel.text = StringTable.GetString("levelUpPanel.bundlediscount.clearance");
                 break;
             case MobileConfigVars.LevelUpBundle.BundleClass.Silver:
-                text = levelUpBundles.silverHeaderTexture;
+                headerTextureName = levelUpBundles.silverHeaderTexture;
                 titleLabel.text = StringTable.GetString("levelUpPanel.bundlevalue.clearance");
                 break;
             case MobileConfigVars.LevelUpBundle.BundleClass.Gold:
-                text = levelUpBundles.goldHeaderTexture;
+                headerTextureName = levelUpBundles.goldHeaderTexture;
                 titleLabel.text = StringTable.GetString("levelUpPanel.bundlepremium.clearance");
                 break;
             case MobileConfigVars.LevelUpBundle.BundleClass.Holiday:
-                text = levelUpBundles.holidayHeaderTexture;
+                headerTextureName = levelUpBundles.holidayHeaderTexture;
                 titleLabel.text = StringTable.GetString("levelUpPanel.bundleholiday.clearance");
                 break;
             default:
-                text = levelUpBundles.fallbackHeaderTexture;
+                headerTextureName = levelUpBundles.fallbackHeaderTexture;
                 titleLabel.text = StringTable.GetString("levelUpPanel.bundlecache.clearance");
                 break;
         }
-        string promoBundleImageUrl = MediaProvider.GetPromoBundleImageUrl(text);
+        string promoBundleImageUrl = MediaProvider.GetPromoBundleImageUrl(headerTextureName);
         ImageLoader.instance.Load(this, promoBundleImageUrl, headerTexture);
     }
 

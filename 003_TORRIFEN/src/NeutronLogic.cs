@@ -304,20 +304,20 @@ public static class NeutronLogic
 
     public static int GetHostActorNum(NeutronGame game)
     {
-        int num = 0;
+        int hostActorNum = 0;
         foreach (NeutronActor neutronActor in game.actors)
         {
             // Actor number 1 is never picked. The lowest other number wins, so actors 1, 3 and 2
             // give 2. The result is 0 if no other actor exists.
             if (neutronActor.actorNum != 1)
             {
-                if (num == 0 || neutronActor.actorNum < num)
+                if (hostActorNum == 0 || neutronActor.actorNum < hostActorNum)
                 {
-                    num = neutronActor.actorNum;
+                    hostActorNum = neutronActor.actorNum;
                 }
             }
         }
-        return num;
+        return hostActorNum;
     }
 
     private static void UpdateGameProperties(NeutronGame game, PropertyData data)

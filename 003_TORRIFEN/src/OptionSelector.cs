@@ -39,7 +39,7 @@ public class OptionSelector : MonoBehaviour
 
 	public void SetActiveState(bool isActive)
 	{
-		if ((bool)boxCollider)
+		if (boxCollider)
 		{
 			boxCollider.enabled = isActive;
 		}
@@ -125,10 +125,10 @@ public class OptionSelector : MonoBehaviour
 	/// </summary>
 	protected virtual void SetOption()
 	{
-		int num = OptionIndex();
-		icon.atlas = optionSettings.selections[num].atlas;
-		icon.spriteName = optionSettings.selections[num].spriteName;
-		stateMessage.text = optionSettings.selections[num].description;
+		int index = OptionIndex();
+		icon.atlas = optionSettings.selections[index].atlas;
+		icon.spriteName = optionSettings.selections[index].spriteName;
+		stateMessage.text = optionSettings.selections[index].description;
 		if (optionSettings.hasFadeTween)
 		{
 			TweenOption();
@@ -140,12 +140,12 @@ public class OptionSelector : MonoBehaviour
 	/// </summary>
 	protected void SetPrice()
 	{
-		bool flag = optionSettings.price.HasValue;
-		if ((bool)priceSection)
+		bool hasPrice = optionSettings.price.HasValue;
+		if (priceSection)
 		{
-			priceSection.gameObject.SetActive(flag);
+			priceSection.gameObject.SetActive(hasPrice);
 		}
-		if ((bool)priceLabel && flag)
+		if (priceLabel && hasPrice)
 		{
 			priceLabel.text = optionSettings.price.Value.ToString();
 		}

@@ -67,9 +67,9 @@ public class OptionSelectorEnum : OptionSelector
 	private void SetIcon(int optionIndex)
 	{
 		// A null atlas hides the icon, and SetText shows the text label in its place.
-		bool flag = optionSettings.selections[optionIndex].atlas != null;
-		base.icon.gameObject.SetActive(flag);
-		if (flag)
+		bool hasAtlas = optionSettings.selections[optionIndex].atlas != null;
+		base.icon.gameObject.SetActive(hasAtlas);
+		if (hasAtlas)
 		{
 			base.icon.atlas = optionSettings.selections[optionIndex].atlas;
 			base.icon.spriteName = optionSettings.selections[optionIndex].spriteName;

@@ -124,13 +124,13 @@ public class SpecialBillboardCommand : TypedBaseCommand<SpecialBillboardCommand>
 		switch (promo.type)
 		{
 		case PromoType.Tourneys_ReadyGo:
-			GetActiveReadyGoTournamentsRequest request1 = new GetActiveReadyGoTournamentsRequest();
-			erc = ExecuteRequestCommand.Create(null, request1, string.Empty);
+			GetActiveReadyGoTournamentsRequest readyGoRequest = new GetActiveReadyGoTournamentsRequest();
+			erc = ExecuteRequestCommand.Create(null, readyGoRequest, string.Empty);
 			break;
 		case PromoType.Tourneys_Bracket:
-			GetActiveBracketTournamentsRequest request2 = new GetActiveBracketTournamentsRequest();
-			request2.csUserId = ClientSession.instance.activePlayer.CsUserId;
-			erc = ExecuteRequestCommand.Create(null, request2, string.Empty);
+			GetActiveBracketTournamentsRequest bracketRequest = new GetActiveBracketTournamentsRequest();
+			bracketRequest.csUserId = ClientSession.instance.activePlayer.CsUserId;
+			erc = ExecuteRequestCommand.Create(null, bracketRequest, string.Empty);
 			break;
 		default:
 			yield break;
