@@ -412,9 +412,8 @@ public class CreateQuickCashGameCommand : TypedBaseCommand<CreateQuickCashGameCo
 
 	private IEnumerator CancelAfterDelayAux()
 	{
-		// Hard-coded one-second wait before cancelling, the same length as kCancelDelaySeconds, so
-		// a location error can show before exit.
-		yield return new WaitForSeconds(1f);
+		// Waits before cancelling, so a location error can show before exit.
+		yield return new WaitForSeconds(kCancelDelaySeconds);
 		Cancel();
 	}
 

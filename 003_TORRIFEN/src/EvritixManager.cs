@@ -30,7 +30,7 @@ public class EvritixManager : MonoBehaviour
         public string device;
         public override void Parse(string[] tokens)
         {
-            device = tokens.Length > 1 ? tokens[1] : string.Empty;
+            device = tokens.Length > tokenidx ? tokens[tokenidx] : string.Empty;
         }    
     }
     public class DeviceInfoEvent : EvritixEvent
@@ -55,7 +55,7 @@ public class EvritixManager : MonoBehaviour
         /// </summary>
         public override void Parse(string[] tokens)
         {
-            percent = int.Parse(tokens[1]);
+            percent = int.Parse(tokens[tokenidx]);
         }    
     }
     public class FirmwareCompletedEvent : BTSTEvent { }

@@ -309,7 +309,7 @@ public static class NeutronLogic
         {
             // Actor number 1 is never picked. The lowest other number wins, so actors 1, 3 and 2
             // give 2. The result is 0 if no other actor exists.
-            if (neutronActor.actorNum != 1)
+            if (neutronActor.actorNum != NeutronGame.kVmActorNum)
             {
                 if (hostActorNum == 0 || neutronActor.actorNum < hostActorNum)
                 {

@@ -120,18 +120,18 @@ public class SwingDeviceDebugPanel : BasePanel
 	        speedSlider.value = ( SwingDeviceDebugPanel.totalSpeed / speedFactor );
         speedLabel.text = SwingDeviceDebugPanel.totalSpeed.ToString("F1");
 
-        angleSlider.value = ( SwingDeviceDebugPanel.angle / 90f );
+        angleSlider.value = ( SwingDeviceDebugPanel.angle / angleFactor );
         angleLabel.text = SwingDeviceDebugPanel.angle.ToString("F1");
 
         // Signed values map onto 0..1 with 0 at the centre, e.g. angleHor -45 gives -45/90/2+0.5 =
         // 0.25.
-        angleHorSlider.value = ( SwingDeviceDebugPanel.angleHor / 90f / 2 ) + 0.5f;
+        angleHorSlider.value = ( SwingDeviceDebugPanel.angleHor / angleHorFactor / 2 ) + 0.5f;
         angleHorLabel.text = SwingDeviceDebugPanel.angleHor.ToString("F1");
 
-        backspinSlider.value = ( SwingDeviceDebugPanel.backspin / 1000f / 2 ) + 0.5f;
+        backspinSlider.value = ( SwingDeviceDebugPanel.backspin / backspinFactor / 2 ) + 0.5f;
         backspinLabel.text = SwingDeviceDebugPanel.backspin.ToString("F1");
 
-        sidespinSlider.value = ( sidespin / 100f / 2 ) + 0.5f;
+        sidespinSlider.value = ( sidespin / sidespinFactor / 2 ) + 0.5f;
         sidespinLabel.text = sidespin.ToString("F1");
     }
 
@@ -229,7 +229,7 @@ public class SwingDeviceDebugPanel : BasePanel
 
     private void OnAngleChange()
     {
-        SwingDeviceDebugPanel.angle = ( angleSlider.value * 90f );
+        SwingDeviceDebugPanel.angle = ( angleSlider.value * angleFactor );
         angleLabel.text = SwingDeviceDebugPanel.angle.ToString("F1");
     }
 
@@ -237,7 +237,7 @@ public class SwingDeviceDebugPanel : BasePanel
     private void OnAngleHorChange()
     {
         // Inverse of Refresh: slider 0..1 becomes -90..90, 0.5 is straight.
-        SwingDeviceDebugPanel.angleHor = ( ( angleHorSlider.value - 0.5f ) * 2f * 90f );
+        SwingDeviceDebugPanel.angleHor = ( ( angleHorSlider.value - 0.5f ) * 2f * angleHorFactor );
         angleHorLabel.text = SwingDeviceDebugPanel.angleHor.ToString("F1");
     }
 
@@ -245,7 +245,7 @@ public class SwingDeviceDebugPanel : BasePanel
     private void OnBackSpinChange()
     {
         // Slider 0..1 becomes -1000..1000 backspin.
-        SwingDeviceDebugPanel.backspin = ( ( backspinSlider.value - 0.5f ) * 2f * 1000f );
+        SwingDeviceDebugPanel.backspin = ( ( backspinSlider.value - 0.5f ) * 2f * backspinFactor );
         backspinLabel.text = SwingDeviceDebugPanel.backspin.ToString("F1");
     }
 
@@ -254,7 +254,7 @@ public class SwingDeviceDebugPanel : BasePanel
     {
         // Slider 0..1 becomes -100..100 sidespin; this one is per instance, so it resets to 0 on
         // each new panel.
-        sidespin = ( ( sidespinSlider.value - 0.5f ) * 2f * 100f );
+        sidespin = ( ( sidespinSlider.value - 0.5f ) * 2f * sidespinFactor );
         sidespinLabel.text = sidespin.ToString("F1");
     }
 
