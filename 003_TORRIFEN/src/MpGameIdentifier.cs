@@ -752,11 +752,8 @@ public class MpGameIdentifier
 		var parts = s.Split(new char[] { ':' });
 		if (parts.Length == 2)
 		{
-			int index = parts[0].IndexOf("1");
-			minTierPresent = (Tier)index;
-
-			int index2 = parts[1].IndexOf("0");
-			minTierDesired = (Tier)index2;
+			minTierPresent = (Tier)parts[0].IndexOf("1");
+			minTierDesired = (Tier)parts[1].IndexOf("0");
 		}
 		else
 		{
