@@ -1,27 +1,38 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 [Serializable]
 public partial class UIMainMenu : MonoBehaviour
 {
-    public UIMainMenu () {}
+    public string m_LevelName;
+    public bool m_Additive;
 
+    // Use this for initialization
     public virtual void Start()
     {
+
     }
 
+    // Update is called once per frame
     public virtual void Update()
     {
+
     }
 
+    /// <summary>
+    /// Loads the scene named by m_LevelName when invoked.
+    /// </summary>
     public virtual void OnClick()
     {
-        // Additive keeps the current scenes and adds the level on top; single mode unloads
-        // everything else first.
+        // Additive loading keeps the current scene's objects alongside the new one; otherwise they
+        // are replaced.
         if (m_Additive)
-            SceneManager.LoadScene (m_LevelName, LoadSceneMode.Additive);
+            Application.LoadLevelAdditive(m_LevelName);
         else
-            SceneManager.LoadScene (m_LevelName);
+            Application.LoadLevel(m_LevelName);
+    }
+
+    public virtual void Main()
+    {
     }
 }

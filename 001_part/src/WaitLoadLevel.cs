@@ -1,14 +1,18 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 [Serializable]
 public partial class WaitLoadLevel : MonoBehaviour
 {
-    public WaitLoadLevel () {}
+    public string m_LevelName;
+    public bool m_Additive;
+    public float m_Seconds;
+    public float m_StartTime;
+    public bool m_Switched;
 
     public virtual void Start()
     {
+        // Reset on start so the timer counts from zero each time this component starts.
         m_Switched = false;
         m_StartTime = 0;
     }
@@ -16,21 +20,24 @@ public partial class WaitLoadLevel : MonoBehaviour
     public virtual void Update()
     {
         m_StartTime += Time.deltaTime;
-
-        // Strictly greater, so zero seconds loads on the first Update; the flag stops repeated
-        // loads while this object survives additive loading.
-        if (m_StartTime > m_Seconds && !m_Switched)
+        // Loads once the accumulated time strictly exceeds m_Seconds; m_Switched keeps the load
+        // from repeating on later frames.
+        if (!(m_StartTime <= m_Seconds) && !m_Switched)
         {
             m_Switched = true;
-
             if (m_Additive)
-                SceneManager.LoadScene (m_LevelName, LoadSceneMode.Additive);
+                Application.LoadLevelAdditive(m_LevelName);
             else
-                SceneManager.LoadScene (m_LevelName);
+                Application.LoadLevel(m_LevelName);
         }
     }
 
     public virtual void OnClick()
+    {
+
+    }
+
+    public virtual void Main()
     {
     }
 }

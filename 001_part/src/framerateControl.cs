@@ -1,20 +1,27 @@
+using System;
 using UnityEngine;
 
-[System.Serializable]
+[Serializable]
 public class framerateControl : MonoBehaviour
 {
-    public framerateControl () {}
-    public virtual void Awake ()
+    /// <summary>
+    /// Set in Awake so the 60 frame cap applies before any Start or Update runs.
+    /// </summary>
+    public virtual void Awake() => Application.targetFrameRate = 60;
+
+    // Use this for initialization
+    public virtual void Start()
     {
-        // Set in Awake so the cap applies before any Start; vSync settings can override it.
-        Application.targetFrameRate = 60;
+
     }
 
-    public virtual void Start ()
+    // Update is called once per frame
+    public virtual void Update()
     {
+
     }
 
-    public virtual void Update ()
+    public virtual void Main()
     {
     }
 }
