@@ -128,8 +128,7 @@ public class OptionsTests : EngineTest
 	{
 		string Root([CallerFilePath] string path = "") => Path.Combine(Path.GetDirectoryName(path), "..");
 		var table = StringTableConfig.GetStringDictionary("en");
-		var ids = new[] { "001_part", "002_MelriTix", "003_TORRIFEN" }
-			.SelectMany(part => Directory.EnumerateFiles(Path.Combine(Root(), part, "src"), "*.cs", SearchOption.AllDirectories))
+		var ids = Directory.EnumerateFiles(Path.Combine(Root(), "Assembly-CSharp"), "*.cs", SearchOption.AllDirectories)
 			.SelectMany(file => Regex.Matches(File.ReadAllText(file), @"(?:StringTable\.GetString|GetExpandedString)\s*\(\s*""([^""]+)""\s*[),]|""([A-Za-z]\w*(?:\.\w+)+)"""))
 			.Select(match => match.Groups[1].Value + match.Groups[2].Value).Where(id => !table.TryGetValue(id, out string text) || text != id).ToHashSet();
 		Func<string[]> idsShown = () => UnityEngine.Object.FindObjectsOfType<UILabel>().Select(label => label.text)

@@ -1,7 +1,7 @@
-// Stand-in for the SkyTrak launch monitor's native binding (MelriTix.SkyTrakSW and the types of
-// its API that 002_MelriTix does not hold). No box is found unless a test or the example places
-// one in SkyTrakSW.placedBox; a placed box is discovered, connects under its name and gives the
-// feature flags it was placed with. The binding answers through the callbacks set on it, raised
+// Stand-in for the SkyTrak launch monitor's native binding (MelriTix.SkyTrakSW and the types of its
+// API that the game's MelriTix types do not hold). No box is found unless a test or the example
+// places one in SkyTrakSW.placedBox; a placed box is discovered, connects under its name and gives
+// the feature flags it was placed with. The binding answers through the callbacks set on it, raised
 // from its message pump (Perform).
 using System;
 using System.Collections.Generic;
