@@ -13,7 +13,7 @@ public class PeanutLabsManager : MonoBehaviour
   {
     // The activity is looked up only while the field is null. It is then kept for all later calls
     // and is passed to openRewardsCenter.
-    if ((AndroidJavaObject) PeanutLabsManager.activityContext == (AndroidJavaObject) null)
+    if (PeanutLabsManager.activityContext == null)
     {
       using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         PeanutLabsManager.activityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -26,17 +26,17 @@ public class PeanutLabsManager : MonoBehaviour
       // runs, not when it was queued.
       PeanutLabsManager.peanutLabsManager = androidJavaClass.CallStatic<AndroidJavaObject>("getInstance");
       // The lambda captures userId and runs after this method has returned.
-      PeanutLabsManager.activityContext.Call("runOnUiThread", (object) new AndroidJavaRunnable(() =>
+      PeanutLabsManager.activityContext.Call("runOnUiThread", new AndroidJavaRunnable(() =>
       {
-        PeanutLabsManager.peanutLabsManager.Call("setUserId", (object) userId);
-        PeanutLabsManager.peanutLabsManager.Call("openRewardsCenter", (object) PeanutLabsManager.activityContext);
+        PeanutLabsManager.peanutLabsManager.Call("setUserId", userId);
+        PeanutLabsManager.peanutLabsManager.Call("openRewardsCenter", PeanutLabsManager.activityContext);
       }));
     }
   }
 
   public static void openRewardsCenterWithAppId(int appId, string appKey, string endUserId)
   {
-    if ((AndroidJavaObject) PeanutLabsManager.activityContext == (AndroidJavaObject) null)
+    if (PeanutLabsManager.activityContext == null)
     {
       using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         PeanutLabsManager.activityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -46,13 +46,13 @@ public class PeanutLabsManager : MonoBehaviour
       if (androidJavaClass == null)
         return;
       PeanutLabsManager.peanutLabsManager = androidJavaClass.CallStatic<AndroidJavaObject>("getInstance");
-      PeanutLabsManager.activityContext.Call("runOnUiThread", (object) new AndroidJavaRunnable(() =>
+      PeanutLabsManager.activityContext.Call("runOnUiThread", new AndroidJavaRunnable(() =>
       {
         // All three setters run in the same UI-thread task, ahead of openRewardsCenter.
-        PeanutLabsManager.peanutLabsManager.Call("setApplicationId", (object) appId);
-        PeanutLabsManager.peanutLabsManager.Call("setApplicationKey", (object) appKey);
-        PeanutLabsManager.peanutLabsManager.Call("setEndUserId", (object) endUserId);
-        PeanutLabsManager.peanutLabsManager.Call("openRewardsCenter", (object) PeanutLabsManager.activityContext);
+        PeanutLabsManager.peanutLabsManager.Call("setApplicationId", appId);
+        PeanutLabsManager.peanutLabsManager.Call("setApplicationKey", appKey);
+        PeanutLabsManager.peanutLabsManager.Call("setEndUserId", endUserId);
+        PeanutLabsManager.peanutLabsManager.Call("openRewardsCenter", PeanutLabsManager.activityContext);
       }));
     }
   }
@@ -62,7 +62,7 @@ public class PeanutLabsManager : MonoBehaviour
   /// </summary>
   public static void setDateOfBirth(string dob)
   {
-    if ((AndroidJavaObject) PeanutLabsManager.activityContext == (AndroidJavaObject) null)
+    if (PeanutLabsManager.activityContext == null)
     {
       using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         PeanutLabsManager.activityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -72,16 +72,16 @@ public class PeanutLabsManager : MonoBehaviour
       if (androidJavaClass == null)
         return;
       PeanutLabsManager.peanutLabsManager = androidJavaClass.CallStatic<AndroidJavaObject>("getInstance");
-      PeanutLabsManager.activityContext.Call("runOnUiThread", (object) new AndroidJavaRunnable(() =>
+      PeanutLabsManager.activityContext.Call("runOnUiThread", new AndroidJavaRunnable(() =>
       {
-        PeanutLabsManager.peanutLabsManager.Call("setDob", (object) dob);
+        PeanutLabsManager.peanutLabsManager.Call("setDob", dob);
       }));
     }
   }
 
   public static void setGender(string gender)
   {
-    if ((AndroidJavaObject) PeanutLabsManager.activityContext == (AndroidJavaObject) null)
+    if (PeanutLabsManager.activityContext == null)
     {
       using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         PeanutLabsManager.activityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -91,9 +91,9 @@ public class PeanutLabsManager : MonoBehaviour
       if (androidJavaClass == null)
         return;
       PeanutLabsManager.peanutLabsManager = androidJavaClass.CallStatic<AndroidJavaObject>("getInstance");
-      PeanutLabsManager.activityContext.Call("runOnUiThread", (object) new AndroidJavaRunnable(() =>
+      PeanutLabsManager.activityContext.Call("runOnUiThread", new AndroidJavaRunnable(() =>
       {
-        PeanutLabsManager.peanutLabsManager.Call("setSex", (object) gender);
+        PeanutLabsManager.peanutLabsManager.Call("setSex", gender);
       }));
     }
   }
@@ -104,7 +104,7 @@ public class PeanutLabsManager : MonoBehaviour
   /// </summary>
   public static void addCustomParam(string key, string value)
   {
-    if ((AndroidJavaObject) PeanutLabsManager.activityContext == (AndroidJavaObject) null)
+    if (PeanutLabsManager.activityContext == null)
     {
       using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         PeanutLabsManager.activityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -114,9 +114,9 @@ public class PeanutLabsManager : MonoBehaviour
       if (androidJavaClass == null)
         return;
       PeanutLabsManager.peanutLabsManager = androidJavaClass.CallStatic<AndroidJavaObject>("getInstance");
-      PeanutLabsManager.activityContext.Call("runOnUiThread", (object) new AndroidJavaRunnable(() =>
+      PeanutLabsManager.activityContext.Call("runOnUiThread", new AndroidJavaRunnable(() =>
       {
-        PeanutLabsManager.peanutLabsManager.Call("addCustomParameters", (object) key, (object) value);
+        PeanutLabsManager.peanutLabsManager.Call("addCustomParameters", key, value);
       }));
     }
   }
@@ -127,7 +127,7 @@ public class PeanutLabsManager : MonoBehaviour
   /// </summary>
   public static void openRewardsCenterWithCustomParams(string userId)
   {
-    if ((AndroidJavaObject) PeanutLabsManager.activityContext == (AndroidJavaObject) null)
+    if (PeanutLabsManager.activityContext == null)
     {
       using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         PeanutLabsManager.activityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -137,10 +137,10 @@ public class PeanutLabsManager : MonoBehaviour
       if (androidJavaClass == null)
         return;
       PeanutLabsManager.peanutLabsManager = androidJavaClass.CallStatic<AndroidJavaObject>("getInstance");
-      PeanutLabsManager.activityContext.Call("runOnUiThread", (object) new AndroidJavaRunnable(() =>
+      PeanutLabsManager.activityContext.Call("runOnUiThread", new AndroidJavaRunnable(() =>
       {
-        PeanutLabsManager.peanutLabsManager.Call("setUserId", (object) userId);
-        PeanutLabsManager.peanutLabsManager.Call("openRewardsCenter", (object) PeanutLabsManager.activityContext);
+        PeanutLabsManager.peanutLabsManager.Call("setUserId", userId);
+        PeanutLabsManager.peanutLabsManager.Call("openRewardsCenter", PeanutLabsManager.activityContext);
       }));
     }
   }
