@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class LogCallbackManager
 {
-  private static Application.LogCallback dc;
+  private static Application.LogCallback sharedHandler;
   private static List<Application.LogCallback> callbacks = new List<Application.LogCallback>();
 
   public static void Add(Application.LogCallback logcb)
@@ -13,9 +13,9 @@ public class LogCallbackManager
     // the list that the handler walks.
     if (LogCallbackManager.callbacks.Count != 1)
       return;
-    if (LogCallbackManager.dc == null)
-      LogCallbackManager.dc = new Application.LogCallback(LogCallbackManager.LogCallBackHandler);
-    Application.RegisterLogCallback(LogCallbackManager.dc);
+    if (LogCallbackManager.sharedHandler == null)
+      LogCallbackManager.sharedHandler = new Application.LogCallback(LogCallbackManager.LogCallBackHandler);
+    Application.RegisterLogCallback(LogCallbackManager.sharedHandler);
   }
 
   public static void Remove(Application.LogCallback logcb)
@@ -24,7 +24,7 @@ public class LogCallbackManager
     // When the last listener leaves, the engine callback is cleared so the handler stops running.
     if (LogCallbackManager.callbacks.Count != 0)
       return;
-    Application.RegisterLogCallback((Application.LogCallback) null);
+    Application.RegisterLogCallback(null);
   }
 
   public static void LogCallBackHandler(string logString, string stackTrace, LogType type)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
@@ -7,7 +6,7 @@ public class TPLogger
 {
   private static bool verbose;
   private static bool appendNL = true;
-  private static Type externalLoggerType = (Type) null;
+  private static Type externalLoggerType = null;
 
   /// <summary>
   /// If no loaded assembly's full name contains "TPUnityDebug", or the lookup throws,
@@ -17,8 +16,8 @@ public class TPLogger
   {
     try
     {
-      Assembly assembly = ((IEnumerable<Assembly>) AppDomain.CurrentDomain.GetAssemblies()).Where<Assembly>(new Func<Assembly, bool>(TPLogger.dd)).FirstOrDefault<Assembly>();
-      if ((object) assembly == null)
+      Assembly assembly = AppDomain.CurrentDomain.GetAssemblies().Where(TPLogger.IsTPUnityDebugAssembly).FirstOrDefault();
+      if (assembly == null)
         return;
       TPLogger.externalLoggerType = assembly.GetType("TPUnityDebug.ExternalLogger");
     }
@@ -30,27 +29,27 @@ public class TPLogger
   public static void d(string format)
   {
     // Output needs both SetVerbose(true) and a found logger type, and verbose starts false.
-    if (!TPLogger.verbose || (object) TPLogger.externalLoggerType == null)
+    if (!TPLogger.verbose || TPLogger.externalLoggerType == null)
       return;
-    TPLogger.externalLoggerType.GetMethod("WriteLine").Invoke((object) null, new object[1]
+    TPLogger.externalLoggerType.GetMethod("WriteLine").Invoke(null, new object[1]
     {
-      (object) (format + (!TPLogger.appendNL ? string.Empty : "\n"))
+      format + (!TPLogger.appendNL ? string.Empty : "\n")
     });
   }
 
   public static void d(string format, params object[] values)
   {
-    if (!TPLogger.verbose || (object) TPLogger.externalLoggerType == null)
+    if (!TPLogger.verbose || TPLogger.externalLoggerType == null)
       return;
     // The whole values array goes as one argument after the format string.
-    TPLogger.externalLoggerType.GetMethod("WriteLineP").Invoke((object) null, new object[2]
+    TPLogger.externalLoggerType.GetMethod("WriteLineP").Invoke(null, new object[2]
     {
-      (object) (format + (!TPLogger.appendNL ? string.Empty : "\n")),
-      (object) values
+      format + (!TPLogger.appendNL ? string.Empty : "\n"),
+      values
     });
   }
 
   public static void SetVerbose(bool v) => TPLogger.verbose = v;
 
-  private static bool dd(Assembly t) => t.FullName.Contains("TPUnityDebug");
+  private static bool IsTPUnityDebugAssembly(Assembly t) => t.FullName.Contains("TPUnityDebug");
 }
