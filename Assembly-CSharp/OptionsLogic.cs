@@ -423,13 +423,8 @@ public static class OptionsLogic
     {
         get
         {
-            if (GameLogic.IsTraining)
-            {
-                return false;
-            }
-
-            // True only when the stored value is 1. A missing key reads as 1 and gives true.
-            return PlayerPrefs.GetInt("SWINGMETERLEFT", 1) == 1;
+            // Follows SwingMeterPosition, so training reads Right and a missing key reads Left.
+            return SwingMeterPosition == SwingMeterOption.Left;
         }
     }
 
