@@ -8,6 +8,7 @@ public class EquipmentBall : EquipmentBagItem
 		}
 		// The icon comes from ballSetDef, so the item must be a BallData.
 		this.ballData = itemData as PlayerInventory.BallData;
+		this.id = itemData.id;
 		this.type = this.ballData.optionType;
 		this.imageUrl = this.ballData.ballSetDef.inventoryDisplay.iconUrl;
 		this.LoadImage();

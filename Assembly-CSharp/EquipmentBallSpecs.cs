@@ -113,10 +113,11 @@ public class EquipmentBallSpecs : EquipmentBaseSpecs
 		float difference = ball.ballSetDef.inventoryDisplay.Distance - otherBall.ballSetDef.inventoryDisplay.Distance;
 		this.singleSpecs.ballSpecsSingle.distanceLabel.text = StringHelper.FloatToMathSignString(difference);
 		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.distanceLabel, difference);
-		// If either ball is unlimited, -1 is carried through as the unlimited marker.
-		// SetLabelFormat then makes the label clear.
-		difference = ((ball.ballSetDef.inventoryDisplay.Durability != -1f && otherBall.ballSetDef.inventoryDisplay.Durability != -1f) ? (ball.ballSetDef.inventoryDisplay.Durability - otherBall.ballSetDef.inventoryDisplay.Durability) : -1f);
-		this.singleSpecs.ballSpecsSingle.durationLabel.text = ((difference != -1f) ? StringHelper.FloatToMathSignString(difference) : StringTable.GetString("UNLIM"));
+		// If either ball is unlimited, the label reads the unlimited text and the difference is 0, so
+		// SetLabelFormat makes the label clear.
+		bool unlimited = ball.ballSetDef.inventoryDisplay.Durability == -1f || otherBall.ballSetDef.inventoryDisplay.Durability == -1f;
+		difference = (unlimited ? 0f : (ball.ballSetDef.inventoryDisplay.Durability - otherBall.ballSetDef.inventoryDisplay.Durability));
+		this.singleSpecs.ballSpecsSingle.durationLabel.text = (unlimited ? StringTable.GetString("UNLIM") : StringHelper.FloatToMathSignString(difference));
 		this.SetLabelFormat(this.singleSpecs.ballSpecsSingle.durationLabel, difference);
 		difference = ball.ballSetDef.inventoryDisplay.Feel - otherBall.ballSetDef.inventoryDisplay.Feel;
 		this.singleSpecs.ballSpecsSingle.feelLabel.text = StringHelper.FloatToMathSignString(difference);

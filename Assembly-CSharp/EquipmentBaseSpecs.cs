@@ -34,7 +34,7 @@ public class EquipmentBaseSpecs : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Zero and the -1 unlimited marker hide the label by colouring it clear. Negatives turn red.
+	/// Zero hides the label by colouring it clear. Negatives turn red.
 	/// Positives get back the label's first colour and gain a leading plus.
 	/// </summary>
 	protected void SetLabelFormat(UILabel label, float val)
@@ -42,7 +42,7 @@ public class EquipmentBaseSpecs : MonoBehaviour
 		if (!labelColors.ContainsKey(label)) {
 			labelColors[label] = label.color;
 		}
-		if (val == 0f || val == -1f) {
+		if (val == 0f) {
 			label.color = Color.clear;
 		} else if (val < 0f) {
 			label.color = Color.red;

@@ -19,6 +19,7 @@ public class EquipmentClub : EquipmentBagItem
 			NGUITools.SetActive(this.category.gameObject, true);
 		}
 		this.clubData = (itemData as PlayerInventory.ClubData);
+		this.id = itemData.id;
 		this.type = this.clubData.optionType;
 		this.imageUrl = this.clubData.clubDef.inventoryDisplay.iconUrl;
 		if (this.category != null) {

@@ -7,6 +7,7 @@ public class EquipmentClubSet : EquipmentBagItem
 			return;
 		}
 		this.clubSetData = (itemData as PlayerInventory.ClubSetData);
+		this.id = itemData.id;
 		this.type = itemData.optionType;
 		// A club set uses the subset icon and a fixed category text, whatever clubs it holds.
 		this.imageUrl = this.clubSetData.clubDef.inventoryDisplay.subsetIconUrl;

@@ -36,8 +36,8 @@ public class EquipmentCommand : TypedBaseCommand<EquipmentCommand>
 	public string selectedBagItem = string.Empty;
 
 	/// <summary>
-	/// Starts true so closing works if no save has run; a failed save sets it false and exits the
-	/// command.
+	/// Starts true so closing works if no save has run; a failed save sets it false, and the panel
+	/// stays open.
 	/// </summary>
 	private bool wasBagSaved = true;
 
@@ -396,7 +396,6 @@ public class EquipmentCommand : TypedBaseCommand<EquipmentCommand>
 			{
 				// On failure the equipped panel is not updated, and the false result keeps the
 				// selection buttons unchanged.
-				NotifyComplete();
 				result(false);
 				yield break;
 			}
@@ -448,7 +447,6 @@ public class EquipmentCommand : TypedBaseCommand<EquipmentCommand>
 		else
 		{
 			wasBagSaved = false;
-			Exit();
 		}
 	}
 

@@ -42,6 +42,20 @@ public class EquipmentTests : EngineTest
 		return new GearAttribute { description = Label(row.transform), currentValue = Label(row.transform), oldValue = Label(row.transform) };
 	}
 
+	private static PlayerInventory.BallData Ball(float distance, float durability)
+	{
+		return new PlayerInventory.BallData { optionType = EquipmentOption.OptionType.Ball, ballSetDef = new BallSetDef { inventoryDisplay = new BallSetDef.InventoryDisplay { Distance = distance, Durability = durability } } };
+	}
+
+	private static void CloseTheErrorDialog()
+	{
+		ErrorDialogPanel dialog = null;
+		RunUntil(() => (dialog = Find<ErrorDialogPanel>()) != null);
+		UICamera.Notify(dialog.closeButton.gameObject, "OnClick", null);
+		RunUntil(() => Find<ErrorDialogCommand>() == null);
+		EngineLoop.Frames(5);
+	}
+
 	/// <summary>A shop entry made from its prefab, as the shop screen adds it.</summary>
 	private static T Entry<T>() where T : Component
 	{
@@ -58,6 +72,7 @@ public class EquipmentTests : EngineTest
 		EquipmentEquippedPanel bag = panel.equipmentEquippedPanel;
 		EquipmentSelectionPanel list = panel.equipmentSelectionPanel;
 		Assert.Equal(new[] { "bag_starter", "ball_starter", "putter_starter", "ironset_starter" }, new[] { bag.bagSlot.bagData.id, bag.ballSlot.ballData.id, bag.putterSlot.clubData.id, bag.ironSetSlot.clubSetData.id });
+		Assert.Equal(new[] { "bag_starter", "ball_starter", "putter_starter", "ironset_starter" }, new[] { bag.bagSlot.id, bag.ballSlot.id, bag.putterSlot.id, bag.ironSetSlot.id });
 		Assert.Equal(new[] { "bag_starter", "bag_tour" }, Listed(list));
 
 		list.centerOnChild.CenterOn(list.grid.transform.Find("bag_tour"));
@@ -73,6 +88,11 @@ public class EquipmentTests : EngineTest
 		RunUntil(() => specs.distanceLabel.text == "+4");
 		Assert.Equal(("+3", "+5", "Unlimited"), (specs.spinLabel.text, specs.feelLabel.text, specs.durationLabel.text));
 		Assert.True(OptionsLogic.EquipmentBenefits);
+		// A real difference of -1 turns red; it is no unlimited marker.
+		panel.equipmentSpecsPanel.UpdateSpecsView(Ball(4, 3), Ball(5, 4));
+		Assert.Equal(("-1", Color.red, "-1", Color.red), (specs.distanceLabel.text, specs.distanceLabel.color, specs.durationLabel.text, specs.durationLabel.color));
+		panel.equipmentSpecsPanel.UpdateSpecsView(Ball(4, -1), Ball(5, 4));
+		Assert.Equal(("Unlimited", Color.clear), (specs.durationLabel.text, specs.durationLabel.color));
 
 		UICamera.Notify(panel.ButtonClose.gameObject, "OnClick", null);
 		RunUntil(() => Object.FindObjectsOfType<EquipmentSavedPanel>().Length > 0);
@@ -85,6 +105,28 @@ public class EquipmentTests : EngineTest
 		StandIns.GameServer.UserState saved = StandIns.GameServer.users["player1"];
 		Assert.Equal(("bag_tour", 1, "ball_starter"), (saved.equippedBag, saved.equippedBagSetNumber, saved.equippedBall));
 		Assert.Equal(new[] { "putter_starter", "driver_starter", "ironset_starter" }, saved.equippedClubs);
+	}
+
+	[Fact]
+	public void AFailedEquipOrSaveKeepsTheScreenOpen()
+	{
+		StandIns.GameServer.UserState user = StandIns.GameServer.users["player1"];
+		user.bags.Add("bag_tour");
+		EquipmentCommand equipment = TypedBaseCommand<EquipmentCommand>.Create(null);
+		EquipmentPanel panel = OpenEquipment(equipment);
+		EquipmentSelectionPanel list = panel.equipmentSelectionPanel;
+		user.bags.Remove("bag_tour");
+		list.centerOnChild.CenterOn(list.grid.transform.Find("bag_tour"));
+		UICamera.Notify(list.equipButton.gameObject, "OnClick", null);
+		CloseTheErrorDialog();
+		Assert.False(equipment.isComplete);
+
+		user.balls.Clear();
+		UICamera.Notify(panel.ButtonClose.gameObject, "OnClick", null);
+		CloseTheErrorDialog();
+		Assert.False(equipment.isComplete);
+		UICamera.Notify(panel.ButtonCancel.gameObject, "OnClick", null);
+		RunUntil(() => equipment.isComplete);
 	}
 
 	[Fact]
