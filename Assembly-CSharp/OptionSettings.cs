@@ -249,16 +249,16 @@ public class OptionSettings : MonoBehaviour
     }
 
     /// <summary>
-    /// Left comes first, so index 0 maps to false in evritixLeftHanded even though Left is shown
-    /// first; keep the order in step with that flag.
+    /// Right comes first, so index 0 maps to false in evritixLeftHanded and Left to true; keep the
+    /// order in step with that flag.
     /// </summary>
     public static void EvriTixHandednessOption(OptionSelectorBoolean boolSelector)
     {
         var setting = new OptionSetting();
         setting.header = StringTable.GetExpandedString("CC_OptionsPanel.EvritixHandedness");
         setting.headerColor = ColorLogic.EvritixOptionsHeader;
-        setting.CreateSelection(HDOptionsAtlas, "options_hand_lefty", StringTable.GetExpandedString("Generic.Left"));
         setting.CreateSelection(HDOptionsAtlas, "options_hand_righty", StringTable.GetExpandedString("Generic.Right"));
+        setting.CreateSelection(HDOptionsAtlas, "options_hand_lefty", StringTable.GetExpandedString("Generic.Left"));
         boolSelector.Init(OptionsLogic.evritixLeftHanded, setting);
         boolSelector.SetVisible(OptionsLogic.evritixOptIn.Get() == true);
     }

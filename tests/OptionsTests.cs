@@ -84,6 +84,14 @@ public class OptionsTests : EngineTest
 		Click(Row<OptionSelectorBoolean>(panel, "Putter Pal"));
 		Click(Row<OptionSelectorBoolean>(panel, "Putter Pal"));
 
+		OptionsLogic.evritixOptIn.Set(true);
+		Click(panel.deviceButton.button);
+		OptionSelectorBoolean handedness = Row<OptionSelectorBoolean>(panel, "Handedness");
+		Assert.Equal("Right", handedness.stateMessage.text);
+		Click(handedness);
+		Assert.Equal(("Left", true), (handedness.stateMessage.text, OptionsLogic.evritixLeftHanded.Get()));
+		OptionsLogic.evritixOptIn.Set(false);
+
 		Click(panel.homeButton.button);
 		Click(Row<OptionSelectorEnum>(panel, "Units"));
 		Click(panel.GetComponentInChildren<OptionSelectorLanguage>());
