@@ -19,7 +19,6 @@ public class IBooleanOption
 
 	public void OnChange(bool changeValue)
 	{
-		// Listeners receive the inverse of the value passed in, not the value itself.
-		OnChangeValue(!changeValue);
+		OnChangeValue(changeValue);
 	}
 }
