@@ -172,16 +172,16 @@ public class TorrifenAdColonyManager : MonoBehaviour
             Log("prepareVideo: AdColony not enabled");
             return;
         }
+        if (state == State.NoSdk)
+        {
+            Log("prepareVideo: Starting AdColony SDK");
+            StartSdk();
+        }
         VideoZone zone;
         if (!videoZonesByName.TryGetValue(zoneName, out zone))
         {
             Log("prepareVideo: No registered zone for zone name " + zoneName);
             return;
-        }
-        if (state == State.NoSdk)
-        {
-            Log("prepareVideo: Starting AdColony SDK");
-            StartSdk();
         }
         // AdColony will handle replacing the loaded ad (We don't need to request a new one like other plugins)
         if (AdColony.IsVideoAvailable(zone.id))

@@ -47,6 +47,17 @@ public class AdTests : EngineTest
 	}
 
 	[Fact]
+	public void AdColonyNotStartedWithTheConfigStartsOnTheFirstPrepare()
+	{
+		MobileConfigRepository.instance.MobileConfigVars.adColony.autoInitSdkOn = MobileConfigVars.DeviceSpec.NoDevices;
+		TorrifenAdColonyManager adColony = TorrifenAdColonyManager.instance;
+		adColony.NotifyConfigLoaded();
+		Assert.False(adColony.IsVideoReady("GameLoader"));
+		adColony.PrepareVideo("GameLoader");
+		Assert.True(adColony.IsVideoReady("GameLoader"));
+	}
+
+	[Fact]
 	public void AdMobBannerAndInterstitialLoadAndTheInterstitialPlaysOnce()
 	{
 		int banners = 0;

@@ -17,8 +17,8 @@ public static class AdColony
 	{
 		foreach (string zoneId in zoneIds)
 		{
-			if (zones.Add(zoneId))
-				OnAdAvailabilityChange?.Invoke(true, zoneId);
+			zones.Add(zoneId);
+			OnAdAvailabilityChange?.Invoke(true, zoneId);
 		}
 	}
 
