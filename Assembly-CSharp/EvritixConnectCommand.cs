@@ -270,12 +270,8 @@ public class EvritixConnectCommand : TypedBaseCommand<FrontEndCommand>
                 }
                 break;
             case EvritixSwingDevice.State.READY_FOR_COMMANDS:
-                // Charging holds until the device reports ready, so the charging screen stays up
-                // while the device reconnects in the background.
-                if (dialogState != EvritixSwingDevice.State.CHARGING)
-                {
-                    dialogState = newState;
-                }
+                // Ready is adopted from any state: charging holds only until the device reports ready.
+                dialogState = newState;
                 break;
 
             case EvritixSwingDevice.State.CONNECTING:

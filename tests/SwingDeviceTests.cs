@@ -109,6 +109,22 @@ public class SwingDeviceTests : EngineTest
 		Assert.True(SwingDeviceManager.canPlayAllCourses());
 	}
 
+	[Fact]
+	public void AChargingSensorShowsChargingUntilItIsReady()
+	{
+		StandIns.GameServer.evritixSubscriptions["evritix-user-2"] = "2";
+		UnityPlayer.currentActivity.intent.extras["Evritix_UID"] = "evritix-user-2";
+		Boot();
+		FrontEndCommand.SetLogin("player1", "golf123");
+		RunUntil(() => PanelTitle("EvritixConnectPanel") == "Not found");
+		EvritixManager sensor = Find<EvritixManager>();
+		sensor.EventReceived("<REPLY_CHARGING></REPLY_CHARGING>");
+		RunUntil(() => PanelTitle("EvritixConnectPanel") == "Charging");
+		sensor.EventReceived("<IND_WAKEUP></IND_WAKEUP>");
+		RunUntil(() => GameObject.Find("EvritixConnectPanel") == null);
+		Assert.True(SwingDeviceManager.isDeviceReady);
+	}
+
 	// Job 5: a swing on the armed sensor goes into the shot parameters, stage by stage on the panel.
 	[Fact]
 	public void EvritixSwingPutsTheShotIntoTheShotParameters()
