@@ -624,7 +624,7 @@ public class MpGameIdentifier
 	}
 
 	/// <summary>
-	/// A null timeout gives 90 in a name and [^;]+ in a search.
+	/// A null timeout gives 90 in a name or data and [^;]+ in a search.
 	/// </summary>
 	private string EncodeShotTimeout(Mode mode)
 	{
@@ -632,7 +632,7 @@ public class MpGameIdentifier
 		{
 			return ((int)shotTimeout).ToString();
 		}
-		else if (mode == Mode.Name)
+		else if (mode != Mode.Search)
 		{
 			return kMaxShotTimeout.ToString();
 		}
@@ -775,9 +775,9 @@ public class MpGameIdentifier
 		switch (holeGroup)
 		{
 			case HoleGroup.Any:
-				return mode == Mode.Name ? kAnyId : kAnyRegex;
+				return mode != Mode.Search ? kAnyId : kAnyRegex;
 			case HoleGroup.Any9:
-				return mode == Mode.Name ? "any_9" : @"[a-zA-Z]+_9";
+				return mode != Mode.Search ? "any_9" : @"[a-zA-Z]+_9";
 			case HoleGroup.Back9:
 				return "back_9";
 			case HoleGroup.Front9:
@@ -905,7 +905,7 @@ public class MpGameIdentifier
 
 	private static string EncodeAny(Mode mode)
 	{
-		return mode == Mode.Name ? kAnyId : kAnyRegex;
+		return mode != Mode.Search ? kAnyId : kAnyRegex;
 	}
 
 	/// <summary>

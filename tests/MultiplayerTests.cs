@@ -56,6 +56,11 @@ public class MultiplayerTests : EngineTest
 		}
 		MpGameIdentifier data = MpGameIdentifier.CreateFromDataString(Game("pebble").EncodeDataString());
 		Assert.Equal(("pebble", GameType.StrokePlay, (GameMode?)GameMode.Practice, (int?)30), (data.courseId, data.gameType, data.gameMode, data.shotTimeout));
+		MpGameIdentifier unset = Game(null);
+		unset.gameMode = null;
+		unset.shotTimeout = null;
+		data = MpGameIdentifier.CreateFromDataString(unset.EncodeDataString());
+		Assert.Equal(((string)null, (GameMode?)null, (int?)90), (data.courseId, data.gameMode, data.shotTimeout));
 		Assert.Equal("ShotTimeout=45;SWD=2", MpGameIdentifier.GetRematchName(45, SwingDeviceType.Evritix));
 		Assert.Throws<System.ArgumentException>(() => MpGameIdentifier.DecodeHoleGroup("[a-zA-Z]+_9"));
 	}
