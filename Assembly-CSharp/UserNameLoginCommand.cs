@@ -117,8 +117,8 @@ public class UserNameLoginCommand : TypedBaseCommand<UserNameLoginCommand>
 
     /// <summary>
     /// Checks whether the name belongs to a device-only account. Only a failure carrying
-    /// Login_IsDeviceUser sets an error message; Result keeps the value Captcha set, so other
-    /// failures still lead on to UserLogin.
+    /// Login_IsDeviceUser sets an error message and fails the login; other failures keep the
+    /// Result that Captcha set, so they still lead on to UserLogin.
     /// </summary>
     private IEnumerator                 DeviceLogin()
     {
@@ -147,6 +147,7 @@ public class UserNameLoginCommand : TypedBaseCommand<UserNameLoginCommand>
         if( (erc.result != ExecuteRequestCommand.Result.Success) && loginCheck.apiErrorCode == ApiError.Login_IsDeviceUser)
         {
             HandleLoginError();
+            Result = CommandResult.Failure;
         }
     }
 

@@ -36,6 +36,11 @@ public class LoginTests : EngineTest
 		login = UserNameLoginCommand.Create(null, "nobody", "x");
 		RunToEnd(login);
 		Assert.Equal("There is no account with that user name.", login.LoginError.errorMessage);
+
+		StandIns.GameServer.accounts["phoneonly"] = "";
+		login = UserNameLoginCommand.Create(null, "phoneonly", "x");
+		RunToEnd(login);
+		Assert.Equal((UserNameLoginCommand.CommandResult.Failure, "This account belongs to a device on Android. Log in on that device."), (login.Result, login.LoginError.errorMessage));
 	}
 
 	[Fact]
